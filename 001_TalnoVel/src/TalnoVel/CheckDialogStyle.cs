@@ -1,0 +1,12 @@
+namespace TalnoVel
+{
+    public enum CheckDialogStyle
+    {
+        /// <summary>
+        /// Values rely on implicit numbering from zero.
+        /// </summary>
+        Standalone = 0,
+        Wizard,
+        WizardFirstStep
+    }
+}

@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+
+using Connectivity.Application.VaultBase;
+using Connectivity.Common.Xml;
+using Connectivity.Explorer.Package.ImportExport.Objects;
+using Connectivity.Explorer.Framework;
+using Connectivity.Services.Item;
+
+using ACET = Autodesk.Connectivity.WebServices;
+using DX = DevExpress.XtraTreeList;
+using EXP = Connectivity.Explorer.Framework;
+using IE = Connectivity.Explorer.Package.ImportExport;
+
+namespace Connectivity.Explorer.Package.ImportExport.Forms
+{
+    /// <summary>
+    /// Results step of the wizard fixed to the export target type; all display behaviour comes from
+    /// ViewResultsStep.
+    /// </summary>
+    public class ViewExportResultsStep : ViewResultsStep
+    {
+        #region //============CONSTRUCTOR===========//
+        public ViewExportResultsStep()
+            : base(SystemTargetType.EXPORT)
+        {
+        }
+        /// <summary>
+        /// Chains to the parameterless constructor so the target type is set before Wizard is
+        /// assigned.
+        /// </summary>
+        public ViewExportResultsStep(EXP.WizardDialog wizard) : this() { Wizard = wizard; }
+        #endregion
+    }
+}

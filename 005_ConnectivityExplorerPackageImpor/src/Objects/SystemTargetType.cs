@@ -1,0 +1,17 @@
+using Connectivity.Explorer.Package.ImportExport.Util;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace Connectivity.Explorer.Package.ImportExport.Objects
+{
+    /// <summary>
+    /// IMPORT is 0, so default(SystemTargetType) reads as IMPORT.
+    /// </summary>
+    public enum SystemTargetType : int
+    {
+        IMPORT = 0,
+        EXPORT = 1,
+        BOTH_IMPORT_EXPORT = 2
+    }
+
+}
