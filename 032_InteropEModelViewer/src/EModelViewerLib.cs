@@ -169,7 +169,6 @@ namespace Interop.EModelViewer {
         }
 
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
