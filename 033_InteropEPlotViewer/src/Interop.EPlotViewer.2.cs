@@ -11,7 +11,7 @@ namespace Interop.EPlotViewer
     [global::System.Runtime.InteropServices.GuidAttribute("085656F1-5816-4A86-A340-904596FF8C00")]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute((short)0)]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
-    public class CZoomToolClass : global::Interop.EPlotViewer.ITool4, global::Interop.EPlotViewer.CZoomTool
+    public class CZoomToolClass : global::Interop.EModelViewer.ITool4, global::Interop.EPlotViewer.CZoomTool
     {
         /// <summary>
         /// InternalCall with extern marks a stub the runtime routes to the COM vtable. Each member
@@ -181,24 +181,24 @@ namespace Interop.EPlotViewer
     [global::System.Runtime.InteropServices.GuidAttribute("8D87AC3B-726C-437B-85B6-6D02FD12795E")]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute((short)0)]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
-    public class DataChangeCommandTransmitterClass : global::Interop.EPlotViewer.IDataChangeCommandTransmitter2, global::Interop.EPlotViewer.DataChangeCommandTransmitter
+    public class DataChangeCommandTransmitterClass : global::Interop.EModelViewer.IDataChangeCommandTransmitter2, global::Interop.EModelViewer.DataChangeCommandTransmitter
     {
         /// <summary>
         /// Command is marshalled as an interface pointer. A managed object passed here must be
         /// COM-visible and implement IDataChangeCommand.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void Transmit([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EPlotViewer.IDataChangeCommand Command);
+        public virtual extern void Transmit([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EModelViewer.IDataChangeCommand Command);
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void AddReceiver([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EPlotViewer.ExecutingCommandReceiver listener);
+        public virtual extern void AddReceiver([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EModelViewer.ExecutingCommandReceiver listener);
 
         /// <summary>
         /// Removing needs the same receiver reference that was added. A different wrapper around
         /// the same COM object might not be matched.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void RemoveReceiver([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EPlotViewer.ExecutingCommandReceiver listener);
+        public virtual extern void RemoveReceiver([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EModelViewer.ExecutingCommandReceiver listener);
     }
 
     /// <summary>
@@ -211,13 +211,13 @@ namespace Interop.EPlotViewer
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute((short)0)]
     [global::System.Runtime.InteropServices.ComSourceInterfacesAttribute("Interop.EPlotViewer.IDataChangeCommandReceiverEvents\0\0")]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
-    public class ExecutingCommandReceiverClass : global::Interop.EPlotViewer.IDataChangeCommandReceiver2, global::Interop.EPlotViewer.ExecutingCommandReceiver, global::Interop.EPlotViewer.IDataChangeCommandReceiverEvents_Event
+    public class ExecutingCommandReceiverClass : global::Interop.EModelViewer.IDataChangeCommandReceiver2, global::Interop.EModelViewer.ExecutingCommandReceiver, global::Interop.EModelViewer.IDataChangeCommandReceiverEvents_Event
     {
         /// <summary>
         /// Each incoming command is handed over as an interface pointer.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void Receive([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EPlotViewer.IDataChangeCommand Command);
+        public virtual extern void Receive([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Interop.EModelViewer.IDataChangeCommand Command);
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void ClearCommands();
