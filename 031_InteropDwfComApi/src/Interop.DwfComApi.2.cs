@@ -7,6 +7,15 @@ namespace Interop.DwfComApi {
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComImportAttribute()]
     public class CAdMarkupEditorClass : IAdMarkupEditor3, CAdMarkupEditor, IAdMarkupEditorEvents_Event, IAdMarkupEditor2, IAdMarkupEditor, IAdComProxy {
+        /// Return Type: VARIANT_BOOL->short
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        public virtual extern bool Dirty {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()]
+            set;
+        }
         /// Return Type: void
         [System.Runtime.InteropServices.DispIdAttribute(101)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -39,11 +48,30 @@ namespace Interop.DwfComApi {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void FireOnSaveCompleteEvent([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string fileName, [System.Runtime.InteropServices.In()] bool bStatus);
         /// Return Type: VARIANT_BOOL->short
+        [System.Runtime.InteropServices.DispIdAttribute(3)]
+        public virtual extern bool Restricted {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        /// Return Type: IDispatch*
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        public virtual extern object Comparator {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            get;
+        }
+        /// Return Type: int
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        public virtual extern int Restrictions {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        /// Return Type: VARIANT_BOOL->short
         extern bool IAdMarkupEditor2.Dirty {
             // The body is supplied by the runtime, which forwards the call to the COM object, so
-            // this getter needs no managed code. Because the property is implemented explicitly,
-            // the class has no public Dirty member. Callers must cast to IAdMarkupEditor2 to read
-            // it. The bool crosses the boundary as the VARIANT_BOOL named in the comment above.
+            // this getter needs no managed code. It fills the IAdMarkupEditor2 slot; the public
+            // Dirty above fills IAdMarkupEditor3's. The bool crosses the boundary as the
+            // VARIANT_BOOL named in the comment above.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             // The [param: In] attribute marks the assigned value as input only, so nothing is
@@ -82,9 +110,9 @@ namespace Interop.DwfComApi {
         /// Return Type: VARIANT_BOOL->short
         extern bool IAdMarkupEditor2.Restricted {
             // This interface declares only a getter, so whether editing is restricted can be read
-            // from managed code but never set through this wrapper. Like Dirty, it is reachable
-            // only through a cast to IAdMarkupEditor2, because the class has no public member of
-            // this name.
+            // from managed code but never set through this wrapper. Like Dirty, this explicit
+            // getter fills the IAdMarkupEditor2 slot and the public Restricted the
+            // IAdMarkupEditor3 one.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }

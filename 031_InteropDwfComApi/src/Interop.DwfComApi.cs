@@ -337,13 +337,8 @@ namespace Interop.DwfComApi
             this.m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
         }
         
-        /// <summary>
-        /// Suppressing finalization after the explicit call keeps the finalizer from running a
-        /// second time during garbage collection.
-        /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -359,6 +354,20 @@ namespace Interop.DwfComApi
     public class CAdContentClass : IAdContent3, CAdContent, IAdContent2, IAdContent, IAdComProxy
     {
         
+        [DispId(1)]
+        [IndexerName("Objects")]
+        public virtual extern object this[[In()] int nObjectType]
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.IDispatch)]
+            get;
+
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            [param: In()]
+            [param: MarshalAs(UnmanagedType.IDispatch)]
+            set;
+        }
+
         /// <summary>
         /// The DispId values must match the type library. A wrong value calls a different COM
         /// member.
@@ -383,6 +392,20 @@ namespace Interop.DwfComApi
         [DispId(4)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         public virtual extern object get_Extents([In()] [MarshalAs(UnmanagedType.IDispatch)] object pObjects);
+
+        [DispId(5)]
+        public virtual extern bool HasObjects
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [DispId(6)]
+        public virtual extern bool HasMarkups
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            get;
+        }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
