@@ -8,8 +8,9 @@ namespace Connectivity.DynamoHelperServiceProxy
     {
         private static DynamoConnectionManagerServiceClient GetClient()
         {
-            // Default WSHttpBinding must match the service's binding at the fixed local endpoint.
-            var binding = new WSHttpBinding();
+            // Must match the service's binding at the fixed local endpoint: WSHttpBinding without
+            // message security, as the service config gives (Mono's WCF has no secure sessions).
+            var binding = new WSHttpBinding(SecurityMode.None);
             var address =
                 new EndpointAddress("http://localhost:8000/DynamoHelperService/service");
             return new DynamoConnectionManagerServiceClient(binding, address);
