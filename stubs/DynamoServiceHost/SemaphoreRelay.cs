@@ -25,12 +25,16 @@ namespace DynamoServiceHost
             Semaphore.OpenExisting(semaphoreName).Release();
         }
 
+        private static bool s_started;
+
+        // Once per process; a relay named in the inherited environment belongs to the parent process.
         public static void Start()
         {
-            if (Environment.GetEnvironmentVariable(VARIABLE) != null)
+            if (s_started)
             {
                 return;
             }
+            s_started = true;
             string portName = "DynamoServiceHostRelay-" + Guid.NewGuid();
             ChannelServices.RegisterChannel(new IpcServerChannel(portName, portName), false);
             RemotingServices.Marshal(new SemaphoreRelay(), "Relay");
