@@ -74,7 +74,7 @@ namespace Connectivity.Web.Services
                 if (!LocalSiteConfiguration.Instance.IsConfigured)
                     LocalSiteConfiguration.Configure(new KnowledgeMasterService().GetLocalSite().CryptoExchange);
 
-                (new EventService()).UnreserveQueuedEvents(Events.ServerReservationName);
+                (new EventService()).UnreserveQueuedEvents(Connectivity.Server.Common.Admin.Events.ServerReservationName);
 
                 Application[ADMSEnabled] = ADMSEnabled;
             }

@@ -270,7 +270,7 @@ namespace Connectivity.Web.Services.Internal {
     public string[] GetSupportedProductNames() {
       // This uses a new InformationService for each call instead of the shared SiteServices
       // instance.
-      InformationService service = new InformationService();
+      Connectivity.Core.Services.InformationService service = new Connectivity.Core.Services.InformationService();
       ArrayList productList = service.GetSupportedProducts();
       // The array is sized from the list up front, so it holds exactly one name per product. An
       // empty list gives an empty array, not null.

@@ -1,0 +1,95 @@
+// Stand-in for the server core's Connectivity.Core.Objects access-control objects: ACLs of entities,
+// kept in the store by Connectivity.Core.Services.SecurityService.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Connectivity.Core.Objects
+{
+    public class AccessPermission
+    {
+        public AccessPermission() { }
+
+        public AccessPermission(long id, bool value)
+        {
+            Id = id;
+            Value = value;
+        }
+
+        public long Id { get; set; }
+        public bool Value { get; set; }
+    }
+
+    /// <summary>One user's or group's permissions in an ACL.</summary>
+    public class ACE
+    {
+        public ACE() { }
+
+        public ACE(long userGroupId, List<AccessPermission> permissions)
+        {
+            UserGroupId = userGroupId;
+            Permissions = permissions ?? new List<AccessPermission>();
+        }
+
+        public long UserGroupId { get; set; }
+        public List<AccessPermission> Permissions { get; set; }
+    }
+
+    public class ACL
+    {
+        public long Id { get; set; }
+        public AclType Type { get; set; }
+        public List<ACE> Entries { get; set; }
+    }
+
+    public enum PropagationType
+    {
+        None = 0,
+        Replace = 1,
+        Merge = 2
+    }
+
+    public enum AclType
+    {
+        User = 0,
+        Regular = 0,
+        System = 1,
+        WorkingFolder = 2
+    }
+
+    /// <summary>The user and system ACL of one entity.</summary>
+    public class EntityAclSet
+    {
+        public long EntityId { get; set; }
+        public long? UserAclId { get; set; }
+        public long? SystemAclId { get; set; }
+    }
+
+    public class EntityAclSets
+    {
+        public List<ACL> Acls { get; set; }
+        public List<EntityAclSet> EntAclSets { get; set; }
+    }
+
+    public enum SecurityRestrictionCodes
+    {
+        UnknownUserOrGroup = 0,
+        NoAdministratorAccess = 1
+    }
+
+    public class SecurityRestriction
+    {
+        public SecurityRestriction(SecurityRestrictionCodes code, params object[] parameters)
+        {
+            Code = code;
+            Parameters = parameters;
+        }
+
+        public SecurityRestrictionCodes Code { get; private set; }
+        public object[] Parameters { get; private set; }
+    }
+
+    public class SecurityRestrictions : ArrayList
+    {
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for the server's Connectivity.Server.Common.Extensions SOAP header support (see
+// SoapHeaderAttribute.cs): runs an operation behind its header check.
+using System;
+using System.Reflection;
+using System.ServiceModel.Dispatcher;
+
+namespace Connectivity.Server.Common.Extensions
+{
+    class SoapHeaderInvoker : IOperationInvoker
+    {
+        readonly IOperationInvoker inner;
+        readonly SoapHeaderAttribute header;
+        readonly string headerNamespace;
+
+        public SoapHeaderInvoker(IOperationInvoker inner, SoapHeaderAttribute header, string headerNamespace)
+        {
+            this.inner = inner;
+            this.header = header;
+            this.headerNamespace = headerNamespace;
+        }
+
+        public object[] AllocateInputs() { return inner.AllocateInputs(); }
+
+        public object Invoke(object instance, object[] inputs, out object[] outputs)
+        {
+            BeforeCall();
+            return inner.Invoke(instance, inputs, out outputs);
+        }
+
+        public IAsyncResult InvokeBegin(object instance, object[] inputs, AsyncCallback callback, object state)
+        {
+            BeforeCall();
+            return inner.InvokeBegin(instance, inputs, callback, state);
+        }
+
+        public object InvokeEnd(object instance, out object[] outputs, IAsyncResult result) { return inner.InvokeEnd(instance, out outputs, result); }
+
+        public bool IsSynchronous { get { return inner.IsSynchronous; } }
+
+        /// <summary>An incoming SecurityHeader (In, InOut) must carry a ticket the plugin accepts; an
+        /// outgoing one is written in the header's namespace.</summary>
+        void BeforeCall()
+        {
+            if (header.MemberName != "SecurityHeader")
+                return;
+            SecurityExtension.CurrentHeaderNamespace = headerNamespace;
+            ISecurityPlugin plugin = SecurityExtension.SecurityPlugin;
+            if ((header.Direction & SoapHeaderDirection.In) != 0 && plugin != null)
+            {
+                try
+                {
+                    plugin.Authenticate(Extension.GetHeaderRaw(header.MemberName));
+                }
+                catch (Exception e)
+                {
+                    // Mono's dispatcher turns only a TargetInvocationException from the invoker into a fault.
+                    throw new TargetInvocationException(e);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for the server core's database: what an empty data folder starts with (one knowledge vault,
+// named "Vault", the administrator "Administrator" with an empty password, and the local site) and the
+// users' passwords (kept as salted SHA-256 hashes in the table "Password", by user id).
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Connectivity.Core.Objects;
+using Connectivity.Server.Common.Currency;
+
+namespace Connectivity.Server.Storage
+{
+    public static class Accounts
+    {
+        public const string AdministratorName = "Administrator";
+        public const string DefaultVaultName = "Vault";
+
+        /// <summary>Fills an empty data folder; a folder that holds users is left as it is.</summary>
+        internal static void Seed()
+        {
+            if (Store.Table<User>().Exists)
+                return;
+            DateTime now = DateTime.UtcNow;
+            User admin = Store.Table<User>().Add(id => new User
+            {
+                Id = id, Name = AdministratorName, FirstName = "", LastName = AdministratorName, Email = "",
+                CreateUserId = id, CreateDate = now, IsActive = true, SystemName = "admin",
+                AuthenticationType = AuthenticationType.Vault
+            });
+            SetPassword(admin.Id, "");
+            if (!Store.Table<KnowledgeVault>().Exists)
+                Store.Table<KnowledgeVault>().Add(id => new KnowledgeVault
+                {
+                    Id = id, DatabaseName = DefaultVaultName, VaultGuid = Guid.NewGuid(), FilestoreServer = Environment.MachineName,
+                    NTFSRoot = System.IO.Path.Combine(Store.DataFolder, "files", DefaultVaultName), CreateUser = admin.Id, CreateDate = now,
+                    IndexingEnabled = true, FilestoreEnabled = true
+                });
+            if (!Store.Table<SiteConfig>().Exists)
+                Store.Table<SiteConfig>().Add(id => new SiteConfig
+                {
+                    Id = id, Name = Environment.MachineName, Port = 80, SslRequired = false, IsLocal = true,
+                    CryptoExchange = Convert.ToBase64String(Guid.NewGuid().ToByteArray())
+                });
+        }
+
+        public static void SetPassword(long userId, string password)
+        {
+            string salt = Guid.NewGuid().ToString("N");
+            Store.Table<string>("Password").Put(userId, salt + ":" + Hash(salt, password));
+        }
+
+        /// <summary>The active user with this name and password, or null.</summary>
+        public static User Check(string userName, string password)
+        {
+            User user = Store.Table<User>().Where(u => string.Equals(u.Name, userName, StringComparison.OrdinalIgnoreCase) && u.IsActive).FirstOrDefault();
+            string stored = user == null ? null : Store.Table<string>("Password").Find(user.Id);
+            if (stored == null)
+                return null;
+            string[] parts = stored.Split(':');
+            return parts[1] == Hash(parts[0], password ?? "") ? user : null;
+        }
+
+        public static KnowledgeVault FindVault(string name)
+        {
+            return Store.Table<KnowledgeVault>().Where(v => string.Equals(v.DatabaseName, name, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+        }
+
+        static string Hash(string salt, string password)
+        {
+            using (SHA256 sha = SHA256.Create())
+                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(salt + password)));
+        }
+    }
+}
