@@ -147,7 +147,7 @@ namespace Connectivity.Web.Services.v16
                 // serialization.
                 result = new SrvObj.License
                 {
-                    Behavior = license.Bhv,
+                    Behavior = (SrvObj.LicenseBehavior)license.Bhv,
                     ExpireDate = license.ExpireDate,
                     ExpireDateSpecified = license.ExpireDateSpecified,
                     FeatureVersion = license.FeatureVer,
@@ -157,8 +157,8 @@ namespace Connectivity.Web.Services.v16
                     ProductKey = license.ProdKey,
                     SerialNumber = license.SerialNum,
                     Server = license.Server,
-                    Type = license.Typ,
-                    UsageType = license.UsageTyp
+                    Type = (SrvObj.LicenseType)license.Typ,
+                    UsageType = (SrvObj.LicenseUsage)license.UsageTyp
                 };
             });
 

@@ -152,7 +152,7 @@ namespace Connectivity.Web.Services.v17
                 var license = ctx.Service.GetLicense(header);
                 result = new Connectivity.Web.Services.Objects.v17.License
                     {
-                        Behavior = license.Bhv,
+                        Behavior = (Connectivity.Web.Services.Objects.v17.LicenseBehavior)license.Bhv,
                         ExpireDate = license.ExpireDate,
                         ExpireDateSpecified = license.ExpireDateSpecified,
                         FeatureVersion = license.FeatureVer,
@@ -162,8 +162,8 @@ namespace Connectivity.Web.Services.v17
                         ProductKey = license.ProdKey,
                         SerialNumber = license.SerialNum,
                         Server = license.Server,
-                        Type = license.Typ,
-                        UsageType = license.UsageTyp
+                        Type = (Connectivity.Web.Services.Objects.v17.LicenseType)license.Typ,
+                        UsageType = (Connectivity.Web.Services.Objects.v17.LicenseUsage)license.UsageTyp
                     };
             });
 
@@ -195,14 +195,14 @@ namespace Connectivity.Web.Services.v17
         /// <param name="prpgType">propagation to set</param>
         [System.ServiceModel.OperationContract(Action = UriUID + "UpdateACL")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.ACL UpdateACL(Int64 entityId, Connectivity.Web.Services.Objects.v17.ACE[] entries, Connectivity.Web.Services.Objects.v17.PropagationType prpgType)
+        public Connectivity.Web.Services.Objects.v17.ACL UpdateACL(Int64 entityId, Connectivity.Web.Services.Objects.v16.ACE[] entries, Connectivity.Web.Services.Objects.v17.PropagationType prpgType)
         {
             // Client entries are converted to server-side objects before the update.
-            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v17.ACE.ToSrvSideArray(entries);
+            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v16.ACE.ToSrvSideArray(entries);
 
             // Regular and system ACLs share this core call and differ only in the AclType
             // argument.
-            Connectivity.Core.Objects.ACL alist = m_securityService.UpdateAccessControlList(entityId, wentries, prpgType, Core.Objects.AclType.Regular);
+            Connectivity.Core.Objects.ACL alist = m_securityService.UpdateAccessControlList(entityId, wentries, (Connectivity.Core.Objects.PropagationType)(int)prpgType, Core.Objects.AclType.Regular);
 
             // A null result from the core service is passed to the client as null rather than
             // wrapped.
@@ -222,12 +222,12 @@ namespace Connectivity.Web.Services.v17
         /// <param name="prpgType">propagation to set</param>
         [System.ServiceModel.OperationContract(Action = UriUID + "UpdateSystemACL")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.ACL UpdateSystemACL(Int64 entityId, Connectivity.Web.Services.Objects.v17.ACE[] entries, Connectivity.Web.Services.Objects.v17.PropagationType prpgType)
+        public Connectivity.Web.Services.Objects.v17.ACL UpdateSystemACL(Int64 entityId, Connectivity.Web.Services.Objects.v16.ACE[] entries, Connectivity.Web.Services.Objects.v17.PropagationType prpgType)
         {
-            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v17.ACE.ToSrvSideArray(entries);
+            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v16.ACE.ToSrvSideArray(entries);
 
             // Same as UpdateACL except the list is marked as a system ACL.
-            Connectivity.Core.Objects.ACL alist = m_securityService.UpdateAccessControlList(entityId, wentries, prpgType, Core.Objects.AclType.System);
+            Connectivity.Core.Objects.ACL alist = m_securityService.UpdateAccessControlList(entityId, wentries, (Connectivity.Core.Objects.PropagationType)(int)prpgType, Core.Objects.AclType.System);
 
             if (alist != null)
             {
@@ -242,9 +242,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [System.ServiceModel.OperationContract(Action = UriUID + "GetACLUpdateRestrictions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.SecurityRestriction[] GetACLUpdateRestrictions(Int64 entityId, Connectivity.Web.Services.Objects.v17.ACE[] entries)
+        public Connectivity.Web.Services.Objects.v17.SecurityRestriction[] GetACLUpdateRestrictions(Int64 entityId, Connectivity.Web.Services.Objects.v16.ACE[] entries)
         {
-            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v17.ACE.ToSrvSideArray(entries);
+            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v16.ACE.ToSrvSideArray(entries);
 
             Connectivity.Core.Objects.SecurityRestrictions restrictions = m_securityService.GetACLUpdateRestrictions(entityId, wentries);
 
@@ -257,9 +257,9 @@ namespace Connectivity.Web.Services.v17
         /// <param name="entries">access control entries</param> 
         [System.ServiceModel.OperationContract(Action = UriUID + "AddSystemACL")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.ACL AddSystemACL(Connectivity.Web.Services.Objects.v17.ACE[] entries)
+        public Connectivity.Web.Services.Objects.v17.ACL AddSystemACL(Connectivity.Web.Services.Objects.v16.ACE[] entries)
         {
-            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v17.ACE.ToSrvSideArray(entries);
+            Connectivity.Core.Objects.ACE[] wentries = Connectivity.Web.Services.Objects.v16.ACE.ToSrvSideArray(entries);
 
             // The false flag is passed as is to the core create call.
             Connectivity.Core.Objects.ACL alist = m_securityService.CreateSystemAccessControlList(wentries, false);
@@ -288,10 +288,10 @@ namespace Connectivity.Web.Services.v17
         /// <returns>pair of associated speical entity acls for each entity id in the list</returns>
         [System.ServiceModel.OperationContract(Action = UriUID + "GetEntACLsByEntityIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.EntityAclSets GetEntACLsByEntityIds(Int64[] entityIds)
+        public Connectivity.Web.Services.Objects.v16.EntityAclSets GetEntACLsByEntityIds(Int64[] entityIds)
         {
             Connectivity.Core.Objects.EntityAclSets alist = m_securityService.GetEntityAclSetsByEntityIds(entityIds);
-            return new Connectivity.Web.Services.Objects.v17.EntityAclSets(alist);
+            return new Connectivity.Web.Services.Objects.v16.EntityAclSets(alist);
         }
 
         /// <summary>

@@ -45,8 +45,8 @@ namespace Connectivity.Core.Objects
     public enum PropagationType
     {
         None = 0,
-        Replace = 1,
-        Merge = 2
+        AppendPermissions = 1,
+        ReplacePermissions = 2
     }
 
     public enum AclType
@@ -73,8 +73,9 @@ namespace Connectivity.Core.Objects
 
     public enum SecurityRestrictionCodes
     {
-        UnknownUserOrGroup = 0,
-        NoAdministratorAccess = 1
+        LessRestrctiveParent = 4000,
+        BadEntityId = 4001,
+        UnsupportedEntityClass = 4002
     }
 
     public class SecurityRestriction

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Connectivity.Core.Objects;
+using Connectivity.Server.Common.Currency;
 using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.EventMonitor

@@ -41,20 +41,6 @@ namespace Connectivity.Core.Objects
         ActiveDir = 1
     }
 
-    public class NameValuePair
-    {
-        public NameValuePair() { }
-
-        public NameValuePair(string name, string value)
-        {
-            Name = name;
-            Value = value;
-        }
-
-        public string Name { get; set; }
-        public string Value { get; set; }
-    }
-
     /// <summary>Asks that one entity's ownership move to another workgroup.</summary>
     public class EntityOwnershipRequest
     {
@@ -93,5 +79,73 @@ namespace Connectivity.Core.Objects
         public bool IsActive { get; set; }
         public bool IsSystem { get; set; }
         public AuthenticationType AuthenticationType { get; set; }
+    }
+}
+
+namespace Connectivity.Core.Objects
+{
+    public enum JobStatus
+    {
+        Ready = 0,
+        Running = 1,
+        Success = 2,
+        Failure = 3
+    }
+
+    /// <summary>A job of the job queue, as clients see it.</summary>
+    public class ClientJob
+    {
+        public long Id { get; set; }
+        public string Type { get; set; }
+        public string Description { get; set; }
+        public long VaultId { get; set; }
+        public long UserId { get; set; }
+        public string UserName { get; set; }
+        public DateTime CreateDate { get; set; }
+        public Connectivity.Server.Common.Currency.NameValuePair[] Params { get; set; }
+        public string ClientName { get; set; }
+        public JobStatus Status { get; set; }
+        public string StatusMsg { get; set; }
+        public DateTime ReserveDate { get; set; }
+        public int Priority { get; set; }
+        public bool IsOnSite { get; set; }
+    }
+
+    /// <summary>Which workgroup owns an entity, until when, and whether it is this site's.</summary>
+    public class EntityOwnershipState
+    {
+        public long EntityId { get; set; }
+        public long WorkgroupId { get; set; }
+        public DateTime ExpirationDate { get; set; }
+        public bool IsLeaseExpired { get; set; }
+        public bool IsLocallyOwned { get; set; }
+    }
+
+    public enum PropertyRestrictionCodes
+    {
+        InvalidPropertyDefId = 6000,
+        IsSystemPropertyDef = 6001,
+        ReferencedByEntity = 6002,
+        AssociatedToEntityClass = 6003,
+        AssociatedToCategory = 6004,
+        IsUDPForSystemUse = 6005
+    }
+
+    public class PropertyRestriction
+    {
+        public PropertyRestriction(PropertyRestrictionCodes code, long offendingMasterId, params object[] parameters)
+        {
+            Code = code;
+            OffendingMasterId = offendingMasterId;
+            Parameters = parameters;
+        }
+
+        public PropertyRestrictionCodes Code { get; private set; }
+        public long OffendingMasterId { get; private set; }
+        public object[] Parameters { get; private set; }
+    }
+
+    public class PropertyRestrictions : List<PropertyRestriction>
+    {
     }
 }

@@ -14,3 +14,38 @@ namespace Connectivity.Core.Configuration.Provider
     {
     }
 }
+
+namespace Connectivity.Core.Extensions
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Support
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.PlatformServices
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.ServerCommon
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Behaviors.Objects
+{
+    public static class NamespaceMarker
+    {
+    }
+}

@@ -47,11 +47,11 @@ namespace Connectivity.Web.Services.Objects.v16
             m_ctntSrcId = contentSourceId;
             m_displayName = definitionDisplayName;
             m_moniker = moniker;
-            m_supportedMappingDir = supportedMapDir;
+            m_supportedMappingDir = (SupportedMappingDirection)supportedMapDir;
             m_canCreateNew = canCreateNew;
-            m_classification = classification;
-            m_datatype = dataType;
-            m_cspdefType = cspdefType;
+            m_classification = (Classification)classification;
+            m_datatype = (Objects.v16.DataType)dataType;
+            m_cspdefType = (CtntSrcPropDefTypesEnum)cspdefType;
         }
 
         public ContentSourcePropertyDefinition(ServerContentSourcePropertyDefinition srvCtntSrcPropDef)
@@ -64,11 +64,11 @@ namespace Connectivity.Web.Services.Objects.v16
             m_ctntSrcId = srvCtntSrcPropDef.ContentSourceId();
             m_displayName = srvCtntSrcPropDef.DisplayName;
             m_moniker = srvCtntSrcPropDef.Moniker;
-            m_supportedMappingDir = srvCtntSrcPropDef.SupportedMapDir;
+            m_supportedMappingDir = (SupportedMappingDirection)srvCtntSrcPropDef.SupportedMapDir;
             m_canCreateNew = srvCtntSrcPropDef.CanCreateNew;
-            m_classification = srvCtntSrcPropDef.Classification;
-            m_datatype = srvCtntSrcPropDef.DataType;
-            m_cspdefType = srvCtntSrcPropDef.Type;
+            m_classification = (Classification)srvCtntSrcPropDef.Classification;
+            m_datatype = (Objects.v16.DataType)srvCtntSrcPropDef.DataType;
+            m_cspdefType = (CtntSrcPropDefTypesEnum)srvCtntSrcPropDef.Type;
         }
 
         public ContentSourcePropertyDefinition(Connectivity.Server.Proxies.FilestoreService.CtntSrcPropDef fsCtntSrcPropDef)
@@ -81,10 +81,10 @@ namespace Connectivity.Web.Services.Objects.v16
             m_ctntSrcId = fsCtntSrcPropDef.CtntSrcId;
             m_displayName = fsCtntSrcPropDef.DispName;
             m_moniker = fsCtntSrcPropDef.Moniker;
-            m_supportedMappingDir = fsCtntSrcPropDef.MapDirection;
+            m_supportedMappingDir = (SupportedMappingDirection)fsCtntSrcPropDef.MapDirection;
             m_canCreateNew = fsCtntSrcPropDef.CanCreateNew;
-            m_classification = fsCtntSrcPropDef.Classification;
-            m_datatype = fsCtntSrcPropDef.Typ;
+            m_classification = (Classification)fsCtntSrcPropDef.Classification;
+            m_datatype = (Objects.v16.DataType)fsCtntSrcPropDef.Typ;
             switch (fsCtntSrcPropDef.CtntSrcDefTyp)
             {
                 case CSPDefTypes.None:
@@ -153,12 +153,12 @@ namespace Connectivity.Web.Services.Objects.v16
                 srvCtntSrcPropDefs[index] = new ServerContentSourcePropertyDefinition(prop.m_displayName,
                                                                                       prop.m_displayName,
                                                                                       prop.m_moniker,
-                                                                                      prop.m_datatype,
-                                                                                      prop.m_supportedMappingDir,
+                                                                                      (PropertyDataTypeEnum)prop.m_datatype,
+                                                                                      (ReadWriteEnum)prop.m_supportedMappingDir,
                                                                                       prop.m_canCreateNew,
-                                                                                      prop.m_classification,
+                                                                                      (ClassificationEnum)prop.m_classification,
                                                                                       String.Empty,
-                                                                                      prop.m_cspdefType,
+                                                                                      (PropertyDefTypeEnum)prop.m_cspdefType,
                                                                                       prop.m_ctntSrcId);
             }
             return srvCtntSrcPropDefs;
@@ -179,12 +179,12 @@ namespace Connectivity.Web.Services.Objects.v16
                 srvCtntSrcPropDefs.Add(new ServerContentSourcePropertyDefinition(prop.m_displayName,
                                                                                       prop.m_displayName,
                                                                                       prop.m_moniker,
-                                                                                      prop.m_datatype,
-                                                                                      prop.m_supportedMappingDir,
+                                                                                      (PropertyDataTypeEnum)prop.m_datatype,
+                                                                                      (ReadWriteEnum)prop.m_supportedMappingDir,
                                                                                       prop.m_canCreateNew,
-                                                                                      prop.m_classification,
+                                                                                      (ClassificationEnum)prop.m_classification,
                                                                                       String.Empty,
-                                                                                      prop.m_cspdefType,
+                                                                                      (PropertyDefTypeEnum)prop.m_cspdefType,
                                                                                       prop.m_ctntSrcId));
             }
             return srvCtntSrcPropDefs;

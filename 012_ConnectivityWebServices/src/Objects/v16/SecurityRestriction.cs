@@ -37,7 +37,7 @@ namespace Connectivity.Web.Services.Objects.v16
         //
         public SecurityRestriction(CoreObject.SecurityRestriction restriction)
         {
-            m_code = restriction.Code;
+            m_code = (SecurityRestrictionCodes)restriction.Code;
             // The parameter array is assigned, not copied, so it is shared with the core object.
             m_parameters = restriction.Parameters;
         } // Constructor

@@ -48,8 +48,8 @@ namespace Connectivity.Web.Services.Objects.v17
         [XmlAttribute]
         public Compression Compression
         {
-            get { return _encoder.Compression; }
-            set { _encoder.Compression = value; }
+            get { return (Compression)_encoder.Compression; }
+            set { _encoder.Compression = (Connectivity.Server.Proxies.ByteEncoder.CompressionMethod)value; }
         }
 
         [XmlAttribute]

@@ -20,7 +20,7 @@ namespace Connectivity.Web.Services.Objects.v17
 		{
 			// Unlike the other serialization constructors there is no null check here, so a null
 			// restriction throws NullReferenceException.
-			m_code = restriction.Code;
+			m_code = (SecurityRestrictionCodes)restriction.Code;
 			// The parameters are stored as plain objects, so XmlSerializer can write only values
 			// whose types it knows at run time.
 			m_parameters = restriction.Parameters;
@@ -61,7 +61,7 @@ namespace Connectivity.Web.Services.Objects.v17
 		/// <summary>Serialization constructor</summary>
 		public PropertyRestriction( Connectivity.Core.Objects.PropertyRestriction restriction )
 		{
-			m_code = restriction.Code;
+			m_code = (PropertyRestrictionCodes)restriction.Code;
 			// The core OffendingMasterId goes out as PropDefId, the property definition that
 			// caused the restriction.
 			m_propertyDefId = restriction.OffendingMasterId;

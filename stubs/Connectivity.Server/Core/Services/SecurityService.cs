@@ -69,13 +69,13 @@ namespace Connectivity.Core.Services
             return acl;
         }
 
-        /// <summary>What would stop these entries from being set: an entry for a user the store does not hold.</summary>
+        /// <summary>What would stop these entries from being set: an entry for a user or group the store does not hold.</summary>
         public SecurityRestrictions GetACLUpdateRestrictions(long entityId, ACE[] entries)
         {
             SecurityRestrictions restrictions = new SecurityRestrictions();
             foreach (ACE ace in entries ?? new ACE[0])
                 if (Store.Table<User>().Find(ace.UserGroupId) == null && Store.Table<Group>().Find(ace.UserGroupId) == null)
-                    restrictions.Add(new SecurityRestriction(SecurityRestrictionCodes.UnknownUserOrGroup, ace.UserGroupId));
+                    restrictions.Add(new SecurityRestriction(SecurityRestrictionCodes.BadEntityId, ace.UserGroupId));
             return restrictions;
         }
 

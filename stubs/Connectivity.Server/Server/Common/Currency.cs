@@ -97,4 +97,18 @@ namespace Connectivity.Server.Common.Currency
         public string Extension { get; set; }
         public string ContentSource { get; set; }
     }
+
+    public class NameValuePair
+    {
+        public NameValuePair() { }
+
+        public NameValuePair(string name, string val)
+        {
+            Name = name;
+            Val = val;
+        }
+
+        public string Name { get; set; }
+        public string Val { get; set; }
+    }
 }

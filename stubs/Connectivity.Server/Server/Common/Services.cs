@@ -18,10 +18,14 @@ namespace Connectivity.Server.Common.Services
     }
 }
 
-// Named by callers' using lines only; the class makes the namespace exist.
 namespace Connectivity.Server.Services.Filestore
 {
-    public static class NamespaceMarker
+    /// <summary>The server roles of a site, as the file store service names them.</summary>
+    public static class Sites
     {
+        public static class Servers
+        {
+            public const string FileStore = Connectivity.Core.DataAccess.Sites.Servers.FileStore;
+        }
     }
 }

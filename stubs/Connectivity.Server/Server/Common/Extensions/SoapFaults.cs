@@ -47,7 +47,7 @@ namespace Connectivity.Server.Common.Extensions
         {
             EncodableException coded = Unwrap(error) as EncodableException;
             if (coded != null)
-                fault = Message.CreateMessage(version, new CodedFault(coded), "http://AutodeskDM/Services/Fault");
+                fault = Message.CreateMessage(version, new CodedFault(coded), (string)null);
         }
 
         class CodedFault : MessageFault
