@@ -91,6 +91,27 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void SiteSessionsAndTheUserSessionsTheyMake()
+        {
+            string ticket = SecurityTests.SignIn(host);
+            Site("AddSite", ticket, "sitename", "remote", "port", 80, "sslRequired", false);
+            Assert.Equal(1400, Code(() => Site("SignInSite2", null, "fromsite", "stranger", "data", "AA==", "signature", "AA==")));
+            Site("SignInSite2", null, "fromsite", "remote", "data", "AA==", "signature", "AA==");
+            string siteTicket = host.ReplyTicket;
+            // A site session has no vault: its authenticated store is empty.
+            Assert.Equal("true", (string)Site("GetAuthenticatedStore", siteTicket).Elements().Single().Attribute(Nil + "nil"));
+
+            Assert.Equal(301, Code(() => Site("CreateAuthSession", siteTicket, "filestore", "remote", "userName", "Administrator", "password", "x", "knowledgeVaultName", "Vault", "isLicensed", true)));
+            Site("CreateAuthSession", siteTicket, "filestore", "remote", "userName", "Administrator", "password", "", "knowledgeVaultName", "Vault", "isLicensed", true);
+            string userTicket = host.ReplyTicket;
+            Assert.Equal("Vault", Field(Site("GetAuthenticatedStore", userTicket), "DatabaseName"));
+
+            Site("SignOut", userTicket);
+            Assert.Equal(300, Code(() => Site("GetAuthenticatedStore", userTicket)));
+            Site("GetAuthenticatedStore", siteTicket);
+        }
+
+        [Fact]
         public void NotificationsRunTheLocalSitesDueEventsAndResetSessions()
         {
             string ticket = SecurityTests.SignIn(host);

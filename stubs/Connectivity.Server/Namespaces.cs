@@ -1,0 +1,43 @@
+// Stand-in for namespaces of the server core that callers name in using lines but take no type from;
+// each class only makes its namespace exist.
+namespace Connectivity.Core.Configuration.Provider
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Extensions
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Support
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.PlatformServices
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.ServerCommon
+{
+    public static class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Behaviors.Objects
+{
+    public static class NamespaceMarker
+    {
+    }
+}
