@@ -1,0 +1,151 @@
+// Stand-in for the server core's Connectivity.Core.Objects: the entities kept in the store.
+// Each is a plain object with public properties, so the store (JSON) and WCF (DataContractSerializer)
+// can both carry it.
+using System;
+using System.Collections.Generic;
+
+namespace Connectivity.Core.Objects
+{
+    /// <summary>A knowledge vault (a repository): its database name, id, guid and file store root.</summary>
+    public class KnowledgeVault
+    {
+        public long Id { get; set; }
+        public string DatabaseName { get; set; }
+        public Guid VaultGuid { get; set; }
+        public string FilestoreServer { get; set; }
+        public string NTFSRoot { get; set; }
+        public long CreateUser { get; set; }
+        public DateTime CreateDate { get; set; }
+        public bool IndexingEnabled { get; set; }
+        public bool FilestoreEnabled { get; set; }
+    }
+
+    public class User
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Email { get; set; }
+        public long CreateUserId { get; set; }
+        public DateTime CreateDate { get; set; }
+        public bool IsActive { get; set; }
+        /// <summary>Set for the built-in accounts (the administrator).</summary>
+        public string SystemName { get; set; }
+        public AuthenticationType AuthenticationType { get; set; }
+    }
+
+    public enum AuthenticationType
+    {
+        Vault = 0,
+        ActiveDir = 1
+    }
+
+    /// <summary>Asks that one entity's ownership move to another workgroup.</summary>
+    public class EntityOwnershipRequest
+    {
+        public long EntityId { get; set; }
+        public string EntityClassId { get; set; }
+    }
+
+    public class EntityOwnershipTransferStatus
+    {
+        public long EntityId { get; set; }
+        public long OwnerWorkgroupId { get; set; }
+        public DateTime LeaseExpiration { get; set; }
+        public bool Transferred { get; set; }
+    }
+
+    /// <summary>Who owns an entity (or, with EntityId 0, a vault's administration) and until when.</summary>
+    public class Ownership
+    {
+        public long Id { get; set; }
+        public string DatabaseName { get; set; }
+        public long EntityId { get; set; }
+        public long OwnerWorkgroupId { get; set; }
+        public DateTime LeaseExpiration { get; set; }
+    }
+}
+
+namespace Connectivity.Core.Objects
+{
+    public class Group
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public string EmailDL { get; set; }
+        public long CreateUserId { get; set; }
+        public DateTime CreateDate { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsSystem { get; set; }
+        public AuthenticationType AuthenticationType { get; set; }
+    }
+}
+
+namespace Connectivity.Core.Objects
+{
+    public enum JobStatus
+    {
+        Ready = 0,
+        Running = 1,
+        Success = 2,
+        Failure = 3
+    }
+
+    /// <summary>A job of the job queue, as clients see it.</summary>
+    public class ClientJob
+    {
+        public long Id { get; set; }
+        public string Type { get; set; }
+        public string Description { get; set; }
+        public long VaultId { get; set; }
+        public long UserId { get; set; }
+        public string UserName { get; set; }
+        public DateTime CreateDate { get; set; }
+        public Connectivity.Server.Common.Currency.NameValuePair[] Params { get; set; }
+        public string ClientName { get; set; }
+        public JobStatus Status { get; set; }
+        public string StatusMsg { get; set; }
+        public DateTime ReserveDate { get; set; }
+        public int Priority { get; set; }
+        public bool IsOnSite { get; set; }
+    }
+
+    /// <summary>Which workgroup owns an entity, until when, and whether it is this site's.</summary>
+    public class EntityOwnershipState
+    {
+        public long EntityId { get; set; }
+        public long WorkgroupId { get; set; }
+        public DateTime ExpirationDate { get; set; }
+        public bool IsLeaseExpired { get; set; }
+        public bool IsLocallyOwned { get; set; }
+    }
+
+    public enum PropertyRestrictionCodes
+    {
+        InvalidPropertyDefId = 6000,
+        IsSystemPropertyDef = 6001,
+        ReferencedByEntity = 6002,
+        AssociatedToEntityClass = 6003,
+        AssociatedToCategory = 6004,
+        IsUDPForSystemUse = 6005
+    }
+
+    public class PropertyRestriction
+    {
+        public PropertyRestriction(PropertyRestrictionCodes code, long offendingMasterId, params object[] parameters)
+        {
+            Code = code;
+            OffendingMasterId = offendingMasterId;
+            Parameters = parameters;
+        }
+
+        public PropertyRestrictionCodes Code { get; private set; }
+        public long OffendingMasterId { get; private set; }
+        public object[] Parameters { get; private set; }
+    }
+
+    public class PropertyRestrictions : List<PropertyRestriction>
+    {
+    }
+}
