@@ -2,42 +2,42 @@
 // each class only makes its namespace exist.
 namespace Connectivity.Core.Configuration.Provider
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }
 
 namespace Connectivity.Core.Extensions
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }
 
 namespace Connectivity.Support
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }
 
 namespace Connectivity.PlatformServices
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }
 
 namespace Connectivity.ServerCommon
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }
 
 namespace Connectivity.Core.Behaviors.Objects
 {
-    public static class NamespaceMarker
+    public static partial class NamespaceMarker
     {
     }
 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Connectivity.Core.Objects
 {
-    public class AccessPermission
+    public partial class AccessPermission
     {
         public AccessPermission() { }
 
@@ -21,7 +21,7 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>One user's or group's permissions in an ACL.</summary>
-    public class ACE
+    public partial class ACE
     {
         public ACE() { }
 
@@ -35,7 +35,7 @@ namespace Connectivity.Core.Objects
         public List<AccessPermission> Permissions { get; set; }
     }
 
-    public class ACL
+    public partial class ACL
     {
         public long Id { get; set; }
         public AclType Type { get; set; }
@@ -58,14 +58,14 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>The user and system ACL of one entity.</summary>
-    public class EntityAclSet
+    public partial class EntityAclSet
     {
         public long EntityId { get; set; }
         public long? UserAclId { get; set; }
         public long? SystemAclId { get; set; }
     }
 
-    public class EntityAclSets
+    public partial class EntityAclSets
     {
         public List<ACL> Acls { get; set; }
         public List<EntityAclSet> EntAclSets { get; set; }
@@ -78,7 +78,7 @@ namespace Connectivity.Core.Objects
         UnsupportedEntityClass = 4002
     }
 
-    public class SecurityRestriction
+    public partial class SecurityRestriction
     {
         public SecurityRestriction(SecurityRestrictionCodes code, params object[] parameters)
         {
@@ -90,7 +90,7 @@ namespace Connectivity.Core.Objects
         public object[] Parameters { get; private set; }
     }
 
-    public class SecurityRestrictions : ArrayList
+    public partial class SecurityRestrictions : ArrayList
     {
     }
 }

@@ -2,7 +2,7 @@
 // the stand-in is the store's set of loaded tables.
 namespace Connectivity.Core.BusinessLogic
 {
-    public class CacheManager
+    public partial class CacheManager
     {
         static readonly CacheManager instance = new CacheManager();
 

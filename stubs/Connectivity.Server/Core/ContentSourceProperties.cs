@@ -13,7 +13,7 @@ namespace Connectivity.ContentSourceProperties.Currency
 
     public enum ClassificationEnum { None = 0, Standard = 1, Custom = 2 }
 
-    public class ContentSourcePropertyDefinition
+    public partial class ContentSourcePropertyDefinition
     {
         readonly long contentSourceId;
 
@@ -53,7 +53,7 @@ namespace Connectivity.Core.Objects
     public enum MappingDirectionEnum { Read = 0, Write = 1 }
 
     /// <summary>Which content source properties an entity class's properties map to, and how.</summary>
-    public class EntityClassContentSourcePropertyDefinitions
+    public partial class EntityClassContentSourcePropertyDefinitions
     {
         public string EntityClassBaseId { get; set; }
         public List<Connectivity.ContentSourceProperties.Currency.ContentSourcePropertyDefinition> MappedContentSourcePropDefs { get; set; }
@@ -65,7 +65,7 @@ namespace Connectivity.Core.Objects
 
     public enum IndexingStatus { IndexingComplete = 0, IndexingProperties = 1, IndexingContent = 2 }
 
-    public class SearchStatus
+    public partial class SearchStatus
     {
         public int TotalHits { get; set; }
         public IndexingStatus IndexingStatus { get; set; }
@@ -77,7 +77,7 @@ namespace Connectivity.Core.BusinessLogic
     using Connectivity.ContentSourceProperties.Currency;
     using Connectivity.Core.Objects;
 
-    public class EntityClassBL
+    public partial class EntityClassBL
     {
         public EntityClassContentSourcePropertyDefinitions CreateEntityClassContentSourcePropertyDefinitions(string entityClassBaseId,
             List<ContentSourcePropertyDefinition> contentSourcePropDefs, List<MappingTypeEnum> mappingTypes, List<int> priorities,

@@ -17,7 +17,7 @@ namespace Connectivity.Core.EventMonitor
     }
 
     /// <summary>Asks for an event of a class to run on a site from a time on, again every interval (if any).</summary>
-    public class EventSchedule
+    public partial class EventSchedule
     {
         public string EventClass { get; set; }
         public Guid? VaultGuid { get; set; }
@@ -26,26 +26,26 @@ namespace Connectivity.Core.EventMonitor
         public int IntervalMinutes { get; set; }
     }
 
-    public class EventProperties
+    public partial class EventProperties
     {
         public List<NameValuePair> Properties { get; set; } = new List<NameValuePair>();
     }
 
-    public class EventMessage
+    public partial class EventMessage
     {
         public int Code { get; set; }
         public List<NameValuePair> Parameters { get; set; } = new List<NameValuePair>();
         public DateTime Date { get; set; }
     }
 
-    public class EventHistoryEntry
+    public partial class EventHistoryEntry
     {
         public DateTime Date { get; set; }
         public bool? Success { get; set; }
         public List<EventMessage> Messages { get; set; } = new List<EventMessage>();
     }
 
-    public class ScheduledEvent
+    public partial class ScheduledEvent
     {
         public long Id { get; set; }
         public string EventClass { get; set; }
@@ -78,7 +78,7 @@ namespace Connectivity.Core.EventMonitor
 
     /// <summary>Runs the local site's due events; what a run does is the event class's handler's business,
     /// which the stand-in does not have: a run is recorded as a success.</summary>
-    public class Scheduler
+    public partial class Scheduler
     {
         /// <summary>How often clients and sites are asked to poll for notifications.</summary>
         public static TimeSpan PollingInterval { get; set; } = TimeSpan.FromMinutes(1);
@@ -98,7 +98,7 @@ namespace Connectivity.Core.EventMonitor
         }
     }
 
-    public static class DataManagementScheduler
+    public static partial class DataManagementScheduler
     {
         static readonly Scheduler instance = new Scheduler();
 

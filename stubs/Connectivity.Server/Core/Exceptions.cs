@@ -5,7 +5,7 @@ using System;
 namespace Connectivity.Core.Exceptions
 {
     /// <summary>An error with a numeric code and its parameters, sent to clients as a SOAP fault.</summary>
-    public class EncodableException : Exception
+    public partial class EncodableException : Exception
     {
         public EncodableException(int code, params string[] parameters)
             : base("[" + code + "]")
@@ -34,19 +34,19 @@ namespace Connectivity.Core.Exceptions
         }
     }
 
-    public class CoreException : EncodableException
+    public partial class CoreException : EncodableException
     {
         public CoreException(int code, params string[] parameters) : base(code, parameters) { }
     }
 
-    public static class CoreErrCodes
+    public static partial class CoreErrCodes
     {
         public const int NOT_AUTHORIZED = 303;
         public const int NOT_IMPLEMENTED = 100;
         public const int INVALID_INPUT_PARAMS = 101;
     }
 
-    public static class SecurityErrCodes
+    public static partial class SecurityErrCodes
     {
         /// <summary>The ticket is missing, unknown or ended: sign in again.</summary>
         public const int InvalidToken = 300;
@@ -58,12 +58,12 @@ namespace Connectivity.Core.Exceptions
         public const int InvalidKnowledgeVault = 322;
     }
 
-    public static class SerializeErrCodes
+    public static partial class SerializeErrCodes
     {
         public const int XmlSerializationException = 1200;
     }
 
-    public static class SiteErrCodes
+    public static partial class SiteErrCodes
     {
         public const int SiteNotFound = 1400;
         public const int SiteExists = 1401;

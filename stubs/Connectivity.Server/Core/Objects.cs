@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace Connectivity.Core.Objects
 {
     /// <summary>A knowledge vault (a repository): its database name, id, guid and file store root.</summary>
-    public class KnowledgeVault
+    public partial class KnowledgeVault
     {
         public long Id { get; set; }
         public string DatabaseName { get; set; }
@@ -20,7 +20,7 @@ namespace Connectivity.Core.Objects
         public bool FilestoreEnabled { get; set; }
     }
 
-    public class User
+    public partial class User
     {
         public long Id { get; set; }
         public string Name { get; set; }
@@ -42,13 +42,13 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>Asks that one entity's ownership move to another workgroup.</summary>
-    public class EntityOwnershipRequest
+    public partial class EntityOwnershipRequest
     {
         public long EntityId { get; set; }
         public string EntityClassId { get; set; }
     }
 
-    public class EntityOwnershipTransferStatus
+    public partial class EntityOwnershipTransferStatus
     {
         public long EntityId { get; set; }
         public long OwnerWorkgroupId { get; set; }
@@ -57,7 +57,7 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>Who owns an entity (or, with EntityId 0, a vault's administration) and until when.</summary>
-    public class Ownership
+    public partial class Ownership
     {
         public long Id { get; set; }
         public string DatabaseName { get; set; }
@@ -69,7 +69,7 @@ namespace Connectivity.Core.Objects
 
 namespace Connectivity.Core.Objects
 {
-    public class Group
+    public partial class Group
     {
         public long Id { get; set; }
         public string Name { get; set; }
@@ -93,7 +93,7 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>A job of the job queue, as clients see it.</summary>
-    public class ClientJob
+    public partial class ClientJob
     {
         public long Id { get; set; }
         public string Type { get; set; }
@@ -112,7 +112,7 @@ namespace Connectivity.Core.Objects
     }
 
     /// <summary>Which workgroup owns an entity, until when, and whether it is this site's.</summary>
-    public class EntityOwnershipState
+    public partial class EntityOwnershipState
     {
         public long EntityId { get; set; }
         public long WorkgroupId { get; set; }
@@ -131,7 +131,7 @@ namespace Connectivity.Core.Objects
         IsUDPForSystemUse = 6005
     }
 
-    public class PropertyRestriction
+    public partial class PropertyRestriction
     {
         public PropertyRestriction(PropertyRestrictionCodes code, long offendingMasterId, params object[] parameters)
         {
@@ -145,7 +145,7 @@ namespace Connectivity.Core.Objects
         public object[] Parameters { get; private set; }
     }
 
-    public class PropertyRestrictions : List<PropertyRestriction>
+    public partial class PropertyRestrictions : List<PropertyRestriction>
     {
     }
 }

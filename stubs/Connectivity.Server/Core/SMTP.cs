@@ -2,7 +2,7 @@
 // event notifications. The stand-in sends no mail.
 namespace Connectivity.Core.SMTP
 {
-    public abstract class EmailEventHandler
+    public abstract partial class EmailEventHandler
     {
     }
 }

@@ -10,7 +10,7 @@ using Connectivity.Server.Storage;
 namespace Connectivity.Core.Security
 {
     /// <summary>A session: the ticket a client sends back in its SecurityHeader.</summary>
-    public class Token
+    public partial class Token
     {
         public string Ticket { get; set; }
         public long UserId { get; set; }
@@ -24,7 +24,7 @@ namespace Connectivity.Core.Security
         public DateTime Created { get; set; }
     }
 
-    public static class SessionManager
+    public static partial class SessionManager
     {
         static readonly Dictionary<string, Token> sessions = new Dictionary<string, Token>();
 
@@ -57,7 +57,7 @@ namespace Connectivity.Core.Security
     }
 
     /// <summary>Who the current call runs as: set per call from its ticket, or the system itself.</summary>
-    public class SystemPrincipal
+    public partial class SystemPrincipal
     {
         [ThreadStatic] static SystemPrincipal current;
 
@@ -82,7 +82,7 @@ namespace Connectivity.Core.Security
         public KnowledgeVault KnowledgeVault { get; private set; }
     }
 
-    public static class SecurityUtil
+    public static partial class SecurityUtil
     {
         /// <summary>Makes sure the server's temporary folder exists and can be written.</summary>
         public static void EnsureProcessesTemporaryDirectoryPermission()

@@ -7,7 +7,7 @@ using System.Xml;
 
 namespace Connectivity.Core.Util
 {
-    public class Product
+    public partial class Product
     {
         public Product(string productName, string version, string displayName, bool supported)
         {
@@ -23,7 +23,7 @@ namespace Connectivity.Core.Util
         public bool Supported { get; private set; }
     }
 
-    public class Facility
+    public partial class Facility
     {
         public Facility(string name, string displayName, bool supported)
         {
@@ -38,7 +38,7 @@ namespace Connectivity.Core.Util
     }
 
     /// <summary>The server's products and facilities (facilities.xml); "supported" ones are offered to clients.</summary>
-    public class FacilityConfiguration
+    public partial class FacilityConfiguration
     {
         static FacilityConfiguration instance;
 

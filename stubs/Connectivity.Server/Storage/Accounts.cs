@@ -10,7 +10,7 @@ using Connectivity.Server.Common.Currency;
 
 namespace Connectivity.Server.Storage
 {
-    public static class Accounts
+    public static partial class Accounts
     {
         public const string AdministratorName = "Administrator";
         public const string DefaultVaultName = "Vault";

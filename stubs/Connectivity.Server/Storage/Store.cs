@@ -10,7 +10,7 @@ using System.IO;
 
 namespace Connectivity.Server.Storage
 {
-    public static class Store
+    public static partial class Store
     {
         static readonly object sync = new object();
         static string dataFolder;

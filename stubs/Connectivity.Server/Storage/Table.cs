@@ -11,7 +11,7 @@ namespace Connectivity.Server.Storage
     /// Rows of one kind by id. Ids count up from 1 per table. Every change is written at once to
     /// &lt;data folder&gt;/&lt;name&gt;.json; a file changed by another program is read again on next use.
     /// </summary>
-    public class Table<T> where T : class
+    public partial class Table<T> where T : class
     {
         class Content
         {

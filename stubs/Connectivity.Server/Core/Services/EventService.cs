@@ -4,7 +4,7 @@ using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.Services
 {
-    public class EventService
+    public partial class EventService
     {
         /// <summary>Puts back in the queue the events that a server had taken but not finished (it stopped).</summary>
         public void UnreserveQueuedEvents(string reservationName)

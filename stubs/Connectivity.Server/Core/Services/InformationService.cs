@@ -7,7 +7,7 @@ using Connectivity.Core.Util;
 
 namespace Connectivity.Core.Services
 {
-    public class InformationService
+    public partial class InformationService
     {
         public string GetServerName() { return Environment.MachineName; }
 

@@ -6,7 +6,7 @@ using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.Services
 {
-    public class KnowledgeMasterService
+    public partial class KnowledgeMasterService
     {
         public SiteConfig GetLocalSite()
         {

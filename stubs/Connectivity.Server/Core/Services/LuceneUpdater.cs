@@ -4,7 +4,7 @@ using Connectivity.Core.Security;
 
 namespace Connectivity.Core.Services
 {
-    public static class LuceneUpdater
+    public static partial class LuceneUpdater
     {
         public static void OnVaultSignin(Token session) { }
     }

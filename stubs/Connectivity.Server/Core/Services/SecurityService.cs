@@ -11,7 +11,7 @@ using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.Services
 {
-    public class SecurityService
+    public partial class SecurityService
     {
         /// <summary>Signs a user in to a knowledge vault (or, with a null vault, to the server) and
         /// returns the new session; a wrong name or password is refused.</summary>

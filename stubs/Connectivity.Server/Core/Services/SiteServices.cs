@@ -16,7 +16,7 @@ using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.Services
 {
-    public class SiteServices
+    public partial class SiteServices
     {
         static Table<SiteConfig> Sites { get { return Store.Table<SiteConfig>(); } }
         static Table<ResourceStore> Stores { get { return Store.Table<ResourceStore>(); } }

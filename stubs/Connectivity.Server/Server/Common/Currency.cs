@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace Connectivity.Server.Common.Currency
 {
     /// <summary>A site (a server of the replicated system) and its settings.</summary>
-    public class SiteConfig
+    public partial class SiteConfig
     {
         public long Id { get; set; }
         public string Name { get; set; }
@@ -18,7 +18,7 @@ namespace Connectivity.Server.Common.Currency
         public string CryptoExchange { get; set; }
     }
 
-    public class RemoteSite
+    public partial class RemoteSite
     {
         public long Id { get; set; }
         public string Name { get; set; }
@@ -35,7 +35,7 @@ namespace Connectivity.Server.Common.Currency
     }
 
     /// <summary>A knowledge vault's store of file contents on one site.</summary>
-    public class ResourceStore
+    public partial class ResourceStore
     {
         public ResourceStore() { }
 
@@ -65,7 +65,7 @@ namespace Connectivity.Server.Common.Currency
     }
 
     /// <summary>One stored file content of a vault and the sites that hold a copy.</summary>
-    public class Resource
+    public partial class Resource
     {
         public long Id { get; set; }
         public Guid ResourceGuid { get; set; }
@@ -77,13 +77,13 @@ namespace Connectivity.Server.Common.Currency
         public List<string> Sites { get; set; } = new List<string>();
     }
 
-    public class ResourceSummary
+    public partial class ResourceSummary
     {
         public long Count { get; set; }
         public long TotalSize { get; set; }
     }
 
-    public class ResourceSummaries
+    public partial class ResourceSummaries
     {
         public string VaultName { get; set; }
         public ResourceSummary OnSite { get; set; }
@@ -91,14 +91,14 @@ namespace Connectivity.Server.Common.Currency
     }
 
     /// <summary>Which content source (file type provider) reads which file extension.</summary>
-    public class ContentSourceMapping
+    public partial class ContentSourceMapping
     {
         public long Id { get; set; }
         public string Extension { get; set; }
         public string ContentSource { get; set; }
     }
 
-    public class NameValuePair
+    public partial class NameValuePair
     {
         public NameValuePair() { }
 

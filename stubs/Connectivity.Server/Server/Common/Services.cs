@@ -5,7 +5,7 @@ using System.ServiceModel;
 namespace Connectivity.Server.Common.Services
 {
     [ServiceContract(Namespace = "http://AutodeskDM/Notification/", Name = "NotificationService")]
-    public interface NotificationContract
+    public partial interface NotificationContract
     {
         [OperationContract]
         string GetPollingInterval();
@@ -21,9 +21,9 @@ namespace Connectivity.Server.Common.Services
 namespace Connectivity.Server.Services.Filestore
 {
     /// <summary>The server roles of a site, as the file store service names them.</summary>
-    public static class Sites
+    public static partial class Sites
     {
-        public static class Servers
+        public static partial class Servers
         {
             public const string FileStore = Connectivity.Core.DataAccess.Sites.Servers.FileStore;
         }

@@ -7,7 +7,7 @@ using Connectivity.Server.Storage;
 
 namespace Connectivity.Server.Common.Util
 {
-    public class LocalSiteConfiguration
+    public partial class LocalSiteConfiguration
     {
         static LocalSiteConfiguration instance = new LocalSiteConfiguration();
 
@@ -37,7 +37,7 @@ namespace Connectivity.Server.Common.Util
         }
     }
 
-    public class ServerEndpoint
+    public partial class ServerEndpoint
     {
         public ServerEndpoint(string uri) { Uri = uri; }
 

@@ -10,7 +10,7 @@ using Connectivity.Core.Security;
 
 namespace Connectivity.Server.Proxies.AuthService
 {
-    public class SecurityHeader
+    public partial class SecurityHeader
     {
         public string Ticket { get; set; }
         public long UserId { get; set; }
@@ -22,7 +22,7 @@ namespace Connectivity.Server.Proxies.AuthService
 
     public enum LicenseUsage { Commercial = 0, Trial = 1 }
 
-    public class License
+    public partial class License
     {
         public string Name;
         public string ProdKey;
@@ -39,7 +39,7 @@ namespace Connectivity.Server.Proxies.AuthService
     }
 
     [ServiceContract(Name = "AuthService")]
-    public interface AuthService
+    public partial interface AuthService
     {
         [OperationContract] SecurityHeader SignIn(string dataServer, string userName, string userPassword, string knowledgeVault);
         [OperationContract] SecurityHeader SignIn2(string dataServer, string userName, string userPassword);
@@ -49,7 +49,7 @@ namespace Connectivity.Server.Proxies.AuthService
         [OperationContract] License GetLicense(SecurityHeader header);
     }
 
-    public class AuthServiceClient : ClientBase<AuthService>, AuthService
+    public partial class AuthServiceClient : ClientBase<AuthService>, AuthService
     {
         public AuthServiceClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace Connectivity.Server.Proxies
 {
-    public class ByteEncoder
+    public partial class ByteEncoder
     {
         public enum CompressionMethod
         {
@@ -15,7 +15,7 @@ namespace Connectivity.Server.Proxies
             Default = None
         }
 
-        public class ArrayRepresentation
+        public partial class ArrayRepresentation
         {
             readonly byte[] bytes;
 

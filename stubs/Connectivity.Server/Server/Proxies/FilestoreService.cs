@@ -10,7 +10,7 @@ namespace Connectivity.Server.Proxies.FilestoreService
 
     public enum Classification { None = 0, Standard = 1, Custom = 2 }
 
-    public class CtntSrcPropDef
+    public partial class CtntSrcPropDef
     {
         public long CtntSrcId { get; set; }
         public string DispName { get; set; }

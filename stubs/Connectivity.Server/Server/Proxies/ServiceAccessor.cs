@@ -6,18 +6,18 @@ using System.ServiceModel;
 namespace Connectivity.Server.Proxies
 {
     /// <summary>No token: the call carries no session of its own (sign-in).</summary>
-    public class NullToken
+    public partial class NullToken
     {
     }
 
-    public class ServiceContext<TClient, TService, TToken>
+    public partial class ServiceContext<TClient, TService, TToken>
     {
         public ServiceContext(TClient service) { Service = service; }
 
         public TClient Service { get; private set; }
     }
 
-    public class ServiceAccessor<TClient, TService, TToken> : IDisposable where TClient : class
+    public partial class ServiceAccessor<TClient, TService, TToken> : IDisposable where TClient : class
     {
         TClient client;
 

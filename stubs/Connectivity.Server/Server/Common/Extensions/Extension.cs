@@ -8,10 +8,10 @@ using System.Xml.Linq;
 
 namespace Connectivity.Server.Common.Extensions
 {
-    public static class Extension
+    public static partial class Extension
     {
         /// <summary>An incoming header as sent, read by child element name.</summary>
-        public class RawHeader
+        public partial class RawHeader
         {
             readonly XElement element;
 

@@ -8,7 +8,7 @@ using Connectivity.Core.Exceptions;
 namespace Connectivity.Server.Common.Extensions
 {
     /// <summary>Checks the incoming security header of each call.</summary>
-    public interface ISecurityPlugin
+    public partial interface ISecurityPlugin
     {
         /// <summary>Accepts the header (and runs the call as its session) or throws a coded error.</summary>
         void Authenticate(Extension.RawHeader securityHeader);
@@ -16,13 +16,13 @@ namespace Connectivity.Server.Common.Extensions
         EncodableException FilterException(EncodableException e);
     }
 
-    public class SecurityHeader
+    public partial class SecurityHeader
     {
         public string Ticket { get; set; }
         public long UserId { get; set; }
     }
 
-    public static class SecurityExtension
+    public static partial class SecurityExtension
     {
         public static ISecurityPlugin SecurityPlugin { get; set; }
 

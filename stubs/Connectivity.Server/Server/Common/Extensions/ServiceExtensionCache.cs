@@ -4,7 +4,7 @@ namespace Connectivity.Server.Common.Extensions
 {
     /// <summary>The server's service extensions (plug-ins called around the services' operations). The
     /// stand-in loads none.</summary>
-    public class ServiceExtensionCache
+    public partial class ServiceExtensionCache
     {
         static readonly ServiceExtensionCache instance = new ServiceExtensionCache();
 

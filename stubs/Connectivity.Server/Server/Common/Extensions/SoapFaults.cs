@@ -13,7 +13,7 @@ using Connectivity.Core.Exceptions;
 
 namespace Connectivity.Server.Common.Extensions
 {
-    public class SoapFaults : IErrorHandler
+    public partial class SoapFaults : IErrorHandler
     {
         public const string DetailNamespace = "http://AutodeskDM/Services";
 

@@ -18,7 +18,7 @@ namespace Connectivity.Server.Common.Extensions
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public class SoapHeaderAttribute : Attribute, IOperationBehavior
+    public partial class SoapHeaderAttribute : Attribute, IOperationBehavior
     {
         public SoapHeaderAttribute(string memberName, Type headerType)
         {

@@ -7,7 +7,7 @@ using Connectivity.Core.Security;
 
 namespace Connectivity.Server.Common.Extensions
 {
-    public class TokenSecurity : ISecurityPlugin
+    public partial class TokenSecurity : ISecurityPlugin
     {
         readonly Func<EncodableException, EncodableException> exceptionFilter;
 
