@@ -39,7 +39,7 @@ namespace DataManagement.Common.Logging {
       /// must stay the same as MessageViewer's.
       /// </summary>
       internal LaunchResult ( MessageViewer.LaunchResult res ) {
-        this.Status = res.Status;
+        this.Status = ( LogViewer.LaunchResultType ) res.Status;
         this.Exception = res.Exception;
       }
 

@@ -9,6 +9,8 @@ using DataManagement.Common.Messaging.Utils;
 
 namespace DataManagement.Common.Logging
 {
+    using MessageReceptionService;
+
     public class Logger
     {
 
@@ -378,7 +380,7 @@ namespace DataManagement.Common.Logging
 
         static public void LogMessage(string category, string subCategory, string message, System.Diagnostics.TraceEventType eventType, int priorityId, DateTime? startTimeUTC, IDictionary<string, object> properties)
         {
-            _LogMessageInternal(Guid.NewGuid(), null, MessageType.Singular, category, subCategory, message, eventType, priorityId, startTimeUTC, properties);
+            _LogMessageInternal(Guid.NewGuid(), null, MessageType.Normal, category, subCategory, message, eventType, priorityId, startTimeUTC, properties);
         }
 
         public class LogMessageContext : IDisposable
@@ -433,13 +435,13 @@ namespace DataManagement.Common.Logging
         static public LogMessageContext LogMessageBegin(Guid? messageId, string category, string subCategory, string message, System.Diagnostics.TraceEventType eventType, int priorityId, DateTime? startTimeUTC = null, IDictionary<string, object> properties = null, bool allowChildMessages = true)
         {
             Guid messageGuid = (messageId != null) ? messageId.Value : Guid.NewGuid();
-            MessageType messageType = (allowChildMessages ? MessageType.BeginWithChildren : MessageType.BeginNoChildren);
+            MessageType messageType = (allowChildMessages ? MessageType.Begin : MessageType.BeginNoChildren);
             return _LogMessageInternal(messageGuid, null, messageType, category, subCategory, message, eventType, priorityId, startTimeUTC, properties);
         }
 
         static public LogMessageContext LogMessageBegin(Guid messageId, Guid? parentMessageId, string category, string subCategory, string message, System.Diagnostics.TraceEventType eventType, int priorityId, DateTime? startTimeUTC = null, IDictionary<string, object> properties = null, bool allowChildMessages = true)
         {
-            MessageType messageType = (allowChildMessages ? MessageType.BeginWithChildren : MessageType.BeginNoChildren);
+            MessageType messageType = (allowChildMessages ? MessageType.Begin : MessageType.BeginNoChildren);
             return _LogMessageInternal(messageId, parentMessageId, messageType, category, subCategory, message, eventType, priorityId, startTimeUTC, properties);
         }
 
@@ -490,7 +492,7 @@ namespace DataManagement.Common.Logging
                         try
                         {
                             var launchResult = LogViewer.Launch();
-                            if (launchResult.Status != LogViewer.LaunchResult.Values.Success)
+                            if (launchResult.Status != LogViewer.LaunchResultType.Success)
                             {
                                 string msg = launchResult.Status.ToString();
                                 if (launchResult.Exception != null)
@@ -679,7 +681,7 @@ namespace DataManagement.Common.Logging
         {
             // Basic calls always use the General category with priority 1, and never push onto the
             // thread stack.
-            _LogMessageInternal(Guid.NewGuid(), null, MessageType.Singular, Constants.BASIC_LOGGING_CATEGORY, string.Empty, message, eventType, 1, null, properties);
+            _LogMessageInternal(Guid.NewGuid(), null, MessageType.Normal, Constants.BASIC_LOGGING_CATEGORY, string.Empty, message, eventType, 1, null, properties);
         }
 
         static private LogMessageContext _LogMessageInternal(Guid messageId, Guid? parentMessageId, MessageType logMessType, string category, string subCategory, string message, System.Diagnostics.TraceEventType severity, int priorityId, DateTime? startTimeUTC, IDictionary<string, object> properties)
@@ -704,7 +706,7 @@ namespace DataManagement.Common.Logging
 
             // Add system data
             Guid? logMessParentId;
-            if (logMessType == MessageType.BeginWithChildren)
+            if (logMessType == MessageType.Begin)
             {
                 // A begin that allows children is pushed onto this thread's message stack. The
                 // value returned becomes this entry's parent, so nested begins on one thread form
@@ -732,7 +734,7 @@ namespace DataManagement.Common.Logging
 
             // A context is returned only for begin types, and its start time is the entry's
             // timestamp. A Singular message returns null.
-            if ((logMessType == MessageType.BeginWithChildren) || (logMessType == MessageType.BeginNoChildren))
+            if ((logMessType == MessageType.Begin) || (logMessType == MessageType.BeginNoChildren))
             {
                 var logMessageCtxt = new LogMessageContext(messageId, category, subCategory, priorityId, severity, logEntry.TimeStamp);
                 return logMessageCtxt;
@@ -753,7 +755,7 @@ namespace DataManagement.Common.Logging
             logEntry.TimeStamp = messUTCTimeStamp;
             // Messages arriving from elsewhere are only ever Singular or BeginWithChildren. The
             // local thread stack is not touched; ids come from the message itself.
-            MessageType logMessType = message.IsBeginMessage ? MessageType.BeginWithChildren : MessageType.Singular;
+            MessageType logMessType = message.IsBeginMessage ? MessageType.Begin : MessageType.Normal;
             if ((message.Props != null) && (message.Props.Count > 0))
             {
                 logEntry.ExtendedProperties = new Dictionary<string, object>();

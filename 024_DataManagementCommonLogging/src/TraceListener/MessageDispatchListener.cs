@@ -67,7 +67,7 @@ namespace DataManagement.Common.Logging.TraceListener
       string category = String.Empty;
       string subCategory = String.Empty;
       string message = logEntry.Message;
-      MessageType type = MessageType.Message;
+      MessageType type = MessageType.Normal;
 
       Guid messageId = Guid.NewGuid();
       Guid? parentMessageId = null;
@@ -128,7 +128,7 @@ namespace DataManagement.Common.Logging.TraceListener
       // block under messageId, and EndBlock closes the block with the same id.
       switch (type)
       {
-        case MessageType.Message:
+        case MessageType.Normal:
           svc.SendMessage(parentMessageId,
             processName,
             category,
@@ -142,8 +142,8 @@ namespace DataManagement.Common.Logging.TraceListener
             properties);
           break;
 
-        case MessageType.BeginMessage:
-        case MessageType.BeginBlock:
+        case MessageType.Begin:
+        case MessageType.BeginNoChildren:
           svc.SendMessageBegin(messageId,
             parentMessageId,
             processName,
@@ -158,7 +158,7 @@ namespace DataManagement.Common.Logging.TraceListener
             properties);
           break;
 
-        case MessageType.EndBlock:
+        case MessageType.End:
           svc.SendMessageEnd(messageId,
             category,
             logEntry.Severity,
@@ -238,7 +238,7 @@ namespace DataManagement.Common.Logging.TraceListener
         {
           // The error goes through Logger itself; while the service is still null, that entry is
           // dropped by this listener.
-          Logger.LogMessage(@"DataManagement.Common.Logging", this.GetType().Name, exc.ToString(), TraceEventType.Error);
+          Logger.LogMessage(@"DataManagement.Common.Logging", this.GetType().Name, exc.ToString(), TraceEventType.Error, 1, null, null);
         }
       }
       return m_messageDispatchService;

@@ -48,7 +48,7 @@ namespace DataManagement.Common.Logging.Utils
     {
       // Read once per process; when false, ProcessMessage does nothing for any instance, whatever
       // the per-call category check in Initialize returns.
-      m_isLoggingWebServiceCallEnabled = Logger.CanLogMessage(LOG_CATEGORY, TraceEventType.Information, true);
+      m_isLoggingWebServiceCallEnabled = Logger.CanLogMessage(LOG_CATEGORY, TraceEventType.Information, 1);
       MessageDispatchService.LogMessage("LogClientSoapExtension: Logging Enabled=" + m_isLoggingWebServiceCallEnabled, Logger.LogFile);
 
       if (m_isLoggingWebServiceCallEnabled)
@@ -116,7 +116,7 @@ namespace DataManagement.Common.Logging.Utils
 
       // Check whether logging is turned on for this category..
 
-      if (Logger.CanLogMessage(LOG_CATEGORY, TraceEventType.Information, false))
+      if (Logger.CanLogMessage(LOG_CATEGORY, TraceEventType.Information, 1))
       {
         this.Id = Guid.NewGuid();
       }
