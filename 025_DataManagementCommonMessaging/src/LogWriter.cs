@@ -22,7 +22,7 @@ namespace DataManagement.Common.Messaging
             if (!fileName.IsNullOrWhiteSpace())
             {
                 var stream = new FileStream(fileName, append ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete);
-                m_writer = new StreamWriter(stream, Encoding.UTF8) { AutoFlush = true };
+                m_writer = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true };
             }
         }
 

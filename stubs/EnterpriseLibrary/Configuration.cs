@@ -78,6 +78,34 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
             return true;
         }
 
+        /// <summary>
+        /// The configuration system may copy an element (as the web configuration does); the
+        /// attributes go with it.
+        /// </summary>
+        protected override void Reset(ConfigurationElement parentElement)
+        {
+            base.Reset(parentElement);
+            CopyAttributes(parentElement);
+        }
+
+        protected override void Unmerge(ConfigurationElement sourceElement, ConfigurationElement parentElement, ConfigurationSaveMode saveMode)
+        {
+            base.Unmerge(sourceElement, parentElement, saveMode);
+            CopyAttributes(sourceElement);
+        }
+
+        private void CopyAttributes(ConfigurationElement element)
+        {
+            var data = element as CustomTraceListenerData;
+            if (data != null)
+            {
+                foreach (var kv in data.m_attributes)
+                {
+                    m_attributes[kv.Key] = kv.Value;
+                }
+            }
+        }
+
         internal TraceListener CreateListener()
         {
             var listener = (TraceListener)Activator.CreateInstance(Type.GetType(TypeName, true));
