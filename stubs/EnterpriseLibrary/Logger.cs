@@ -14,31 +14,45 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
     public static class Logger
     {
         private static LogWriter m_writer;
+        private static bool m_configurationRead;
         private static readonly object m_lock = new object();
+
+        /// <summary>
+        /// The configuration is read once, on first use, like the real library does.
+        /// </summary>
+        private static LogWriter TryGetWriter()
+        {
+            lock (m_lock)
+            {
+                if (!m_configurationRead)
+                {
+                    m_configurationRead = true;
+                    var settings = ConfigurationManager.GetSection(LoggingSettings.SectionName) as LoggingSettings;
+                    if (settings != null)
+                    {
+                        m_writer = new LogWriter(settings);
+                    }
+                }
+                return m_writer;
+            }
+        }
 
         public static LogWriter Writer
         {
             get
             {
-                lock (m_lock)
+                var writer = TryGetWriter();
+                if (writer == null)
                 {
-                    if (m_writer == null)
-                    {
-                        var settings = ConfigurationManager.GetSection(LoggingSettings.SectionName) as LoggingSettings;
-                        if (settings == null)
-                        {
-                            throw new ConfigurationErrorsException("The configuration section '" + LoggingSettings.SectionName + "' was not found.");
-                        }
-                        m_writer = new LogWriter(settings);
-                    }
-                    return m_writer;
+                    throw new ConfigurationErrorsException("The configuration section '" + LoggingSettings.SectionName + "' was not found.");
                 }
+                return writer;
             }
         }
 
         public static bool IsLoggingEnabled()
         {
-            return ConfigurationManager.GetSection(LoggingSettings.SectionName) is LoggingSettings;
+            return TryGetWriter() != null;
         }
 
         public static bool ShouldLog(LogEntry log)
