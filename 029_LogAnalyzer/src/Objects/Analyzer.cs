@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Configuration;
 using System.DirectoryServices;
 using System.IO;
 using System.Xml.Serialization;
@@ -20,7 +21,8 @@ namespace LogAnalyzer.Objects
 
         public void AnalyzeIISLog(string webSite, DateTime startDate, DateTime endDate, string resultXmlFile)
         {
-            string logFilePath = GetLogFilePath(webSite);
+            // Where the IIS metabase cannot be read, appSettings "logFilePath" names the site's log folder.
+            string logFilePath = ConfigurationManager.AppSettings["logFilePath"] ?? GetLogFilePath(webSite);
             StatisticResult sri = new StatisticResult();
 
             IIISLogAnalyzer analyzer = new IISLogAnalyzer_Analog();
