@@ -5,7 +5,7 @@ using System.IO;
 
 namespace Connectivity.Server.Proxies
 {
-    public partial class ByteEncoder
+    public partial class ByteEncoder : IDisposable
     {
         public enum CompressionMethod
         {
@@ -35,6 +35,9 @@ namespace Connectivity.Server.Proxies
         {
             return new ByteEncoder { Contents = contents, Compression = compression, UncompressedSize = uncompressedSize };
         }
+
+        /// <summary>Holds no unmanaged resources: the bytes are in memory.</summary>
+        public void Dispose() { }
 
         public Stream GetUncompressed()
         {

@@ -1,0 +1,35 @@
+// Stand-in for the server core's Connectivity.Core.Exceptions: the error codes of the document services
+// and the codes of general errors they raise (see Core/Exceptions.cs).
+namespace Connectivity.Core.Exceptions
+{
+    public static partial class CoreErrCodes
+    {
+        public const int ER_INVALID_PARAM = 102;
+        public const int PASSED_IN_INCONSISTENT_BUSINESS_ENTITIES = 103;
+        public const int FAILED_TO_PROCESS_PARAMS = 104;
+    }
+
+    public static partial class DocServiceErrCodes
+    {
+        public const int ER_INVALID_PARAM = 1100;
+        public const int PASSED_IN_NULL = 1101;
+        public const int InvalidScheme = 1102;
+        public const int FolderNotFound = 1103;
+        public const int FileNotFound = 1104;
+        public const int FolderExists = 1105;
+        public const int FileExists = 1106;
+        public const int FolderIsRoot = 1107;
+        public const int FolderNotEmpty = 1108;
+        public const int FileCheckedOut = 1109;
+        public const int FileNotCheckedOut = 1110;
+        public const int CheckedOutByOtherUser = 1111;
+        public const int FileHasParents = 1112;
+        public const int InvalidName = 1113;
+        public const int MoveFolderDestinationIsDescendant = 1114;
+        public const int LabelNotFound = 1115;
+        public const int LabelExists = 1116;
+        public const int LinkNotFound = 1117;
+        public const int NotTipVersion = 1118;
+        public const int SchemeNotFound = 1119;
+    }
+}

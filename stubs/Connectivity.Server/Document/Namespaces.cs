@@ -1,0 +1,14 @@
+// Stand-in for namespaces of the server core's document part that callers name in using lines but
+// take no type from; each class only makes its namespace exist.
+namespace Connectivity.Document.Objects { static partial class NamespaceMarker { } }
+namespace Connectivity.Document.Services { static partial class NamespaceMarker { } }
+namespace Connectivity.Document.Util { static partial class NamespaceMarker { } }
+namespace Connectivity.Document.BusinessLogic { static partial class NamespaceMarker { } }
+namespace Connectivity.Document.DataAccess { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Operations { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Behaviors { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Behaviors.BusinessLogic { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Behaviors.Util { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Database { static partial class NamespaceMarker { } }
+namespace Connectivity.Core.Extensions.BusinessLogic { static partial class NamespaceMarker { } }
+namespace Connectivity.Vault.BusinessLogic { static partial class NamespaceMarker { } }

@@ -1,0 +1,46 @@
+// Stand-in for the server core's Connectivity.Document.Objects file associations: a version's
+// dependencies and attachments on other files' versions (table "FileAssociation").
+namespace Connectivity.Document.Objects
+{
+    /// <summary>An association as sent in by an add or a check-in: to which file version, of which kind.</summary>
+    public partial class FileAssociationParam
+    {
+        public FileAssociationParam() { }
+
+        public FileAssociationParam(long toId, AssociationTypeEnum associationType, string source, string refId, string expectedVaultPath, string parentVaultPath)
+        {
+            ToId = toId;
+            AssociationType = associationType;
+            Source = source;
+            RefId = refId;
+            ExpectedVaultPath = expectedVaultPath;
+            ParentVaultPath = parentVaultPath;
+        }
+
+        public long ToId { get; set; }
+        public AssociationTypeEnum AssociationType { get; set; }
+        public string Source { get; set; }
+        public string RefId { get; set; }
+        public string ExpectedVaultPath { get; set; }
+        public string ParentVaultPath { get; set; }
+    }
+
+    /// <summary>A stored association from one file version (the parent) to another (the child).</summary>
+    public partial class FileAssociation
+    {
+        public long FileAssociationId { get; set; }
+        public long FromId { get; set; }
+        public long ToId { get; set; }
+        public long ToFileMasterId { get; set; }
+        public AssociationTypeEnum AssociationType { get; set; }
+        public string Source { get; set; } = "";
+        public string RefId { get; set; } = "";
+        public string ExpectedVaultPath { get; set; } = "";
+        public string ParentVaultPath { get; set; } = "";
+        public bool VaultPathChanged { get; set; }
+        public bool CorrectRevision { get; set; } = true;
+        /// <summary>Filled when handed out.</summary>
+        [Newtonsoft.Json.JsonIgnore] public File ParentFile { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public File ChildFile { get; set; }
+    }
+}
