@@ -148,10 +148,10 @@ namespace Connectivity.VaultContent.BusinessLogic
                     var queryFilter2 = new QueryWrapperFilter(wildcardQuery);
 
                     // Get the docIdSet for the specific property def and intersect it with the docs matching the search clause
-                    var tempDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(queryFilter2).Iterator(), 40000);
+                    var tempDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(queryFilter2).GetIterator(), 40000);
                     // This AND gives the documents that both have the property and match the
                     // search, so a property with no such documents is skipped.
-                    tempDocIdSet.InPlaceAnd(docIdSet.Iterator());
+                    tempDocIdSet.InPlaceAnd(docIdSet.GetIterator());
 
                     // sanity check
                     if (tempDocIdSet.Cardinality() == 0)
@@ -169,8 +169,8 @@ namespace Connectivity.VaultContent.BusinessLogic
                         // dropped.
                         foreach (var term in terms)
                         {
-                            var ospanqf = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).Iterator(), 40000);
-                            ospanqf.InPlaceAnd(docIdSet.Iterator());
+                            var ospanqf = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).GetIterator(), 40000);
+                            ospanqf.InPlaceAnd(docIdSet.GetIterator());
                             // The long cardinality is cast to int; the count can never go above
                             // the number of documents in the index.
                             var hitCount = (int)ospanqf.Cardinality();
@@ -212,15 +212,15 @@ namespace Connectivity.VaultContent.BusinessLogic
             var terms = new List<Term>();
             // EnumTerms opens at the first term at or after (field, ""), which may belong to a
             // later field, so the loop stops when the field changes.
-            TermEnum termDocEnum = searcher.EnumTerms(new Term(propertyDefId));
-            do
+            TermsEnum termDocEnum = searcher.EnumTerms(propertyDefId);
+            while (termDocEnum.MoveNext())
             {
-                Term t = termDocEnum.Term();
+                Term t = new Term(propertyDefId, BytesRef.DeepCopyOf(termDocEnum.Term));
                 // Terms come back sorted by field then text, so the first term from another field
                 // ends this field's run.
-                if (t == null || string.Compare(t.Field(), propertyDefId) != 0) break;
+                if (t == null || string.Compare(t.Field, propertyDefId) != 0) break;
                 terms.Add(t);
-            } while (termDocEnum.Next());
+            }
             return terms;
         }
 

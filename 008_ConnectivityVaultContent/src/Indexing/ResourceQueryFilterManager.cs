@@ -107,7 +107,7 @@ namespace Connectivity.VaultContent.Indexing
             BooleanQuery query = new BooleanQuery();
             // This term value stands for no real encoded resource id, so the filter matches no
             // document and the search returns nothing.
-            query.Add(new TermQuery(new Term("ResourceId", "MATCH NO RESOURCE")), BooleanClause.Occur.SHOULD);
+            query.Add(new TermQuery(new Term("ResourceId", "MATCH NO RESOURCE")), Occur.SHOULD);
             return query;
         }
 
@@ -123,7 +123,7 @@ namespace Connectivity.VaultContent.Indexing
             {
                 // With only SHOULD clauses a document matches when its ResourceId equals any one
                 // of the ids, which makes this an OR over the list.
-                query.Add(new TermQuery(new Term("ResourceId", encodedResourceId)), BooleanClause.Occur.SHOULD);
+                query.Add(new TermQuery(new Term("ResourceId", encodedResourceId)), Occur.SHOULD);
             }
             return query;
         }
