@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Linq;
+using Connectivity.Core.Exceptions;
+using Connectivity.Core.Operations;
+using Connectivity.VaultContent.Objects;
+using Connectivity.VaultContent.Services;
+using Xunit;
+
+namespace Server.Tests.Documents
+{
+    /// <summary>008's file-element search on the Lucene index of the files' properties: the clause query,
+    /// the resource filter made from file ids, folder ids or conditions, facet counts and facet filters.</summary>
+    [Collection("in-process vault")]
+    public class FileElementSearchTests
+    {
+        readonly InProcessVault vault = new InProcessVault();
+        readonly FileElementService service = new FileElementService();
+        long folderA, folderB, one, two, three;
+
+        public FileElementSearchTests()
+        {
+            var a = vault.AddFolder("A");
+            var b = vault.AddFolder("B");
+            folderA = a.FolderId; folderB = b.FolderId;
+            var f1 = vault.AddFile(a, "one.ipt", "1");
+            var f2 = vault.AddFile(a, "two.iam", "22");
+            var f3 = vault.AddFile(b, "three.ipt", "333");
+            one = f1.IterationId; two = f2.IterationId; three = f3.IterationId;
+            vault.SetProperty(f1, 7, "Steel");
+            vault.SetProperty(f2, 7, "Wood");
+            vault.SetProperty(f3, 7, "Steel");
+        }
+
+        static IndexableSearchClause Clause(string field, IndexableSearchCondition.SearchOperator op, string value)
+        {
+            return new IndexableSearchClause { Conditions = new[] { new IndexableSearchCondition { PropertyDefId = field, Operator = op, Value = value } } };
+        }
+
+        long[] Find(IndexableSearchClause clause, long[] fileIds, long[] folderIds)
+        {
+            int bookmark = 0, total;
+            var found = service.FindFileElementsBySearchClause(clause, ref bookmark, out total, null, fileIds, folderIds);
+            Assert.Equal(found.Length, total);
+            return found.Select(e => e.Id).OrderBy(x => x).ToArray();
+        }
+
+        [Fact]
+        public void ClauseAndResourceFilterNarrowTheHits()
+        {
+            var ipt = Clause("FileType", IndexableSearchCondition.SearchOperator.Equals, "ipt");
+            Assert.Equal(new[] { one, three }, Find(ipt, null, null));
+            Assert.Equal(new[] { one }, Find(ipt, null, new[] { folderA }));
+            Assert.Equal(new[] { three }, Find(ipt, new[] { three, two }, null));
+            Assert.Equal(new[] { two }, Find(Clause("FileName", IndexableSearchCondition.SearchOperator.Contains, "wo"), null, null));
+            Assert.Empty(Find(ipt, null, new[] { 999L }));
+        }
+
+        [Fact]
+        public void FileIdsAndFolderIdsTogetherAreRefused()
+        {
+            int bookmark = 0, total;
+            var e = Assert.Throws<EncodableException>(() => service.FindFileElementsBySearchClause(null, ref bookmark, out total, null, new[] { one }, new[] { folderA }));
+            Assert.Equal(CoreErrCodes.FAILED_TO_PROCESS_PARAMS, e.Code);
+        }
+
+        static Dictionary<string, string> Counts(FacetSet[] sets)
+        {
+            return sets.ToDictionary(s => s.PropertyDef.Id, s => string.Join(",", s.FacetValues.Select(v => v.Value + "=" + v.HitCount)));
+        }
+
+        [Fact]
+        public void FacetSetsCountTheHitsPerValueAndFollowTheFilter()
+        {
+            var all = Counts(service.FindFileElementFacetSetsBySearchClause(null, null, true, null, null, null));
+            Assert.Equal("iam=1,ipt=2", all["FileType"]);
+            Assert.Equal("Steel=2,Wood=1", all["P7"]);
+            Assert.False(all.ContainsKey("FileName"));
+
+            var inB = Counts(service.FindFileElementFacetSetsBySearchClause(null, null, true, null, null, new[] { folderB }));
+            Assert.Equal("ipt=1", inB["FileType"]);
+
+            var byType = Counts(service.FindFileElementFacetSetsBySearchClause(Clause("FileType", IndexableSearchCondition.SearchOperator.Equals, "ipt"), null, true, null, null, null));
+            Assert.False(byType.ContainsKey("FileType"));
+            Assert.Equal("Steel=2", byType["P7"]);
+
+            var include = new FacetSetFilter { Type = FacetSetFilter.FilterType.Include, FilterPropertyDefIds = new List<string> { "P7" } };
+            Assert.Equal(new[] { "P7" }, Counts(service.FindFileElementFacetSetsBySearchClause(null, include, true, null, null, null)).Keys.ToArray());
+            var exclude = new FacetSetFilter { Type = FacetSetFilter.FilterType.Exclude, FilterPropertyDefIds = new List<string> { "P7" } };
+            Assert.Equal(new[] { "FileType" }, Counts(service.FindFileElementFacetSetsBySearchClause(null, exclude, false, null, null, null)).Keys.ToArray());
+        }
+    }
+}
