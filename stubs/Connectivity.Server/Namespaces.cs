@@ -41,3 +41,38 @@ namespace Connectivity.Core.Behaviors.Objects
     {
     }
 }
+
+namespace Connectivity.Core.KnowledgeVaults.Objects
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Services.XMLObjects
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Framework.v16
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Services.Objects.v15
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Framework.Services
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}

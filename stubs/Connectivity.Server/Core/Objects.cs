@@ -48,13 +48,6 @@ namespace Connectivity.Core.Objects
         public string EntityClassId { get; set; }
     }
 
-    public partial class EntityOwnershipTransferStatus
-    {
-        public long EntityId { get; set; }
-        public long OwnerWorkgroupId { get; set; }
-        public DateTime LeaseExpiration { get; set; }
-        public bool Transferred { get; set; }
-    }
 
     /// <summary>Who owns an entity (or, with EntityId 0, a vault's administration) and until when.</summary>
     public partial class Ownership
@@ -78,6 +71,8 @@ namespace Connectivity.Core.Objects
         public DateTime CreateDate { get; set; }
         public bool IsActive { get; set; }
         public bool IsSystem { get; set; }
+        /// <summary>Set for the built-in groups.</summary>
+        public string SystemName { get; set; }
         public AuthenticationType AuthenticationType { get; set; }
     }
 }
@@ -147,5 +142,18 @@ namespace Connectivity.Core.Objects
 
     public partial class PropertyRestrictions : List<PropertyRestriction>
     {
+    }
+}
+
+namespace Connectivity.Server.Common.Currency
+{
+    /// <summary>Whether one entity's ownership moved to the asked workgroup.</summary>
+    public partial class EntityOwnershipTransferStatus
+    {
+        public long EntityID { get; set; }
+        public bool IsSuccessful { get; set; }
+        public bool IsComplete { get; set; }
+        public int ErrorCode { get; set; }
+        public string ErrorParam { get; set; }
     }
 }

@@ -55,7 +55,7 @@ namespace Connectivity.Web.Services.Objects.v16
             m_dispName = srvSideObj.DisplayName;
             m_name = srvSideObj.Name;
             m_description = srvSideObj.Description;
-            m_assignType = srvSideObj.AssignType;
+            m_assignType = (BehaviorAssignmentType)srvSideObj.AssignType;
         }
 
         /// <summary>

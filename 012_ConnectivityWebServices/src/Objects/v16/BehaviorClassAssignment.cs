@@ -17,7 +17,7 @@ namespace Connectivity.Web.Services.Objects.v16
 
             for (int i = 0; i < webObjs.Length; ++i)
             {
-                daObjs[i] = webObjs[i];
+                daObjs[i] = (Core.Behaviors.Objects.BehaviorAssignmentType)webObjs[i];
             }
 
             return daObjs;

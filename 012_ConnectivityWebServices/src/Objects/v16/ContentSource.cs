@@ -95,7 +95,7 @@ namespace Connectivity.Web.Services.Objects.v16
             // WriteSupportedSources throw NullReferenceException.
             this.m_readSources = ctntSrc.ReadSupportedSources.ToArray();
             this.m_writeSources = ctntSrc.WriteSupportedSources.ToArray();
-            this.m_supportedCsPropDefTypes = ctntSrc.SupportedCtntSrcPropDefTypes;
+            this.m_supportedCsPropDefTypes = (CtntSrcPropDefTypesEnum)ctntSrc.SupportedCtntSrcPropDefTypes;
             this.m_isRegistered = ctntSrc.IsRegistered;
         }
 

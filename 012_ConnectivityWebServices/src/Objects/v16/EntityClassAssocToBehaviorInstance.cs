@@ -39,7 +39,7 @@ namespace Connectivity.Web.Services.Objects.v16
             }
 
             m_entClassBaseId = srvObj.EntityClassBaseId;
-            m_assignType = srvObj.AssignmentType;
+            m_assignType = (BehaviorAssignmentType)srvObj.AssignmentType;
         }
 
         #endregion

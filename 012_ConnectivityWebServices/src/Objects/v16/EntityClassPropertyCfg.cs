@@ -2,7 +2,6 @@ using System.Web.Services;
 using System.Xml.Serialization;
 using Connectivity.Core.Enums;
 using Connectivity.Core.Objects;
-using Connectivity.Web.Core.Objects;
 namespace Connectivity.Web.Services.Objects.v16
 {
     [XmlType("EntClassPropCfg")]
@@ -47,7 +46,7 @@ namespace Connectivity.Web.Services.Objects.v16
             }
             m_policyEnabled = srvSideObj.PolicyComplianceSupport;
             m_ctntSrcMapping = srvSideObj.ContentSourceMappingSupport;
-            m_ctntSrcMappingTypes = srvSideObj.ContentSourceMappingTypesSupport;
+            m_ctntSrcMappingTypes = (CtntSrcPropDefTypesEnum)srvSideObj.ContentSourceMappingTypesSupport;
             m_equivalenceEnabled = srvSideObj.ContentSourceMappingEquivSupport;
             m_isSearchable = srvSideObj.IsSearchable;
             m_adminSupport = srvSideObj.AdminSupport;

@@ -24,7 +24,7 @@ public class PropConstraintFailure
     {
         // Set may be called on an existing instance and overwrites both fields.
         if ( srvSideConstraintFailure == null ) { throw new XmlSerializeException(typeof(Connectivity.Core.Objects.PropertyConstraintFailureDetail)); }
-        this.m_constraintFailureType = srvSideConstraintFailure.ConstraintType;
+        this.m_constraintFailureType = (PropertyConstraintType)srvSideConstraintFailure.ConstraintType;
         this.m_constraintExpression = srvSideConstraintFailure.ConstraintValue;
     }
 

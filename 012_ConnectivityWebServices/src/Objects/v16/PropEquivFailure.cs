@@ -36,12 +36,12 @@ public class PropEquivFailure
         // Set overwrites every field, so calling it again replaces the defaults and any earlier
         // values.
         if ( srvSideEquivFailure == null ) { throw new XmlSerializeException(typeof(Connectivity.Core.Objects.PropertyEquivalenceFailure)); }
-        m_equivFailureType = srvSideEquivFailure.PropEquivFailureType;
+        m_equivFailureType = (PropEquivFailureType)srvSideEquivFailure.PropEquivFailureType;
         m_displayName = srvSideEquivFailure.DisplayName;
         m_moniker = srvSideEquivFailure.Moniker;
-        m_mappingDir = srvSideEquivFailure.MappingDir;
+        m_mappingDir = (MappingDir)srvSideEquivFailure.MappingDir;
         m_value = srvSideEquivFailure.Value;
-        m_valueType = srvSideEquivFailure.DataType;
+        m_valueType = (DataType)srvSideEquivFailure.DataType;
     }
 
     public static PropEquivFailure [] ToArray(List<Connectivity.Core.Objects.PropertyEquivalenceFailure> propEquivFailureList) 

@@ -25,7 +25,7 @@ public class PropertyConstraint
         m_id = svrConstraint.Id;
         m_propertyDefId = svrConstraint.PropertyDefId;
         m_categoryId = svrConstraint.CategoryId;
-        m_constraintType = svrConstraint.ConstraintType;
+        m_constraintType = (PropertyConstraintType)svrConstraint.ConstraintType;
         m_constraintExpression = svrConstraint.ConstraintExpression;
     }
 
@@ -77,7 +77,7 @@ public class PropertyConstraint
                     webConstraints[i].m_id, 
                     webConstraints[i].m_propertyDefId,
                     webConstraints[i].m_categoryId,
-                    webConstraints[i].m_constraintType,
+                    (Core.Objects.PropertyConstraintType)webConstraints[i].m_constraintType,
                     webConstraints[i].m_constraintExpression));
             }
         }

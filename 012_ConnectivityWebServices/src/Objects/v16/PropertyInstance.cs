@@ -48,7 +48,7 @@ namespace Connectivity.Web.Services.Objects.v16
 			this.m_entityId = srvSidePropItem.EntityId;
 			this.m_propertyDefinitionId = srvSidePropItem.PropertyDefinitionId;
 			this.m_value = srvSidePropItem.Value;
-			this.m_valueType = srvSidePropItem.ValueType;
+			this.m_valueType = (DataType)srvSidePropItem.ValueType;
 		}
 
 		public static void SetArray(out PropertyInstance[] propItemArr, ArrayList propItemArrList) 
@@ -117,7 +117,7 @@ namespace Connectivity.Web.Services.Objects.v16
 			{
                 PropertyInstance str = itemArray[i];
                 propertyDefinitionArray[i] = new Connectivity.Core.Objects.PropertyInstance(
-                    str.m_entityId, str.m_propertyDefinitionId, str.m_value, str.m_valueType);
+                    str.m_entityId, str.m_propertyDefinitionId, str.m_value, (Core.Enums.DataType)str.m_valueType);
 			}
 
 			return propertyDefinitionArray;

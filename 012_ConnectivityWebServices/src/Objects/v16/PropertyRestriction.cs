@@ -40,7 +40,7 @@ namespace Connectivity.Web.Services.Objects.v16
         //
         public PropertyRestriction(CoreObject.PropertyRestriction restriction)
         {
-            m_code = restriction.Code;
+            m_code = (PropertyRestrictionCodes)restriction.Code;
             // PropDefId on the wire is filled from the core restriction's OffendingMasterId.
             m_propertyDefId = restriction.OffendingMasterId;
             m_parameters = restriction.Parameters;

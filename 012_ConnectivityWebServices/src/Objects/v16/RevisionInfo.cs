@@ -1,3 +1,4 @@
+using RevisionDefinition = Connectivity.Web.Services.Objects.v17.RevisionDefinition;
 using System.Xml.Serialization;
 
 namespace Connectivity.Web.Services.Objects.v16

@@ -167,7 +167,7 @@ namespace Connectivity.Web.Services.Objects.v16
         {
             // There is no null check, so a null condition throws NullReferenceException.
             this.m_PropDefId = c.PropertyDefId;
-            this.m_Operator = c.Operator;
+            this.m_Operator = (ConditionOperators)c.Operator;
             this.m_Value = c.Value;
         }
 
@@ -214,7 +214,7 @@ namespace Connectivity.Web.Services.Objects.v16
         public Connectivity.Core.Behaviors.Objects.Condition ToSrvObject()
         {
             // The last constructor argument is always 0 on the way back to the server.
-            return new Connectivity.Core.Behaviors.Objects.Condition(this.m_PropDefId, this.m_Operator, this.m_Value, 0);
+            return new Connectivity.Core.Behaviors.Objects.Condition(this.m_PropDefId, (Core.Behaviors.Objects.ConditionOperators)this.m_Operator, this.m_Value, 0);
         }
 
         #endregion Public methods

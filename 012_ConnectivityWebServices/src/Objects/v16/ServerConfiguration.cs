@@ -1,6 +1,7 @@
 using Connectivity.Core.Objects;
 using System.Linq;
 using System.Xml.Serialization;
+using EntityClassCfg = Connectivity.Web.Services.Objects.v17.EntityClassCfg;
 
 namespace Connectivity.Web.Services.Objects.v16
 {

@@ -139,7 +139,7 @@ namespace Connectivity.Web.Services.Objects.v16
         /// Supported Mapping Direction.
         /// </summary>
         [XmlAttribute("MapDirection", AttributeName = "MapDirection")]
-        public Connectivity.Web.Services.Objects.SupportedMappingDirection m_supportedMappingDir = Connectivity.Web.Services.Objects.SupportedMappingDirection.None;
+        public SupportedMappingDirection m_supportedMappingDir = SupportedMappingDirection.None;
 
         #endregion Wrapped Members
 
@@ -151,7 +151,7 @@ namespace Connectivity.Web.Services.Objects.v16
         {
             // null values
             m_entClassBaseId = string.Empty;
-            m_supportedMappingDir = Connectivity.Web.Services.Objects.SupportedMappingDirection.None;
+            m_supportedMappingDir = SupportedMappingDirection.None;
 
             if (srvObj == null)
             {
@@ -161,7 +161,7 @@ namespace Connectivity.Web.Services.Objects.v16
             // The enum is converted by plain numeric cast, so the web and core
             // SupportedMappingDirection members must keep the same underlying values. A value with
             // no matching member passes through unchecked.
-            m_supportedMappingDir = (Connectivity.Web.Services.Objects.SupportedMappingDirection)srvObj.SupportedMapDir;
+            m_supportedMappingDir = (SupportedMappingDirection)srvObj.SupportedMapDir;
 
         }
 
@@ -302,7 +302,7 @@ namespace Connectivity.Web.Services.Objects.v16
             m_ID = srvSidePropDef.Id;
             m_displayName = srvSidePropDef.DisplayName;
             m_systemName = srvSidePropDef.SystemName;
-            m_dataType = srvSidePropDef.DataType;
+            m_dataType = (DataType)srvSidePropDef.DataType;
             m_active = srvSidePropDef.Active;
             m_basicSearch = srvSidePropDef.BasicSearch;
             m_defaultValue = srvSidePropDef.DefaultValue;
@@ -502,7 +502,7 @@ namespace Connectivity.Web.Services.Objects.v16
             m_ID = srvSidePropDef.Id;
             m_displayName = srvSidePropDef.DisplayName;
             m_systemName = srvSidePropDef.SystemName;
-            m_dataType = srvSidePropDef.DataType;
+            m_dataType = (DataType)srvSidePropDef.DataType;
             m_active = srvSidePropDef.Active;
             m_defaultValue = srvSidePropDef.DefaultValue;
         }

@@ -77,7 +77,7 @@ namespace Connectivity.Web.Services.Objects.v16
             // IsSys is derived: it is true whenever SystemName is non-null, even if it is an empty
             // string.
             m_isSystem = (user.SystemName != null);
-            m_authtype = user.AuthenticationType;
+            m_authtype = (AuthTyp)user.AuthenticationType;
         }
         #endregion // Construction etc
 

@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Xml;
+using KnowledgeVault = Connectivity.Web.Services.Objects.v17.KnowledgeVault;
 
 namespace Connectivity.Web.Services.Objects.v16
 {

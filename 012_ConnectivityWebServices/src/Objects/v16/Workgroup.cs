@@ -44,7 +44,7 @@ namespace Connectivity.Web.Services.Objects.v16
             m_WorkgroupID = workgroup.WorkgroupId;
             m_SqlServer = workgroup.SqlServer;
             m_Description = workgroup.Description;
-            m_ReplicationState = workgroup.ReplicationState;
+            m_ReplicationState = (ReplicationState)workgroup.ReplicationState;
             m_Label = workgroup.Label;
         }
 

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Connectivity.Server.Common.Extensions;
-using Connectivity.Web.Services.v17;
 using ACE = Connectivity.Web.Services.Objects.v16.ACE;
 
 namespace Connectivity.Web.Services.Objects.v17

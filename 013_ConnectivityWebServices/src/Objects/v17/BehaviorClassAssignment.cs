@@ -24,7 +24,7 @@ namespace Connectivity.Web.Services.Objects.v17
             Connectivity.Core.Behaviors.Objects.BehaviorAssignmentType[] daObjs = new Connectivity.Core.Behaviors.Objects.BehaviorAssignmentType[webObjs.Length];
             for (int i = 0; i < webObjs.Length; ++i)
             {
-                daObjs[i] = webObjs[i];
+                daObjs[i] = (Core.Behaviors.Objects.BehaviorAssignmentType)webObjs[i];
             }
 
             return daObjs;

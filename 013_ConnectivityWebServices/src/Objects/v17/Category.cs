@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using Connectivity.Core.Behaviors.Objects;
+using SupportedBehaviorClass = Connectivity.Web.Services.Objects.v16.SupportedBehaviorClass;
 namespace Connectivity.Web.Services.Objects.v17
 {
     /// <summary>

@@ -25,7 +25,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 throw new XmlSerializeException(typeof(Core.Objects.EntityClassAssocToPropertyDefinition));
 
             this.m_entClassBaseId = srvObj.EntityClassBaseId;
-            this.m_supportedMappingDir = srvObj.SupportedMapDir;
+            this.m_supportedMappingDir = (SupportedMappingDirection)srvObj.SupportedMapDir;
         }
 
         public static EntityClassAssocToPropertyDefinition[] ToArray(List<Core.Objects.EntityClassAssocToPropertyDefinition> srvEClassPropDefs)
@@ -51,7 +51,7 @@ namespace Connectivity.Web.Services.Objects.v17
             }
 
             Core.Objects.EntityClassAssocToPropertyDefinition srvObj = null;
-            srvObj = new Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, webObj.m_supportedMappingDir);
+            srvObj = new Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, (Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
             return srvObj;
         }
 
@@ -71,7 +71,7 @@ namespace Connectivity.Web.Services.Objects.v17
             for (int i = 0; i < webObjs.Length; i++)
             {
                 Core.Objects.EntityClassAssocToPropertyDefinition entAssoc = null;
-                entAssoc = entityClassBL.CreateEntityClassAssocToPropertyDefinition(webObjs[i].m_entClassBaseId, webObjs[i].m_supportedMappingDir);
+                entAssoc = entityClassBL.CreateEntityClassAssocToPropertyDefinition(webObjs[i].m_entClassBaseId, (Core.Objects.SupportedMappingDirection)webObjs[i].m_supportedMappingDir);
                 srvObjs.Add(entAssoc);
             }
 

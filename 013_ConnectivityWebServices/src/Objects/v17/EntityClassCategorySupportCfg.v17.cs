@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using E = Connectivity.Web.Services.Objects.v17;
+using E = Connectivity.Web.Services.Objects;
 using S = Connectivity.Core.Behaviors.Objects;
 
 namespace Connectivity.Web.Services.Objects.v17

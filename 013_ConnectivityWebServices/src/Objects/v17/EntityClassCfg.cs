@@ -3,6 +3,7 @@ using Connectivity.Core.Objects;
 using Connectivity.Core.Services;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using EntityClassPropertyCfg = Connectivity.Web.Services.Objects.v16.EntityClassPropertyCfg;
 
 namespace Connectivity.Web.Services.Objects.v17
 {

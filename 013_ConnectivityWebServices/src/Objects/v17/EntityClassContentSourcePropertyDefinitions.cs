@@ -64,7 +64,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_mappingTypes = new MappingTypeEnum[srvObj.MappingTypes.Count];
             for (int i = 0; i < srvObj.MappingTypes.Count; i++)
             {
-                m_mappingTypes[i] = srvObj.MappingTypes[i];
+                m_mappingTypes[i] = (MappingTypeEnum)srvObj.MappingTypes[i];
             }
 
             // The priority and create-new lists are copied with ToArray; the enum lists are copied
@@ -74,7 +74,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_mappingDirs = new MappingDir[srvObj.MappingDirections.Count];
             for (int i = 0; i < srvObj.MappingDirections.Count; i++)
             {
-                m_mappingDirs[i] = srvObj.MappingDirections[i];
+                m_mappingDirs[i] = (MappingDir)srvObj.MappingDirections[i];
             }
 
             m_createNews = srvObj.CreateNewSettings.ToArray();
@@ -110,13 +110,13 @@ namespace Connectivity.Web.Services.Objects.v17
             for (int i=0; i<webObjs.Length;i++)
             {
                 List<Connectivity.ContentSourceProperties.Currency.ContentSourcePropertyDefinition> ctntDefList = ContentSourcePropertyDefinition.ToServerList(webObjs[i].m_ctntSrcPropDefs);
-                List<MappingTypeEnum> mapTypeList = new List<MappingTypeEnum>();
+                List<Core.Objects.MappingTypeEnum> mapTypeList = new List<Core.Objects.MappingTypeEnum>();
 
                 // The mapping types are taken up to the length of the mapping directions, so every
                 // parallel array must be at least that long.
                 for (int j=0; j<webObjs[i].m_mappingDirs.Length;j++)
                 {
-                    mapTypeList.Add(webObjs[i].m_mappingTypes[j]);
+                    mapTypeList.Add((Core.Objects.MappingTypeEnum)webObjs[i].m_mappingTypes[j]);
                 }
 
                 // Building this list throws if priorities is null, and the same holds for
@@ -125,7 +125,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 List<MappingDirectionEnum> mapDirList = new List<MappingDirectionEnum>();
                 for (int j = 0; j < webObjs[i].m_mappingDirs.Length; j++)
                 {
-                    mapDirList.Add(webObjs[i].m_mappingDirs[j]);
+                    mapDirList.Add((Core.Objects.MappingDirectionEnum)webObjs[i].m_mappingDirs[j]);
                 }
 
                 List<bool> createNewsList = new List<bool>(webObjs[i].m_createNews);

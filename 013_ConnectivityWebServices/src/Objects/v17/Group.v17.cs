@@ -25,7 +25,7 @@ namespace Connectivity.Web.Services.Objects.v17
 			// A group counts as a system group exactly when the core group has a system name; only
 			// that flag is sent.
 			m_isSystem = ( group.SystemName != null );
-			m_authtype = group.AuthenticationType;
+			m_authtype = (AuthTyp)group.AuthenticationType;
 		}
 
 

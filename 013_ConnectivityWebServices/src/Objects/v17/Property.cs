@@ -49,7 +49,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_entityId = srvSidePropItem.EntityId;
             m_propertyDefinitionId = srvSidePropItem.PropertyDefinitionId;
             m_value = srvSidePropItem.Value;
-            m_valueType = srvSidePropItem.ValueType;
+            m_valueType = (DataType)srvSidePropItem.ValueType;
         }
 
         public static void SetArray(out PropertyInstance[] propItemArr, ArrayList propItemArrList)
@@ -121,7 +121,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 propItemArr[i] = new Connectivity.Core.Objects.PropertyInstance(wsPropItem.m_entityId,
                     wsPropItem.m_propertyDefinitionId, 
                     wsPropItem.m_value, 
-                    wsPropItem.m_valueType);
+                    (Core.Enums.DataType)wsPropItem.m_valueType);
             }
             return propItemArr;
         }
@@ -195,7 +195,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_toId = srvSidePropItem.ToId;
             m_propertyDefinitionId = srvSidePropItem.PropertyDefinitionId;
             m_value = srvSidePropItem.Value;
-            m_valueType = srvSidePropItem.ValueType;
+            m_valueType = (DataType)srvSidePropItem.ValueType;
             // Marks items built from the core association type.
             m_relClass = RelClass.ChangeOrderItem;
         }
@@ -212,7 +212,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_toId = srvSidePropItem.ChildMasterId;
             m_propertyDefinitionId = srvSidePropItem.PropertyDefinitionId;
             m_value = srvSidePropItem.Value;
-            m_valueType = srvSidePropItem.ValueType;
+            m_valueType = (DataType)srvSidePropItem.ValueType;
             m_relClass = RelClass.ItemBOMAssoc;
         }
 
@@ -281,7 +281,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 propItemArr[i] = new AssociationPropertyBOMLink(wsPropItem.m_ID,
                     wsPropItem.m_propertyDefinitionId,
                     wsPropItem.m_value,
-                    wsPropItem.m_valueType,
+                    (Core.Enums.DataType)wsPropItem.m_valueType,
                     wsPropItem.m_fromId,
                     wsPropItem.m_toId);
             }
@@ -306,7 +306,7 @@ namespace Connectivity.Web.Services.Objects.v17
                     wsPropItem.m_toId, 
                     wsPropItem.m_propertyDefinitionId,
                     wsPropItem.m_value,
-                    wsPropItem.m_valueType);
+                    (Core.Enums.DataType)wsPropItem.m_valueType);
             }
             return propItemArr;
         }

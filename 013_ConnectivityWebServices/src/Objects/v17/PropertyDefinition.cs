@@ -64,7 +64,7 @@ namespace Connectivity.Web.Services.Objects.v17
             this.m_displayName = srvSidePropDef.DisplayName;
             this.m_systemName = srvSidePropDef.SystemName;
 
-            this.m_dataType = srvSidePropDef.DataType;
+            this.m_dataType = (DataType)srvSidePropDef.DataType;
             this.m_active = srvSidePropDef.Active;
             this.m_basicSearch = srvSidePropDef.BasicSearch;
             this.m_defaultValue = srvSidePropDef.DefaultValue;
@@ -205,7 +205,7 @@ namespace Connectivity.Web.Services.Objects.v17
             // Associations pass through ToSrvObjList, so a missing association array arrives on
             // the server as an empty list.
             retPDef = new Core.Objects.PropertyDefinition(webPDef.m_ID, webPDef.m_IsSystem, webPDef.m_displayName,
-                webPDef.m_systemName, webPDef.m_dataType, webPDef.m_active, webPDef.m_basicSearch, webPDef.m_defaultValue,
+                webPDef.m_systemName, (Core.Enums.DataType)webPDef.m_dataType, webPDef.m_active, webPDef.m_basicSearch, webPDef.m_defaultValue,
                 EntityClassAssocToPropertyDefinition.ToSrvObjList(webPDef.m_entClsAssocs));
 
             return retPDef;

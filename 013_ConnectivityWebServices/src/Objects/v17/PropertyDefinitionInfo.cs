@@ -6,7 +6,7 @@ using Connectivity.ContentSourceProperties;
 using Connectivity.ContentSourceProperties.Currency;
 using Connectivity.Core.Objects;
 using Connectivity.Server.Proxies.FilestoreService;
-using AssociationPropertyDefinition = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinition;
+using AssociationPropertyDefinition = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition;
 
 namespace Connectivity.Web.Services.Objects.v17
 {
@@ -211,11 +211,11 @@ namespace Connectivity.Web.Services.Objects.v17
             this.m_ctntSrcId = contentSourceId;
             this.m_displayName = definitionDisplayName;
             this.m_moniker = moniker;
-            this.m_supportedMappingDir = supportedMapDir;
+            this.m_supportedMappingDir = (SupportedMappingDirection)supportedMapDir;
             this.m_canCreateNew = canCreateNew;
-            this.m_classification = classification;
-            this.m_datatype = dataType;
-            this.m_cspdefType = cspdefType;
+            this.m_classification = (Classification)classification;
+            this.m_datatype = (DataType)dataType;
+            this.m_cspdefType = (CtntSrcPropDefTypesEnum)cspdefType;
         }
 
         public ContentSourcePropertyDefinition(Connectivity.ContentSourceProperties.Currency.ContentSourcePropertyDefinition srvCtntSrcPropDef)
@@ -228,11 +228,11 @@ namespace Connectivity.Web.Services.Objects.v17
             this.m_ctntSrcId = srvCtntSrcPropDef.ContentSourceId();
             this.m_displayName = srvCtntSrcPropDef.DisplayName;
             this.m_moniker = srvCtntSrcPropDef.Moniker;
-            this.m_supportedMappingDir = srvCtntSrcPropDef.SupportedMapDir;
+            this.m_supportedMappingDir = (SupportedMappingDirection)srvCtntSrcPropDef.SupportedMapDir;
             this.m_canCreateNew = srvCtntSrcPropDef.CanCreateNew;
-            this.m_classification = srvCtntSrcPropDef.Classification;
-            this.m_datatype = srvCtntSrcPropDef.DataType;
-            this.m_cspdefType = srvCtntSrcPropDef.Type;
+            this.m_classification = (Classification)srvCtntSrcPropDef.Classification;
+            this.m_datatype = (DataType)srvCtntSrcPropDef.DataType;
+            this.m_cspdefType = (CtntSrcPropDefTypesEnum)srvCtntSrcPropDef.Type;
         }
 
         public ContentSourcePropertyDefinition(Connectivity.Server.Proxies.FilestoreService.CtntSrcPropDef fsCtntSrcPropDef)
@@ -245,10 +245,10 @@ namespace Connectivity.Web.Services.Objects.v17
             this.m_ctntSrcId = fsCtntSrcPropDef.CtntSrcId;
             this.m_displayName = fsCtntSrcPropDef.DispName;
             this.m_moniker = fsCtntSrcPropDef.Moniker;
-            this.m_supportedMappingDir = fsCtntSrcPropDef.MapDirection;
+            this.m_supportedMappingDir = (SupportedMappingDirection)fsCtntSrcPropDef.MapDirection;
             this.m_canCreateNew = fsCtntSrcPropDef.CanCreateNew;
-            this.m_classification = fsCtntSrcPropDef.Classification;
-            this.m_datatype = fsCtntSrcPropDef.Typ;
+            this.m_classification = (Classification)fsCtntSrcPropDef.Classification;
+            this.m_datatype = (DataType)fsCtntSrcPropDef.Typ;
 
             // The proxy enum is matched case by case instead of cast, so a value added to
             // CSPDefTypes throws here rather than passing through silently.
@@ -325,12 +325,12 @@ namespace Connectivity.Web.Services.Objects.v17
                     c.m_displayName,
                     c.m_displayName,
                     c.m_moniker,
-                    c.m_datatype,
-                    c.m_supportedMappingDir,
+                    (PropertyDataTypeEnum)c.m_datatype,
+                    (ReadWriteEnum)c.m_supportedMappingDir,
                     c.m_canCreateNew,
-                    c.m_classification,
+                    (ClassificationEnum)c.m_classification,
                     string.Empty,
-                    c.m_cspdefType,
+                    (PropertyDefTypeEnum)c.m_cspdefType,
                     c.m_ctntSrcId);
             }
 
@@ -356,12 +356,12 @@ namespace Connectivity.Web.Services.Objects.v17
                     c.m_displayName,
                     c.m_displayName,
                     c.m_moniker,
-                    c.m_datatype,
-                    c.m_supportedMappingDir,
+                    (PropertyDataTypeEnum)c.m_datatype,
+                    (ReadWriteEnum)c.m_supportedMappingDir,
                     c.m_canCreateNew,
-                    c.m_classification,
+                    (ClassificationEnum)c.m_classification,
                     string.Empty,
-                    c.m_cspdefType,
+                    (PropertyDefTypeEnum)c.m_cspdefType,
                     c.m_ctntSrcId));
             }
 

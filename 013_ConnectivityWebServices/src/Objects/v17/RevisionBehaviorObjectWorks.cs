@@ -39,7 +39,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_WorkgroupID = workgroup.WorkgroupId;
             m_SqlServer = workgroup.SqlServer;
             m_Description = workgroup.Description;
-            m_ReplicationState = workgroup.ReplicationState;
+            m_ReplicationState = (ReplicationState)workgroup.ReplicationState;
             m_Label = workgroup.Label;
         }
 
@@ -190,7 +190,7 @@ namespace Connectivity.Web.Services.Objects.v17
         public Condition(Connectivity.Core.Behaviors.Objects.Condition c)
         {
             m_PropDefId = c.PropertyDefId;
-            m_Operator = c.Operator;
+            m_Operator = (ConditionOperators)c.Operator;
             m_Value = c.Value;
         }
 
@@ -221,7 +221,7 @@ namespace Connectivity.Web.Services.Objects.v17
         public Connectivity.Core.Behaviors.Objects.Condition ToSrvObject()
         {
             // The final argument is always 0; no value for it comes over the wire.
-            return new Connectivity.Core.Behaviors.Objects.Condition(m_PropDefId, m_Operator, m_Value, 0);
+            return new Connectivity.Core.Behaviors.Objects.Condition(m_PropDefId, (Core.Behaviors.Objects.ConditionOperators)m_Operator, m_Value, 0);
         }
     }
 
@@ -252,7 +252,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_id = svrConstraint.Id;
             m_propertyDefId = svrConstraint.PropertyDefId;
             m_categoryId = svrConstraint.CategoryId;
-            m_constraintType = svrConstraint.ConstraintType;
+            m_constraintType = (PropertyConstraintType)svrConstraint.ConstraintType;
             m_constraintExpression = svrConstraint.ConstraintExpression;
         }
 
@@ -313,7 +313,7 @@ namespace Connectivity.Web.Services.Objects.v17
             {
                 for (int i = 0; i < webConstraints.Length; ++i)
                 {
-                    propConstraints.Add(new Connectivity.Core.Objects.PropertyConstraint(webConstraints[i].m_id, webConstraints[i].m_propertyDefId, webConstraints[i].m_categoryId, webConstraints[i].m_constraintType, webConstraints[i].m_constraintExpression));
+                    propConstraints.Add(new Connectivity.Core.Objects.PropertyConstraint(webConstraints[i].m_id, webConstraints[i].m_propertyDefId, webConstraints[i].m_categoryId, (Core.Objects.PropertyConstraintType)webConstraints[i].m_constraintType, webConstraints[i].m_constraintExpression));
                 }
             }
 
@@ -348,7 +348,7 @@ namespace Connectivity.Web.Services.Objects.v17
             if (null == srvSideConstraintFailure)
                 throw new XmlSerializeException(typeof(Connectivity.Core.Objects.PropertyConstraintFailureDetail));
 
-            this.m_constraintFailureType = srvSideConstraintFailure.ConstraintType;
+            this.m_constraintFailureType = (PropertyConstraintType)srvSideConstraintFailure.ConstraintType;
             this.m_constraintExpression = srvSideConstraintFailure.ConstraintValue;
         }
 
@@ -408,12 +408,12 @@ namespace Connectivity.Web.Services.Objects.v17
             if (null == srvSideEquivFailure)
                 throw new XmlSerializeException(typeof(Connectivity.Core.Objects.PropertyEquivalenceFailure));
 
-            this.m_equivFailureType = srvSideEquivFailure.PropEquivFailureType;
+            this.m_equivFailureType = (PropEquivFailureType)srvSideEquivFailure.PropEquivFailureType;
             this.m_displayName = srvSideEquivFailure.DisplayName;
             this.m_moniker = srvSideEquivFailure.Moniker;
-            this.m_mappingDir = srvSideEquivFailure.MappingDir;
+            this.m_mappingDir = (MappingDir)srvSideEquivFailure.MappingDir;
             this.m_value = srvSideEquivFailure.Value;
-            this.m_valueType = srvSideEquivFailure.DataType;
+            this.m_valueType = (DataType)srvSideEquivFailure.DataType;
         }
 
         public static PropEquivFailure[] ToArray(List<Connectivity.Core.Objects.PropertyEquivalenceFailure> propEquivFailureList)
@@ -455,7 +455,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 throw new XmlSerializeException(typeof(Connectivity.Core.Behaviors.Objects.EntityClassAssocToBehaviorInstance));
 
             m_entClassBaseId = srvObj.EntityClassBaseId;
-            m_assignType = srvObj.AssignmentType;
+            m_assignType = (BehaviorAssignmentType)srvObj.AssignmentType;
         }
 
         /// <summary>

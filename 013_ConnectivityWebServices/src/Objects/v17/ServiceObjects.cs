@@ -207,19 +207,19 @@ namespace Connectivity.Web.Services.Objects.v17
             if (m_readProvClassName != null && m_readProvClassName != string.Empty &&
                 m_writeProvClassName != null && m_writeProvClassName != string.Empty)
             {
-                m_suppAbilities = Connectivity.Core.Objects.SupportedMappingDirection.ReadAndWrite;
+                m_suppAbilities = (SupportedMappingDirection)Connectivity.Core.Objects.SupportedMappingDirection.ReadAndWrite;
             }
             else if (m_readProvClassName != null && m_readProvClassName != string.Empty)
             {
-                m_suppAbilities = Connectivity.Core.Objects.SupportedMappingDirection.Read;
+                m_suppAbilities = (SupportedMappingDirection)Connectivity.Core.Objects.SupportedMappingDirection.Read;
             }
             else if (m_writeProvClassName != null && m_writeProvClassName != string.Empty)
             {
-                m_suppAbilities = Connectivity.Core.Objects.SupportedMappingDirection.Write;
+                m_suppAbilities = (SupportedMappingDirection)Connectivity.Core.Objects.SupportedMappingDirection.Write;
             }
             else
             {
-                m_suppAbilities = Connectivity.Core.Objects.SupportedMappingDirection.None;
+                m_suppAbilities = (SupportedMappingDirection)Connectivity.Core.Objects.SupportedMappingDirection.None;
             }
 
             // Throws if either supported-sources list is null.

@@ -38,7 +38,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 throw new XmlSerializeException(typeof(Connectivity.Core.Util.CompatibilityData));
             }
 
-            this.m_Status = compData.Status;
+            this.m_Status = (CompatStatus)compData.Status;
             // An equal status leaves both arrays null, so nothing incompatible gets serialized.
             if (this.m_Status == CompatStatus.EqualToSystem)
             {

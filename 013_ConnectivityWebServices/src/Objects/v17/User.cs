@@ -76,7 +76,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_isActive = user.IsActive;
             // A user counts as a system user whenever it has any SystemName, even an empty one.
             m_isSystem = !(user.SystemName== null);
-            m_authtype = user.AuthenticationType;
+            m_authtype = (AuthTyp)user.AuthenticationType;
 
         }
 

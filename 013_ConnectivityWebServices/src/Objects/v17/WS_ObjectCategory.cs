@@ -121,7 +121,7 @@ namespace Connectivity.Web.Services.Objects.v17
             m_dispName = srvSideObj.DisplayName;
             m_name = srvSideObj.Name;
             m_description = srvSideObj.Description;
-            m_assignType = srvSideObj.AssignType;
+            m_assignType = (BehaviorAssignmentType)srvSideObj.AssignType;
         }
         
         public static Behavior[] ToArray(List<Connectivity.Core.Behaviors.Objects.Behavior> inBehs)
@@ -193,7 +193,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 m_useStateBasedSecurity = state.UseStateBasedSecurity;
                 m_comments = state.Comments.ToArray();
                 m_isReleasedState = state.IsReleasedState;
-                m_restrictPurgeOption = state.RestrictPurgeOption;
+                m_restrictPurgeOption = (RestrictPurgeOption)state.RestrictPurgeOption;
             }
         }
 

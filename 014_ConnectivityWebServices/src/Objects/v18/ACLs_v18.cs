@@ -157,8 +157,8 @@ namespace Connectivity.Web.Services.Objects.v18
 
             m_principalId = ace.PrincipalId;
             m_principalType = ace.PrincipalType;
-            m_entryType = ace.EntryType;
-            m_status = ace.Status;
+            m_entryType = (AclEntryTyp)ace.EntryType;
+            m_status = (AclEntryStatus)ace.Status;
             m_Permissions = ace.Permissions;
         }
 
@@ -195,7 +195,7 @@ namespace Connectivity.Web.Services.Objects.v18
             for (int i = 0; i < aceArr.Length; i++)
             {
                 srvSideArray[i] = new Core.Objects.ACE(aceArr[i].m_principalId, aceArr[i].m_principalType,
-                    aceArr[i].m_entryType, aceArr[i].m_status, aceArr[i].m_Permissions);
+                    (Core.Objects.AclEntryType)aceArr[i].m_entryType, (Core.Objects.AclEntryStatus)aceArr[i].m_status, aceArr[i].m_Permissions);
             }
 
             return srvSideArray;

@@ -4,6 +4,9 @@ using Connectivity.Core.Objects;
 using System.Collections;
 using System.Xml.Serialization;
 using System.Linq;
+using Role = Connectivity.Web.Services.Objects.v17.Role;
+using User = Connectivity.Web.Services.Objects.v17.User;
+using KnowledgeVault = Connectivity.Web.Services.Objects.v17.KnowledgeVault;
 
 namespace Connectivity.Web.Services.Objects.v18
 {
@@ -88,7 +91,7 @@ namespace Connectivity.Web.Services.Objects.v18
             m_isActive	= group.IsActive;
             // Any non-null SystemName marks the group as system, including an empty string.
             m_isSystem	= (group.SystemName==null)?false:true;
-            m_authtype  = group.AuthenticationType;
+            m_authtype  = (AuthTyp)group.AuthenticationType;
         }
         
         /// <summary>

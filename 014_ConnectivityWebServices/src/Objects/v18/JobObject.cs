@@ -32,7 +32,7 @@ namespace Connectivity.Web.Services.Objects.v18
         /// <summary>
         /// A null pair leaves both Name and Value null instead of throwing.
         /// </summary>
-        public JobParam(NameValuePair obj)
+        public JobParam(Connectivity.Server.Common.Currency.NameValuePair obj)
         {
             if (obj != null)
             {
@@ -44,7 +44,7 @@ namespace Connectivity.Web.Services.Objects.v18
         /// Null input gives null, but empty input gives an empty array, unlike
         /// Job.FromServiceArray.
         /// </summary>
-        public static JobParam[] FromServiceArray(NameValuePair[] objs)
+        public static JobParam[] FromServiceArray(Connectivity.Server.Common.Currency.NameValuePair[] objs)
         {
             if (objs != null)
             {
@@ -61,20 +61,20 @@ namespace Connectivity.Web.Services.Objects.v18
         /// <summary>
         /// Null maps to null so that null entries in an array are kept in position.
         /// </summary>
-        public static NameValuePair ToServiceObject(JobParam obj)
+        public static Connectivity.Server.Common.Currency.NameValuePair ToServiceObject(JobParam obj)
         {
             if (obj != null)
             {
-                return new NameValuePair(obj.Name, obj.Value);
+                return new Connectivity.Server.Common.Currency.NameValuePair(obj.Name, obj.Value);
             }
             return null;
         }
 
-        public static NameValuePair[] ToServiceArray(JobParam[] objs)
+        public static Connectivity.Server.Common.Currency.NameValuePair[] ToServiceArray(JobParam[] objs)
         {
             if (objs != null)
             {
-                NameValuePair[] retArray = new NameValuePair[objs.Length];
+                Connectivity.Server.Common.Currency.NameValuePair[] retArray = new Connectivity.Server.Common.Currency.NameValuePair[objs.Length];
                 for (int i = 0; i < objs.Length; ++i)
                 {
                     retArray[i] = ToServiceObject(objs[i]);

@@ -1,6 +1,8 @@
 using Connectivity.Core.Objects;
 using Connectivity.Web.Framework.Services;
 using System.Xml.Serialization;
+using PropConstraintFailure = Connectivity.Web.Services.Objects.v17.PropConstraintFailure;
+using PropEquivFailure = Connectivity.Web.Services.Objects.v17.PropEquivFailure;
 
 namespace Connectivity.Web.Services.Objects.v18
 {

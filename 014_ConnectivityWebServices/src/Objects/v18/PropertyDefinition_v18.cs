@@ -32,7 +32,7 @@ namespace Connectivity.Web.Services.Objects.v18
                 throw new XmlSerializeException(typeof(Core.Objects.EntityClassAssocToPropertyDefinition));
 
             m_entClassBaseId = srvObj.EntityClassBaseId;
-            m_supportedMappingDir = srvObj.SupportedMapDir;
+            m_supportedMappingDir = (SupportedMappingDirection)srvObj.SupportedMapDir;
         }
 
         public static EntityClassAssocToPropertyDefinition[] ToArray(List<Core.Objects.EntityClassAssocToPropertyDefinition> srvEClassPropDefs)
@@ -62,7 +62,7 @@ namespace Connectivity.Web.Services.Objects.v18
             Core.Objects.EntityClassAssocToPropertyDefinition srv = null;
 
             srv = new Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId,
-                webObj.m_supportedMappingDir);
+                (Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
 
             return srv;
         }
@@ -85,7 +85,7 @@ namespace Connectivity.Web.Services.Objects.v18
                 Core.Objects.EntityClassAssocToPropertyDefinition srv = null;
 
                 srv = etclBL.CreateEntityClassAssocToPropertyDefinition(webObjs[i].m_entClassBaseId,
-                                                                    webObjs[i].m_supportedMappingDir);
+                                                                    (Core.Objects.SupportedMappingDirection)webObjs[i].m_supportedMappingDir);
                 srvObjs.Add(srv);
             }
 
@@ -182,7 +182,7 @@ namespace Connectivity.Web.Services.Objects.v18
             m_ID = srvSidePropDef.Id;
             m_displayName = srvSidePropDef.DisplayName;
             m_systemName = srvSidePropDef.SystemName;
-            m_dataType = srvSidePropDef.DataType;
+            m_dataType = (DataType)srvSidePropDef.DataType;
             m_active = srvSidePropDef.Active;
             m_basicSearch = srvSidePropDef.BasicSearch;
             m_defaultValue = srvSidePropDef.DefaultValue;
@@ -315,7 +315,7 @@ namespace Connectivity.Web.Services.Objects.v18
             if (webPDef == null) return srvPDef;
 
             srvPDef = new Connectivity.Core.Objects.PropertyDefinition(webPDef.m_ID, webPDef.m_IsSystem,
-                webPDef.m_displayName, webPDef.m_systemName, webPDef.m_dataType, webPDef.m_active,
+                webPDef.m_displayName, webPDef.m_systemName, (Core.Enums.DataType)webPDef.m_dataType, webPDef.m_active,
                 webPDef.m_basicSearch, webPDef.m_defaultValue,
                 EntityClassAssocToPropertyDefinition.ToSrvObjList(webPDef.m_entClsAssocs));
 

@@ -228,7 +228,7 @@ namespace Connectivity.Core.Services
             return (requests ?? new EntityOwnershipRequest[0]).Select(r =>
             {
                 SetOwner(db, r.EntityId, newOwnerWorkgroupID, leaseExpiration);
-                return new EntityOwnershipTransferStatus { EntityId = r.EntityId, OwnerWorkgroupId = newOwnerWorkgroupID, LeaseExpiration = leaseExpiration, Transferred = true };
+                return new EntityOwnershipTransferStatus { EntityID = r.EntityId, IsSuccessful = true, IsComplete = true, ErrorParam = "" };
             }).ToList();
         }
 
