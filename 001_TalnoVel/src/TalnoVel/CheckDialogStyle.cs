@@ -7,6 +7,8 @@ namespace TalnoVel
         /// </summary>
         Standalone = 0,
         Wizard,
-        WizardFirstStep
+        WizardFirstStep,
+        None,
+        AsConfigFile
     }
 }

@@ -16,6 +16,14 @@ namespace TalnoVel
 		Cancel		= 8,
 		Error		= 9,
 		Finish		= 10,
-        Final       = 11
+        Final       = 11,
+        // Steps named by the setup front end (ScriptTool)
+        Progress    = 12,
+        Reboot      = 13,
+        Vault       = 14,
+        Perm        = 15,
+        ui_EULA     = 16,
+        ui_Intro    = 17,
+        RemoteSQL   = RemoteSql
 	}
 }

@@ -22,6 +22,9 @@ namespace TalnoVel
         /// </summary>
         NEXT                        = 1,    // When press [Next] button during, the message will be send
         BACK                        = 1001, // When press [Back] button during, the message will be send
-        CANCEL                      = 1003  // when press [Cancel]. exit checks.
+        CANCEL                      = 1003, // when press [Cancel]. exit checks.
+        /* Names used by the setup front end (ScriptTool) */
+        eSuccess                    = SUCCESSFUL,
+        ERROR_INSTALL_USEREXIT      = USER_EXITED
     } // ErrorCodes
 } // TalnoVel

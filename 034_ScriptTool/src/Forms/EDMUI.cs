@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using TalnoVel;
-using TalnoVel.Utility;
+using static TalnoVel.Utility;
 using System.Diagnostics;
 
 namespace ScriptTool.Forms
@@ -13,7 +13,7 @@ namespace ScriptTool.Forms
 
     public EDMUI()
     {
-      this.ui = null;
+      this.ui = 0;
     }
 
     public static bool runReadme(string exeFile, string args)

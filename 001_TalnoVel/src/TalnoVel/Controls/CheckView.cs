@@ -43,9 +43,9 @@ namespace TalnoVel.Controls
         /// The three head nodes are created once and reused; InitializeView resets them and adds
         /// them back to the tree.
         /// </summary>
-        private HeadTreeNode SuccessNode = new HeadTreeNode (ErrorCodes.SUCCESSFUL);
-        private HeadTreeNode FailureNode = new HeadTreeNode (ErrorCodes.FAILURE);
-        private HeadTreeNode WarningNode = new HeadTreeNode (ErrorCodes.WARNING);
+        private HeadTreeNode SuccessNode = new HeadTreeNode (MasterImageListIndex.Success);
+        private HeadTreeNode FailureNode = new HeadTreeNode (MasterImageListIndex.Failure);
+        private HeadTreeNode WarningNode = new HeadTreeNode (MasterImageListIndex.Warning);
 
         /// <summary>
         /// Flattened snapshot of the tree in depth-first order, filled by PrintTree and read page

@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.IO;
+
+namespace TalnoVel
+{
+	/// <summary>
+	/// Builds the components to install: one per section of the setup INI file that names an
+	/// INSTALL_CMD, in the order of the file.
+	/// </summary>
+	public class InstallFactory
+	{
+		private InstallFactory()
+		{
+		}
+
+		public static ArrayList GetList()
+		{
+			ArrayList installs = new ArrayList();
+			foreach (string section in IniFile.Instance.ReadSectorNames())
+			{
+				if (section.Length > 0 && Arguments.Instance.GetValue(section, IniUtil.Keyword.INSTALL_CMD) != string.Empty)
+				{
+					installs.Add(CreateInstallation(section));
+				}
+			}
+			return installs;
+		}
+
+		/// <summary>
+		/// The component of an INI section: a Windows Installer package, a patch or a program,
+		/// after the extension of its INSTALL_CMD.
+		/// </summary>
+		public static BSInstall CreateInstallation(string section)
+		{
+			string cmd = Arguments.Instance.GetValue(section, IniUtil.Keyword.INSTALL_CMD);
+			switch (Path.GetExtension(cmd).ToLower())
+			{
+				case ".msi":
+					return new MsiInstall(section);
+				case ".msp":
+					return new MspInstall(section);
+				default:
+					return new ExeInstall(section);
+			}
+		}
+	}
+}
