@@ -266,8 +266,9 @@ namespace TalnoVel
         {
             UpdateChecksDelegate performcheck = new UpdateChecksDelegate(UpdateChecks);
 
-            // Invoke blocks this pool thread until UpdateChecks has finished on the UI thread.
-            Invoke(performcheck, new Object[] { binit });
+            // Queued to the UI thread. Invoke would run UpdateChecks on this pool thread when it
+            // comes before the form has recorded its creating thread, which Mono allows while Load runs.
+            BeginInvoke(performcheck, new Object[] { binit });
         }
 
         delegate void UpdateChecksDelegate(bool binit);

@@ -34,15 +34,29 @@ namespace TalnoVel
 		public static BSInstall CreateInstallation(string section)
 		{
 			string cmd = Arguments.Instance.GetValue(section, IniUtil.Keyword.INSTALL_CMD);
+			BSInstall install;
 			switch (Path.GetExtension(cmd).ToLower())
 			{
 				case ".msi":
-					return new MsiInstall(section);
+					install = new MsiInstall(section);
+					break;
 				case ".msp":
-					return new MspInstall(section);
+					install = new MspInstall(section);
+					break;
 				default:
-					return new ExeInstall(section);
+					install = new ExeInstall(section);
+					break;
 			}
+
+			// EDM_FORCE_REBOOT=yes: a restart follows even a clean exit; EDM_DELAYREBOOT=no: the
+			// restart is not left to the end of the setup.
+			install.ForceReboot = Arguments.Instance.GetValue(section, IniUtil.Keyword.EDM_FORCE_REBOOT).ToLower().IndexOf("yes") > -1;
+			string delay = Arguments.Instance.GetValue(section, IniUtil.Keyword.EDM_DELAYREBOOT);
+			if (delay.Length > 0)
+			{
+				install.DelayReboot = delay.ToLower().IndexOf("yes") > -1;
+			}
+			return install;
 		}
 	}
 }

@@ -37,6 +37,9 @@ namespace TalnoVel
 			RetrieveGeneralParameters(section);
 			PrepareCommandAndArgs(Arguments.Instance.GetValue(section, IniUtil.Keyword.INSTALL_CMD),
 				Arguments.Instance.GetValue(section, IniUtil.Keyword.INSTALL_CMD_ARGS));
+			// The program is started apart from its arguments, so its path needs no quotes (Mono
+			// would take them as part of the file name).
+			Command = Command.Trim('"');
 		}
 	}
 }
