@@ -27,12 +27,14 @@ namespace TalnoVel
 			// 
 			// lblQuestion
 			// 
+			this.lblQuestion.Name = "lblQuestion";
 			this.lblQuestion.Location = new Point(12, 12);
 			this.lblQuestion.Size = new Size(376, 60);
 			this.lblQuestion.Text = Utility.ResourceFile.GetString("NoIISQuestion");
 			// 
 			// btnYes
 			// 
+			this.btnYes.Name = "btnYes";
 			this.btnYes.DialogResult = DialogResult.Yes;
 			this.btnYes.Location = new Point(232, 80);
 			this.btnYes.Size = new Size(75, 23);
@@ -40,6 +42,7 @@ namespace TalnoVel
 			// 
 			// btnNo
 			// 
+			this.btnNo.Name = "btnNo";
 			this.btnNo.DialogResult = DialogResult.No;
 			this.btnNo.Location = new Point(313, 80);
 			this.btnNo.Size = new Size(75, 23);

@@ -43,24 +43,29 @@ namespace TalnoVel
 			// lvComponents
 			// 
 			this.lvComponents.Columns.AddRange(new ColumnHeader[] { this.colName, this.colStatus });
+			this.lvComponents.Name = "lvComponents";
 			this.lvComponents.FullRowSelect = true;
 			this.lvComponents.HeaderStyle = ColumnHeaderStyle.Nonclickable;
 			this.lvComponents.Location = new Point(12, 36);
 			this.lvComponents.Size = new Size(456, 200);
 			this.lvComponents.View = View.Details;
 			this.colName.Text = Utility.ResourceFile.GetString("ComponentColumn");
+			this.colName.Name = "colName";
 			this.colName.Width = 300;
 			this.colStatus.Text = Utility.ResourceFile.GetString("StatusColumn");
+			this.colStatus.Name = "colStatus";
 			this.colStatus.Width = 150;
 			// 
 			// lblStatus
 			// 
+			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.Location = new Point(12, 12);
 			this.lblStatus.Size = new Size(456, 20);
 			this.lblStatus.Text = Utility.ResourceFile.GetString("Installing");
 			// 
 			// btnNext
 			// 
+			this.btnNext.Name = "btnNext";
 			this.btnNext.Enabled = false;
 			this.btnNext.Location = new Point(312, 248);
 			this.btnNext.Size = new Size(75, 23);
@@ -69,6 +74,7 @@ namespace TalnoVel
 			// 
 			// btnCancel
 			// 
+			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Enabled = false;
 			this.btnCancel.Location = new Point(393, 248);
 			this.btnCancel.Size = new Size(75, 23);
