@@ -63,6 +63,18 @@ namespace ScriptTool.Tests
         }
 
         [Fact]
+        public void Wizard_ShortcutPageKeepsTheChoice_AndGoesOnToTheNextStep()
+        {
+            WhenShown<Forms.EDMShortcut>(f => true, f =>
+            {
+                Find<CheckBox>(f, "ckBox").Checked = false;
+                Click(f, "btNext");
+            });
+            Assert.Equal(ErrorCodes.SUCCESSFUL, ShowPage(DiagUI.Shortcut));
+            Assert.Equal("VAULTSHOWS=0", Arguments.Instance.GetValue(null, "VAULTSHOWS"));
+        }
+
+        [Fact]
         public void CheckDialog_ShowsEachChecksResult_AndCancelIsUserExit()
         {
             BSBase.BootAssemblyName = "ScriptTool";
