@@ -164,10 +164,23 @@ namespace DevExpress.XtraGrid
             base.OnCellFormatting(e);
         }
 
+        bool m_keepCurrentCell;
+
+        /// <summary>Keeps the focused cell: the grid is not data bound, so a new binding context changes nothing.</summary>
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            Point cell = CurrentCellAddress;
+            m_keepCurrentCell = true;
+            try { base.OnBindingContextChanged(e); }
+            finally { m_keepCurrentCell = false; }
+            if (cell.Y >= 0 && cell.Y < RowCount && cell.X >= 0 && cell.X < ColumnCount && CurrentCellAddress != cell)
+                CurrentCell = this[cell.X, cell.Y];
+        }
+
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            if (View != null) View.OnFocusMoved();
+            if (View != null && !m_keepCurrentCell) View.OnFocusMoved();
         }
 
         protected override void OnSelectionChanged(EventArgs e)
