@@ -272,6 +272,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
     public enum GridState { Normal, Editing, Selection, Sizing, ColumnDragging, Scrolling }
     public enum GridMenuType { User, Summary, Column, Group, Row }
+    public enum RowVisibleState { Hidden, Visible, Partially }
 
     public class GridOptionsView
     {

@@ -552,13 +552,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void MoveFirst() { FocusedRowHandle = 0; }
 
-        public bool IsRowVisible(int rowHandle)
+        /// <summary>Whether a row is on screen wholly, partly or not at all.</summary>
+        public Grid.RowVisibleState IsRowVisible(int rowHandle)
         {
             GridControl grid = GridControl;
-            return grid != null && rowHandle >= 0 && rowHandle < grid.RowCount && grid.Rows[rowHandle].Displayed;
+            if (grid == null || rowHandle < 0 || rowHandle >= grid.RowCount || !grid.Rows[rowHandle].Displayed) return Grid.RowVisibleState.Hidden;
+            Rectangle shown = grid.GetRowDisplayRectangle(rowHandle, true);
+            return shown.Height < grid.Rows[rowHandle].Height ? Grid.RowVisibleState.Partially : Grid.RowVisibleState.Visible;
         }
 
-        public void MakeRowVisible(int rowHandle)
+        /// <summary>Scrolls a row into view.</summary>
+        public void MakeRowVisible(int rowHandle, bool invalidate)
         {
             GridControl grid = GridControl;
             if (grid != null && rowHandle >= 0 && rowHandle < grid.RowCount && !grid.Rows[rowHandle].Displayed)
