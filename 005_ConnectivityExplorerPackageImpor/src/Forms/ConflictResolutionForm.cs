@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Connectivity.Common.Reporting.ImportExportReports;
 using Connectivity.Common.Utils;
 using Connectivity.Explorer.Package;
 using Connectivity.Explorer.Framework;

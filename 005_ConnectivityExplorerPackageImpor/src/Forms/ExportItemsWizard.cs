@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Connectivity.WebServices;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Explorer.Package.ImportExport.Util;
 

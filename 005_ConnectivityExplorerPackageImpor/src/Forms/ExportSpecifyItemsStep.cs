@@ -6,19 +6,16 @@ using System.Drawing;
 using System.Data;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Controls;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Properties.SettingsUserControl;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Explorer.Package.ImportExport.Server;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Common;
-using Connectivity.Services.ItemRequests;
-using Connectivity.Explorer.Framework.WizardDialog;
+using static Connectivity.Explorer.Framework.WizardDialog;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
-using Connectivity.Explorer.Framework.RestrictionsDialog;
+using static Connectivity.Explorer.Framework.RestrictionsDialog;
 
 namespace Connectivity.Explorer.Package.ImportExport.Forms
 {
@@ -338,7 +335,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 Library.ShowMessage(Resource.Message_ExportItemSelectNodeItem,
                   Resource.ExportSpecifyItems_OPENDIALOG_TITLE,
-                  Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.Ok);
+                  Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.OK);
                 return false;
             }
             continueNextStep = CheckLatestObsolete();
@@ -958,7 +955,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
 
         #region IWizardFlow Members
 
-        public bool OnNextButtonPressed(Connectivity.Explorer.Framework.WizardDialog.WizardDialog workFlow)
+        public bool OnNextButtonPressed(WizardDialog workFlow)
         {
             // Next is refused until the load has produced items.
             if (!m_isDataLoaded)
@@ -976,7 +973,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         /// </summary>
         /// <param name="workFlow">WizardDialog</param>
         /// <returns>cancel else</returns>
-        public bool OnBackButtonPressed(Connectivity.Explorer.Framework.WizardDialog.WizardDialog workFlow)
+        public bool OnBackButtonPressed(WizardDialog workFlow)
         {
             m_justCreatedPage = false;
             return true;

@@ -7,14 +7,10 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Package.ImportExport.Objects;
-using Connectivity.Explorer.Package.ImportExport.ProxyServices;
 using Connectivity.Explorer.Package.ImportExport.Server;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Queries;
 using Connectivity.Request.Vault;
-using Constraint = Connectivity.Request.Foundation.Currency.Constraint;
-using LogicalCondition = Connectivity.Request.Foundation.Currency.LogicalCondition;
 
 namespace Connectivity.Explorer.Package.ImportExport.Forms
 {
@@ -78,7 +74,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             // recomputes Next/Back from the loaded jobs.
             if (!m_justCreatedPage)
             {
-                m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Forms.Resource.Button_Next;
+                m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Resource.Button_Next;
                 UpdateStepView();
             }
         }  // ImportSpecifyJobStep_Layout
@@ -220,7 +216,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 context.Exception = null;
             }
 
-            using (CommonProgressDlg m_waitDlg = new CommonProgressDlg(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ProgressBarTitle, Connectivity.Explorer.Package.ImportExport.Forms.Resource.ProgressBar_SetMessage_GETTINGJOB, true))
+            using (CommonProgressDlg m_waitDlg = new CommonProgressDlg(Connectivity.Explorer.Package.ImportExport.Resource.ProgressBarTitle, Connectivity.Explorer.Package.ImportExport.Resource.ProgressBar_SetMessage_GETTINGJOB, true))
             {
                 // Loading cannot be cancelled from the dialog.
                 m_waitDlg.AllowCancel = false;
@@ -291,9 +287,9 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // The mapping page is used only when both the package and the server define
                 // user-defined properties; otherwise the wizard goes straight to the preview.
                 if (m_importDataModel.PreviewInfo.IsUDPsExistingForDWFAndXMLFile && m_importDataModel.IsUDPExisting)
-                    m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ImportSpecifyMappingStep);
+                    m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Resource.ImportSpecifyMappingStep);
                 else
-                    m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ImportPreviewResultsStep);
+                    m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Resource.ImportPreviewResultsStep);
                 // Temporary items are marked for removal only after the package was read
                 // successfully.
                 m_importDataModel.m_removeTempItems = true;
@@ -324,10 +320,10 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             m_wizard.BackButtonStyle.Visible = true;
             m_wizard.BackButtonStyle.Enabled = false;
             m_wizard.NextButtonStyle.Visible = true;
-            m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Forms.Resource.Button_Next;
+            m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Resource.Button_Next;
             m_wizard.NextButtonStyle.Enabled = false;
             m_wizard.CancelButtonStyle.Visible = true;
-            m_lblWaitMessage.Text = Connectivity.Explorer.Package.ImportExport.Forms.Resource.WaitMessage_Text_WAIT;
+            m_lblWaitMessage.Text = Connectivity.Explorer.Package.ImportExport.Resource.WaitMessage_Text_WAIT;
             m_lblWaitMessage.Visible = true;
         }   // UpdateUI
 
@@ -350,10 +346,10 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             // Four lines in a fixed order: title, package URI, description, creation time, each
             // with its resource label as prefix.
             m_importSpecifyJobDetailListBox.Items.AddRange(new object[] {
-            Connectivity.Explorer.Package.ImportExport.Forms.Resource.SpecifyJobDetail_JOBTITLE+m_importDataModel.ImportJobs[jobID].Title,
-            Connectivity.Explorer.Package.ImportExport.Forms.Resource.SpecifyJobDetail_JOBURL+m_importDataModel.ImportJobs[jobID].PackageUri,
-            Connectivity.Explorer.Package.ImportExport.Forms.Resource.SpecifyJobDetail_JOBCOMMENT+m_importDataModel.ImportJobs[jobID].Description,
-            Connectivity.Explorer.Package.ImportExport.Forms.Resource.SpecifyJobDetail_JOBCREATETIME+m_importDataModel.ImportJobs[jobID].CreateDateTime});
+            Connectivity.Explorer.Package.ImportExport.Resource.SpecifyJobDetail_JOBTITLE+m_importDataModel.ImportJobs[jobID].Title,
+            Connectivity.Explorer.Package.ImportExport.Resource.SpecifyJobDetail_JOBURL+m_importDataModel.ImportJobs[jobID].PackageUri,
+            Connectivity.Explorer.Package.ImportExport.Resource.SpecifyJobDetail_JOBCOMMENT+m_importDataModel.ImportJobs[jobID].Description,
+            Connectivity.Explorer.Package.ImportExport.Resource.SpecifyJobDetail_JOBCREATETIME+m_importDataModel.ImportJobs[jobID].CreateDateTime});
         }   // GetJobDetail
         #endregion
         #region METHODS
@@ -384,7 +380,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                         m_importDataModel.ImportJobs = ERP.GetImportJobsByDataSystem(system);
                         break;
                     default:
-                        throw new Exception(Connectivity.Explorer.Package.ImportExport.Forms.Resource.SpecifyJob_Message_ERROR_NOTSUPPORTSYS);
+                        throw new Exception(Connectivity.Explorer.Package.ImportExport.Resource.SpecifyJob_Message_ERROR_NOTSUPPORTSYS);
                 }
             }
             catch (Exception exception)
@@ -421,7 +417,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             m_importSpecifyJobDetailListBox.Items.Clear();
             if (m_importDataModel.ImportJobs == null || m_importDataModel.ImportJobs.Count == 0)
             {
-                m_lblWaitMessage.Text = Connectivity.Explorer.Package.ImportExport.Forms.Resource.Message_NoItemsToShow;
+                m_lblWaitMessage.Text = Connectivity.Explorer.Package.ImportExport.Resource.Message_NoItemsToShow;
             }
             else
             {
@@ -494,7 +490,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         /// </summary>
         private void RefreshIndicator()
         {
-            m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ImportSpecifyMappingStep);
+            m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Resource.ImportSpecifyMappingStep);
         }   // RefreshIndicator
 
         /// <summary>

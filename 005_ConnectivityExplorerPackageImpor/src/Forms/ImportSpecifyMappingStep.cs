@@ -9,7 +9,6 @@ using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using ConnectivityWebServices = Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Framework;
-using PartsListColumnTypeId = Autodesk.Connectivity.WebServices.PartsListColumnTypeId;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Autodesk.DataManagement.Client.Framework.Forms;

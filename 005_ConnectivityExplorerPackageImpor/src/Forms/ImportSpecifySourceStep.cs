@@ -8,7 +8,7 @@ using Connectivity.Common;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Explorer.Package.ImportExport.Server;
-using Connectivity.Explorer.Package.ImportExport.Objects.Summary;
+using static Connectivity.Explorer.Package.ImportExport.Objects.Summary;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Vault;
@@ -228,7 +228,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             // Back is shown but not enabled on this page.
             m_wizard.BackButtonStyle.Enabled = false;
             m_wizard.NextButtonStyle.Visible = true;
-            m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Forms.Resource.Button_Next;
+            m_wizard.NextButtonStyle.Text = Connectivity.Explorer.Package.ImportExport.Resource.Button_Next;
             m_wizard.NextButtonStyle.Enabled = true;
             m_wizard.CancelButtonStyle.Visible = true;
             
@@ -360,13 +360,13 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 switch (m_importDataModel.SelectedSystem.MessagingSystemType)
                 {
                     case MessagingSystemType.MSMQ:
-                        m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ImportSpecifyJobStep);
+                        m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Resource.ImportSpecifyJobStep);
                         m_importDataModel.WizardSummary.DataSystemType = DataSystemTypeEnum.ERP;
                         m_importDataModel.WizardSummary.ERPSystemName = m_importDataModel.DataSystems[m_importDataModel.DataSystemIDSelected].Title;
                         m_importDataModel.DataFileFormat = DataFileFormat.DWF;
                         break;
                     case MessagingSystemType.FILE_BASED:
-                        m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Forms.Resource.ImportSpecifyFileStep);
+                        m_wizard.SetNextPage(Connectivity.Explorer.Package.ImportExport.Resource.ImportSpecifyFileStep);
                         m_importDataModel.WizardSummary.DataSystemType = DataSystemTypeEnum.OTHER;
                         break;
                     case MessagingSystemType.TCP_IP:

@@ -12,7 +12,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms {
     using Connectivity.Common.CommonDialog;
     using Connectivity.Explorer.Framework;
     using Autodesk.DataManagement.Client.Framework.Forms;
-    using Connectivity.Explorer.Package.ImportExport.Objects.Summary;
+    using static Connectivity.Explorer.Package.ImportExport.Objects.Summary;
 
     /// <summary>
     /// The form has no default Enter/Escape buttons. m_okButton and m_closeButton carry their own

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Connectivity.Application.VaultBase;
-using Connectivity.Common.Xml;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;

@@ -3,7 +3,6 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
-using Connectivity.Common.Xml;
 using VDF = Autodesk.DataManagement.Client.Framework;
 
 using ACET = Autodesk.Connectivity.WebServices;

@@ -101,7 +101,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 		{
 			get
 			{
-				return m_attmtServerState.AttachmentResolution;
+				return (ResolutionMethod)m_attmtServerState.AttachmentResolution;
 			}
 		}
 

@@ -74,8 +74,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
  
        public RestrictionStatus RestrictionStatus
        {
-           get { return m_BOMserverState.RestricStatus; }
-           set { m_BOMserverState.RestricStatus = value; }
+           get { return (RestrictionStatus)m_BOMserverState.RestricStatus; }
+           set { m_BOMserverState.RestricStatus = (Autodesk.Connectivity.WebServices.RestrictionStatus)value; }
        }
  
        public PkgBOM GetServerState()
@@ -94,7 +94,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
            pkgBOM.Level = this.Level;
            pkgBOM.Quant = this.Quantity;
            pkgBOM.DetailID = this.DetailID;
-           pkgBOM.RestricStatus = this.RestrictionStatus;
+           pkgBOM.RestricStatus = (Autodesk.Connectivity.WebServices.RestrictionStatus)this.RestrictionStatus;
            pkgBOM.Succeed = this.Succeed;
  
            // Throws if BOM is null, which happens when BOMArray was never set and BOM has not been

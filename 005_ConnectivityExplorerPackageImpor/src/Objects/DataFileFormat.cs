@@ -12,6 +12,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         TDL_LEVEL = 3,
         TDL_PARENT = 4,
         XML = 5,
-        OTHER = 6
+        OTHER = 6,
+        CSV_PROP = 7,
+        NORMAL = 8
     };
 }

@@ -17,21 +17,21 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 		{
 			get
 			{
-				return m_serverState.TargetTyp;
+				return (SystemTargetType)m_serverState.TargetTyp;
 			}
 		}
 		public SystemClassType SystemClassType
 		{
 			get
 			{
-				return m_serverState.ClassTyp;
+				return (SystemClassType)m_serverState.ClassTyp;
 			}
 		}
 		public MessagingSystemType MessagingSystemType
 		{
 			get
 			{
-				return m_serverState.MsgingSysTyp;
+				return (MessagingSystemType)m_serverState.MsgingSysTyp;
 			}
 		}
 		/// <summary>
@@ -106,13 +106,13 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 			{
 				Autodesk.Connectivity.WebServices.MBSGPSys proxySys = new Autodesk.Connectivity.WebServices.MBSGPSys();
 
-				proxySys.ClassTyp = SystemClassType;
+				proxySys.ClassTyp = (Autodesk.Connectivity.WebServices.SystemClassType)SystemClassType;
 				proxySys.Descr = Description;
 				proxySys.ID = ID;
 				proxySys.IsAct = IsActived;
-				proxySys.MsgingSysTyp = MessagingSystemType;
+				proxySys.MsgingSysTyp = (Autodesk.Connectivity.WebServices.MessagingSystemType)MessagingSystemType;
 				proxySys.MsgSys = MessageSystem.GetServerState();
-				proxySys.TargetTyp = SystemTargetType;
+				proxySys.TargetTyp = (Autodesk.Connectivity.WebServices.SystemTargetType)SystemTargetType;
 				proxySys.Title = Title;
 				proxySys.IsDfltSys = IsDefaultSystem;
 				proxySys.AutoExpEnabled = AutoExportEnabled;
@@ -122,13 +122,13 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 			{
 				Autodesk.Connectivity.WebServices.OtherSys proxySys = new Autodesk.Connectivity.WebServices.OtherSys();
 
-				proxySys.ClassTyp = SystemClassType;
+				proxySys.ClassTyp = (Autodesk.Connectivity.WebServices.SystemClassType)SystemClassType;
 				proxySys.Descr = Description;
 				proxySys.ID = ID;
 				proxySys.IsAct = IsActived;
-				proxySys.MsgingSysTyp = MessagingSystemType;
+				proxySys.MsgingSysTyp = (Autodesk.Connectivity.WebServices.MessagingSystemType)MessagingSystemType;
 				proxySys.MsgSys = MessageSystem.GetServerState();
-				proxySys.TargetTyp = SystemTargetType;
+				proxySys.TargetTyp = (Autodesk.Connectivity.WebServices.SystemTargetType)SystemTargetType;
 				proxySys.Title = Title;
 				proxySys.IsDfltSys = IsDefaultSystem;
 				proxySys.AutoExpEnabled = AutoExportEnabled;

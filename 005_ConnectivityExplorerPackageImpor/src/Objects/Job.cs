@@ -43,7 +43,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
  
         public JobType JobType
         {
-            get { return m_serverState.JobTyp ; }
+            get { return (JobType)m_serverState.JobTyp ; }
         }
  
         public string Description
@@ -84,7 +84,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
                 Name = Name,
                 MsgId = MessageID,
                 Id = ID,
-                JobTyp = JobType,
+                JobTyp = (Autodesk.Connectivity.WebServices.JobType)JobType,
                 ItemCount = Items,
                 Descr = Description
             };

@@ -24,7 +24,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         /// </summary>
         public MessagingSystemType MessagingSystemType
         {
-            get { return m_serverState.MsgSysTyp; }
+            get { return (MessagingSystemType)m_serverState.MsgSysTyp; }
         }
         /// <summary>
         /// Transforms the data in a string of XML into a MSMQSettingsContent Object

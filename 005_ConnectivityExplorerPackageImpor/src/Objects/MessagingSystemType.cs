@@ -14,6 +14,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 	    MSMQ = 0,
 	    FILE_BASED = 1,
 	    TCP_IP = 2,
-        BIZ_TALK = 3
+        BIZ_TALK = 3,
+        NONE = 4,
+        FUSION_DB_BASED = 5
     }
 }

@@ -1,9 +1,9 @@
 using System;
-using Server = Autodesk.Connectivity.WebServices;
 
 
 namespace Connectivity.Explorer.Package.ImportExport.Objects
 {
+    using Server = Autodesk.Connectivity.WebServices;
     /// <summary>
     /// Class for clients to pass resolution info to server
     /// </summary>

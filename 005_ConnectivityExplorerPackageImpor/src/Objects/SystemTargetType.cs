@@ -11,7 +11,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
     {
         IMPORT = 0,
         EXPORT = 1,
-        BOTH_IMPORT_EXPORT = 2
+        BOTH_IMPORT_EXPORT = 2,
+        ExportImportSystem = 3
     }
 
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Autodesk.Connectivity.WebServices;
-using GeneralUtil;
+using static Connectivity.Explorer.Package.ImportExport.Util.GeneralUtil;
 
 namespace Connectivity.Explorer.Package.ImportExport.Util
 {
