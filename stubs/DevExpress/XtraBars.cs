@@ -410,6 +410,9 @@ namespace DevExpress.XtraBars
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
 
+        /// <summary>Raised when the shown menu closes.</summary>
+        public event EventHandler CloseUp;
+
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -418,7 +421,11 @@ namespace DevExpress.XtraBars
         {
             var strip = new ContextMenuStrip();
             ItemLinks.ShowIn(strip.Items, true);
-            strip.Closed += (s, e) => strip.BeginInvoke((MethodInvoker)strip.Dispose);
+            strip.Closed += (s, e) =>
+            {
+                CloseUp?.Invoke(this, EventArgs.Empty);
+                strip.BeginInvoke((MethodInvoker)strip.Dispose);
+            };
             strip.Show(screenPoint);
         }
     }
