@@ -450,6 +450,9 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
         public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
 
+        /// <summary>Whether the tree list or its editor has the focus.</summary>
+        public bool HasFocus { get { return ContainsFocus; } }
+
         /// <summary>The images the GetSelectImage event picks from.</summary>
         public ImageList SelectImageList { get { return ImageList; } set { ImageList = value; } }
 
