@@ -450,8 +450,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Shared appearance for editors.</summary>
-    public class StyleController : Component
+    public class StyleController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public StyleController() { }
         public StyleController(IContainer container) { container.Add(this); }
 

@@ -89,7 +89,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
 
     /// <summary>A view of a grid control.</summary>
-    public abstract class BaseView : Component
+    public abstract class BaseView : Component, ISupportInitialize
     {
         GridControl m_gridControl;
         protected int m_updateLock;
@@ -111,6 +111,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void BeginUpdate() { m_updateLock++; }
         public void EndUpdate() { if (--m_updateLock <= 0) { m_updateLock = 0; LayoutChanged(); } }
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
         public void BeginDataUpdate() { BeginUpdate(); }
         public void EndDataUpdate() { m_updateLock = Math.Max(0, m_updateLock - 1); if (m_updateLock == 0) RefreshData(); }
 

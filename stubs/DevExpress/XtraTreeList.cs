@@ -416,7 +416,7 @@ namespace DevExpress.XtraTreeList
     /// A tree list: a TreeView whose nodes hold one value per column. A node's text is the
     /// display text of the visible columns, in order, separated by ColumnSeparator.
     /// </summary>
-    public class TreeList : TreeView
+    public class TreeList : TreeView, ISupportInitialize
     {
         internal const string ColumnSeparator = "   |   ";
 
@@ -615,6 +615,9 @@ namespace DevExpress.XtraTreeList
             if (next != null) SelectedNode = next;
             return FocusedNode;
         }
+
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
 
         public new void BeginUpdate() { m_updateLock++; base.BeginUpdate(); }
 
