@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Authentication;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Services;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.VDF;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.WebServices;
 using Autodesk.Connectivity.WebServices;
 using ACW = Autodesk.Connectivity.WebServices;
 
