@@ -15,7 +15,7 @@ namespace Connectivity.WebClient.Framework
         private GridDataTableGenerator m_dataTableGenerator = null;
         private Janus.Web.GridEX.GridEX m_grid = null;
         private GridBindData m_bindData = new GridBindData();
-        private GridViewStyle m_viewStyle = null;
+        private GridViewStyle m_viewStyle;
 
 
         public GridState.GetPageIndexDelegate GetPageIndex;

@@ -6,18 +6,9 @@ namespace Connectivity.WebClient.Framework
     using System.Collections;
 
     using Microsoft.Web.Services3;
-    using Microsoft.Web.Services3.Design;
 
-    using Connectivity.WebServices.Services.Item;
-    using Connectivity.WebServices.Services.Document;
-    using Connectivity.WebServices.Services.Information;
-    using Connectivity.WebServices.Services.Framework;
 
-    using Connectivity.Request.Foundation.ItemObjects;
-    using Connectivity.Request.Foundation.Plotting;
-    using Connectivity.Request.Foundation.Common;
     using Connectivity.Request.Foundation.Currency;
-    using Connectivity.WebServices.Services.Admin;
 
     /// <summary>
     /// Base for object types shown in the explorer; the tree node provider and object resolver are
