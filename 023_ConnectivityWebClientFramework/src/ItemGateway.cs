@@ -19,13 +19,16 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using Request = Autodesk.Connectivity.WebServices;
+using ItemRevision = Connectivity.Services.Item.ItemRevision;
+using SearchCondition = Connectivity.Services.Item.SearchCondition;
 
 using FoundationCurrency = Connectivity.Request.Foundation.Currency;
 using EntClass = Connectivity.Request.Foundation.Internal.BehaviorClassName;
 
 namespace Connectivity.WebClient.Framework
 {
+    using Request = Autodesk.Connectivity.WebServices;
+
     public class ItemGateway
     {
         public const string ReferenceDesignatorPropdefPrefix = "RefDes:";

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web;
-using Autodesk.Connectivity.WebServices.DocumentSvc;
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Results;

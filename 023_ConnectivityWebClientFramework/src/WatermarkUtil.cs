@@ -2,8 +2,7 @@ namespace Connectivity.WebClient.Framework
 {
     using Autodesk.Connectivity.WebServices;
     using Connectivity.Request.Document.Currency;
-    using Connectivity.Request.Document.Currency.PropertyValues;
-    using Connectivity.Request.Foundation.Property;
+    using static Connectivity.Request.Document.Currency.PropertyValues;
     using Connectivity.Services.Item;
     using Connectivity.Shared.Logging;
     using System;
