@@ -18,7 +18,6 @@ using Autodesk.DataManagement.Client.Framework;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using ItemRevision = Connectivity.Services.Item.ItemRevision;
 using SearchCondition = Connectivity.Services.Item.SearchCondition;
 

@@ -1,0 +1,84 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Connectivity.WebClient.Framework;
+using Janus.Web.GridEX;
+using SearchCondition = Connectivity.Services.Item.SearchCondition;
+using Xunit;
+
+namespace WebClient.Tests
+{
+    public static class GridSteps
+    {
+        public static void SignIn(HttpContext context)
+        {
+            Site.Vault("Grid");
+            PSSecurityContext security = new PSSecurityContext();
+            Connection connection = security.SignIn("bob", "secret", "Grid", "localhost", false);
+            security.SaveLogonInfo("bob", "Grid", "localhost", false);
+            security.SaveSecurityContext();
+        }
+
+        /// <summary>The user sorts the items by number, descending.</summary>
+        public static void SortByNumberDescending(HttpContext context)
+        {
+            new ItemGateway(new PSSecurityContext().LoadVdfConnection()).GetAllItemPropertyDefinitions();
+            new GridState("items").SetSortColumn(ItemGateway.ItemNumber + "|Descending");
+        }
+
+        static GridEX Show()
+        {
+            ItemGateway items = new ItemGateway(new PSSecurityContext().LoadVdfConnection());
+            ItemPropertyProvider properties = new ItemPropertyProvider(items);
+            ArrayList found = new ArrayList(items.GetItemRevisionsByPropertySearchConditions(new List<SearchCondition>(), true, null));
+            GridState state = new GridState("items");
+            GridEX grid = new GridEX();
+            JanusGridDriver driver = new JanusGridDriver(grid);
+            driver.GetPageIndex = state.GetPageIndex;
+            driver.SetPageIndex = state.SetPageIndex;
+            driver.GetSortColumn = state.GetSortColumn;
+            driver.SetContext(new ItemGridData(found, properties, new Columns(ItemGateway.ItemNumber, ItemGateway.Title)));
+            driver.ShowGrid();
+            return grid;
+        }
+
+        /// <summary>Shows the grid, then the user clicks page 2.</summary>
+        public static void ShowAndClickPage2(HttpContext context)
+        {
+            GridEX grid = Show();
+            grid.RenderControl(new HtmlTextWriter(context.Response.Output));
+            ((IPostBackEventHandler)grid).RaisePostBackEvent("Page$2");
+        }
+
+        public static void ShowAgain(HttpContext context)
+        {
+            Show().RenderControl(new HtmlTextWriter(context.Response.Output));
+        }
+    }
+
+    [Collection("web")]
+    public class GridTests
+    {
+        readonly WebHost m_web;
+
+        public GridTests(WebHost web) { m_web = web; }
+
+        [Fact]
+        public void The_items_grid_is_sorted_and_paged_as_the_cookies_say()
+        {
+            Browser browser = new Browser();
+            m_web.Get("GridSteps.SignIn", browser);
+            m_web.Get("GridSteps.SortByNumberDescending", browser);
+            string first = m_web.Get("GridSteps.ShowAndClickPage2", browser);
+            string second = m_web.Get("GridSteps.ShowAgain", browser);
+
+            Assert.Contains("3 IDS_GRID_TOPPANEL_ITEMCOUNT_TEXT", first);
+            Assert.Matches(">PRT-300<.*>Bolt<.*>PRT-200<.*>Plate<", first);
+            Assert.DoesNotContain("ASM-100", first);
+            Assert.Contains(">ASM-100<", second);
+            Assert.DoesNotContain("PRT-", second);
+        }
+    }
+}
