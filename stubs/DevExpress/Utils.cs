@@ -10,7 +10,7 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean { True, False, Default }
 
-    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum HorzAlignment { Default, Center }
 
     /// <summary>Which values of an appearance are in force.</summary>
     public class AppearanceOptions
@@ -37,7 +37,6 @@ namespace DevExpress.Utils
         public Font Font { get { return m_font ?? Control.DefaultFont; } set { m_font = value; Options.UseFont = value != null; OnChanged(); } }
 
         public Color GetBackColor() { return m_backColor.IsEmpty ? SystemColors.Window : m_backColor; }
-        public Color GetForeColor() { return m_foreColor.IsEmpty ? SystemColors.WindowText : m_foreColor; }
 
         public void Assign(AppearanceObject source)
         {
@@ -58,13 +57,12 @@ namespace DevExpress.Utils
         public AppearanceObject FocusedCell { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
         public event EventHandler Changed;
 
         public BaseAppearanceCollection()
         {
-            foreach (AppearanceObject a in new[] { Row, FocusedRow, FocusedCell, SelectedRow, HideSelectionRow, HeaderPanel, Empty })
+            foreach (AppearanceObject a in new[] { Row, FocusedRow, FocusedCell, SelectedRow, HideSelectionRow, Empty })
                 a.Changed += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -165,8 +163,6 @@ namespace DevExpress.Utils.Menu
         public string Caption { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public bool BeginGroup { get; set; }
-        public object Tag { get; set; }
         public event EventHandler Click;
 
         public void PerformClick() { Click?.Invoke(this, EventArgs.Empty); }
@@ -203,7 +199,6 @@ namespace DevExpress.Utils.Menu
             foreach (DXMenuItem item in items)
             {
                 if (!item.Visible) continue;
-                if (item.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
                 var entry = new ToolStripMenuItem(item.Caption) { Enabled = item.Enabled };
                 DXMenuItem source = item;
                 if (item is DXSubMenuItem sub && !(item is DXPopupMenu)) AddItems(entry.DropDownItems, sub.Items);
@@ -217,17 +212,16 @@ namespace DevExpress.Utils.Menu
 namespace DevExpress.Utils.Drawing
 {
     /// <summary>Painting state of an element.</summary>
-    public enum ObjectState { Normal, Hot, Pressed, Disabled, Selected }
+    public enum ObjectState { Normal }
 }
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+    public enum LookAndFeelStyle { Style3D }
 
     public class UserLookAndFeel
     {
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Style3D;
-        public bool UseDefaultLookAndFeel { get; set; } = true;
         public bool UseWindowsXPTheme { get; set; }
     }
 }
@@ -236,12 +230,6 @@ namespace DevExpress.Data
 {
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
-        {
-            Action = action; ControllerRow = controllerRow;
-        }
-        public CollectionChangeAction Action { get; private set; }
-        public int ControllerRow { get; private set; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);

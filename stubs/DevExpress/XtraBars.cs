@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { None, Left, Top, Right, Bottom }
 
     public class BarShortcut
     {
@@ -32,12 +32,10 @@ namespace DevExpress.XtraBars
     {
         string m_caption;
         bool m_enabled = true;
-        Image m_glyph;
         internal readonly List<BarItemLink> m_links = new List<BarItemLink>();
 
         public int Id { get; set; }
         public string Name { get; set; }
-        public string Hint { get; set; }
         public BarShortcut ItemShortcut { get; set; }
         public BarManager Manager { get; set; }
 
@@ -45,9 +43,6 @@ namespace DevExpress.XtraBars
 
         public string Caption { get { return m_caption; } set { m_caption = value; Update(); } }
         public bool Enabled { get { return m_enabled; } set { m_enabled = value; Update(); } }
-        public Image Glyph { get { return m_glyph; } set { m_glyph = value; Update(); } }
-
-        public void PerformClick() { OnClick(null); }
 
         internal virtual void OnClick(BarItemLink link) { ItemClick?.Invoke(this, new ItemClickEventArgs(this, link)); }
 
@@ -66,11 +61,8 @@ namespace DevExpress.XtraBars
         {
             item.Text = link.Caption;
             item.Enabled = m_enabled;
-            item.ToolTipText = Hint;
-            Image image = m_glyph;
             ImageList images = Manager == null ? null : Manager.Images as ImageList;
-            if (link.ImageIndex >= 0 && images != null && link.ImageIndex < images.Images.Count) image = images.Images[link.ImageIndex];
-            item.Image = image;
+            item.Image = link.ImageIndex >= 0 && images != null && link.ImageIndex < images.Images.Count ? images.Images[link.ImageIndex] : null;
         }
     }
 
@@ -167,6 +159,7 @@ namespace DevExpress.XtraBars
 
         public BarItemLink Add(BarItem item) { return Add(item, false); }
 
+        /// <summary>Adds a link; beginGroup puts a separator before it.</summary>
         public BarItemLink Add(BarItem item, bool beginGroup)
         {
             BarItemLink link = new BarItemLink(item, beginGroup);
@@ -193,13 +186,11 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>A designer's record of a link: the item and whether a group begins with it.</summary>
+    /// <summary>A designer's record of a link to an item.</summary>
     public class LinkPersistInfo
     {
-        public LinkPersistInfo(BarItem item) : this(item, false) { }
-        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public LinkPersistInfo(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
-        public bool BeginGroup { get; private set; }
     }
 
     /// <summary>Designer links; adding them adds links to the owner's ItemLinks.</summary>
@@ -213,7 +204,7 @@ namespace DevExpress.XtraBars
         protected override void OnInsertComplete(int index, object value)
         {
             LinkPersistInfo info = (LinkPersistInfo)value;
-            m_links.Add(info.Item, info.BeginGroup);
+            m_links.Add(info.Item);
         }
     }
 

@@ -260,7 +260,6 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             Box.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard && !Properties.ReadOnly
                 ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            Box.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
         }
 
         protected virtual void OnInnerSelectedIndexChanged()
@@ -360,9 +359,8 @@ namespace DevExpress.XtraEditors
             var host = new ToolStripControlHost(calendar) { Margin = Padding.Empty, Padding = Padding.Empty };
             var drop = new ToolStripDropDown { Padding = Padding.Empty };
             drop.Items.Add(host);
-            PopupCloseMode mode = PopupCloseMode.Cancel;
-            calendar.DateSelected += (s, e) => { EditValue = e.Start.Date; mode = PopupCloseMode.Normal; drop.Close(); };
-            drop.Closed += (s, e) => { Properties.RaiseClosed(this, mode); drop.Dispose(); };
+            calendar.DateSelected += (s, e) => { EditValue = e.Start.Date; drop.Close(); };
+            drop.Closed += (s, e) => { Properties.RaiseClosed(this); drop.Dispose(); };
             drop.Show(this, new Point(0, Height));
         }
     }

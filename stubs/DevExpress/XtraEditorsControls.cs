@@ -7,15 +7,13 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, OK, Plus, Minus, Redo, Undo, Combo, Ellipsis, Delete, DropDown, Search, Clear }
+    public enum ButtonPredefines { Ellipsis, Combo, Delete }
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, Style3D }
 
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
-
-    public enum PopupCloseMode { Normal, Cancel, Immediate, CloseUpKey }
 
     /// <summary>A button at the side of a button editor.</summary>
     public class EditorButton
@@ -24,9 +22,6 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
 
         public ButtonPredefines Kind { get; set; }
-        public string Caption { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
     }
 
     public class EditorButtonCollection : CollectionBase
@@ -40,7 +35,7 @@ namespace DevExpress.XtraEditors.Controls
     public class ComboBoxItemCollection : CollectionBase
     {
         int m_lock;
-        public event EventHandler CollectionChanged;
+        internal event EventHandler CollectionChanged;
 
         public object this[int index] { get { return List[index]; } set { List[index] = value; } }
         public int Add(object item) { return List.Add(item); }
@@ -83,7 +78,7 @@ namespace DevExpress.XtraEditors.Controls
         public new ImageComboBoxItem this[int index] { get { return (ImageComboBoxItem)base[index]; } }
         public int Add(ImageComboBoxItem item) { return base.Add(item); }
 
-        public ImageComboBoxItem GetItem(object value)
+        internal ImageComboBoxItem GetItem(object value)
         {
             foreach (ImageComboBoxItem item in this)
                 if (Equals(item.Value, value)) return item;
@@ -108,16 +103,13 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CloseUpEventArgs : EventArgs
     {
-        public CloseUpEventArgs(object value) { Value = value; AcceptValue = true; }
+        public CloseUpEventArgs(object value) { Value = value; }
         public object Value { get; set; }
-        public bool AcceptValue { get; set; }
     }
     public delegate void CloseUpEventHandler(object sender, CloseUpEventArgs e);
 
     public class ClosedEventArgs : EventArgs
     {
-        public ClosedEventArgs(PopupCloseMode closeMode) { CloseMode = closeMode; }
-        public PopupCloseMode CloseMode { get; private set; }
     }
     public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
 
@@ -147,7 +139,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
+    public enum MaskType { None, DateTime }
 
     /// <summary>Mask settings of a text editor (kept, not enforced).</summary>
     public class MaskProperties
@@ -156,6 +148,5 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
         public bool IgnoreMaskBlank { get; set; } = true;
         public bool SaveLiteral { get; set; } = true;
-        public bool UseMaskAsDisplayFormat { get; set; }
     }
 }

@@ -36,7 +36,7 @@ namespace DevExpress.XtraEditors.Repository
         public event MouseEventHandler MouseUp;
 
         /// <summary>Creates a new editor of this kind that uses this item's settings and events.</summary>
-        public abstract BaseEdit CreateEditor();
+        internal abstract BaseEdit CreateEditor();
 
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
@@ -74,7 +74,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Turns a typed text into the value the editor holds; handlers may change it.</summary>
         public event ConvertEditValueEventHandler ParseEditValue;
 
-        public override BaseEdit CreateEditor() { return new TextEdit(this); }
+        internal override BaseEdit CreateEditor() { return new TextEdit(this); }
 
         internal object RaiseParseEditValue(BaseEdit editor, object value)
         {
@@ -87,7 +87,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
-        public override BaseEdit CreateEditor() { return new MemoEdit(this); }
+        internal override BaseEdit CreateEditor() { return new MemoEdit(this); }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -99,7 +99,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public event ButtonPressedEventHandler ButtonClick;
 
-        public override BaseEdit CreateEditor() { return new ButtonEdit(this); }
+        internal override BaseEdit CreateEditor() { return new ButtonEdit(this); }
 
         internal void RaiseButtonClick(BaseEdit editor, EditorButton button)
         {
@@ -112,13 +112,12 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemComboBox() { Buttons.Clear(); Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
 
         public virtual ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-        public int DropDownRows { get; set; } = 7;
 
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
         public event CloseUpEventHandler CloseUp;
 
-        public override BaseEdit CreateEditor() { return new ComboBoxEdit(this); }
+        internal override BaseEdit CreateEditor() { return new ComboBoxEdit(this); }
 
         internal void RaiseSelectedIndexChanged(BaseEdit editor)
         {
@@ -126,11 +125,9 @@ namespace DevExpress.XtraEditors.Repository
             SelectedValueChanged?.Invoke(editor, EventArgs.Empty);
         }
 
-        internal bool RaiseCloseUp(BaseEdit editor, object value)
+        internal void RaiseCloseUp(BaseEdit editor, object value)
         {
-            var e = new CloseUpEventArgs(value);
-            CloseUp?.Invoke(editor, e);
-            return e.AcceptValue;
+            CloseUp?.Invoke(editor, new CloseUpEventArgs(value));
         }
     }
 
@@ -142,7 +139,7 @@ namespace DevExpress.XtraEditors.Repository
         public ImageList SmallImages { get; set; }
         public ImageList LargeImages { get; set; }
 
-        public override BaseEdit CreateEditor() { return new ImageComboBoxEdit(this); }
+        internal override BaseEdit CreateEditor() { return new ImageComboBoxEdit(this); }
 
         public override string GetDisplayText(object value)
         {
@@ -160,9 +157,9 @@ namespace DevExpress.XtraEditors.Repository
 
         public event ClosedEventHandler Closed;
 
-        public override BaseEdit CreateEditor() { return new DateEdit(this); }
+        internal override BaseEdit CreateEditor() { return new DateEdit(this); }
 
-        internal void RaiseClosed(BaseEdit editor, PopupCloseMode mode) { Closed?.Invoke(editor, new ClosedEventArgs(mode)); }
+        internal void RaiseClosed(BaseEdit editor) { Closed?.Invoke(editor, new ClosedEventArgs()); }
 
         public override string GetDisplayText(object value)
         {
@@ -178,13 +175,13 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         public bool AllowGrayed { get; set; }
-        public override BaseEdit CreateEditor() { return new CheckEdit(this); }
+        internal override BaseEdit CreateEditor() { return new CheckEdit(this); }
     }
 
     public class RepositoryItemColorEdit : RepositoryItemButtonEdit
     {
         public HorzAlignment ColorAlignment { get; set; }
-        public override BaseEdit CreateEditor() { return new ColorEdit(this); }
+        internal override BaseEdit CreateEditor() { return new ColorEdit(this); }
 
         public override string GetDisplayText(object value)
         {
@@ -195,6 +192,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPictureEdit : RepositoryItem
     {
         public PictureBoxSizeMode SizeMode { get; set; } = PictureBoxSizeMode.Zoom;
-        public override BaseEdit CreateEditor() { return new PictureEdit(this); }
+        internal override BaseEdit CreateEditor() { return new PictureEdit(this); }
     }
 }

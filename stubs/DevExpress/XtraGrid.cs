@@ -42,8 +42,6 @@ namespace DevExpress.XtraGrid
     /// </summary>
     public class GridControl : DataGridView
     {
-        public const int InvalidRowHandle = ColumnView.InvalidRowHandle;
-
         BaseView m_mainView;
         object m_dataSource;
         int m_updateLock;
@@ -268,10 +266,10 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
-    public enum GridState { Normal, Editing, Selection, Sizing, ColumnDragging, Scrolling }
-    public enum GridMenuType { User, Summary, Column, Group, Row }
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus }
+    public enum GroupFooterShowMode { Hidden }
+    public enum GridState { Normal, Editing }
+    public enum GridMenuType { Column, Row }
     public enum RowVisibleState { Hidden, Visible, Partially }
 
     public class GridOptionsView
@@ -294,7 +292,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool Editable { get; set; } = true;
         public bool FocusLeaveOnTab { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
     }
 
     public class GridOptionsNavigation
@@ -339,13 +336,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(GridMenuType menuType, DXPopupMenu menu, GridHitInfo hitInfo, Point point)
+        public PopupMenuShowingEventArgs(GridMenuType menuType, DXPopupMenu menu, Point point)
         {
-            MenuType = menuType; Menu = menu; HitInfo = hitInfo; Point = point; Allow = true;
+            MenuType = menuType; Menu = menu; Point = point; Allow = true;
         }
         public GridMenuType MenuType { get; private set; }
         public DXPopupMenu Menu { get; private set; }
-        public GridHitInfo HitInfo { get; private set; }
         public Point Point { get; private set; }
         public bool Allow { get; set; }
     }
@@ -393,7 +389,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event PopupMenuShowingEventHandler PopupMenuShowing;
 
         protected override bool Editable { get { return OptionsBehavior.Editable; } }
-        protected override bool AutoPopulateColumns { get { return OptionsBehavior.AutoPopulateColumns; } }
         protected override bool MultiSelect { get { return OptionsSelection.MultiSelect; } }
 
         protected override void OnGridControlChanged()
@@ -401,7 +396,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (GridControl != null) GridControl.ColumnHeadersVisible = true;
         }
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             if (GridControl != null) GridControl.RowHeadersVisible = false;
             base.LayoutChanged();
@@ -489,7 +484,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             else if (hit.InRow) type = GridMenuType.Row;
             else return;
-            var args = new PopupMenuShowingEventArgs(type, menu, hit, point);
+            var args = new PopupMenuShowingEventArgs(type, menu, point);
             PopupMenuShowing?.Invoke(this, args);
             if (args.Allow && menu.Items.Count > 0) menu.ShowPopup(GridControl, point);
         }

@@ -145,7 +145,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[int index] { get { return (GridColumn)List[index]; } }
         public GridColumn this[string fieldName] { get { return ColumnByFieldName(fieldName); } }
 
-        public GridColumn ColumnByFieldName(string fieldName)
+        GridColumn ColumnByFieldName(string fieldName)
         {
             foreach (GridColumn c in List) if (c.FieldName == fieldName) return c;
             return null;
@@ -167,14 +167,6 @@ namespace DevExpress.XtraGrid.Columns
             GridColumn c = new GridColumn();
             c.FieldName = fieldName;
             Add(c);
-            return c;
-        }
-
-        /// <summary>Adds a visible column for a field.</summary>
-        public GridColumn AddVisible(string fieldName)
-        {
-            GridColumn c = AddField(fieldName);
-            c.Visible = true;
             return c;
         }
 

@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowOnlyInEditor }
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow }
 
     public class CellValueChangedEventArgs : EventArgs
     {
@@ -41,16 +41,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomColumnSortEventArgs : EventArgs
     {
-        public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, int listSourceRowIndex1, int listSourceRowIndex2)
+        public CustomColumnSortEventArgs(GridColumn column, object value1, object value2)
         {
             Column = column; Value1 = value1; Value2 = value2;
-            ListSourceRowIndex1 = listSourceRowIndex1; ListSourceRowIndex2 = listSourceRowIndex2;
         }
         public GridColumn Column { get; private set; }
         public object Value1 { get; private set; }
         public object Value2 { get; private set; }
-        public int ListSourceRowIndex1 { get; private set; }
-        public int ListSourceRowIndex2 { get; private set; }
         public int Result { get; set; }
         public bool Handled { get; set; }
     }
@@ -58,22 +55,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle;
-        }
-        public int PrevFocusedRowHandle { get; private set; }
+        public FocusedRowChangedEventArgs(int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
         public int FocusedRowHandle { get; private set; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
-        {
-            PrevFocusedColumn = prevFocusedColumn; FocusedColumn = focusedColumn;
-        }
-        public GridColumn PrevFocusedColumn { get; private set; }
+        public FocusedColumnChangedEventArgs(GridColumn focusedColumn) { FocusedColumn = focusedColumn; }
         public GridColumn FocusedColumn { get; private set; }
     }
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
@@ -117,7 +106,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndDataUpdate() { m_updateLock = Math.Max(0, m_updateLock - 1); if (m_updateLock == 0) RefreshData(); }
 
         /// <summary>Shows the columns and rows anew.</summary>
-        public abstract void LayoutChanged();
+        internal abstract void LayoutChanged();
 
         /// <summary>Reads the data source's rows anew.</summary>
         public abstract void RefreshData();
@@ -132,7 +121,7 @@ namespace DevExpress.XtraGrid.Views.Base
     /// </summary>
     public abstract class ColumnView : BaseView
     {
-        public const int InvalidRowHandle = int.MinValue;
+        internal const int InvalidRowHandle = int.MinValue;
 
         readonly GridColumnCollection m_columns;
         readonly List<GridColumn> m_visible = new List<GridColumn>();
@@ -167,7 +156,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnSortEventHandler CustomColumnSort;
 
         protected abstract bool Editable { get; }
-        protected abstract bool AutoPopulateColumns { get; }
 
         #region data
 
@@ -182,7 +170,7 @@ namespace DevExpress.XtraGrid.Views.Base
             else if (m_list is ITypedList) m_props = ((ITypedList)m_list).GetItemProperties(null);
             else m_props = TypeDescriptor.GetProperties(ItemType(m_list));
             m_unbound.Clear();
-            if (m_columns.Count == 0 && AutoPopulateColumns && m_props.Count > 0) PopulateColumns();
+            if (m_columns.Count == 0 && m_props.Count > 0) PopulateColumns();
             else RefreshData();
         }
 
@@ -330,7 +318,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void OnColumnsChanged() { if (m_updateLock == 0) LayoutChanged(); }
 
-        public override void LayoutChanged()
+        internal override void LayoutChanged()
         {
             if (m_updateLock > 0) return;
             DataGridView grid = GridControl;
@@ -399,7 +387,7 @@ namespace DevExpress.XtraGrid.Views.Base
             sorted.Sort((a, b) =>
             {
                 int result;
-                var e = new CustomColumnSortEventArgs(column, keys[a], keys[b], a, b);
+                var e = new CustomColumnSortEventArgs(column, keys[a], keys[b]);
                 CustomColumnSort?.Invoke(this, e);
                 if (e.Handled) result = e.Result;
                 else result = Compare(keys[a], keys[b]);
@@ -491,13 +479,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 m_prevFocusedRow = row;
                 if (prev == m_modifiedRow && IsValidRowHandle(prev)) RaiseValidateRow(prev);
                 m_columnErrors.Clear();
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, row));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(row));
             }
             if (column != m_prevFocusedColumn)
             {
-                GridColumn prev = m_prevFocusedColumn;
                 m_prevFocusedColumn = column;
-                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, column));
+                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(column));
             }
         }
 
@@ -511,7 +498,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void OnSelectionChanged()
         {
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, FocusedRowHandle));
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
         }
 
         public int[] GetSelectedRows()
@@ -571,7 +558,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 grid.FirstDisplayedScrollingRowIndex = rowHandle;
         }
 
-        public void InvalidateRow(int rowHandle)
+        internal void InvalidateRow(int rowHandle)
         {
             GridControl grid = GridControl;
             if (grid != null && rowHandle >= 0 && rowHandle < grid.RowCount) grid.InvalidateRow(rowHandle);
@@ -687,7 +674,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Validates the editor's value, writes it to the row and closes the editor.</summary>
-        public bool CloseEditor()
+        internal bool CloseEditor()
         {
             BaseEdit editor = m_activeEditor;
             if (editor == null) return true;

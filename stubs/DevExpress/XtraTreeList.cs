@@ -227,7 +227,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public int Count { get { return m_nodes.Count; } }
         public TreeListNode this[int index] { get { return (TreeListNode)m_nodes[index]; } }
         public TreeListNode FirstNode { get { return m_nodes.Count == 0 ? null : this[0]; } }
-        public TreeListNode LastNode { get { return m_nodes.Count == 0 ? null : this[m_nodes.Count - 1]; } }
 
         public int IndexOf(TreeListNode node) { return m_nodes.IndexOf(node); }
         public IEnumerator GetEnumerator() { return m_nodes.GetEnumerator(); }
@@ -240,7 +239,7 @@ namespace DevExpress.XtraTreeList.Nodes
 
 namespace DevExpress.XtraTreeList
 {
-    public enum HitInfoType { None, Empty, Cell, Column, ColumnEdge, Button, StateImage, SelectImage, RowIndicator, BehindColumn, Row }
+    public enum HitInfoType { None, Empty, Cell, Column, Button, StateImage, SelectImage, RowIndicator, BehindColumn, Row }
 
     public class TreeListOptionsSelection
     {
@@ -256,9 +255,6 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsView
     {
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowRoot { get; set; } = true;
-        public bool ShowButtons { get; set; } = true;
         public bool ShowFocusedFrame { get; set; } = true;
     }
 
@@ -354,12 +350,10 @@ namespace DevExpress.XtraTreeList
 
     public class CompareNodeValuesEventArgs : EventArgs
     {
-        public CompareNodeValuesEventArgs(TreeListNode node1, TreeListNode node2, object value1, object value2, TreeListColumn column)
+        public CompareNodeValuesEventArgs(object value1, object value2, TreeListColumn column)
         {
-            Node1 = node1; Node2 = node2; NodeValue1 = value1; NodeValue2 = value2; Column = column;
+            NodeValue1 = value1; NodeValue2 = value2; Column = column;
         }
-        public TreeListNode Node1 { get; private set; }
-        public TreeListNode Node2 { get; private set; }
         public object NodeValue1 { get; private set; }
         public object NodeValue2 { get; private set; }
         public TreeListColumn Column { get; private set; }
@@ -705,7 +699,7 @@ namespace DevExpress.XtraTreeList
             list.Sort((a, b) =>
             {
                 object va = a.GetValue(column), vb = b.GetValue(column);
-                var e = new CompareNodeValuesEventArgs(a, b, va, vb, column);
+                var e = new CompareNodeValuesEventArgs(va, vb, column);
                 CompareNodeValues?.Invoke(this, e);
                 int result = e.Result != 0 ? e.Result : Comparer.Default.Compare(va == null ? null : va.ToString(), vb == null ? null : vb.ToString());
                 return result != 0 ? sign * result : original.IndexOf(a).CompareTo(original.IndexOf(b));
@@ -844,7 +838,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Validates the editor's value, writes it into the node and closes the editor.</summary>
-        public bool CloseEditor()
+        bool CloseEditor()
         {
             BaseEdit editor = m_activeEditor;
             if (editor == null) return true;
