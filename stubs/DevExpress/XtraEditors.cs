@@ -460,3 +460,19 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceDropDown { get; } = new AppearanceObject();
     }
 }
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    /// <summary>How an editor's cell is laid out for painting: its bounds and error icon (kept, not drawn).</summary>
+    public class BaseEditViewInfo
+    {
+        public Rectangle Bounds { get; private set; }
+        public string ErrorIconText { get; set; }
+        public bool ShowErrorIcon { get; set; }
+
+        public void ReCalcViewInfo(Graphics g, MouseButtons buttons, Point mousePosition, Rectangle bounds)
+        {
+            Bounds = bounds;
+        }
+    }
+}

@@ -392,7 +392,7 @@ namespace DevExpress.XtraTreeList
         public TreeListColumn Column { get; set; }
         public string CellText { get; set; }
         public object CellValue { get; set; }
-        public object EditViewInfo { get; set; }
+        public DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo EditViewInfo { get; set; }
         public bool Handled { get; set; }
     }
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
