@@ -1,4 +1,4 @@
-// Stands in for the DevExpress WinForms suite (DevExpress.XtraEditors): value editors built on the standard
+// Stands in for the DevExpress WinForms suite (DevExpress.XtraEditors, .XtraEditors.ViewInfo): value editors built on the standard
 // WinForms controls (TextBox, ComboBox, CheckBox, PictureBox, MonthCalendar), each holding an EditValue.
 using System;
 using System.ComponentModel;
