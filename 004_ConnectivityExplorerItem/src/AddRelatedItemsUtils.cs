@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
-using Connectivity.Explorer.ExplorerUtils;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 

@@ -1069,7 +1069,7 @@ namespace Connectivity.Explorer.Item
                 {
                     if (_item.ItemNumber.ToUpper() == str1.ToUpper())
                     {
-                        if (changedDataType == ChangedDataType.Number)
+                        if (changedDataType == ChangedDataType.ItemNumber)
                             _item.ItemNumber = dictionary[str1];
                         else
                             _item.ItemTitle = dictionary[str1];

@@ -493,7 +493,7 @@ namespace Connectivity.Explorer.Item
                     {
                         // Clears the cached properties before the explorer is told about the
                         // update, so the refreshed node does not show old values.
-                        ClearPropertyCache clearCacheRequest = new ClearPropertyCache(ConnectionManager.Instance.Connection, new List<IEntity> { file.FileVersion }, PropertyUtils.EClearType.All);
+                        ClearPropertyCache clearCacheRequest = new ClearPropertyCache(ConnectionManager.Instance.Connection, new List<IEntity> { file.FileVersion }, Connectivity.Request.Foundation.Shared.PropertyUtils.EClearType.All);
                         RequestRuntimeManager.Instance.RequestExecutor.Execute(clearCacheRequest);
                         m_context.ChangeList.OnUpdate(new FileExplorerObject(file), true);
                     }

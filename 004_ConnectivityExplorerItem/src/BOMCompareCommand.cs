@@ -2,7 +2,7 @@ using System;
 using DevExpress.XtraBars;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
-using Connectivity.Services.Item.BOMLinkAndRevisions;
+using static Connectivity.Services.Item.BOMLinkAndRevisions;
 
 namespace Connectivity.Explorer.Item
 {

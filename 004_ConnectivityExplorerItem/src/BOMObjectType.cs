@@ -9,18 +9,15 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 using Connectivity.Explorer.Framework;
 using ConFramework = Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
-using Connectivity.Explorer.Framework.LifeCyclesAndRevisions;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 
 using Connectivity.Application.VaultBase;
 
 using Connectivity.Common;
-using WFControls = Autodesk.DataManagement.Client.Framework.Controls.WindowsForms;
 
 using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Item;
-using Connectivity.Request.Common;
 using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.Item

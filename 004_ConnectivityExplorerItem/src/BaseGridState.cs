@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using Autodesk.Connectivity.WebServices;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using DevExpress.XtraEditors.Repository;
 
-using Connectivity.Application.GridView;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Document.Currency;

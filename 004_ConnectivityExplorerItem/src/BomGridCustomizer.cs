@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Explorer.Document;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

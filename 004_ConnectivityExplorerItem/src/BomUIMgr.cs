@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Services.Item;
 using BOMType = Connectivity.Services.Item.BOMLinkAndRevisions.BOMType;
 using BOMViewEditOptions = Connectivity.Services.Item.BOMLinkAndRevisions.BOMViewEditOptions;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
 using Connectivity.Explorer.Foundation;
-using Connectivity.Explorer.Foundation.ExtensionMethods;
 using Connectivity.Request.Foundation;
 using Connectivity.Services.Item;
 using Connectivity.Request.Foundation.Currency.Context;
@@ -842,7 +841,7 @@ namespace Connectivity.Explorer.Item
             m_clipBoardValue = m_itemNumberingGridView.GetRowCellValue(m_menuRowHandle, m_menuColumn) as string;
 
             //if in editing mode, try to give the selected text in textbox
-            if (m_itemNumberingGridView.State == GridState.Editing)
+            if (m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
             {
                 TextEdit textEditor = m_itemNumberingGridView.ActiveEditor as TextEdit;
                 if ((textEditor != null) && !(textEditor is ComboBoxEdit))
@@ -895,7 +894,7 @@ namespace Connectivity.Explorer.Item
                 string newValue = m_clipBoardValue;
 
                 //if in editing mode, try to give the selected text in textbox
-                if (m_cellSelector.Selection.Count == 1 && m_itemNumberingGridView.State == GridState.Editing)
+                if (m_cellSelector.Selection.Count == 1 && m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
                 {
                     TextEdit textEditor = m_itemNumberingGridView.ActiveEditor as TextEdit;
                     if ((textEditor != null) && !(textEditor is ComboBoxEdit) && !string.IsNullOrEmpty(originalValue ))

@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.Item
         NEW_MODE,
         ITEM_STATE_DEP_MODE,
         OPEN_READONLY_MODE,
-        ADD_FROM_CO_MODE
+        ADD_FROM_CO_MODE,
+        VIEW
     }
 }

@@ -1,12 +1,12 @@
 using System;
 using Connectivity.Explorer.Framework;
+using ShortcutMgr = Connectivity.Explorer.Framework.ShortcutMgr;
 using AWComm = Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Services.Item;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Objects;
 
 namespace Connectivity.Explorer.Item
 {

@@ -5,7 +5,6 @@ using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.ExplorerUtils;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Item;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Connectivity.Common;
 using Connectivity.Services.LifeCyclesAndRevisions;
-using Connectivity.Services.LifeCyclesAndRevisions.Item;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
     

@@ -63,7 +63,7 @@ namespace Connectivity.Explorer.Item
                 ExportItemsWizard ercp = new ExportItemsWizard();
                 ercp.UserSelectContent = UserSelectContent;
                 ercp.WizardSummary = new Summary();
-                ercp.WizardSummary.SummaryType = Summary.SummaryTypeEnum.Export;
+                ercp.WizardSummary.SummaryType = Summary.SummaryTypeEnum.ExportSummary;
 
                 WizardDialog wiz = new WizardDialog();
                 wiz.HelpKey = "ID_ExportERPGeneral.htm";

@@ -1,12 +1,10 @@
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Admin;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using System.Windows.Forms;
 using Connectivity.Services.Item;
 using Connectivity.Request.Foundation.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Connectivity.Application.API;
 namespace Connectivity.Explorer.Item
 {
     /// <summary>

@@ -5,12 +5,11 @@ using System.Collections;
 using System.Windows.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Objects;
 using Autodesk.Connectivity.WebServices;
 using CurrencyPropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 using CurrencyPropertyDefinitionDictionary = Connectivity.Request.Foundation.Currency.PropertyDefinitionDictionary;
 using Connectivity.Services.Item;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Application.VaultBase;
 
 namespace Connectivity.Explorer.Item

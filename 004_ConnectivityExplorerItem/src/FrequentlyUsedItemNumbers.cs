@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Connectivity.Common;
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Connectivity.Application.API;
 
 namespace Connectivity.Explorer.Item
 {

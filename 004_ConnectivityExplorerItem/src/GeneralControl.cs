@@ -10,7 +10,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Document.Currency;
@@ -18,7 +17,6 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Services.Item;
 using DevExpress.XtraPrinting;
-using Connectivity.Common.Vault;
 using Autodesk.DataManagement.Client.Framework;
 
 namespace Connectivity.Explorer.Item

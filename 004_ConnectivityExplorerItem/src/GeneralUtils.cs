@@ -1,5 +1,4 @@
 using System;
-using Connectivity.Request.Document.Forms;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Explorer.Foundation;

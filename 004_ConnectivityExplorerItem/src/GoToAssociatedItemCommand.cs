@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Connectivity.Explorer.Framework;
+using ShortcutMgr = Connectivity.Explorer.Framework.ShortcutMgr;
 using Autodesk.DataManagement.Client.Framework.Forms;
 
 using Connectivity.Application.VaultBase;

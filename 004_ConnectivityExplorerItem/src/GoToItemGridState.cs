@@ -1,4 +1,4 @@
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Explorer.Framework;
 
 namespace Connectivity.Explorer.Item

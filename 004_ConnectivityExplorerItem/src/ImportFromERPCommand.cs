@@ -12,6 +12,7 @@ using Connectivity.Application.VaultBase;
 
 using Connectivity.Explorer.Package.ImportExport;
 using Connectivity.Proxies.Package;
+using ImportExportResource = Connectivity.Explorer.Package.ImportExport.Resource;
 
 namespace Connectivity.Explorer.Item
 {
@@ -38,21 +39,21 @@ namespace Connectivity.Explorer.Item
                 ImportItemsWizard wizard = new ImportItemsWizard();
                 
                 wizard.WizardSummary = new Summary();
-                wizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.Import;
+                wizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.ImportSummary;
 
                 WizardDialog wiz = new WizardDialog();
                 wiz.HelpKey = "ID_ImportERPGeneral.htm";
                 wiz.DataModel = wizard;
 
-                wiz.WizardName = Resource.WIZARD_Import_Title;
+                wiz.WizardName = ImportExportResource.WIZARD_Import_Title;
 
                 // The wizard shows its pages in the order they are added.
-                wiz.AddPage(Resource.ImportSpecifySourceStep, typeof(ImportSpecifySourceStep));
-                wiz.AddPage(Resource.ImportSpecifyFileStep, typeof(ImportSpecifyFileStep));
-                wiz.AddPage(Resource.ImportSpecifyJobStep,  typeof(ImportSpecifyJobStep));
-                wiz.AddPage(Resource.ImportSpecifyMappingStep, typeof(ImportSpecifyMappingStep));
-                wiz.AddPage(Resource.ImportPreviewResultsStep, typeof(ImportPreviewResultsStep));
-                wiz.AddPage(Resource.ViewResultsStep, typeof(ViewImportResultsStep));
+                wiz.AddPage(ImportExportResource.ImportSpecifySourceStep, typeof(ImportSpecifySourceStep));
+                wiz.AddPage(ImportExportResource.ImportSpecifyFileStep, typeof(ImportSpecifyFileStep));
+                wiz.AddPage(ImportExportResource.ImportSpecifyJobStep,  typeof(ImportSpecifyJobStep));
+                wiz.AddPage(ImportExportResource.ImportSpecifyMappingStep, typeof(ImportSpecifyMappingStep));
+                wiz.AddPage(ImportExportResource.ImportPreviewResultsStep, typeof(ImportPreviewResultsStep));
+                wiz.AddPage(ImportExportResource.ViewResultsStep, typeof(ViewImportResultsStep));
 
                 wiz.ShowDialog();
 

@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Connectivity.Views;
 using Connectivity.Services;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Framework;
 using Connectivity.Common.Utils;
 using Connectivity.Application.VaultBase;
-using AppBase = Connectivity.Application.Base;
 using System.Collections.Generic;
 using Autodesk.DataManagement.Client.Framework.Currency;
 

@@ -1,6 +1,6 @@
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Services.Item;
 
 namespace Connectivity.Explorer.Item

@@ -11,11 +11,9 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.Utils.Menu;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Library;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Forms;
 
 using Connectivity.Explorer.ChangeOrderObjects;
-using Connectivity.Explorer.Framework.Json;
 using Connectivity.Common;
 using Connectivity.Common.Utils;
 

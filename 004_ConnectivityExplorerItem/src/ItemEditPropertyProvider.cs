@@ -5,10 +5,8 @@ using System.Linq;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Dialogs;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Application.VaultBase;
-using Connectivity.Request.Common.Currency;
 using Connectivity.Services.Document;
 using Connectivity.ClientShared.Doc.Presentation.API.Dialogs;
 

@@ -10,7 +10,6 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Objects;
 
 using Connectivity.Services;
 using Connectivity.Services.Item;

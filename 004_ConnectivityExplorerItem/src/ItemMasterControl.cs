@@ -14,6 +14,7 @@ using Connectivity.Services.Item;
 using Connectivity.Explorer.Framework;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using GridState = Connectivity.Explorer.Framework.GridState;
 
 namespace Connectivity.Explorer.Item
 {

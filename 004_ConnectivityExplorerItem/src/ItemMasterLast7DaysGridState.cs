@@ -1,7 +1,7 @@
 using System;
 
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Explorer.Framework;
 
 namespace Connectivity.Explorer.Item

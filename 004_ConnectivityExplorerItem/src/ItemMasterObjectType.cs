@@ -3,7 +3,6 @@ using Connectivity.Explorer.Framework;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Common;
 using Connectivity.Request.Runtime;
 using Connectivity.Common;
 using Connectivity.Explorer.Foundation;

@@ -15,7 +15,6 @@ namespace Connectivity.Explorer.Item
     using Connectivity.Request.Foundation.Requests;
     using Connectivity.Request.Foundation.Shared;
     using Connectivity.Request.Runtime;
-    using Connectivity.Request.Common;
     using Connectivity.Services.LifeCyclesAndRevisions;
     using Connectivity.Common;
     using Connectivity.ClientShared.Doc.Presentation.API;
@@ -24,7 +23,6 @@ namespace Connectivity.Explorer.Item
     using Autodesk.DataManagement.Client.Framework.Forms;
 
     using Connectivity.Request.Document.Currency;
-    using Connectivity.Request.Document.Request.Links;
     using Connectivity.Application.VaultBase;
 
     using FoundationRW = Connectivity.Explorer.Foundation.FoundationRequestWrapper;

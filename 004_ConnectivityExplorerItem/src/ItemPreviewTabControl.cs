@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
-using Connectivity.Common.Vault;
 using Connectivity.Common.Utils;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
@@ -14,10 +13,11 @@ using Connectivity.Explorer.Item;
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Connectivity.Services.Item;
-using Connectivity.Services.Item.BOMLinkAndRevisions;
+using static Connectivity.Services.Item.BOMLinkAndRevisions;
 using Connectivity.Services.Document;
 using Autodesk.DataManagement.Client.Framework.Forms.Services;
 using File = Connectivity.Services.Document.File;
+using View = Connectivity.Explorer.Document.Views.View;
 
 namespace Connectivity.Explorer.Item
 {

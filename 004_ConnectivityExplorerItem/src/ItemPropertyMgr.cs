@@ -10,6 +10,7 @@ using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
+using ItemRevision = Connectivity.Services.Item.ItemRevision;
 
 
 namespace Connectivity.Explorer.Item

@@ -11,7 +11,6 @@ namespace Connectivity.Explorer.Item
     using Connectivity.Application.VaultBase;
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Framework;
-    using Connectivity.Explorer.Document.Objects;
     using Connectivity.Services.Item;
     using Connectivity.Services.ChangeOrder;
 
@@ -22,6 +21,12 @@ namespace Connectivity.Explorer.Item
     /// </summary>
     public class ItemRestrictionUtility
     {
+        /// <summary>How an exception is translated into restriction messages (the operation it came from).</summary>
+        public enum ExceptionTranslationExceptionType
+        {
+            TranslateLifeCycleException = ProductOperations.ChangeItemLifeCycle
+        }
+
         /// <summary>
         /// Operation code that allows an administrator to override delete restrictions.
         /// </summary>
@@ -39,7 +44,7 @@ namespace Connectivity.Explorer.Item
         /// Value of operation which is needed to display approriate message for
         /// the user. Can set to -1 in case for no detail operation message.
         /// </param>
-        public static void HandleException(Exception ex, long opCode)
+        public static void HandleException(Exception ex, long opCode = -1)
         {
             // Restrictions are parsed before the exception type is checked, but an
             // ItemClientException ignores them and goes to ShowErrorForm.

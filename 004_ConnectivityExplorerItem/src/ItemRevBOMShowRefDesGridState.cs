@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.Item

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
-using Connectivity.ProxyUtils;
 
 
 namespace Connectivity.Explorer.Item

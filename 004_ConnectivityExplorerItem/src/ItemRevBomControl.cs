@@ -20,9 +20,11 @@ using DevExpress.XtraTreeList.Nodes;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Item;
+using GridState = Connectivity.Explorer.Framework.GridState;
 
 namespace Connectivity.Explorer.Item
 {

@@ -24,6 +24,15 @@ namespace Connectivity.Explorer.Item
         public static readonly long LifeCycleDef_InReview_StateId = 1L;
         public static readonly long LifeCycleDef_Released_StateId = 2L;
         public static readonly long LifeCycleDef_Obsolete_StateId = 3L;
+
+        /// <summary>The item lifecycle states by id.</summary>
+        public enum LifeCycle
+        {
+            WorkInProgress = 0,
+            InReview = 1,
+            Released = 2,
+            Obsoleted = 3
+        }
         private static Dictionary<long, LifeCycleDefinition> m_lifeCycleIdToLocalizedName;
 
         /// <summary>

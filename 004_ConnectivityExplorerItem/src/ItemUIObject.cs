@@ -7,7 +7,6 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Request.Item;
 using Connectivity.Request.Foundation;
-using Connectivity.Request.Common;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Foundation;
 using Autodesk.Connectivity.WebServices;

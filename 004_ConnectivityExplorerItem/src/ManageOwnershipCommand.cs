@@ -210,7 +210,7 @@ namespace Connectivity.Explorer.Item
 
         private void ManageOwnership_DoWork(object sender, DoWorkEventArgs e)
         {
-            Autodesk.DataManagement.Client.Framework.Vault.Currency.Connection connection = ConnectionManager.Instance.Connection;
+            Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection = ConnectionManager.Instance.Connection;
 
             // A null result makes the completion handler return without showing anything. Success
             // replaces it with the status array, and failure replaces it with the exception.

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Dependencies;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Explorer.Document.Views;
-using Connectivity.Explorer.Document.Views.TreePage;
 using Connectivity.Explorer.Item.ViewModel;
 
 namespace Connectivity.Explorer.Item

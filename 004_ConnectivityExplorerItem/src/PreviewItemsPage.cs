@@ -252,7 +252,7 @@ namespace Connectivity.Explorer.Item
         {
             // Each event replaces the whole dictionary for its kind rather than merging into it.
             // Any change type other than ChangedNo is treated as titles.
-            if (changedDataType == ChangedDataType.ChangedNo)
+            if (changedDataType == ChangedDataType.ItemNumber)
             {
                 m_dataModel.ChangedItemNumbers = changedData;
             }

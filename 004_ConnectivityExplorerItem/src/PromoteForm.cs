@@ -464,7 +464,7 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         void m_btnChangeItemNumber_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ViewBase viewBase = this.m_itemRevBomCtrl.BomEditor;
+            IBomEditor viewBase = this.m_itemRevBomCtrl.BomEditor;
             ChangeItemNumberInPromoteUpdate click = new ChangeItemNumberInPromoteUpdate();
             if (click != null)
             {

@@ -6,7 +6,6 @@ using Connectivity.Common;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Connectivity.Request.Common;
 
 namespace Connectivity.Explorer.Item
 {

@@ -803,6 +803,12 @@ namespace Connectivity.Explorer.Item {
             }
         }
         
+        public static string IDS_CONFIRMDELETEITEM_NAMEADD {
+            get {
+                return ResourceManager.GetString("IDS_CONFIRMDELETEITEM_NAMEADD", resourceCulture);
+            }
+        }
+        
         public static string IDS_CONFIRMDELETEITEM_DELETECONFIRMTITLE {
             get {
                 return ResourceManager.GetString("IDS_CONFIRMDELETEITEM_DELETECONFIRMTITLE", resourceCulture);

@@ -6,10 +6,9 @@ using System.Linq;
 using Connectivity.Common;
 using Connectivity.Common.Utils;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.WizardDialog;
+using static Connectivity.Explorer.Framework.WizardDialog;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Objects;
 
 namespace Connectivity.Explorer.Item
 {

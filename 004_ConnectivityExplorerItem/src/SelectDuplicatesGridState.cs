@@ -1,5 +1,5 @@
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using DevExpress.XtraEditors.Repository;
 
 namespace Connectivity.Explorer.Item

@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Dialogs;
 using Connectivity.Explorer.DocumentPS;
-using Connectivity.Explorer.Foundation.Admin.Services;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Services;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Item.Admin;
 using Connectivity.Request.Foundation.Currency;
@@ -315,8 +312,64 @@ namespace Connectivity.Explorer.Item
         /// <summary>
         /// Uninitialize.
         /// </summary>
+        /// <summary>
+        /// Undoes Initialize, the shell-window and sign-in registrations: the object types and their
+        /// providers, command handlers, context menus, services, view styles and the tab host.
+        /// </summary>
         public void Uninitialize()
         {
+            VaultExplorerAppBase.AppSignin -= new EventHandler(OnVaultSignIn);
+            ExplorerApp.Application.ShellWindowLoaded -= new EventHandler(Application_ShellWindowLoaded);
+            ExplorerApp.PropertyManager.RemoveProvider(m_itemObjectType.PropertyProvider);
+            ExplorerApp.PropertyManager.RemoveProvider(m_itemBomObjectType.PropertyProvider);
+            foreach (object objectType in ExplorerObjectTypes)
+            {
+                ExplorerApp.Application.ExplorerTypeManager.Unregister(((IExplorerObjectType)objectType).Type);
+            }
+
+            Connectivity.Explorer.Document.FolderViewGridState.GridStateReset -= new EventHandler(FolderViewGridState_GridStateReset);
+            Connectivity.Explorer.Document.NonPinnedCOFileAttachmentsGridState.GridStateReset -= new EventHandler(NonPinnedCOFileAttachmentsGridState_GridStateReset);
+            Connectivity.Explorer.Document.PinnedCOFileAttachmentsGridState.GridStateReset -= new EventHandler(PinnedCOFileAttachmentsGridState_GridStateReset);
+            Connectivity.Explorer.Document.FolderViewControl.UnregisterHotCellHandler("FILE", "ItemLinked");
+            CommonApp.Instance.Services.Remove<IOwnershipService>();
+
+            Type[] objectTypes = { typeof(ItemRevisionExplorerObject), typeof(ItemUIObject), typeof(ItemMaster),
+                typeof(CustomEntityExplorerObject), typeof(CustomEntityMaster) };
+            foreach (Type objectType in objectTypes)
+            {
+                ExplorerApp.Application.CommandConfiguration.UnregisterMultiCommandHandlers(objectType);
+                AdvancedSearchForm.CommandConfiguration.UnregisterMultiCommandHandlers(objectType);
+                CommonApp.Instance.ContextManager.RemoveDefaultConfiguration(objectType);
+            }
+
+            NumberSchemeContext numberSchemeContext = NumberSchemeContextManager.Instance.GetDefaultContext(typeof(ChangeItemNumberForm));
+            NumberSchemeContextManager.Instance.RemoveDefaultContext(typeof(ChangeItemNumberForm));
+            if (numberSchemeContext != null)
+            {
+                NumberSchemeContextManager.Instance.UnregisterNumberSchemeContext(numberSchemeContext);
+            }
+            TabManager.RemoveHost(this);
+
+            CommonApp.Instance.Services.Remove<IVerticalGridProvider, System.Type>(typeof(ItemRevisionExplorerObject));
+            CommonApp.Instance.Services.Remove<IVerticalGridProvider, System.Type>(typeof(ItemUIObject));
+            CommonApp.Instance.Services.Remove<IVerticalGridProvider, System.Type>(typeof(FileAssociationExplorerObject));
+            EntityToExplorerObjectService service = CommonApp.Instance.Services.Get<EntityToExplorerObjectService>();
+            if (service != null)
+            {
+                service.UnregisterConverter("ITEM");
+            }
+            Request.Foundation.Services.VdfEntToReqEnt.Instance.UnregisterConverter("ITEM");
+            CommonApp.Instance.Services.Remove<IEditPropertiesProvider, string>("ITEM");
+            CommonApp.Instance.Services.Remove<IAddRemovePropertiesProvider, string>("ITEM");
+
+            ExplorerApp.ViewStyleManager.RemoveGroup(typeof(ItemRevisionExplorerObject));
+            ExplorerApp.ViewStyleManager.RemoveGroup(typeof(ItemRevBomControl));
+            ImportContentSourcePropDefService importService = CommonApp.Instance.Services.Get<ImportContentSourcePropDefService>();
+            if (importService != null)
+            {
+                importService.UnregisterProviders("ITEM");
+                importService.UnregisterProviders("ITEMRDES");
+            }
         }
         #endregion
 
@@ -557,7 +610,7 @@ namespace Connectivity.Explorer.Item
         public void ReplaceTabPage(string oldPageId, string newPageId, string label, Type userControlType,
             ICommandExtensionTabEventDispatcher dispatcher)
         {
-            TabPageDescription newPageDesc = new TabPageDescription(newPageId, typeof(CommandExtensionFileTabPageControl),
+            TabPageDescription newPageDesc = new TabPageDescription(newPageId, typeof(CommandExtensionItemTabPageControl),
                 new object[] { newPageId, label, userControlType, dispatcher });
 
             List<TabPageDescription> pageDescriptions = TabManager.GetTabPages(typeof(Services.Item.ItemRevision));

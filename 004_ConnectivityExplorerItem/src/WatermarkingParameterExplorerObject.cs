@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Request.Common;
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -4,6 +4,7 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item;
 using DevExpress.XtraTreeList.Nodes;
 using Connectivity.Application.VaultBase;
+using VaultBase = Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Connectivity.Common.BatchPlot;
 using System.ComponentModel;

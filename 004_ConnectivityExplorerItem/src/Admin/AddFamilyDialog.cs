@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Controls;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Services.Item;
 

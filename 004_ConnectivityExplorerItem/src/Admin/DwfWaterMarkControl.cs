@@ -8,7 +8,7 @@ using Connectivity.Common;
 using Connectivity.Common.Utils;
 
 
-namespace Connectivity.Explorer.Item.Admin
+namespace Connectivity.Explorer.Item.Admin.Controls
 {
     /// <summary>
     /// Admin panel page that turns drawing watermarks on or off and opens the watermark

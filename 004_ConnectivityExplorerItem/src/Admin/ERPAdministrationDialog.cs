@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.Item.Admin
     using Autodesk.DataManagement.Client.Framework.Forms;
     using Autodesk.DataManagement.Client.Framework.Internal;
     using DevExpress.XtraEditors;
+    using ERP = Connectivity.Explorer.Package.ImportExport.Objects.MSMQSettingsContent;
 
     public class ERPAdministrationDialog : ExplorerDialog
     {

@@ -1,4 +1,5 @@
 using Connectivity.Services.Item;
+using ERP = Connectivity.Explorer.Package.ImportExport.Objects.MSMQSettingsContent;
 
 namespace Connectivity.Explorer.Item.Admin
 {

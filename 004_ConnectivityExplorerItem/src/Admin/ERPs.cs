@@ -6,6 +6,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Application.VaultBase;
 using Connectivity.Proxies.Package;
 using Connectivity.Services.Item;
+using ERP = Connectivity.Explorer.Package.ImportExport.Objects.MSMQSettingsContent;
 
 namespace Connectivity.Explorer.Item.Admin
 {
@@ -61,7 +62,7 @@ namespace Connectivity.Explorer.Item.Admin
             try
             {
                 // Throws if erp is null.
-                MSMQSettings settings = erp.Proxy;
+                MSMQSettings settings = erp.ToProxyClass();
                 PackageServiceMethods.SetMSMQConfiguration(Connection, settings);
             }
             catch (Exception exception)
@@ -77,7 +78,7 @@ namespace Connectivity.Explorer.Item.Admin
             try
             {
                 // Query the server to see if settings are correct
-                MSMQSettings settings = erp.Proxy;
+                MSMQSettings settings = erp.ToProxyClass();
                 // The settings are tested as given, whether or not they have been saved.
                 rtn = PackageServiceMethods.TestMSMQConfiguration(Connection, settings);
             }

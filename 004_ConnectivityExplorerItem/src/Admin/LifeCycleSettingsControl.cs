@@ -8,10 +8,8 @@ using Connectivity.Application.VaultBase;
 
 using Connectivity.Application;
 
-using Connectivity.Common.CommandLine;
-using Connectivity.Common.Vault;
 
-namespace Connectivity.Explorer.Item.Admin
+namespace Connectivity.Explorer.Item.Admin.Controls
 {
 	/// <summary>
 	/// Summary description for LifeCycleSettingsControl.

@@ -9,7 +9,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Autodesk.Connectivity.WebServices;
 using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 namespace Connectivity.Explorer.Item.ViewModel
 {

@@ -187,6 +187,20 @@ namespace Connectivity.Common.Utils
     using System.Windows.Forms;
 
     /// <summary>Shows a cursor on a control until disposed, then puts the old one back.</summary>
+    /// <summary>Shows a cursor (the wait cursor...) until disposed, then the one before.</summary>
+    public class CurrentCursorChanger : IDisposable
+    {
+        readonly Cursor m_old;
+
+        public CurrentCursorChanger(Cursor cursor)
+        {
+            m_old = Cursor.Current;
+            Cursor.Current = cursor;
+        }
+
+        public void Dispose() { Cursor.Current = m_old; }
+    }
+
     public class ControlCursorChanger : IDisposable
     {
         readonly Control m_control;

@@ -58,6 +58,12 @@ namespace Connectivity.Common
             };
         }
 
+        public CommonProgressDlg(string title, string text1, string text2, string text3, bool allowCancel) : this(title, text1, allowCancel)
+        {
+            Text2 = text2;
+            Text3 = text3;
+        }
+
         public CommonProgressDlg(string title, string text, bool allowCancel) : this()
         {
             Text = title;

@@ -56,13 +56,18 @@ namespace Connectivity.Proxies.Package
 
         public static MSMQSettings GetMSMQConfiguration(Connection connection)
         {
-            return Store(connection).MsmqSettings;
+            return Copy(Store(connection).MsmqSettings);
+        }
+
+        static MSMQSettings Copy(MSMQSettings s)
+        {
+            return s == null ? new MSMQSettings() : s.Copy();
         }
 
         public static void SetMSMQConfiguration(Connection connection, MSMQSettings settings)
         {
             CheckPermission(connection, "Administer");
-            Store(connection).MsmqSettings = settings ?? new MSMQSettings();
+            Store(connection).MsmqSettings = Copy(settings);
         }
 
         /// <summary>Whether the settings name a machine and its queues (there is no queue to reach here).</summary>

@@ -34,20 +34,41 @@ namespace Connectivity.Request.Foundation.Currency
     /// <summary>A rule a property value must keep.</summary>
     public class PropertyConstraint
     {
-        public PropertyConstraint(PropertyConstraintType type, object argument)
+        public PropertyConstraint(long id, long propertyDefinitionId, EntityCategory category, PropertyConstraintType type, object value)
         {
-            Type = type;
-            Argument = argument;
+            ID = id;
+            PropDefID = propertyDefinitionId;
+            EntityCategory = category ?? EntityCategory.EmptyCategory;
+            ConstraintType = type;
+            ConstraintValue = value;
         }
 
-        public PropertyConstraintType Type { get; private set; }
-        public object Argument { get; private set; }
+        public long ID { get; private set; }
+        public long PropDefID { get; private set; }
+        /// <summary>The category the constraint applies to (EmptyCategory for every category).</summary>
+        public EntityCategory EntityCategory { get; private set; }
+        public PropertyConstraintType ConstraintType { get; private set; }
+        public object ConstraintValue { get; private set; }
+    }
+
+    /// <summary>The constraints of a property definition.</summary>
+    public class PropertyConstraintList : List<PropertyConstraint>
+    {
+        public PropertyConstraintList() { }
+        public PropertyConstraintList(IEnumerable<PropertyConstraint> constraints) : base(constraints) { }
+        public List<PropertyConstraint> GetAllConstraints() { return new List<PropertyConstraint>(this); }
+    }
+
+    /// <summary>How the case-sensitivity constraint wants a text written.</summary>
+    public static class CaseSensitivityConstraint
+    {
+        public enum CaseSensitivity { NONE, ALLUPPERCASE, ALLLOWERCASE, FIRSTCAPSATSTART, ALLFIRSTCAPS }
     }
 
     /// <summary>A property the server knows (a column of the grids): its id, names and data type.</summary>
     public class PropertyDefinition
     {
-        public enum EDataType { String, Numeric, SINGLE, Boolean, Timestamp, Blob, RichText, MIME, Image }
+        public enum EDataType { String, Numeric, SINGLE, Boolean, Bool = Boolean, Timestamp, Blob, RichText, MIME, Image }
 
         public static class SystemPropertyName
         {
@@ -73,8 +94,8 @@ namespace Connectivity.Request.Foundation.Currency
             DataType = dataType;
             Active = true;
             IsInternal = systemName != null && systemName.EndsWith("{Internal}");
-            Dependencies = new List<string>();
-            Constraints = new List<PropertyConstraint>();
+            Dependencies = new List<PropertyDefinition>();
+            Constraints = new PropertyConstraintList();
             ValueList = new List<EnumeratedValue>();
         }
 
@@ -86,8 +107,8 @@ namespace Connectivity.Request.Foundation.Currency
             IsSystem = other.IsSystem;
             IsUserDefined = other.IsUserDefined;
             DefaultValue = other.DefaultValue;
-            Dependencies = new List<string>(other.Dependencies);
-            Constraints = new List<PropertyConstraint>(other.Constraints);
+            Dependencies = new List<PropertyDefinition>(other.Dependencies);
+            Constraints = new PropertyConstraintList(other.Constraints);
             ValueList = new List<EnumeratedValue>(other.ValueList);
         }
 
@@ -101,8 +122,9 @@ namespace Connectivity.Request.Foundation.Currency
         public bool IsSystem { get; set; }
         public bool IsUserDefined { get; set; }
         public object DefaultValue { get; set; }
-        public List<string> Dependencies { get; private set; }
-        public List<PropertyConstraint> Constraints { get; private set; }
+        /// <summary>The definitions this one depends on (the item property a BOM property is read from...).</summary>
+        public List<PropertyDefinition> Dependencies { get; private set; }
+        public PropertyConstraintList Constraints { get; private set; }
         public List<EnumeratedValue> ValueList { get; private set; }
         public List<PropertyDefinitionToEntityClassAssociation> AssociatedEntityClasses { get; private set; }
 
@@ -153,6 +175,7 @@ namespace Connectivity.Request.Foundation.Currency
         public PropertyDefinition this[string systemName]
         {
             get { PropertyDefinition d; return systemName != null && m_byName.TryGetValue(systemName, out d) ? d : null; }
+            set { Remove(systemName); Add(systemName, value); }
         }
 
         public bool Remove(long id)
@@ -208,6 +231,8 @@ namespace Connectivity.Request.Foundation.Currency
     /// <summary>One search criterion: a property (null for any), a comparison and a value.</summary>
     public class SearchCondition
     {
+        public SearchCondition() { }
+
         public SearchCondition(string propertyKey, SearchType type, string value)
         {
             PropertyKey = propertyKey;
@@ -215,8 +240,8 @@ namespace Connectivity.Request.Foundation.Currency
             Value = value;
         }
 
-        public string PropertyKey { get; private set; }
-        public SearchType Type { get; private set; }
-        public string Value { get; private set; }
+        public string PropertyKey { get; set; }
+        public SearchType Type { get; set; }
+        public string Value { get; set; }
     }
 }

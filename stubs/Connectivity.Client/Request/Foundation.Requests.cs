@@ -27,6 +27,12 @@ namespace Connectivity.Request.Foundation.Requests
         /// <summary>Only the definitions users added (not the system ones).</summary>
         public bool FilterByUserDefinedOnly { get; set; }
 
+        /// <summary>
+        /// The category whose properties are wanted: the definitions that apply to it (all of the
+        /// class, the stand-in keeps no per-category property assignments).
+        /// </summary>
+        public EntityCategory CategoryFilter { get; set; }
+
         protected internal override void Run()
         {
             PropertyDefinitionDictionary result = new PropertyDefinitionDictionary();
@@ -110,6 +116,10 @@ namespace Connectivity.Request.Foundation.Currency
         public long ID { get; private set; }
         public string Name { get; private set; }
         public List<string> Labels { get; private set; }
+        /// <summary>The labels in order (the same list as Labels).</summary>
+        public List<string> SequenceValues { get { return Labels; } }
+        /// <summary>Where a new revision starts in the sequence.</summary>
+        public int StartValueIndex { get { return 0; } }
         public override string ToString() { return Name; }
     }
 

@@ -23,8 +23,13 @@ namespace Connectivity.Client
         public readonly List<ItemRevision> ItemIterations = new List<ItemRevision>();
         /// <summary>Values of the stored (non-internal) properties: (iteration id, definition id) to value.</summary>
         public readonly Dictionary<Tuple<long, long>, object> PropertyValues = new Dictionary<Tuple<long, long>, object>();
+        /// <summary>BOM links between item iterations (a parent iteration uses a child item).</summary>
+        public readonly List<ItemIterationDependency> BomLinks = new List<ItemIterationDependency>();
         public bool ItemsEnabled = true;
         public bool ChangeOrdersEnabled = true;
+
+        public const long WorkInProgressStateId = 0;
+        public const long ReleasedStateId = 2;
 
         /// <summary>System properties of items the client computes itself from the item revision.</summary>
         static readonly string[] s_internalItemProperties =
@@ -46,7 +51,7 @@ namespace Connectivity.Client
                 EntityClasses.Add(new EntityClass(id, id));
             Categories["ITEM"] = new List<EntityCategory>();
             foreach (string name in new[] { "General", "Part", "Assembly", "Document", "Electrical", "Electrical Project" })
-                Categories["ITEM"].Add(new EntityCategory(NewId(), name, name.Replace(" ", "")));
+                Categories["ITEM"].Add(new EntityCategory(NewId(), name, name.Replace(" ", "")) { AssociatedEntityClass = GetEntityClass("ITEM") });
             foreach (string name in s_internalItemProperties)
                 AddPropertyDefinition("ITEM", name, name, PropertyDefinition.EDataType.String, true, false);
             foreach (string name in s_storedItemProperties)
@@ -61,8 +66,14 @@ namespace Connectivity.Client
             AddUnit("Millimeter", "mm", meter, 0.001);
             AddUnit("Inch", "in", meter, 0.0254);
             string[] states = { "Work in Progress", "In Review", "Released", "Obsolete" };
+            // Work in Progress -> In Review -> Released -> Obsolete, and back to work from review or release.
+            long[][] successors = { new long[] { 1, 2 }, new long[] { 0, 2 }, new long[] { 0, 3 }, new long[] { 0 } };
             for (int i = 0; i < states.Length; i++)
-                LifeCycles.Add(new LifeCycleDefinition { Id = i, Name = states[i], DefaultName = states[i] });
+                LifeCycles.Add(new LifeCycleDefinition
+                {
+                    Id = i, Name = states[i], DefaultName = states[i], SuccessorStateIDs = successors[i],
+                    EffectivityApplies = i == ReleasedStateId
+                });
             RevisionSchemes.Add(new SchemeFormat(NewId(), "Standard Alphabetic", Enumerable.Range('A', 26).Select(c => ((char)c).ToString()).ToList()));
             RevisionSchemes.Add(new SchemeFormat(NewId(), "Standard Numeric", Enumerable.Range(1, 99).Select(n => n.ToString()).ToList()));
         }
@@ -121,8 +132,12 @@ namespace Connectivity.Client
             return LifeCycles.FirstOrDefault(s => s.Id == stateId);
         }
 
+        /// <summary>A committed iteration, or one open for edit.</summary>
         public ItemRevision FindIteration(long iterationId)
         {
+            ItemRevision pending;
+            if (PendingIterations.TryGetValue(iterationId, out pending))
+                return pending;
             return ItemIterations.FirstOrDefault(i => i.IterationID == iterationId);
         }
 
@@ -161,7 +176,7 @@ namespace Connectivity.Client
                 Unit = uom.UnitName,
                 CategoryId = (int)cat.ID,
                 LifecycleID = LifeCycles[0].Id,
-                Status = ItemRevision.RevisionStatus.InWork,
+                Status = ItemRevision.RevisionStatus.Commited,
                 CreateDate = DateTime.Now,
                 LastModDate = DateTime.Now,
                 LastModUserId = author.Id,
@@ -171,6 +186,48 @@ namespace Connectivity.Client
             };
             ItemIterations.Add(rev);
             return rev;
+        }
+
+        /// <summary>Adds a child item to the BOM of a parent iteration, after its other rows.</summary>
+        public ItemIterationDependency AddBomLink(long parentIterationId, long childIterationId, double usage)
+        {
+            if (FindIteration(parentIterationId) == null || FindIteration(childIterationId) == null)
+                throw new ServerException(1300, "No item iteration " + parentIterationId + "/" + childIterationId);
+            ItemIterationDependency link = new ItemIterationDependency
+            {
+                Id = NewId(),
+                ParentItemIterationID = parentIterationId,
+                ChildItemIterationID = childIterationId,
+                Usage = usage,
+                BOMOrder = BomLinks.Count(l => l.ParentItemIterationID == parentIterationId) + 1
+            };
+            BomLinks.Add(link);
+            return link;
+        }
+
+        /// <summary>The value of any item property of an iteration: the revision's own fields, else the stored value.</summary>
+        public object GetItemValue(ItemRevision rev, PropertyDefinition def)
+        {
+            if (def == null)
+                return null;
+            switch (def.SystemName)
+            {
+                case "Name":
+                case "Number": return rev.ItemNumber;
+                case "Title(Item,CO)": return rev.Title;
+                case "Description(Item,CO)": return rev.Description;
+                case "Units": return rev.Unit;
+                case "Revision": return rev.Revision;
+                case "State":
+                    LifeCycleDefinition state = FindState(rev.LifecycleID);
+                    return state == null ? null : state.Name;
+                case "CategoryName":
+                    EntityCategory cat = GetCategories("ITEM").FirstOrDefault(c => c.ID == rev.CategoryId);
+                    return cat == null ? null : cat.Name;
+                case "ItemEffectivityStart": return rev.EffectStartDate == DateTime.MinValue ? (object)null : rev.EffectStartDate;
+                case "ItemEffectivityEnd": return rev.EffectEndDate == DateTime.MinValue ? (object)null : rev.EffectEndDate;
+                default: return def.IsInternal ? null : GetPropertyValue(rev, def);
+            }
         }
 
         /// <summary>Sets a stored property of an item iteration by the property's system name.</summary>

@@ -16,6 +16,8 @@ namespace Autodesk.DataManagement.Client.Framework.Currency
             RestrictionCode = restrictionCode;
             Params = parameters ?? new List<string>();
         }
+        public ExceptionRestriction(long restrictionCode, IList<string> parameters) : this((uint)restrictionCode, parameters) { }
+
         public uint RestrictionCode { get; private set; }
         public IList<string> Params { get; private set; }
     }

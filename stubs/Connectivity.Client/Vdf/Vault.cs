@@ -30,6 +30,8 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
         public string Ticket { get; private set; }
         public AuthenticationFlags AuthenticationFlags { get; private set; }
         public bool IsReadOnly { get { return (AuthenticationFlags & AuthenticationFlags.ReadOnly) != 0; } }
+        /// <summary>Whether the connection is signed in (the vault it names is open).</summary>
+        public bool IsConnected { get { return Store != null; } }
 
         internal global::Connectivity.Client.VaultStore Store { get; private set; }
     }
@@ -118,10 +120,16 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
             SystemName = systemName;
         }
 
+        /// <summary>The category of no category (for settings that apply to every category).</summary>
+        public static readonly EntityCategory EmptyCategory = new EntityCategory(-1, string.Empty, string.Empty);
+
         public long ID { get; private set; }
         public string Name { get; private set; }
         public string SystemName { get; private set; }
         public string DisplayName { get { return Name; } }
+        /// <summary>The entity class the category belongs to.</summary>
+        public EntityClass AssociatedEntityClass { get; set; }
+        public bool IsEnabled { get; set; } = true;
         public override string ToString() { return Name; }
     }
 

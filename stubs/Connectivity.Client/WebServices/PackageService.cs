@@ -119,6 +119,8 @@ namespace Autodesk.Connectivity.WebServices
     public class MSMQSettings
     {
         public string Url, PhysicalDir, OutQueue, InQueue, DeadQueue, User, Pass, MachName;
+
+        internal MSMQSettings Copy() { return (MSMQSettings)MemberwiseClone(); }
     }
 
     public class OtherSettings

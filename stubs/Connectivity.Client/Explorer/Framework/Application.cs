@@ -63,11 +63,16 @@ namespace Connectivity.Explorer.Framework
         public ExplorerChangeList ChangeList { get; private set; }
     }
 
+    /// <summary>What a change to view styles did to a style.</summary>
+    public enum ChangeViewType { Apply, Add, Rename, Modify, Delete }
+
+    /// <summary>The view styles that changed, and how (style to ChangeViewType).</summary>
     public class ViewStyleChangedEventArgs : EventArgs
     {
-        public ViewStyleChangedEventArgs() : this(new List<ViewStyleManager.ViewStyleDefinition>()) { }
-        public ViewStyleChangedEventArgs(List<ViewStyleManager.ViewStyleDefinition> changedViews) { ChangedViews = changedViews; }
-        public List<ViewStyleManager.ViewStyleDefinition> ChangedViews { get; private set; }
+        public ViewStyleChangedEventArgs() : this(new System.Collections.Hashtable()) { }
+        public ViewStyleChangedEventArgs(System.Collections.Hashtable changedViews) { ChangedViews = changedViews; }
+        public System.Collections.Hashtable ChangedViews { get; private set; }
+        public void AddChangedView(ViewStyleManager.ViewStyleDefinition style, ChangeViewType change) { ChangedViews[style] = change; }
     }
 
     /// <summary>Everything an add-in reaches through the framework.</summary>
@@ -97,8 +102,8 @@ namespace Connectivity.Explorer.Framework
             NavigationSelection = new ExplorerSelectionContainer();
         }
 
-        public Control ViewControl { get; set; }
-        public Control PreviewControl { get; set; }
+        public IExplorerControl ViewControl { get; set; }
+        public IExplorerControl PreviewControl { get; set; }
         public bool PreviewHasFocus { get; set; }
         public StatusStrip ExplorerStatusBar { get; private set; }
         public ExplorerSelectionContainer NavigationSelection { get; private set; }
@@ -119,7 +124,7 @@ namespace Connectivity.Explorer.Framework
     }
 
     /// <summary>Builds menus and toolbars from the command configuration and runs their commands.</summary>
-    public class CommandManager
+    public class CommandManager : IDisposable
     {
         readonly BarManager m_barManager;
         readonly Dictionary<string, BarItem> m_items = new Dictionary<string, BarItem>();
@@ -191,28 +196,32 @@ namespace Connectivity.Explorer.Framework
             CommandConfiguration.Menu menu = configuration.FindMenu(menuId);
             if (menu == null)
                 return;
-            bool beginGroup = false;
             foreach (string id in menu.Items)
             {
                 if (id == null)
-                {
-                    beginGroup = true;
                     continue;
-                }
                 CommandConfiguration.Command command = configuration.FindCommand(id);
                 if (command == null || command.Override == CommandConfiguration.Command.EOverrideStyle.Hide)
                     continue;
                 ExplorerCommand cmd = command.GetInstance();
-                BarItem item = cmd is IBarEditCommand ? (BarItem)new BarEditItem() : new BarButtonItem();
+                BarItem item = command.IsEditor ? (BarItem)new BarEditItem() : new BarButtonItem();
                 item.Caption = string.IsNullOrEmpty(command.Text) ? id : command.Text;
                 item.Name = id;
                 item.Manager = m_barManager;
                 item.ItemClick += delegate { Run(cmd); };
                 m_items[id] = item;
                 m_commands[id] = cmd;
-                links.Add(item, beginGroup);
-                beginGroup = false;
+                links.Add(item);
             }
+        }
+
+        /// <summary>Drops the bar items this manager made.</summary>
+        public void Dispose()
+        {
+            foreach (BarItem item in m_items.Values)
+                item.Dispose();
+            m_items.Clear();
+            m_commands.Clear();
         }
 
         internal void Run(ExplorerCommand cmd)
@@ -223,11 +232,6 @@ namespace Connectivity.Explorer.Framework
             if (state.Enabled)
                 cmd.OnExecute(context);
         }
-    }
-
-    /// <summary>Marks a command shown as an editor (a combo box) rather than a button.</summary>
-    public interface IBarEditCommand
-    {
     }
 
     /// <summary>A context menu built from the command configuration.</summary>
@@ -242,7 +246,7 @@ namespace Connectivity.Explorer.Framework
             m_owner = owner;
             Popup = new PopupMenu();
             Manager = new CommandManager(null);
-            // TODO(devexpress-requests): Popup.CloseUp += delegate { if (CloseUp != null) CloseUp(this, EventArgs.Empty); };
+            Popup.CloseUp += delegate { if (CloseUp != null) CloseUp(this, EventArgs.Empty); };
         }
 
         public PopupMenu Popup { get; private set; }
@@ -264,9 +268,23 @@ namespace Connectivity.Explorer.Framework
             Popup.ShowPopup(screenPoint);
         }
 
+        /// <summary>Shows the menu with values its commands read from their context (the mode of the view...).</summary>
+        public void ShowPopup(Point screenPoint, ExplorerSelectionSet selectionSet, IExplorerObject selectedObject, DynamicCommandContext dynamicContext)
+        {
+            if (dynamicContext != null)
+                foreach (KeyValuePair<string, object> pair in dynamicContext)
+                    Manager.DynamicContext[pair.Key] = pair.Value;
+            ShowPopup(screenPoint, selectionSet, selectedObject);
+        }
+
         public void Dispose()
         {
             Popup.Dispose();
         }
+    }
+
+    /// <summary>Values a view hands to the commands of its context menu (by name).</summary>
+    public class DynamicCommandContext : Dictionary<string, object>
+    {
     }
 }

@@ -2,6 +2,7 @@
 // ExplorerCommand base class that add-ins derive their commands from, the context a command runs
 // in, and the command configuration that binds command ids to command classes and menus.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -86,8 +87,8 @@ namespace Connectivity.Explorer.Framework
             if (form != null)
             {
                 context.NavSelectionSet = form.NavigationSelection;
-                IExplorerControl view = form.ViewControl as IExplorerControl;
-                IExplorerControl preview = form.PreviewControl as IExplorerControl;
+                IExplorerControl view = form.ViewControl;
+                IExplorerControl preview = form.PreviewControl;
                 if (view != null)
                     context.ViewSelectionSet = view.SelectionSet;
                 ActiveControlObject active = app.ActiveControlManager.ActiveControl;
@@ -127,9 +128,12 @@ namespace Connectivity.Explorer.Framework
             public bool Refresh;
         }
 
-        public readonly List<AddContext> Additions = new List<AddContext>();
-        public readonly List<RemoveContext> Removals = new List<RemoveContext>();
-        public readonly List<UpdateContext> Updates = new List<UpdateContext>();
+        /// <summary>AddContext entries.</summary>
+        public readonly ArrayList Additions = new ArrayList();
+        /// <summary>RemoveContext entries.</summary>
+        public readonly ArrayList Removals = new ArrayList();
+        /// <summary>UpdateContext entries.</summary>
+        public readonly ArrayList Updates = new ArrayList();
 
         internal event EventHandler Committed;
 
@@ -139,10 +143,23 @@ namespace Connectivity.Explorer.Framework
             Commit();
         }
 
+        /// <summary>The object was removed from the container (null for everywhere).</summary>
+        public void OnRemoval(IExplorerObject obj, IExplorerObject container)
+        {
+            OnRemoval(obj);
+        }
+
         public void OnRemoval(IExplorerObject obj)
         {
             Removals.Add(new RemoveContext { Object = obj });
             Commit();
+        }
+
+        /// <summary>The object changed into the new one (a new iteration of it...).</summary>
+        public void OnUpdate(IExplorerObject oldObject, IExplorerObject newObject, bool refresh)
+        {
+            Removals.Add(new RemoveContext { Object = oldObject });
+            OnUpdate(newObject, refresh);
         }
 
         public void OnUpdate(IExplorerObject obj, bool refresh)
@@ -172,6 +189,8 @@ namespace Connectivity.Explorer.Framework
             public string Text { get; internal set; }
             public Type CommandType { get; internal set; }
             public EOverrideStyle Override { get; set; }
+            /// <summary>Shown as an editor (a combo box...) on bars, not as a button.</summary>
+            public bool IsEditor { get; internal set; }
 
             ExplorerCommand m_instance;
 
@@ -244,7 +263,7 @@ namespace Connectivity.Explorer.Framework
         }
 
         /// <summary>
-        /// Reads &lt;command id="" type="" text=""/&gt; and &lt;menu id=""&gt;&lt;item command=""/&gt;&lt;separator/&gt;&lt;/menu&gt;;
+        /// Reads &lt;command id="" type="" text="" editor="true|false"/&gt; and &lt;menu id=""&gt;&lt;item command=""/&gt;&lt;separator/&gt;&lt;/menu&gt;;
         /// command types are looked up in the given assemblies.
         /// </summary>
         public void Load(string xmlPath, params System.Reflection.Assembly[] assemblies)
@@ -260,7 +279,10 @@ namespace Connectivity.Explorer.Framework
                         break;
                 if (type == null)
                     throw new InvalidOperationException("Command " + e.GetAttribute("id") + ": no type " + typeName);
-                m_commands[e.GetAttribute("id")] = new Command { Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type };
+                m_commands[e.GetAttribute("id")] = new Command
+                {
+                    Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type, IsEditor = e.GetAttribute("editor") == "true"
+                };
             }
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("menu"))
             {

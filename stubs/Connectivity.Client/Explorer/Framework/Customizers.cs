@@ -16,20 +16,25 @@ namespace Connectivity.Explorer.Framework
     [Flags]
     public enum Capability { None = 0, AutoSave = 1, IsItemMaster = 2, ColumnChooser = 4 }
 
-    public enum UpdateType { Full, Columns, Data }
+    public enum UpdateType { Full, Columns, Data, All = Full }
 
-    public enum PinStyle { None, Left, Right }
+    public enum EPinStyle { None, Column, Row }
 
     /// <summary>A grid's layout and the provider its columns come from.</summary>
     public interface ICustomizer
     {
-        GridState State { get; }
+        GridState State { get; set; }
         string Context { get; set; }
         PropertyProvider PropertyProvider { get; set; }
         Capability DefaultCapabilities { get; set; }
-        PinStyle PinStyle { get; set; }
+        EPinStyle PinStyle { get; set; }
         event BaseDevExpressCustomizer.ServerFilterChangedHandler ServerFilterChanged;
         void Apply();
+        void Apply(UpdateType updateType);
+        /// <summary>Whether the layout can be applied (a grid is there and it has a provider).</summary>
+        bool CanApply();
+        /// <summary>Keeps the layout for the next session.</summary>
+        void SyncGridStates();
     }
 
     public abstract class BaseDevExpressCustomizer : ICustomizer
@@ -48,9 +53,15 @@ namespace Connectivity.Explorer.Framework
         public event ServerFilterChangedHandler ServerFilterChanged;
         public event VisibleColumnsChangedEventHandler VisibleColumnsChanged;
 
-        public PropertyProvider PropertyProvider { get; set; }
+        protected PropertyProvider m_propertyProvider;
+
+        public PropertyProvider PropertyProvider
+        {
+            get { return m_propertyProvider; }
+            set { m_propertyProvider = value; }
+        }
         public Capability DefaultCapabilities { get; set; }
-        public PinStyle PinStyle { get; set; }
+        public EPinStyle PinStyle { get; set; }
 
         /// <summary>The grid context; a new context takes that context's layout.</summary>
         public string Context
@@ -73,6 +84,8 @@ namespace Connectivity.Explorer.Framework
         {
             get
             {
+                if (m_state == null && m_context != null && s_savedStates.TryGetValue(m_context, out m_state))
+                    return m_state;
                 if (m_state == null)
                 {
                     Type stateType = null;
@@ -84,6 +97,7 @@ namespace Connectivity.Explorer.Framework
                 }
                 return m_state;
             }
+            set { m_state = value; }
         }
 
         public void ResetState()
@@ -103,6 +117,25 @@ namespace Connectivity.Explorer.Framework
         {
             DoApply(UpdateType.Full);
         }
+
+        public void Apply(UpdateType updateType)
+        {
+            DoApply(updateType);
+        }
+
+        public bool CanApply()
+        {
+            return PropertyProvider != null;
+        }
+
+        /// <summary>Keeps the layout of each context for the rest of the session.</summary>
+        public void SyncGridStates()
+        {
+            if (m_state != null && m_context != null)
+                s_savedStates[m_context] = m_state;
+        }
+
+        static readonly Dictionary<string, GridState> s_savedStates = new Dictionary<string, GridState>();
 
         protected virtual void DoApply(UpdateType updateType)
         {

@@ -12,6 +12,22 @@ namespace Connectivity.Explorer.Framework
 {
     public class ExplorerDialog : Form
     {
+        Connectivity.Common.PopupMessageBar m_popupMessageBar;
+
+        /// <summary>The message bar at the top of the dialog (hidden until shown).</summary>
+        public Connectivity.Common.PopupMessageBar PopupMessageBarControl
+        {
+            get
+            {
+                if (m_popupMessageBar == null)
+                {
+                    m_popupMessageBar = new Connectivity.Common.PopupMessageBar { Dock = DockStyle.Top, Height = 24, Visible = false };
+                    Controls.Add(m_popupMessageBar);
+                }
+                return m_popupMessageBar;
+            }
+        }
+
         static readonly Dictionary<string, Point> s_locations = new Dictionary<string, Point>();
 
         protected HelpProvider m_helpProviderDialog;
@@ -25,9 +41,14 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary>The help topic (page) of the dialog.</summary>
         public string HelpKeyword { get; set; }
+        /// <summary>The product whose help the dialog opens.</summary>
+        public string HelpProductName { get; set; }
 
         /// <summary>Reopens the dialog where it was last closed.</summary>
         public bool PersistLocation { get; set; }
+
+        /// <summary>The bar manager of a dialog with menus and toolbars (their shortcut keys work in the dialog).</summary>
+        protected virtual DevExpress.XtraBars.BarManager BarManager { get { return null; } }
 
         /// <summary>Shows the dialog's help topic (here: says which topic).</summary>
         public virtual void ShowHelp()
@@ -246,7 +267,7 @@ namespace Connectivity.Explorer.Framework
         }
 
         readonly Label m_info = new Label { Dock = DockStyle.Top, Height = 48 };
-        readonly ListView m_list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+        readonly ListView m_list = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true };
         readonly FlowLayoutPanel m_buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
         ButtonConfiguration m_buttonConfig;
 
@@ -274,7 +295,8 @@ namespace Connectivity.Explorer.Framework
         public DialogType Type { get; set; }
         public bool ItemsDisplay { get { return m_list.Visible; } set { m_list.Visible = value; } }
         public bool ShowDetails { get; set; }
-        public bool HasOverride { get; private set; }
+        /// <summary>Whether the user may override the restrictions (the override choice is offered).</summary>
+        public bool HasOverride { get; set; }
 
         public ButtonConfiguration Buttons
         {
@@ -311,6 +333,28 @@ namespace Connectivity.Explorer.Framework
         {
             SetMessagesExplicit(caption, info, warning, listLabel);
             HasOverride = true;
+        }
+
+        /// <summary>
+        /// As SetMessagesExplicit; when the user may override (HasOverride), offers the override text as a
+        /// button that asks the question and, on Yes, closes the dialog with Yes.
+        /// </summary>
+        public void SetMessagesExplicitWithOverride(string caption, string info, string warning, string listLabel,
+            string overrideText, string overrideQuestion)
+        {
+            SetMessagesExplicit(caption, info, warning, listLabel);
+            if (!HasOverride || string.IsNullOrEmpty(overrideText))
+                return;
+            Button overrideButton = new Button { Text = overrideText, AutoSize = true };
+            overrideButton.Click += delegate
+            {
+                if (MessageBox.Show(this, overrideQuestion, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+                {
+                    DialogResult = DialogResult.Yes;
+                    Close();
+                }
+            };
+            m_buttons.Controls.Add(overrideButton);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Connectivity.Request.Foundation.Currency;
 using DevExpress.XtraGrid;
@@ -132,9 +133,6 @@ namespace Connectivity.Explorer.Framework
     public class GridDriver : BaseDriver
     {
         public delegate void FocusChangedHandler(GridDriver sender, object focusedObject);
-        public delegate void CellValueChangedHandler(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e);
-        public delegate void MouseDownEventHandler(object sender, MouseEventArgs e);
-        public delegate void MouseUpEventHandler(object sender, MouseEventArgs e);
 
         public class SelectionChangedEventArgs : EventArgs
         {
@@ -163,13 +161,11 @@ namespace Connectivity.Explorer.Framework
                 if (FocusChanged != null)
                     FocusChanged(this, GetFocusedObject());
             };
-            View.CellValueChanged += delegate (object s, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+            m_gridControl.MouseUp += delegate (object s, MouseEventArgs e)
             {
-                if (CellValueChanged != null)
-                    CellValueChanged(this, e);
+                if (e.Button == MouseButtons.Right && EnableExplorerObjectMenus)
+                    ShowObjectMenu(m_gridControl.PointToScreen(e.Location));
             };
-            m_gridControl.MouseDown += delegate (object s, MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); };
-            m_gridControl.MouseUp += delegate (object s, MouseEventArgs e) { if (MouseUp != null) MouseUp(this, e); };
             m_gridControl.KeyDown += delegate (object s, KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Delete && DeleteRequested != null)
@@ -183,9 +179,6 @@ namespace Connectivity.Explorer.Framework
         public event EventHandler DeleteRequested;
         public event FocusChangedHandler FocusChanged;
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
-        public event CellValueChangedHandler CellValueChanged;
-        public event MouseDownEventHandler MouseDown;
-        public event MouseUpEventHandler MouseUp;
 
         public ICustomizer Customizer { get { return m_customizer; } }
         public ExplorerSelectionContainer SelectionSet { get; set; }
@@ -195,11 +188,7 @@ namespace Connectivity.Explorer.Framework
         public bool UpdateDockedPropertiesGrid { get; set; }
         public bool ExecuteDefaultCommandOnDblClk { get; set; }
         public bool EnableExplorerObjectMenus { get; set; }
-        public bool DefaultToolTips { get; set; }
-        public string ToolTip { get; set; }
-        public Image ErrorIcon { get; set; }
         public ExplorerContextMenu ContextMenu { get; set; }
-        public int OverrideFocusRowHandle { get; set; }
 
         public virtual BaseDevExpressCustomizer CreateCustomizer(string contextName)
         {
@@ -209,6 +198,16 @@ namespace Connectivity.Explorer.Framework
         public void SetContext(string contextName)
         {
             m_customizer.Context = contextName;
+        }
+
+        /// <summary>Shows objects of the provider's type: the provider gives the columns and values; a null context keeps the current one.</summary>
+        public void SetContext(PropertyProvider provider, string contextName, bool resetState)
+        {
+            m_customizer.PropertyProvider = provider;
+            if (contextName != null)
+                m_customizer.Context = contextName;
+            if (resetState)
+                m_customizer.ResetState();
         }
 
         public void EnableDragDrop(IExplorerObject container, IExplorerDropHandler handler)
@@ -288,7 +287,7 @@ namespace Connectivity.Explorer.Framework
             LockSelection();
             try
             {
-                m_gridControl.DataSource = new ExplorerObjectRows(m_objects, fields, m_values);
+                m_gridControl.DataSource = CreateDataSource(m_objects, fields, m_values);
             }
             finally
             {
@@ -300,6 +299,13 @@ namespace Connectivity.Explorer.Framework
 
         protected virtual void FinalizePopulate(PropertyRetrievalBackgroundWorker sender) { }
 
+        /// <summary>The grid's rows: by default the objects themselves, their fields read from the retrieved values.</summary>
+        protected virtual object CreateDataSource(IList<IExplorerObject> objects, IList<string> fields,
+            Dictionary<IExplorerObject, Dictionary<string, object>> values)
+        {
+            return new ExplorerObjectRows(objects, fields, values);
+        }
+
         public object GetCellValue(IExplorerObject obj, string propertyKey)
         {
             Dictionary<string, object> row;
@@ -307,7 +313,7 @@ namespace Connectivity.Explorer.Framework
             return m_values.TryGetValue(obj, out row) && row.TryGetValue(propertyKey, out v) ? v : null;
         }
 
-        public IExplorerObject GetRowExplorerObject(int rowHandle)
+        public virtual IExplorerObject GetRowExplorerObject(int rowHandle)
         {
             return View.GetRow(rowHandle) as IExplorerObject;
         }
@@ -341,6 +347,22 @@ namespace Connectivity.Explorer.Framework
         }
 
         /// <summary>Selects the row of the object (by equality); the callback says whether it was found.</summary>
+        /// <summary>Selects the rows of the objects (the first one focused).</summary>
+        public void SetSelection(IList objects)
+        {
+            View.ClearSelection();
+            bool focused = false;
+            for (int i = 0; i < View.DataRowCount; i++)
+                if (objects.Contains(GetRowExplorerObject(i)))
+                {
+                    if (!focused)
+                        View.FocusedRowHandle = i;
+                    focused = true;
+                    View.SelectRow(i);
+                }
+            OnGridSelectionChanged();
+        }
+
         public void SetSelection(IExplorerObject selection, SetSelectionCallback callback)
         {
             bool found = false;
@@ -361,6 +383,36 @@ namespace Connectivity.Explorer.Framework
         public void LockSelection() { m_selectionLock++; }
         public void UnlockSelection() { if (m_selectionLock > 0) m_selectionLock--; }
 
+        /// <summary>Shows the context menu the add-ins set up for the focused object's type (its default configuration).</summary>
+        public bool ShowObjectMenu(Point screenPoint)
+        {
+            IExplorerObject focused = GetFocusedObject();
+            if (focused == null)
+                return false;
+            IList<ExplorerContextMenu> menus = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(focused.GetType());
+            if (menus == null || menus.Count == 0)
+                return false;
+            menus[0].ShowPopup(screenPoint, SelectionSet, focused);
+            return true;
+        }
+
+        /// <summary>Puts the selected rows' cells on the clipboard, a line per row, tab between cells.</summary>
+        public void Copy()
+        {
+            StringBuilder text = new StringBuilder();
+            int[] rows = View.GetSelectedRows() ?? new int[0];
+            foreach (int row in rows)
+            {
+                List<string> cells = new List<string>();
+                foreach (DevExpress.XtraGrid.Columns.GridColumn column in View.Columns)
+                    if (column.Visible)
+                        cells.Add(View.GetRowCellDisplayText(row, column));
+                text.AppendLine(string.Join("\t", cells.ToArray()));
+            }
+            if (text.Length > 0)
+                Clipboard.SetText(text.ToString());
+        }
+
         void OnGridSelectionChanged()
         {
             if (m_selectionLock > 0)
@@ -378,14 +430,62 @@ namespace Connectivity.Application.VaultBase
 {
     using Connectivity.Explorer.Framework;
 
-    /// <summary>Shows explorer objects in a DevExpress tree list (a node's Tag is its object).</summary>
+    /// <summary>The images of a tree's nodes: one slot per image, looked up by name.</summary>
+    public class ImageInfoList
+    {
+        readonly ImageList m_imageList = new ImageList();
+        readonly Dictionary<string, int> m_indexes = new Dictionary<string, int>();
+
+        public ImageList ImageList { get { return m_imageList; } }
+
+        /// <summary>The slot of an image (added on first use); -1 for none.</summary>
+        public int Add(ImageInfo image)
+        {
+            if (image == null || image.Image == null)
+                return -1;
+            int index;
+            if (!m_indexes.TryGetValue(image.Text, out index))
+            {
+                index = m_imageList.Images.Count;
+                m_imageList.Images.Add(image.Image);
+                m_indexes[image.Text] = index;
+            }
+            return index;
+        }
+
+        public int GetImageIndex(VaultImages.ImageIds16 id)
+        {
+            return Add(VaultImages.GetImageInfo(id));
+        }
+    }
+
+    /// <summary>
+    /// Shows explorer objects in a DevExpress tree list. Objects are added by key under a parent key
+    /// (null for a root) with their image; Apply makes the nodes (a node's Tag is its object) and
+    /// fills their cells through the property provider's value provider.
+    /// </summary>
     public class TreeListDriver : BaseDriver
     {
         public delegate void SelectionChangedEventHandler(object sender, EventArgs e);
 
+        class Entry
+        {
+            public string Key;
+            public string ParentKey;
+            public IExplorerObject Object;
+            public int ImageIndex;
+        }
+
         protected readonly TreeList m_treeList;
         protected BaseDevExpressCustomizer m_customizer;
+        protected ImageInfoList m_imageInfoList = new ImageInfoList();
+        /// <summary>The object a right click picked, standing in for the selection while its menu is up.</summary>
+        protected IExplorerObject m_overrideObject;
         readonly Dictionary<IExplorerObject, Dictionary<string, object>> m_values = new Dictionary<IExplorerObject, Dictionary<string, object>>();
+        readonly List<Entry> m_entries = new List<Entry>();
+        readonly Dictionary<string, TreeListNode> m_nodes = new Dictionary<string, TreeListNode>();
+        int m_nextKey;
+        int m_selectionLock;
 
         public TreeListDriver(TreeList treeList, string contextName)
         {
@@ -393,11 +493,20 @@ namespace Connectivity.Application.VaultBase
             m_customizer = CreateCustomizer(contextName);
             DefaultProviderSet = new CommandProviderSet();
             EnableExplorerObjectMenus = true;
+            m_treeList.SelectImageList = m_imageInfoList.ImageList;
+            m_treeList.GetSelectImage += delegate (object sender, GetSelectImageEventArgs e)
+            {
+                Entry entry = e.Node == null ? null : m_entries.FirstOrDefault(x => m_nodes.ContainsKey(x.Key) && m_nodes[x.Key] == e.Node);
+                if (entry != null)
+                    e.NodeImageIndex = entry.ImageIndex;
+            };
             m_treeList.NodeCellStyle += OnGetCustomNodeCellStyle;
             m_treeList.ShowingEditor += OnShowingEditor;
             m_treeList.CustomDrawNodeCell += OnCustomDrawCell;
             m_treeList.SelectionChanged += delegate
             {
+                if (m_selectionLock > 0)
+                    return;
                 if (SelectionSet != null)
                     SelectionSet.ProcessChanges(GetSelectedObjects());
                 if (SelectionChanged != null)
@@ -415,6 +524,15 @@ namespace Connectivity.Application.VaultBase
         public bool UpdateDockedPropertiesGrid { get; set; }
         public TreeListNode OverrideFocusedNode { get; set; }
 
+        public void SetContext(PropertyProvider provider, string contextName, bool resetState)
+        {
+            m_customizer.PropertyProvider = provider;
+            if (contextName != null)
+                m_customizer.Context = contextName;
+            if (resetState)
+                m_customizer.ResetState();
+        }
+
         public virtual BaseDevExpressCustomizer CreateCustomizer(string contextName)
         {
             TreeDevExpressCustomizer customizer = new TreeDevExpressCustomizer(m_treeList, contextName);
@@ -429,36 +547,67 @@ namespace Connectivity.Application.VaultBase
             return node == null ? null : node.Tag as IExplorerObject;
         }
 
-        /// <summary>Adds a node for the object under the parent (null for a root node).</summary>
-        public TreeListNode AddObject(IExplorerObject obj, TreeListNode parent)
+        /// <summary>Adds the object under the parent key (null for a root); its node is made by Apply. Returns its key.</summary>
+        public string AddObject(IExplorerObject obj, string parentKey, ImageInfo image)
         {
-            TreeListNode node = m_treeList.AppendNode(null, parent);
-            node.Tag = obj;
-            return node;
+            Entry entry = new Entry { Key = "n" + (++m_nextKey), ParentKey = parentKey, Object = obj, ImageIndex = m_imageInfoList.Add(image) };
+            m_entries.Add(entry);
+            return entry.Key;
         }
 
         public void ClearObjects()
         {
+            m_entries.Clear();
+            m_nodes.Clear();
             m_treeList.ClearNodes();
             m_values.Clear();
         }
 
-        public List<IExplorerObject> GetObjects()
+        /// <summary>Removes a node with everything under it.</summary>
+        public void DeleteObject(TreeListNode node)
         {
-            List<IExplorerObject> list = new List<IExplorerObject>();
-            Collect(m_treeList.Nodes, list);
-            return list;
+            string key = GetTreeKeyFromNode(node);
+            if (key == null)
+                return;
+            List<string> gone = new List<string> { key };
+            for (int i = 0; i < gone.Count; i++)
+                gone.AddRange(m_entries.Where(e => e.ParentKey == gone[i]).Select(e => e.Key));
+            m_entries.RemoveAll(e => gone.Contains(e.Key));
+            foreach (string k in gone)
+                m_nodes.Remove(k);
+            node.Remove();
         }
 
-        static void Collect(TreeListNodes nodes, List<IExplorerObject> list)
+        /// <summary>Reads the object's values again and shows them.</summary>
+        public void UpdateObject(IExplorerObject obj)
         {
-            foreach (TreeListNode n in nodes)
-            {
-                IExplorerObject o = GetExplorerObjectFromNode(n);
-                if (o != null)
-                    list.Add(o);
-                Collect(n.Nodes, list);
-            }
+            m_values.Remove(obj);
+            Apply();
+        }
+
+        public TreeListNode GetTreeNodeFromKey(string key)
+        {
+            TreeListNode node;
+            return key != null && m_nodes.TryGetValue(key, out node) ? node : null;
+        }
+
+        public string GetTreeKeyFromNode(TreeListNode node)
+        {
+            foreach (KeyValuePair<string, TreeListNode> pair in m_nodes)
+                if (pair.Value == node)
+                    return pair.Key;
+            return null;
+        }
+
+        /// <summary>The keys of every node that shows the object.</summary>
+        public List<string> GetTreeKeysFromExplorerObject(IExplorerObject obj)
+        {
+            return m_entries.Where(e => Equals(e.Object, obj)).Select(e => e.Key).ToList();
+        }
+
+        public List<IExplorerObject> GetObjects()
+        {
+            return m_entries.Select(e => e.Object).ToList();
         }
 
         public List<IExplorerObject> GetSelectedObjects()
@@ -472,7 +621,50 @@ namespace Connectivity.Application.VaultBase
             return list;
         }
 
-        /// <summary>Puts the layout's columns on the tree and fills every node's cells through the value provider.</summary>
+        public IExplorerObject GetFocusedObject()
+        {
+            return GetExplorerObjectFromNode(m_treeList.FocusedNode);
+        }
+
+        public void SetFocus(TreeListNode node)
+        {
+            if (node == null)
+                return;
+            m_treeList.FocusedNode = node;
+            node.EnsureVisible();
+        }
+
+        /// <summary>Focuses the first node that shows the object.</summary>
+        public void SetFocus(IExplorerObject obj)
+        {
+            List<string> keys = GetTreeKeysFromExplorerObject(obj);
+            if (keys.Count > 0)
+                SetFocus(GetTreeNodeFromKey(keys[0]));
+        }
+
+        public void LockSelection() { m_selectionLock++; }
+        public void UnlockSelection() { if (m_selectionLock > 0) m_selectionLock--; }
+
+        /// <summary>Puts the selected nodes' cells on the clipboard, a line per node, tab between cells.</summary>
+        public void Copy()
+        {
+            StringBuilder text = new StringBuilder();
+            foreach (TreeListNode node in m_treeList.Selection)
+            {
+                List<string> cells = new List<string>();
+                foreach (TreeListColumn column in m_treeList.Columns)
+                    if (column.Visible)
+                        cells.Add(node.GetDisplayText(column.FieldName));
+                text.AppendLine(string.Join("\t", cells.ToArray()));
+            }
+            if (text.Length > 0)
+                Clipboard.SetText(text.ToString());
+        }
+
+        /// <summary>
+        /// Makes the nodes of the added objects (parents before children), puts the layout's columns
+        /// on the tree and fills every node's cells through the value provider.
+        /// </summary>
         public void Apply()
         {
             PropertyProvider provider = m_customizer.PropertyProvider;
@@ -488,23 +680,34 @@ namespace Connectivity.Application.VaultBase
             PropertyRetrievalBackgroundWorker worker = new PropertyRetrievalBackgroundWorker(m_values);
             if (missing.Length > 0 && defs.Count > 0 && provider != null && provider.ValueProvider != null)
                 worker.Retrieve(provider.ValueProvider, new PropertyProvider.PropertyRetrievalArguments(missing, defs));
-            FillNodes(m_treeList.Nodes);
+            LockSelection();
+            m_treeList.BeginUpdate();
+            try
+            {
+                m_treeList.ClearNodes();
+                m_nodes.Clear();
+                foreach (Entry entry in m_entries)
+                {
+                    TreeListNode parent = GetTreeNodeFromKey(entry.ParentKey);
+                    if (entry.ParentKey != null && parent == null)
+                        continue;
+                    TreeListNode node = m_treeList.AppendNode(null, parent);
+                    node.Tag = entry.Object;
+                    Dictionary<string, object> row;
+                    if (m_values.TryGetValue(entry.Object, out row))
+                        foreach (KeyValuePair<string, object> v in row)
+                            node.SetValue(v.Key, v.Value);
+                    m_nodes[entry.Key] = node;
+                }
+            }
+            finally
+            {
+                m_treeList.EndUpdate();
+                UnlockSelection();
+            }
             FinalizePopulate(worker);
             if (PopulateComplete != null)
                 PopulateComplete(this, EventArgs.Empty);
-        }
-
-        void FillNodes(TreeListNodes nodes)
-        {
-            foreach (TreeListNode n in nodes)
-            {
-                IExplorerObject o = GetExplorerObjectFromNode(n);
-                Dictionary<string, object> row;
-                if (o != null && m_values.TryGetValue(o, out row))
-                    foreach (KeyValuePair<string, object> v in row)
-                        n.SetValue(v.Key, v.Value);
-                FillNodes(n.Nodes);
-            }
         }
 
         protected virtual void FinalizePopulate(PropertyRetrievalBackgroundWorker sender) { }

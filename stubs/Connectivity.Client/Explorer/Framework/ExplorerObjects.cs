@@ -18,6 +18,16 @@ namespace Connectivity.Explorer.Framework
         ImageInfo GetImage();
     }
 
+    /// <summary>The common base of explorer objects.</summary>
+    public abstract class ExplorerObjectBase : IExplorerObject
+    {
+        public abstract string Name { get; }
+        public abstract object ContainedObject { get; }
+        public virtual void RefreshState() { }
+        public virtual ImageInfo GetImage() { return null; }
+        public override string ToString() { return Name; }
+    }
+
     /// <summary>An explorer object that is also a node of the navigation tree.</summary>
     public interface IExplorerTreenode : IExplorerObject
     {
@@ -109,6 +119,12 @@ namespace Connectivity.Explorer.Framework
         public bool Unregister(IExplorerObjectType type)
         {
             return m_types.Remove(type);
+        }
+
+        /// <summary>Drops every registered type for objects of exactly this type.</summary>
+        public bool Unregister(Type objectType)
+        {
+            return m_types.RemoveAll(t => t.Type == objectType) > 0;
         }
 
         /// <summary>The last registered type for objects of this type (or a base of it), else null.</summary>

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.Framework
@@ -24,62 +25,83 @@ namespace Connectivity.Explorer.Framework
             public bool CanBeSorted = true;
             public bool IsSortCustom;
             public string FormatString;
+            /// <summary>The column header (null for the property's display name).</summary>
+            public string Caption;
             public ExplorerImageList ExplorerImageList;
         }
 
         /// <summary>A shown column: the property it displays and its width.</summary>
         public class GridColumnData
         {
-            public GridColumnData(string propertyKey) { PropertyKey = propertyKey; Width = 100; Visible = true; }
+            public GridColumnData(string propertyKey) { PropertyKey = propertyKey; Width = 100; Visible = true; Index = -1; }
             public string PropertyKey { get; private set; }
+            /// <summary>The column's place among the shown columns (-1 until the grid shows it).</summary>
+            public int Index { get; set; }
             public int Width { get; set; }
             public bool Visible { get; set; }
         }
 
-        public class GridColumnDataCollection : IEnumerable<GridColumnData>
+        /// <summary>The shown columns (GridColumnData), in order.</summary>
+        public class GridColumns : ArrayList
         {
-            readonly List<GridColumnData> m_columns = new List<GridColumnData>();
-
-            public int Count { get { return m_columns.Count; } }
-            public GridColumnData this[int index] { get { return m_columns[index]; } }
+            public new GridColumnData this[int index] { get { return (GridColumnData)base[index]; } }
 
             public GridColumnData this[string propertyKey]
             {
-                get { return m_columns.Find(c => c.PropertyKey == propertyKey); }
+                get { return this.Cast<GridColumnData>().FirstOrDefault(c => c.PropertyKey == propertyKey); }
             }
 
             public GridColumnData Add(string propertyKey)
             {
                 GridColumnData c = new GridColumnData(propertyKey);
-                m_columns.Add(c);
+                base.Add(c);
                 return c;
             }
 
             public GridColumnData Insert(int index, string propertyKey)
             {
                 GridColumnData c = new GridColumnData(propertyKey);
-                m_columns.Insert(index, c);
+                base.Insert(index, c);
                 return c;
             }
 
             public bool Contains(string propertyKey) { return this[propertyKey] != null; }
-            public void Remove(string propertyKey) { m_columns.RemoveAll(c => c.PropertyKey == propertyKey); }
-            public void Clear() { m_columns.Clear(); }
 
-            public IEnumerator<GridColumnData> GetEnumerator() { return m_columns.GetEnumerator(); }
-            IEnumerator IEnumerable.GetEnumerator() { return m_columns.GetEnumerator(); }
+            public void Remove(string propertyKey)
+            {
+                GridColumnData c;
+                while ((c = this[propertyKey]) != null)
+                    base.Remove(c);
+            }
+        }
+
+        /// <summary>The columns the rows are grouped by, in order (each with its sort direction).</summary>
+        public class GroupingCollection : IEnumerable<KeyValuePair<string, bool>>
+        {
+            readonly List<KeyValuePair<string, bool>> m_groupings = new List<KeyValuePair<string, bool>>();
+
+            public int Count { get { return m_groupings.Count; } }
+            public void Add(string propertyKey, bool descending) { m_groupings.Add(new KeyValuePair<string, bool>(propertyKey, descending)); }
+            public bool Contains(string propertyKey) { return m_groupings.Exists(g => g.Key == propertyKey); }
+            public void Remove(string propertyKey) { m_groupings.RemoveAll(g => g.Key == propertyKey); }
+            public void Clear() { m_groupings.Clear(); }
+
+            public IEnumerator<KeyValuePair<string, bool>> GetEnumerator() { return m_groupings.GetEnumerator(); }
+            IEnumerator IEnumerable.GetEnumerator() { return m_groupings.GetEnumerator(); }
         }
 
         public GridState()
         {
-            Columns = new GridColumnDataCollection();
+            Groupings = new GroupingCollection();
+            Columns = new GridColumns();
             ColumnSetupInfo = new Hashtable();
             SortedColumns = new List<string>();
             ServerFilters = new List<SearchCondition>();
         }
 
         public string Context { get; set; }
-        public GridColumnDataCollection Columns { get; private set; }
+        public GridColumns Columns { get; private set; }
+        public GroupingCollection Groupings { get; private set; }
         /// <summary>Property key to its <see cref="ColumnMetaData"/>.</summary>
         public Hashtable ColumnSetupInfo { get; private set; }
         public List<string> SortedColumns { get; private set; }
@@ -95,11 +117,20 @@ namespace Connectivity.Explorer.Framework
             return ColumnSetupInfo[propertyKey] as ColumnMetaData ?? new ColumnMetaData();
         }
 
+        /// <summary>Gives every shown column without metadata the default metadata.</summary>
+        protected void SetDefaultColumnProperties()
+        {
+            foreach (GridColumnData column in Columns)
+                if (!ColumnSetupInfo.ContainsKey(column.PropertyKey))
+                    ColumnSetupInfo.Add(column.PropertyKey, new ColumnMetaData());
+        }
+
         /// <summary>Puts back the layout's default columns.</summary>
         public virtual void Reset()
         {
             SortedColumns.Clear();
             ServerFilters.Clear();
+            Groupings.Clear();
             GroupByBox = false;
         }
 

@@ -29,7 +29,7 @@ namespace Connectivity.Explorer.Framework
             void ClearDynamicPropertyValues(IList<IExplorerObject> explorerObjects);
             Image GetPropertyHeaderImage(PropertyDefinition propDef);
             Type GetPersistentGridStateType(string context);
-            IPropertyEditor PropertyEditor { get; }
+            IPropertyEditor PropertyEditor { get; set; }
         }
 
         /// <summary>Which properties of which objects to read.</summary>
@@ -39,6 +39,11 @@ namespace Connectivity.Explorer.Framework
             {
                 RetrievalObjects = retrievalObjects;
                 Definitions = new List<PropertyDefinition>(definitions);
+            }
+
+            public PropertyRetrievalArguments(IEnumerable<IExplorerObject> retrievalObjects, IEnumerable<PropertyDefinition> definitions)
+                : this(new List<IExplorerObject>(retrievalObjects).ToArray(), definitions)
+            {
             }
 
             public IExplorerObject[] RetrievalObjects { get; private set; }
@@ -65,6 +70,19 @@ namespace Connectivity.Explorer.Framework
                     values.m_values[obj] = d;
                 }
                 return values;
+            }
+
+            /// <summary>Puts the values into a table of object to (system name to value) tables, over what it held.</summary>
+            public void ToHashtable(Hashtable results)
+            {
+                foreach (KeyValuePair<IExplorerObject, Dictionary<string, object>> row in m_values)
+                {
+                    Hashtable values = results[row.Key] as Hashtable;
+                    if (values == null)
+                        results[row.Key] = values = new Hashtable();
+                    foreach (KeyValuePair<string, object> v in row.Value)
+                        values[v.Key] = v.Value;
+                }
             }
 
             public IEnumerable<IExplorerObject> Objects { get { return m_values.Keys; } }
@@ -129,6 +147,12 @@ namespace Connectivity.Explorer.Framework
             }
         }
 
+        /// <summary>Reads the definitions again (after properties were added or removed).</summary>
+        public void ForceRefresh()
+        {
+            ReloadDefinitions();
+        }
+
         public void ReloadDefinitions()
         {
             m_definitions = DefinitionProvider != null ? DefinitionProvider.LoadDefinitions() : null;
@@ -154,6 +178,12 @@ namespace Connectivity.Explorer.Framework
         public MultiPropertyProvider(IEnumerable<PropertyProvider> providers) : base(typeof(IExplorerObject))
         {
             Providers = new List<PropertyProvider>(providers);
+        }
+
+        /// <summary>A provider for objects of the type that merges the providers added to Providers.</summary>
+        public MultiPropertyProvider(Type type) : base(type)
+        {
+            Providers = new List<PropertyProvider>();
         }
 
         public List<PropertyProvider> Providers { get; private set; }

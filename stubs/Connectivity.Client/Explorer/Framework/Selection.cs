@@ -14,27 +14,49 @@ namespace Connectivity.Explorer.Framework
         event EventHandler SelectionChanged;
     }
 
+    /// <summary>Selected objects; ToArray(type) gives them as an array of that element type.</summary>
+    public class ExplorerObjectCollection : List<IExplorerObject>
+    {
+        public ExplorerObjectCollection() { }
+        public ExplorerObjectCollection(IEnumerable<IExplorerObject> objects) : base(objects) { }
+
+        public Array ToArray(Type elementType)
+        {
+            Array array = Array.CreateInstance(elementType, Count);
+            for (int i = 0; i < Count; i++)
+                array.SetValue(this[i], i);
+            return array;
+        }
+    }
+
     /// <summary>The objects selected in a view.</summary>
     public class ExplorerSelectionSet
     {
-        protected readonly List<IExplorerObject> m_objects = new List<IExplorerObject>();
+        protected readonly ExplorerObjectCollection m_objects = new ExplorerObjectCollection();
 
         public event EventHandler SelectionChanged;
 
         /// <summary>When set, stands for the whole selection (a single object).</summary>
         public IExplorerObject OverrideSelection { get; set; }
 
-        public IList<IExplorerObject> Objects
+        public ExplorerObjectCollection Objects
         {
             get
             {
                 if (OverrideSelection != null)
-                    return new List<IExplorerObject> { OverrideSelection };
+                    return new ExplorerObjectCollection { OverrideSelection };
                 return m_objects;
             }
         }
 
         /// <summary>The selected object when exactly one is selected, else null.</summary>
+        /// <summary>The single selected object when it is of the type, else null.</summary>
+        public IExplorerObject GetSingleSelection(Type type)
+        {
+            IExplorerObject single = GetSingleSelection();
+            return single != null && type.IsInstanceOfType(single) ? single : null;
+        }
+
         public IExplorerObject GetSingleSelection()
         {
             IList<IExplorerObject> objects = Objects;
@@ -62,6 +84,12 @@ namespace Connectivity.Explorer.Framework
         }
 
         public ArrayList Selections { get { return new ArrayList(m_objects); } }
+
+        /// <summary>Adds the object to the selection, or makes it the whole selection (clearFirst).</summary>
+        public void Add(IExplorerObject obj, bool clearFirst)
+        {
+            Add(obj, clearFirst ? SelectOption.Replace : SelectOption.Add);
+        }
 
         public void Add(IExplorerObject obj, SelectOption option)
         {
@@ -178,7 +206,10 @@ namespace Connectivity.Explorer.Framework
     }
 
     /// <summary>The command providers of a view (commands contributed by the view itself).</summary>
-    public class CommandProviderSet : List<object>
+    public class CommandProviderSet
     {
+        public enum ProviderType { Print, PrintPreview, Export }
+
+        public IPrintProvider PrintProvider { get; set; }
     }
 }

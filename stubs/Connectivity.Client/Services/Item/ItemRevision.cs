@@ -7,11 +7,34 @@ using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Services.Item
 {
-    public class ItemRevision : IEntity
+    public class ItemRevision : IEntity, Connectivity.Services.LifeCyclesAndRevisions.ILifeCycleControlled
     {
-        public enum RevisionStatus { New, InWork, Released, Obsolete, Updated }
+        /// <summary>Where an iteration stands: being made or changed in an edit, committed, checked in...</summary>
+        [Flags]
+        public enum RevisionStatus
+        {
+            InvalidStatus = 0,
+            New = 1, NEW = New, Added = New,
+            Changed = 2, UPDATED = Changed, Updated = Changed,
+            Commited = 4, CheckedIn = Commited, STATUS_LATEST_ITERATION = Commited,
+            WorkInProgress = 8, InWork = WorkInProgress, Work_In_Progress = WorkInProgress,
+            Released = 16,
+            Obsolete = 32,
+            PartialyCheckedIn = 64,
+            STATUS_PROMOTE_IN_PROGRESS = 128,
+            STATUS_IN_EDIT = 256,
+            RevisionStatusNotExist = 512,
+            RevisionStatusNotExistInUserStore = 1024,
+            AnyButObsolete = New | Changed | Commited | WorkInProgress | Released | PartialyCheckedIn,
+            ALL = AnyButObsolete | Obsolete
+        }
 
-        public enum AddToCOTypes { None, ADDED, REMOVED, REVIEWED, Checked, Unchecked, Disabled }
+        /// <summary>How an item takes part in a change order being made (checked rows, parents and children...).</summary>
+        public enum AddToCOTypes
+        {
+            None = 0, NotAdded = None, ADDED, ADD = ADDED, REMOVED, REMOVE = REMOVED, REVIEWED, Checked, Unchecked, Disabled,
+            Parent, Child, OnlyAdd, OnlyRemove, AdddAndRemove, AdditionOnly, AdditionAndChanges
+        }
 
         public ItemRevision() { }
 
@@ -32,17 +55,19 @@ namespace Connectivity.Services.Item
         public string ItemNumber { get; set; }
         public string Name { get { return ItemNumber; } }
         public string Revision { get; set; }
+        /// <summary>The number with the revision (as lists show an item revision).</summary>
+        public string FullName { get { return ItemNumber + " (" + Revision + ")"; } }
         public string Title { get; set; }
         public string Description { get; set; }
         public string Detail { get { return Description; } set { Description = value; } }
         public long UnitId { get; set; }
+        public long UnitOfMeasureId { get { return UnitId; } set { UnitId = value; } }
         public string Unit { get; set; }
         public int CategoryId { get; set; }
         public long LifecycleID { get; set; }
         public RevisionStatus Status { get; set; }
         public bool ControlledByChangeOrder { get; set; }
         public bool Locked { get; set; }
-        public long IFlags { get; set; }
         public DateTime CreateDate { get; set; }
         public DateTime LastModDate { get; set; }
         public long LastModUserId { get; set; }
@@ -51,7 +76,7 @@ namespace Connectivity.Services.Item
         public DateTime EffectEndDate { get; set; }
         public int VersionNumber { get; set; }
         public bool IsTip { get; set; }
-        public object LinkInfo { get; set; }
+        public ItemLinkInfo LinkInfo { get; set; }
         public AddToCOTypes AddToCO { get; set; }
         public FileAssociations FileAssociations { get; set; }
 
@@ -61,6 +86,16 @@ namespace Connectivity.Services.Item
         public long EntityIterationId { get { return IterationID; } }
         public long EntityMasterId { get { return MasterID; } }
 
+        /// <summary>The state the server keeps for this iteration (the stand-in hands out that state itself).</summary>
+        public ItemRevision ServerState { get { return this; } }
+
+        /// <summary>The files linked to this iteration whose association is of the given kind(s).</summary>
+        public List<FileAssociation> GetFileAssociations(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection,
+            FileAssociation.AssociationType type)
+        {
+            return ItemServices.Instance.GetFileAssociations(connection, IterationID, type);
+        }
+
         public ItemRevision Clone()
         {
             ItemRevision copy = (ItemRevision)MemberwiseClone();
@@ -68,11 +103,18 @@ namespace Connectivity.Services.Item
             return copy;
         }
 
-        public static long[] ToIterationIdArray(IList<ItemRevision> revisions)
+        /// <summary>The status bits that say how an iteration stands (Normal: none).</summary>
+        public static class IFlags
         {
-            long[] ids = new long[revisions.Count];
-            for (int i = 0; i < ids.Length; i++)
-                ids[i] = revisions[i].IterationID;
+            public const RevisionStatus Normal = RevisionStatus.InvalidStatus;
+            public const RevisionStatus Obsolete = RevisionStatus.Obsolete;
+        }
+
+        public static List<long> ToIterationIdArray(IList<ItemRevision> revisions)
+        {
+            List<long> ids = new List<long>(revisions.Count);
+            foreach (ItemRevision revision in revisions)
+                ids.Add(revision.IterationID);
             return ids;
         }
 
@@ -90,8 +132,10 @@ namespace Connectivity.Services.Item
     {
     }
 
-    public class FileAssociation
+    /// <summary>Where a linked item sits: the folder (or object) that holds the link.</summary>
+    public class ItemLinkInfo
     {
+        public IEntity Parent { get; set; }
     }
 
     public class PropertySort

@@ -15,6 +15,8 @@ namespace Connectivity.Services.Item
         public string BaseUofMSymbol { get; set; }
         /// <summary>How many base units one of this unit is.</summary>
         public double ConversionFactor { get; set; }
+        /// <summary>The factor the administration dialogs edit (the same as ConversionFactor).</summary>
+        public double Conversion { get { return ConversionFactor; } set { ConversionFactor = value; } }
         public bool IsBaseUnit { get { return BaseUnitOfMeasureId == Id; } }
 
         public UnitOfMeasure Clone() { return (UnitOfMeasure)MemberwiseClone(); }
@@ -25,11 +27,14 @@ namespace Connectivity.Services.Item
     /// A state of the item lifecycle (the item service calls the states lifecycle definitions):
     /// Work in Progress (0), In Review (1), Released (2), Obsolete (3).
     /// </summary>
-    public class LifeCycleDefinition : Connectivity.Services.LifeCyclesAndRevisions.ILifeCycleDef
+    public class LifeCycleDefinition : Connectivity.Services.LifeCyclesAndRevisions.ILifeCycleDef,
+        Connectivity.Services.LifeCyclesAndRevisions.ILifeCycleState
     {
         public long Id { get; set; }
         public string Name { get; set; }
         public string DefaultName { get; set; }
+        public long[] SuccessorStateIDs { get; set; }
+        public bool EffectivityApplies { get; set; }
         public string DisplayName { get { return Name; } }
         public override string ToString() { return Name; }
     }

@@ -11,3 +11,27 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
         string DefaultName { get; }
     }
 }
+
+namespace Connectivity.Services.LifeCyclesAndRevisions
+{
+    using System.Collections.Generic;
+
+    /// <summary>A state's own name and the name shown for it.</summary>
+    public class RealNameDisplayNamePair
+    {
+        public RealNameDisplayNamePair(string realName, string displayName)
+        {
+            RealName = realName;
+            DisplayName = displayName;
+        }
+
+        public string RealName { get; private set; }
+        public string DisplayName { get; set; }
+    }
+
+    /// <summary>The state names of a lifecycle scheme, for a display-names editor.</summary>
+    public interface ILifeCyclesSchemeNamesControlled
+    {
+        List<RealNameDisplayNamePair> States { get; }
+    }
+}

@@ -1,0 +1,80 @@
+// Stands in for small client helpers: Connectivity.Common.Utilities (dates, visualization files),
+// Connectivity.Common.Utils.Security (symmetric encryption of stored secrets) and
+// Connectivity.Explorer.ExplorerObjects.ExplorerObject (service objects to explorer objects).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Connectivity.Common
+{
+    public static class Utilities
+    {
+        /// <summary>A time in the local zone, written the way the current culture writes dates and times.</summary>
+        public static string ConvertTimeToLocalCultureString(DateTime time)
+        {
+            if (time == DateTime.MinValue)
+                return string.Empty;
+            return (time.Kind == DateTimeKind.Utc ? time.ToLocalTime() : time).ToString(CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>Whether the file name is that of a visualization file (DWF).</summary>
+        public static bool CheckForVisualizationFileExtension(string fileName)
+        {
+            string ext = Path.GetExtension(fileName ?? string.Empty).ToLowerInvariant();
+            return ext == ".dwf" || ext == ".dwfx";
+        }
+    }
+}
+
+namespace Connectivity.Common.Utils
+{
+    /// <summary>Encrypts and decrypts text with DES under the caller's key and IV (base64 text out and in).</summary>
+    public static class Security
+    {
+        public static string Encrypt(string text, byte[] key, byte[] iv)
+        {
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
+            using (ICryptoTransform encryptor = des.CreateEncryptor(key, iv))
+            {
+                byte[] plain = Encoding.UTF8.GetBytes(text ?? string.Empty);
+                return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
+            }
+        }
+
+        public static string Decrypt(string text, byte[] key, byte[] iv)
+        {
+            if (string.IsNullOrEmpty(text))
+                return string.Empty;
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
+            using (ICryptoTransform decryptor = des.CreateDecryptor(key, iv))
+            {
+                byte[] cipher = Convert.FromBase64String(text);
+                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(cipher, 0, cipher.Length));
+            }
+        }
+    }
+}
+
+namespace Connectivity.Explorer.ExplorerObjects
+{
+    using Connectivity.Explorer.Framework;
+
+    public static class ExplorerObject
+    {
+        /// <summary>Wraps each service object in the explorer object type T (made by its constructor that takes the object).</summary>
+        public static List<IExplorerObject> ToIExplorer<T>(IEnumerable serviceObjects, GridPageController.PageContext context)
+            where T : IExplorerObject
+        {
+            List<IExplorerObject> result = new List<IExplorerObject>();
+            if (serviceObjects == null)
+                return result;
+            foreach (object o in serviceObjects)
+                result.Add((IExplorerObject)Activator.CreateInstance(typeof(T), o));
+            return result;
+        }
+    }
+}
