@@ -76,3 +76,94 @@ namespace Connectivity.Web.Framework.Services
     {
     }
 }
+
+namespace Connectivity.Web.FileStores
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Services.Exceptions
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Services.Security
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Security
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Server.Common.WorkspaceManagement
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Server.Common.IO
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Server.Proxies.DataAccess
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Mfg.Proxies
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Services.Mfg
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Core.Objects.Appearance
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.FileSystem
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Services.Util
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}
+
+namespace Connectivity.Web.Services.v17.CompatibilityServices
+{
+    public static partial class NamespaceMarker
+    {
+    }
+}

@@ -57,6 +57,8 @@ namespace WebHost
                         foreach (OperationDescription operation in endpoint.Contract.Operations)
                             if (operation.Behaviors.Find<XmlSerializerOperationBehavior>() == null)
                                 operation.Behaviors.Add(new XmlSerializerOperationBehavior(operation));
+                    foreach (OperationDescription operation in endpoint.Contract.Operations)
+                        Connectivity.Server.Common.Extensions.SoapHeaders.Apply(operation);
                 }
                 host.Open();
                 hosts.Add(host);

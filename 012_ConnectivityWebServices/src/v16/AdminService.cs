@@ -185,45 +185,45 @@ namespace Connectivity.Web.Services.v16
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/AddGroup")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group AddGroup(String groupName, Objects.v16.AuthTyp atype, bool isActive, String emailDL, Int64[] roleIdArray, Int64[] vaultIdArray)
+        public Objects.v17.Group AddGroup(String groupName, Objects.v16.AuthTyp atype, bool isActive, String emailDL, Int64[] roleIdArray, Int64[] vaultIdArray)
 		{
-            return new Objects.v16.Group(adminService.AddGroup(groupName, atype, isActive, emailDL, roleIdArray, vaultIdArray));
+            return new Objects.v17.Group(adminService.AddGroup(groupName, atype, isActive, emailDL, roleIdArray, vaultIdArray));
 		}
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group GetGroupById(Int64 groupId)
+        public Objects.v17.Group GetGroupById(Int64 groupId)
 		{
-            return new Objects.v16.Group(adminService.GetGroup(groupId));
+            return new Objects.v17.Group(adminService.GetGroup(groupId));
 		}
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupByName")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group GetGroupByName(String groupName)
+        public Objects.v17.Group GetGroupByName(String groupName)
 		{
-            return new Objects.v16.Group(adminService.GetGroup(groupName));
+            return new Objects.v17.Group(adminService.GetGroup(groupName));
 		}
 
         [OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupInfoByGroupId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.GroupInfo GetGroupInfoByGroupId(Int64 groupId)
+        public Objects.v17.GroupInfo GetGroupInfoByGroupId(Int64 groupId)
         {
-            return new Objects.v16.GroupInfo(adminService.GetGroupInfo(groupId));
+            return new Objects.v17.GroupInfo(adminService.GetGroupInfo(groupId));
         }
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupInfosByGroupIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-		public Objects.v16.GroupInfo[] GetGroupInfosByGroupIds(Int64[] groupIdArray)
+		public Objects.v17.GroupInfo[] GetGroupInfosByGroupIds(Int64[] groupIdArray)
 		{
 			ArrayList tmpArrayLst = adminService.GetGroupInfos(groupIdArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v16.GroupInfo[] v16ObjectsGroupInfo = new Objects.v16.GroupInfo[tmpArrayLst.Count];
+                Objects.v17.GroupInfo[] v16ObjectsGroupInfo = new Objects.v17.GroupInfo[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
                     // The same null-for-empty rule applies. Each element must be a Core GroupInfo
                     // or the cast throws.
-                    v16ObjectsGroupInfo[i] = new Objects.v16.GroupInfo((Connectivity.Core.Objects.GroupInfo)tmpArrayLst[i]);
+                    v16ObjectsGroupInfo[i] = new Objects.v17.GroupInfo((Connectivity.Core.Objects.GroupInfo)tmpArrayLst[i]);
 				}
                 return v16ObjectsGroupInfo;
 			}
@@ -232,17 +232,17 @@ namespace Connectivity.Web.Services.v16
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetAllGroups")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group[] GetAllGroups()
+        public Objects.v17.Group[] GetAllGroups()
 		{
 			ArrayList tmpArrayLst = adminService.GetAllGroups();
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v16.Group[] v16ObjectsGroup = new Objects.v16.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
                     // Each element is cast to a Core Group; no result, or an empty one, is
                     // returned as null.
-                    v16ObjectsGroup[i] = new Objects.v16.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
                 return v16ObjectsGroup;
 			}
@@ -251,15 +251,15 @@ namespace Connectivity.Web.Services.v16
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group[] GetGroupsByIds(Int64[] groupIdArray)
+        public Objects.v17.Group[] GetGroupsByIds(Int64[] groupIdArray)
 		{
 			ArrayList tmpArrayLst = adminService.GetGroups(groupIdArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v16.Group[] v16ObjectsGroup = new Objects.v16.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
-                    v16ObjectsGroup[i] = new Objects.v16.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
                 return v16ObjectsGroup;
 			}
@@ -268,15 +268,15 @@ namespace Connectivity.Web.Services.v16
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetGroupsByNames")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-		public Objects.v16.Group[] GetGroupsByNames(String[] groupNameArray)
+		public Objects.v17.Group[] GetGroupsByNames(String[] groupNameArray)
 		{
 			ArrayList tmpArrayLst = adminService.GetGroups(groupNameArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v16.Group[] v16ObjectsGroup = new Objects.v16.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
-                    v16ObjectsGroup[i] = new Objects.v16.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
                 return v16ObjectsGroup;
 			}
@@ -285,27 +285,27 @@ namespace Connectivity.Web.Services.v16
 
 		[OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/UpdateGroupInfo")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.GroupInfo UpdateGroupInfo(Int64 groupId, String groupName, Objects.v16.AuthTyp atype, String emailDL, bool isActive, Int64[] roleIdArray, Int64[] vaultIdArray,
+        public Objects.v17.GroupInfo UpdateGroupInfo(Int64 groupId, String groupName, Objects.v16.AuthTyp atype, String emailDL, bool isActive, Int64[] roleIdArray, Int64[] vaultIdArray,
                                     Int64[] userIdArray, Int64[] groupIdArray)
 		{
             // Both orders differ here too: emailDL comes before atype in the Core call, and the
             // reverse in this contract. The result is the updated group info, not the group.
-            return new Objects.v16.GroupInfo(adminService.UpdateGroup(groupId, groupName, emailDL, atype, isActive, roleIdArray, vaultIdArray, userIdArray, groupIdArray));
+            return new Objects.v17.GroupInfo(adminService.UpdateGroup(groupId, groupName, emailDL, atype, isActive, roleIdArray, vaultIdArray, userIdArray, groupIdArray));
 		}
 
         [OperationContract(Action = "http://AutodeskDM/Services/AdminService/1/20/2011/GetMemberGroupsByGroupId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public Objects.v16.Group[] GetMemberGroupsByGroupId(Int64 groupId)
+        public Objects.v17.Group[] GetMemberGroupsByGroupId(Int64 groupId)
         {
             // These are the direct child groups reported by the Core call; an empty result is sent
             // to the client as null.
             ArrayList tmpArrayLst = adminService.GetGroupChildGroups(groupId);
             if (tmpArrayLst != null && tmpArrayLst.Count > 0)
             {
-                Objects.v16.Group[] v16ObjectsGroup = new Objects.v16.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
                 for (int i = 0; i < tmpArrayLst.Count; i++)
                 {
-                    v16ObjectsGroup[i] = new Objects.v16.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
                 }
                 return v16ObjectsGroup;
             }

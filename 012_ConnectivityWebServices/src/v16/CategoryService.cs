@@ -173,7 +173,7 @@ namespace Connectivity.Web.Services.v16
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public Int64[] GetCategoryIdsByEntityMasterIds(String entityClassId, Int64[] entityMasterIds)
         {
-            List<IdPair> srvPairList = m_categoryService.GetCategoryIdsFromEntityIds(entityClassId, entityMasterIds);
+            List<Connectivity.Core.Behaviors.Objects.IdPair> srvPairList = m_categoryService.GetCategoryIdsFromEntityIds(entityClassId, entityMasterIds);
             if (srvPairList == null) { return new Int64[0]; }
 
             List<Int64> catIds = new List<long>();

@@ -585,7 +585,7 @@ namespace Connectivity.Web.Services.v16
 				// parallel arrays.
 				for (int i = 0; i < mapDirs.Length; i++)
 				{
-					coreMapDirs[i] = mapDirs[i];
+					coreMapDirs[i] = (Core.Objects.MappingDirectionEnum)mapDirs[i];
 				}
 			}
 

@@ -9,6 +9,7 @@ using Connectivity.Core.Services;
 using Connectivity.Server.Common.Extensions;
 using Connectivity.Web.Services.Objects.v16;
 using Workgroup = Connectivity.Web.Services.Objects.v16.Workgroup;
+using ReplicationAdminOwnershipState = Connectivity.Web.Services.Objects.v17.ReplicationAdminOwnershipState;
 
 namespace Connectivity.Web.Services.v16
 {
@@ -254,7 +255,7 @@ namespace Connectivity.Web.Services.v16
 				case DatabaseType.KnowledgeMaster:
 					// For the master database the subscribers are workgroups in the Subscriber
 					// state, not a list of replicating workgroups.
-					foreach (var wg in s_MasterService.GetAllWorkgroups(ReplicationState.Subscriber))
+					foreach (var wg in s_MasterService.GetAllWorkgroups(Connectivity.Core.Objects.ReplicationState.Subscriber))
 						yield return wg;
 					break;
 
@@ -277,11 +278,11 @@ namespace Connectivity.Web.Services.v16
 			if (!subscribersOnly)
 			{
 				// Get the master workgroup of the installation
-				var masterWgrps = s_MasterService.GetAllWorkgroups(ReplicationState.Master);
+				var masterWgrps = s_MasterService.GetAllWorkgroups(Connectivity.Core.Objects.ReplicationState.Master);
 
 				// If the master workgroup is not set, fall back to the unspecified workgroups
 				if (masterWgrps.Count == 0)
-					masterWgrps = s_MasterService.GetAllWorkgroups(ReplicationState.Unspecified);
+					masterWgrps = s_MasterService.GetAllWorkgroups(Connectivity.Core.Objects.ReplicationState.Unspecified);
 
 				foreach (var wg in masterWgrps)
 					yield return wg;

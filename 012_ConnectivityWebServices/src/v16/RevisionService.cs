@@ -7,6 +7,7 @@ using Connectivity.Server.Common.Extensions;
 using Connectivity.Web.Services.Objects.v16;
 using CoreBehaviors = Connectivity.Core.Behaviors.Objects;
 using CoreServices = Connectivity.Core.Services;
+using RevisionDefinition = Connectivity.Web.Services.Objects.v17.RevisionDefinition;
 
 namespace Connectivity.Web.Services.v16
 {

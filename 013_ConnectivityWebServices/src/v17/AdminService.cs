@@ -45,11 +45,11 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = UriUID + "GetServerConfiguration")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.ServerConfiguration GetServerConfiguration()
+        public Connectivity.Web.Services.Objects.v16.ServerConfiguration GetServerConfiguration()
         {
             // The core configuration is wrapped in the v17 contract type so the wire shape stays
             // fixed for this service version.
-            return new Connectivity.Web.Services.Objects.v17.ServerConfiguration(adminService.GetServerConfiguration());
+            return new Connectivity.Web.Services.Objects.v16.ServerConfiguration(adminService.GetServerConfiguration());
         }
 
         [OperationContract(Action = UriUID + "GetAllUsers")]
@@ -76,16 +76,16 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = UriUID + "GetPermissionsByRoleId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.Permis[] GetPermissionsByRoleId(long roleId)
+        public Connectivity.Web.Services.Objects.v16.Permis[] GetPermissionsByRoleId(long roleId)
         {
-            return Connectivity.Web.Services.Objects.v17.Permis.ToArray(adminService.GetPermissionsByRoleId(roleId));
+            return Connectivity.Web.Services.Objects.v16.Permis.ToArray(adminService.GetPermissionsByRoleId(roleId));
         }
 
         [OperationContract(Action = UriUID + "GetPermissionsByUserId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v17.Permis[] GetPermissionsByUserId(long userId)
+        public Connectivity.Web.Services.Objects.v16.Permis[] GetPermissionsByUserId(long userId)
         {
-            return Connectivity.Web.Services.Objects.v17.Permis.ToArray(adminService.GetPermissionsByUserId(userId));
+            return Connectivity.Web.Services.Objects.v16.Permis.ToArray(adminService.GetPermissionsByUserId(userId));
         }
 
         [OperationContract(Action = UriUID + "AddUserRole")]

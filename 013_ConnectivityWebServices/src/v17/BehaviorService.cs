@@ -7,6 +7,7 @@ using Connectivity.Server.Common.Extensions;
 namespace Connectivity.Web.Services.v17
 {
     using Connectivity.Web.Services.Objects.v17;
+    using SupportedBehaviorClass = Connectivity.Web.Services.Objects.v16.SupportedBehaviorClass;
 
     [ServiceContract(Name = "BehaviorService", Namespace = BehaviorService.UriUID)]
     [System.ServiceModel.XmlSerializerFormat]

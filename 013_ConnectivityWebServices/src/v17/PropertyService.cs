@@ -138,7 +138,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>Array of association prooperty definitions</returns>
         [OperationContract(Action = UriUID + "GetAssociationPropertyDefinitionsByType")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public Objects.AssociationPropertyDefinition[] GetAssociationPropertyDefinitionsByType(Objects.AssociationPropClass aspc)
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAssociationPropertyDefinitionsByType(Objects.AssociationPropClass aspc)
         {
             // Same fall-through as AddAssociationPropertyDefinition: every value other than
             // ItemBOMLink becomes RelCompOccurrence, so a new AssociationPropClass value would
@@ -149,7 +149,7 @@ namespace Connectivity.Web.Services.v17
                 tmpAssProcCls = AssociationPropClassEnum.RelItemBOMLink;
             }
             List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(tmpAssProcCls);
-            Objects.AssociationPropertyDefinition[] objList = Objects.AssociationPropertyDefinition.ToArray(tmpAPDList);
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] objList = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
             return objList;
         }
 
@@ -158,13 +158,13 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAllAssociationPropertyDefinitions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public Objects.AssociationPropertyDefinition[] GetAllAssociationPropertyDefinitions()
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAllAssociationPropertyDefinitions()
         {
             // Passing null as the class, rather than one enum value, is the only thing that
             // separates this operation from GetAssociationPropertyDefinitionsByType. Keep the
             // argument null here.
             List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(null);
-            Objects.AssociationPropertyDefinition[] objList = Objects.AssociationPropertyDefinition.ToArray(tmpAPDList);
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] objList = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
             return objList;
         }
 
@@ -222,12 +222,12 @@ namespace Connectivity.Web.Services.v17
         /// <returns>List of Properties</returns>
         [OperationContract(Action = UriUID + "GetSystemNamesByTriplicates")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public Objects.PropertyDefMigrationMapPair[] GetSystemNamesByTriplicates(string[] triplicates)
+        public Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] GetSystemNamesByTriplicates(string[] triplicates)
         {
             // Old triplicates are mapped to new system names. The client-facing name,
             // GetSystemNamesByTriplicates, differs from the core method it calls.
             List<Core.Objects.PropertyDefMigrationMapPair> propDefList = m_propertyService.FindNewPropDefSystemNamesByOldTriplicates(triplicates);
-            return Objects.PropertyDefMigrationMapPair.ToArray(propDefList);
+            return Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArray(propDefList);
         }
 
         /// <summary>
@@ -235,12 +235,12 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAllTripleSysNamePairs")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public Objects.PropertyDefMigrationMapPair[] GetAllTripleSysNamePairs()
+        public Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] GetAllTripleSysNamePairs()
         {
             List<Core.Objects.PropertyDefMigrationMapPair> propDefList = m_propertyService.FindAllNewPropDefSystemNamesByOldTriplicates();
             // This also uses the AllowNull conversion, while GetSystemNamesByTriplicates uses
             // ToArray. Keep the two distinct when editing either one.
-            return Objects.PropertyDefMigrationMapPair.ToArrayAllowNull(propDefList);
+            return Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArrayAllowNull(propDefList);
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace Connectivity.Web.Services.v17
         /// <param name="listValues">List values for the list property definitions</param>
         [OperationContract(Action = UriUID + "UpdateAssociationPropertyDefinitionInfo")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public Objects.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinitionInfo(Objects.AssociationPropertyDefinition AssocPropDef, object[] listValues)
+        public Objects.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinitionInfo(Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition AssocPropDef, object[] listValues)
         {
             // Same approach as UpdatePropertyDefinitionInfo, but only the definition and the list
             // values are set. The association info carries no content source mappings or
@@ -496,7 +496,7 @@ namespace Connectivity.Web.Services.v17
                     // This relies on an implicit conversion from Objects.MappingDir to
                     // MappingDirectionEnum. If that conversion were removed, this assignment would
                     // no longer compile.
-                    mappingDirs[i] = mapDirs[i];
+                    mappingDirs[i] = (Core.Objects.MappingDirectionEnum)mapDirs[i];
                 }
             }
             m_propertyService.UpdateContentSourcePropertyDefinitionMappingPriorities(entityClassIds, propDefIds, ctntSrcIds, ctntSrcPropDefMonikers, mappingDirs, priorities);

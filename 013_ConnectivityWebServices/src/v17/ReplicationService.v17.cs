@@ -40,8 +40,8 @@ namespace Connectivity.Web.Services.v17
 		/// run from many threads at once.
 		/// </summary>
 		protected static KnowledgeMasterService s_MasterService = new KnowledgeMasterService();
-		protected static KnowledgeVaultService s_VaultService = new KnowledgeVaultService();
-		protected static KnowledgeLibraryService s_libraryService = new KnowledgeLibraryService();
+		protected static Connectivity.Core.Services.KnowledgeVaultService s_VaultService = new Connectivity.Core.Services.KnowledgeVaultService();
+		protected static Connectivity.Core.Services.KnowledgeLibraryService s_libraryService = new Connectivity.Core.Services.KnowledgeLibraryService();
 
 		#region Replication API
 
@@ -151,7 +151,7 @@ namespace Connectivity.Web.Services.v17
 				case ReplicationService.DatabaseType.KnowledgeMaster:
 					// For the master database only subscribers are listed; vault and library
 					// report their own replicating workgroups.
-					workgroups = s_MasterService.GetAllWorkgroups( ReplicationState.Subscriber );
+					workgroups = s_MasterService.GetAllWorkgroups( Connectivity.Core.Objects.ReplicationState.Subscriber );
 					break;
 				case ReplicationService.DatabaseType.Vault:
 					workgroups = s_VaultService.GetReplicatingWorkgroups();
@@ -172,12 +172,12 @@ namespace Connectivity.Web.Services.v17
 			if ( subscribersOnly )
 				yield break;
 
-			workgroups = s_MasterService.GetAllWorkgroups( ReplicationState.Publisher );
+			workgroups = s_MasterService.GetAllWorkgroups( Connectivity.Core.Objects.ReplicationState.Publisher );
 
 			// If no publisher exists yet, pending publishers are listed in its place. With one
 			// publisher the full list is the subscribers plus one.
 			if ( workgroups.Count == 0 )
-				workgroups = s_MasterService.GetAllWorkgroups( ReplicationState.PendingPublisher );
+				workgroups = s_MasterService.GetAllWorkgroups( Connectivity.Core.Objects.ReplicationState.PendingPublisher );
 
 			foreach ( Core.Objects.Workgroup wg in workgroups )
 			{

@@ -44,7 +44,7 @@ namespace Connectivity.Web.Services.v18
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.Category AddCategory(string entityClassId, string systemName, string displayName, int color, 
+        public Objects.v17.Category AddCategory(string entityClassId, string systemName, string displayName, int color, 
                                                      string description, SO.BehaviorAssignmentType assignmentType)
         {
             BAO.Category retVal = null;
@@ -52,8 +52,8 @@ namespace Connectivity.Web.Services.v18
             retVal = m_categoryService.AddCategory(entityClassId, systemName, displayName, color, description, assignmentType);
 
             // The wrapper is built even when the core call returns null; how that is handled
-            // depends on the SO.Category constructor.
-            SO.Category aCategory = new SO.Category(retVal);
+            // depends on the Objects.v17.Category constructor.
+            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
 
             return aCategory;            
         }
@@ -85,12 +85,12 @@ namespace Connectivity.Web.Services.v18
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public void UpdateCategoriesPropertyDefinitionAssignmentTypes(long propDefId, long[] categoryIds, SO.BehaviorAssignmentType[] behaviorAssignTypes, SO.PropertyConstraint[] catOverrideConstraints)
+        public void UpdateCategoriesPropertyDefinitionAssignmentTypes(long propDefId, long[] categoryIds, SO.BehaviorAssignmentType[] behaviorAssignTypes, Objects.v17.PropertyConstraint[] catOverrideConstraints)
         {
             // Both client arrays are converted before the call, so a conversion failure stops the
             // update before anything changes.
             BAO.BehaviorAssignmentType[] assignTypes = SO.BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes);
-            List<DAO.PropertyConstraint> overridePropConstraints = SO.PropertyConstraint.ToSrvObjList(catOverrideConstraints);
+            List<DAO.PropertyConstraint> overridePropConstraints = Objects.v17.PropertyConstraint.ToSrvObjList(catOverrideConstraints);
 
             m_categoryService.UpdateCategoriesPropertyDefinitionAssignmentTypes(propDefId, categoryIds, overridePropConstraints, assignTypes);
         }
@@ -102,7 +102,7 @@ namespace Connectivity.Web.Services.v18
         /// <param name="ruleSetCfg"></param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.CategoryRuleSetCfg UpdateCategoryRuleSetConfiguration(string entityClassId, SO.CategoryRuleSetCfg ruleSetCfg)
+        public Objects.v17.CategoryRuleSetCfg UpdateCategoryRuleSetConfiguration(string entityClassId, Objects.v17.CategoryRuleSetCfg ruleSetCfg)
         {
             BAO.CategoryRuleSetCfg retVal = null;
 
@@ -110,53 +110,53 @@ namespace Connectivity.Web.Services.v18
             // before the core service is reached.
             retVal = m_categoryService.UpdateCategoryRuleSetConfiguration(entityClassId, ruleSetCfg.ToSrvObject());
 
-            SO.CategoryRuleSetCfg aSetCfg = new SO.CategoryRuleSetCfg(retVal);
+            Objects.v17.CategoryRuleSetCfg aSetCfg = new Objects.v17.CategoryRuleSetCfg(retVal);
 
             return aSetCfg;
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.Category GetCategoryById(Int64 categoryId)
+        public Objects.v17.Category GetCategoryById(Int64 categoryId)
         {
             BAO.Category retVal = m_categoryService.GetCategoryById(categoryId);
 
-            SO.Category aCategory = new SO.Category(retVal);
+            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
 
             return aCategory;            
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.Category[] GetCategoriesByEntityClassId(string entityClassId, bool getAssignableOnly)
+        public Objects.v17.Category[] GetCategoriesByEntityClassId(string entityClassId, bool getAssignableOnly)
         {
             // getAssignableOnly is passed straight to the core query, which decides how the
             // category list is filtered.
             List<BAO.Category> svcobjs = m_categoryService.GetCategories(entityClassId, getAssignableOnly);
 
-            SO.Category[] soobj = SO.Category.ToArray(svcobjs);
+            Objects.v17.Category[] soobj = Objects.v17.Category.ToArray(svcobjs);
 
             return soobj;            
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.CategoryCfg GetCategoryConfigurationById(Int64 categoryId, string[] behClassNames)
+        public Objects.v17.CategoryCfg GetCategoryConfigurationById(Int64 categoryId, string[] behClassNames)
         {
             BAO.CategoryCfg retVal = m_categoryService.GetCategoryConfigurationById(categoryId, behClassNames);
 
-            SO.CategoryCfg aCategoryCfg = new SO.CategoryCfg(retVal);
+            Objects.v17.CategoryCfg aCategoryCfg = new Objects.v17.CategoryCfg(retVal);
 
             return aCategoryCfg;
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.CategoryCfg[] GetCategoryConfigurationsByBehaviorNames(string entityClassId, bool getAssignableOnly, string[] behClassNames)
+        public Objects.v17.CategoryCfg[] GetCategoryConfigurationsByBehaviorNames(string entityClassId, bool getAssignableOnly, string[] behClassNames)
         {
             List<BAO.CategoryCfg> retVal = m_categoryService.GetCategoryConfigurationsByBehaviorNames(entityClassId, getAssignableOnly, behClassNames);
 
-            SO.CategoryCfg[] cat = SO.CategoryCfg.ToArray(retVal);
+            Objects.v17.CategoryCfg[] cat = Objects.v17.CategoryCfg.ToArray(retVal);
 
             return cat;
         }
@@ -205,31 +205,31 @@ namespace Connectivity.Web.Services.v18
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.CategoryRuleSetCfg GetCategoryRuleSetConfiguration(string entityClassId)
+        public Objects.v17.CategoryRuleSetCfg GetCategoryRuleSetConfiguration(string entityClassId)
         {
             BAO.CategoryRuleSetCfg retVal = null;
 
             retVal =  m_categoryService.GetCategoryRuleSetConfiguration(entityClassId);
 
-            SO.CategoryRuleSetCfg aSetCfg = new SO.CategoryRuleSetCfg(retVal);
+            Objects.v17.CategoryRuleSetCfg aSetCfg = new Objects.v17.CategoryRuleSetCfg(retVal);
 
             return aSetCfg;
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.BehaviorDeleteRestriction[] GetCategoryDeleteRestrictionsById(Int64 categoryId)
+        public Objects.v17.BehaviorDeleteRestriction[] GetCategoryDeleteRestrictionsById(Int64 categoryId)
         {
             List<BAO.BehaviorDeleteRestriction> daobjs = m_categoryService.GetCategoryDeleteRestrictionsById(categoryId);
 
-            SO.BehaviorDeleteRestriction[] soobj = SO.BehaviorDeleteRestriction.ToArray(daobjs);
+            Objects.v17.BehaviorDeleteRestriction[] soobj = Objects.v17.BehaviorDeleteRestriction.ToArray(daobjs);
 
             return soobj;
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.CategoryCfg CopyCategoryConfiguration(long categoryId, string displayName, int color,
+        public Objects.v17.CategoryCfg CopyCategoryConfiguration(long categoryId, string displayName, int color,
                                                          string description, SO.BehaviorAssignmentType assignmentType)
         {
             BAO.CategoryCfg retVal = null;
@@ -238,21 +238,21 @@ namespace Connectivity.Web.Services.v18
             // client; its other configuration comes from categoryId.
             retVal = m_categoryService.CopyCategoryConfiguration(categoryId, displayName, color, description, assignmentType);
 
-            SO.CategoryCfg categoryCfg = new SO.CategoryCfg(retVal);
+            Objects.v17.CategoryCfg categoryCfg = new Objects.v17.CategoryCfg(retVal);
 
             return categoryCfg;            
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public SO.Category UpdateCategory(long catDefId, string displayName, int color,
+        public Objects.v17.Category UpdateCategory(long catDefId, string displayName, int color,
                                                          string description, SO.BehaviorAssignmentType assignmentType)
         {
             BAO.Category retVal = null;
 
             retVal = m_categoryService.UpdateCategory(catDefId, displayName, color, description, assignmentType);
 
-            SO.Category aCategory = new SO.Category(retVal);
+            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
 
             return aCategory;
         }

@@ -50,13 +50,13 @@ namespace Connectivity.Web.Services.v18
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo AddPropertyDefinition(string systemName, string displayName, Connectivity.Web.Services.Objects.v18.DataType dataType,
                                                                                      bool isBasicSearchEnabled, bool isActive, object defaultValue, string[] mappedEntityClassIds,
-                                                                                     Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs,
-                                                                                     Connectivity.Web.Services.Objects.v18.PropertyConstraint[] baseConstraints, Object[] listValues)
+                                                                                     Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs,
+                                                                                     Connectivity.Web.Services.Objects.v17.PropertyConstraint[] baseConstraints, Object[] listValues)
         {
             // Both conversions run before the core call, so a conversion failure stops the request
             // before anything is added.
-            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
-            List<Connectivity.Core.Objects.PropertyConstraint> constraints = Connectivity.Web.Services.Objects.v18.PropertyConstraint.ToSrvObjList(baseConstraints);
+            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
+            List<Connectivity.Core.Objects.PropertyConstraint> constraints = Connectivity.Web.Services.Objects.v17.PropertyConstraint.ToSrvObjList(baseConstraints);
             // The core service takes a list, never null, so an absent array from the client
             // becomes an empty list.
             List<Object> lv = new List<Object>();
@@ -74,7 +74,7 @@ namespace Connectivity.Web.Services.v18
         #region AddAssociationPropertyDefinition
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo AddAssociationPropertyDefinition(string systemName, string displayName, Connectivity.Web.Services.Objects.v18.DataType dataType, bool isActive,
+        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo AddAssociationPropertyDefinition(string systemName, string displayName, Connectivity.Web.Services.Objects.v18.DataType dataType, bool isActive,
                                                                                                                     object defaultValue, Object[] listValues, Connectivity.Web.Services.Objects.v18.RelClass relClass)
         {
 
@@ -92,7 +92,7 @@ namespace Connectivity.Web.Services.v18
                                                                                                                                isActive, defaultValue, lv, relClassString);
             // This has no null guard, unlike AddPropertyDefinition, so a null result from the core
             // service surfaces as a serialization exception.
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo webPropertyDefinition = new Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo(resultPropertyDefinition);
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo webPropertyDefinition = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultPropertyDefinition);
             return webPropertyDefinition;
         }
         #endregion
@@ -111,7 +111,7 @@ namespace Connectivity.Web.Services.v18
         #region GetAssociationPropertyDefinitionsByType
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition[] GetAssociationPropertyDefinitionsByType(Connectivity.Web.Services.Objects.v18.AssociationPropClass aspc)
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAssociationPropertyDefinitionsByType(Connectivity.Web.Services.Objects.v18.AssociationPropClass aspc)
         {
             // Any association class other than the item BOM link reaches the core service as
             // Unknown.
@@ -119,7 +119,7 @@ namespace Connectivity.Web.Services.v18
             if (aspc == Connectivity.Web.Services.Objects.v18.AssociationPropClass.ItemBOMLink)
                 aspcC = Connectivity.Core.Objects.AssociationPropClassEnum.ItemBOMLinkAssocProp;
             List<Connectivity.Core.Objects.AssociationPropertyDefinition> srvAssocPropDef = m_propertyService.GetAllAssociationPropertyDefinitions(aspcC);
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
             return webAssocPropDef;
         }
         #endregion
@@ -127,13 +127,13 @@ namespace Connectivity.Web.Services.v18
         #region GetAllAssociationPropertyDefinitions
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition[] GetAllAssociationPropertyDefinitions()
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAllAssociationPropertyDefinitions()
         {
             // Passing null for the class asks the core service for definitions of every class,
             // unlike GetAssociationPropertyDefinitionsByType, which always passes a concrete
             // value, Unknown included.
             List<Connectivity.Core.Objects.AssociationPropertyDefinition> srvAssocPropDef = m_propertyService.GetAllAssociationPropertyDefinitions(null);
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
             return webAssocPropDef;
         }
         #endregion
@@ -141,12 +141,12 @@ namespace Connectivity.Web.Services.v18
         #region GetPropertyDefinitionsUsageCounts
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.LongArray GetPropertyDefinitionsUsageCounts(long[] propertyDefinitionId)
+        public Connectivity.Web.Services.Objects.v17.LongArray GetPropertyDefinitionsUsageCounts(long[] propertyDefinitionId)
         {
             // The core result is enumerated into an array, so a null from the core service throws
             // here instead of returning an empty result.
             long[] result = m_propertyService.GetPropertyDefinitionsUsageCounts(propertyDefinitionId).ToArray();
-            Connectivity.Web.Services.Objects.v18.LongArray webResult = new Connectivity.Web.Services.Objects.v18.LongArray(result);
+            Connectivity.Web.Services.Objects.v17.LongArray webResult = new Connectivity.Web.Services.Objects.v17.LongArray(result);
             return webResult;
         }
         #endregion
@@ -154,12 +154,12 @@ namespace Connectivity.Web.Services.v18
         #region GetAssociationPropertyDefinitionsUsageCounts
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.LongArray GetAssociationPropertyDefinitionsUsageCounts(long[] propertyDefinitionIds)
+        public Connectivity.Web.Services.Objects.v17.LongArray GetAssociationPropertyDefinitionsUsageCounts(long[] propertyDefinitionIds)
         {
             // The core result is enumerated into an array, so a null from the core service throws
             // here instead of returning an empty result.
             long[] result = m_propertyService.GetAssociationPropertyDefinitionsUsageCounts(propertyDefinitionIds).ToArray();
-            Connectivity.Web.Services.Objects.v18.LongArray webResult = new Connectivity.Web.Services.Objects.v18.LongArray(result);
+            Connectivity.Web.Services.Objects.v17.LongArray webResult = new Connectivity.Web.Services.Objects.v17.LongArray(result);
             return webResult;
         }
 
@@ -181,23 +181,23 @@ namespace Connectivity.Web.Services.v18
         #region GetSystemNamesByTriplicates
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair[] GetSystemNamesByTriplicates(string[] triplicates)
+        public Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] GetSystemNamesByTriplicates(string[] triplicates)
         {
             // Each triplicate string is an old identifier, and the pairs link it to the new system
             // name.
             List<Connectivity.Core.Objects.PropertyDefMigrationMapPair> srvTriples = m_propertyService.FindNewPropDefSystemNamesByOldTriplicates(triplicates);
-            Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair.ToArray(srvTriples);
+            Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArray(srvTriples);
             return webTriples;
         }
 
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair[] GetAllTripleSysNamePairs()
+        public Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] GetAllTripleSysNamePairs()
         {
             List<Connectivity.Core.Objects.PropertyDefMigrationMapPair> srvTriples = m_propertyService.FindAllNewPropDefSystemNamesByOldTriplicates();
             // This uses the allow-null conversion, while GetSystemNamesByTriplicates uses plain
             // ToArray for the same pair type.
-            Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v18.PropertyDefMigrationMapPair.ToArrayAllowNull(srvTriples);
+            Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArrayAllowNull(srvTriples);
             return webTriples;
         }
         #endregion
@@ -205,10 +205,10 @@ namespace Connectivity.Web.Services.v18
         #region GetAllAssociationPropertyDefinitionInfos
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo[] GetAllAssociationPropertyDefinitionInfos()
+        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] GetAllAssociationPropertyDefinitionInfos()
         {
             List <Connectivity.Core.Objects.AssociationPropertyDefinitionInfo> propDefsInfo = m_propertyService.GetAllAssociationPropertyDefinitionInfos();
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
             return webPropDefsInfo;
         }
         #endregion
@@ -239,10 +239,10 @@ namespace Connectivity.Web.Services.v18
         #region GetAssociationPropertyDefinitionInfosByIds
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo[] GetAssociationPropertyDefinitionInfosByIds(long[] propertyDefIds)
+        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] GetAssociationPropertyDefinitionInfosByIds(long[] propertyDefIds)
         {
             List<Connectivity.Core.Objects.AssociationPropertyDefinitionInfo> propDefsInfo = m_propertyService.GetAssociationPropertyDefinitionInfosByIds(propertyDefIds);
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
             return webPropDefsInfo;
         }
         #endregion
@@ -274,10 +274,10 @@ namespace Connectivity.Web.Services.v18
         #region UpdateAssociationPropertyDefinition
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinition(long propertyDefId, string displayName, bool isActive, object defaultValue)
+        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinition(long propertyDefId, string displayName, bool isActive, object defaultValue)
         {
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultAddedPropDefInfo = m_propertyService.UpdateAssociationPropertyDefinition(propertyDefId, displayName, isActive, defaultValue);
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo resultAddedWebPropDefInfo = new Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo(resultAddedPropDefInfo);
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo resultAddedWebPropDefInfo = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAddedPropDefInfo);
             return resultAddedWebPropDefInfo;
         }
         #endregion
@@ -285,7 +285,7 @@ namespace Connectivity.Web.Services.v18
         #region UpdatePropertyDefinitionInfo
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdatePropertyDefinitionInfo(Connectivity.Web.Services.Objects.v18.PropertyDefinition propDef, Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] eClsCtntSrcPropDefs, Connectivity.Web.Services.Objects.v18.PropertyConstraint[] constraints, Object[] listValues)
+        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdatePropertyDefinitionInfo(Connectivity.Web.Services.Objects.v18.PropertyDefinition propDef, Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] eClsCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints, Object[] listValues)
         {
 
             // The loose arguments are packed into a web info object so that the same ToSrvObject
@@ -310,20 +310,20 @@ namespace Connectivity.Web.Services.v18
         #region UpdateAssociationPropertyDefinitionInfo
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinitionInfo(Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition AssocPropDef, Object[] listValues)
+        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinitionInfo(Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition AssocPropDef, Object[] listValues)
         {
 
             // Only the definition and its list values are packed, because the association info has
             // no mappings or constraints.
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo webAssocPropertyDefInfo = new Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo()
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo webAssocPropertyDefInfo = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo()
             {
                 m_propDef = AssocPropDef,
                 m_listValues = listValues
             };
-            Connectivity.Core.Objects.AssociationPropertyDefinitionInfo srvAssocPropertyDefInfo = Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo.ToSrvObject(webAssocPropertyDefInfo);
+            Connectivity.Core.Objects.AssociationPropertyDefinitionInfo srvAssocPropertyDefInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToSrvObject(webAssocPropertyDefInfo);
 
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultAssocPropDefInfo = m_propertyService.UpdateAssociationPropertyDefinitionInfo(srvAssocPropertyDefInfo);
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo resultWebAssocPropDefInfo = new Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinitionInfo(resultAssocPropDefInfo);
+            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo resultWebAssocPropDefInfo = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAssocPropDefInfo);
             return resultWebAssocPropDefInfo;
         }
         #endregion
@@ -331,12 +331,12 @@ namespace Connectivity.Web.Services.v18
         #region UpdateSystemPropertyDefinition
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdateSystemPropertyDefinition(long propertyDefId, string displayName, bool isBasicSearchEnabled, Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs, Connectivity.Web.Services.Objects.v18.PropertyConstraint[] constraints)
+        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdateSystemPropertyDefinition(long propertyDefId, string displayName, bool isBasicSearchEnabled, Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints)
         {
             // Both lists are converted before the core update, so a conversion failure leaves the
             // definition unchanged.
-            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
-            List<Connectivity.Core.Objects.PropertyConstraint> srvPropConstrNames2Vals = Connectivity.Web.Services.Objects.v18.PropertyConstraint.ToSrvObjList(constraints);
+            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
+            List<Connectivity.Core.Objects.PropertyConstraint> srvPropConstrNames2Vals = Connectivity.Web.Services.Objects.v17.PropertyConstraint.ToSrvObjList(constraints);
             Connectivity.Core.Objects.PropertyDefinitionInfo resultPropDefInfo = m_propertyService.UpdateSystemPropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, eClsCtntSrcPropDefs, srvPropConstrNames2Vals);
             Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo webPropDefInfo = new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
             return webPropDefInfo;
@@ -389,7 +389,7 @@ namespace Connectivity.Web.Services.v18
                 {
                     // Each web MappingDir is converted to the core MappingDirectionEnum per
                     // element, so the two enums must keep compatible members.
-                    mappingDirections[i] = ((Connectivity.Web.Services.Objects.v18.MappingDir)mapDirs[i]);
+                    mappingDirections[i] = ((Core.Objects.MappingDirectionEnum)(Connectivity.Web.Services.Objects.v18.MappingDir)mapDirs[i]);
                 }
             }
             // The six arrays are parallel, and the entry at index i of each describes one mapping,
@@ -431,10 +431,10 @@ namespace Connectivity.Web.Services.v18
         #region GetProperties
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PropertyInstance[] GetProperties(string entityClassId, long[] entityIds, long[] propertyDefIds)
+        public Connectivity.Web.Services.Objects.v17.PropertyInstance[] GetProperties(string entityClassId, long[] entityIds, long[] propertyDefIds)
         {
             List<Connectivity.Core.Objects.PropertyInstance> srvPropInsts = m_propertyService.GetProperties(entityClassId, entityIds, propertyDefIds);
-            Connectivity.Web.Services.Objects.v18.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v18.PropertyInstance.ToArray(srvPropInsts);
+            Connectivity.Web.Services.Objects.v17.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
             return webPropInstArray;
         }
         #endregion
@@ -442,10 +442,10 @@ namespace Connectivity.Web.Services.v18
         #region GetPropertiesByEntityIds
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyInstance[] GetPropertiesByEntityIds(string entityClassId, long[] entityIds)
+        public Connectivity.Web.Services.Objects.v17.PropertyInstance[] GetPropertiesByEntityIds(string entityClassId, long[] entityIds)
         {
             List<Connectivity.Core.Objects.PropertyInstance> srvPropInsts = m_propertyService.GetProperties(entityClassId, entityIds);
-            Connectivity.Web.Services.Objects.v18.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v18.PropertyInstance.ToArray(srvPropInsts);
+            Connectivity.Web.Services.Objects.v17.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
             return webPropInstArray;
         }
         #endregion

@@ -57,7 +57,7 @@ namespace Connectivity.Web.Services.v18
         [OperationContract,
         SoapHeader("KnowledgeLibraryHeader", typeof(KnowledgeLibraryHeader), Direction = SoapHeaderDirection.InOut),
         SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public Web.Services.Objects.v18.ReplicationAdminOwnershipState GetDatabaseOwnership(DatabaseType dbType)
+        public Web.Services.Objects.v17.ReplicationAdminOwnershipState GetDatabaseOwnership(DatabaseType dbType)
         {
             // Each DatabaseType value maps to exactly one core service. A value outside the enum
             // (possible from a raw wire integer) falls through to the default case and is rejected
@@ -78,7 +78,7 @@ namespace Connectivity.Web.Services.v18
                 default:
                     throw new EncodableException(CoreErrCodes.CLIENT_INVALID_OPCODE);
             }
-            return new Web.Services.Objects.v18.ReplicationAdminOwnershipState(state);
+            return new Web.Services.Objects.v17.ReplicationAdminOwnershipState(state);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Connectivity.Web.Services.v18
         [
         OperationContract,
         SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public Web.Services.Objects.v18.ReplicationEntityOwnershipTransferStatus[] TransferEntityGroupOwnership(long transferToWorkgroupID, Web.Services.Objects.v18.LongArray[] entityIDGroups, int leaseDurationInMinutes)
+        public Web.Services.Objects.v17.ReplicationEntityOwnershipTransferStatus[] TransferEntityGroupOwnership(long transferToWorkgroupID, Web.Services.Objects.v17.LongArray[] entityIDGroups, int leaseDurationInMinutes)
         {
             // Flattens the wire wrappers into a jagged array and keeps the group order, so
             // entityIDGroups2[i] matches entityIDGroups[i]. A null array argument throws
@@ -125,7 +125,7 @@ namespace Connectivity.Web.Services.v18
             long[][] entityIDGroups2 = new long[entityIDGroups.Length][];
             for (int i = 0; i < entityIDGroups.Length; i++)
             {
-                Web.Services.Objects.v18.LongArray ids = entityIDGroups[i];
+                Web.Services.Objects.v17.LongArray ids = entityIDGroups[i];
                 // A null group throws CoreException, while the dbType switches in this class throw
                 // EncodableException for the same error code. A group whose Items is null is
                 // passed through unchanged.
@@ -137,7 +137,7 @@ namespace Connectivity.Web.Services.v18
             }
             // Entity ownership is always transferred through the Vault service. No dbType is
             // accepted here, so master and library entities cannot be addressed by this operation.
-            return Web.Services.Objects.v18.ReplicationEntityOwnershipTransferStatus.ToArray(
+            return Web.Services.Objects.v17.ReplicationEntityOwnershipTransferStatus.ToArray(
                 s_VaultService.TransferEntityGroupOwnership(transferToWorkgroupID,
                  entityIDGroups2,
                  leaseDurationInMinutes));
@@ -237,9 +237,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns> Returns ownership by ids. </returns>
         [OperationContract,
         SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public Web.Services.Objects.v18.ReplicationEntityOwnershipState[] GetOwnershipByEntityId(long[] entityIDs)
+        public Web.Services.Objects.v17.ReplicationEntityOwnershipState[] GetOwnershipByEntityId(long[] entityIDs)
         {
-            return Web.Services.Objects.v18.ReplicationEntityOwnershipState.ToArray(s_VaultService.GetEntityOwnership(entityIDs));
+            return Web.Services.Objects.v17.ReplicationEntityOwnershipState.ToArray(s_VaultService.GetEntityOwnership(entityIDs));
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace Connectivity.Web.Services.Objects.v18
             m_WorkgroupID = workgroup.WorkgroupId;
             m_SqlServer = workgroup.SqlServer; 
             m_Description = workgroup.Description;
-            m_ReplicationState = workgroup.ReplicationState;
+            m_ReplicationState = (ReplicationState)workgroup.ReplicationState;
             m_Label = workgroup.Label;
         }
 
@@ -398,7 +398,7 @@ namespace Connectivity.Web.Services.Objects.v18
 
         public SecurityRestriction(Core.Objects.SecurityRestriction restriction)
         {
-            m_code = restriction.Code;
+            m_code = (SecurityRestrictionCodes)restriction.Code;
             // The parameter array is assigned by reference, so this object and the core
             // restriction share the same array instance.
             m_parameters = restriction.Parameters;
@@ -431,7 +431,7 @@ namespace Connectivity.Web.Services.Objects.v18
 
         public PropertyRestriction(Core.Objects.PropertyRestriction restriction)
         {
-            m_code = restriction.Code;
+            m_code = (PropertyRestrictionCodes)restriction.Code;
             // The wire attribute named PropDefId is filled from OffendingMasterId.
             m_propertyDefId = restriction.OffendingMasterId;
             m_parameters = restriction.Parameters;
@@ -576,14 +576,14 @@ namespace Connectivity.Web.Services.v18
         /// <param name="libName">Name of the lib.</param>
         /// <returns> Returns the Domain/SiteCompat </returns>
         [OperationContract]
-        public Web.Services.Objects.v18.SiteCompat GetSiteCompatibilityWithKnowledgeLibrary(string libName)
+        public Web.Services.Objects.v17.SiteCompat GetSiteCompatibilityWithKnowledgeLibrary(string libName)
         {
             // The compatibility result comes from the library service, looked up by library name,
             // and is wrapped for transport without further checks.
             CompatibilityData libCompat = m_knowledgeLibraryService.GetSiteCompatibilityWithKnowledgeLibrary(
                 libName);
 
-            return new Web.Services.Objects.v18.SiteCompat(libCompat);
+            return new Web.Services.Objects.v17.SiteCompat(libCompat);
         }
 
         [OperationContract,
@@ -601,9 +601,9 @@ namespace Connectivity.Web.Services.v18
         }
 
         [OperationContract]
-        public Web.Services.Objects.v18.LibraryPartition[] GetAllLibraryPartitions()
+        public Web.Services.Objects.v17.LibraryPartition[] GetAllLibraryPartitions()
         {
-            return Web.Services.Objects.v18.LibraryPartition.ToArray(
+            return Web.Services.Objects.v17.LibraryPartition.ToArray(
                 m_knowledgeLibraryService.GetAllLibraryPartitions()
                 );
         }

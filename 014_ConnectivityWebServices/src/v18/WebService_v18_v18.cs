@@ -107,7 +107,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>information about the newly created vault</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public Objects.v18.KnowledgeVault AddKnowledgeVault(string vaultName)
+        public Objects.v17.KnowledgeVault AddKnowledgeVault(string vaultName)
         {
             // Convert copies DatabaseName into the name field of the returned object.
             Core.Objects.KnowledgeVault addVault = m_knowledgeVaultService.AddKnowledgeVault(vaultName);
@@ -173,9 +173,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Entity Identifier</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public Objects.v18.Entity[] ResolvePersistentIds(string[] persistantIds)
+        public Objects.v17.Entity[] ResolvePersistentIds(string[] persistantIds)
         {
-            return Objects.v18.Entity.ToArray(m_knowledgeVaultService.ResolvePersistentIds(persistantIds));
+            return Objects.v17.Entity.ToArray(m_knowledgeVaultService.ResolvePersistentIds(persistantIds));
         }
 
         /// <summary>
@@ -183,10 +183,10 @@ namespace Connectivity.Web.Services.v18
         /// </summary>
         /// <returns> Return compat.</returns>
         [OperationContract]
-        public Objects.v18.SiteCompat GetSiteCompatibilityWithKnowledgeMaster()
+        public Objects.v17.SiteCompat GetSiteCompatibilityWithKnowledgeMaster()
         {
             Core.Util.CompatibilityData coreCompat = m_knowledgeMasterService.GetSiteCompatibilityWithKnowledgeMaster();
-            Objects.v18.SiteCompat retCompat = new Objects.v18.SiteCompat(coreCompat);
+            Objects.v17.SiteCompat retCompat = new Objects.v17.SiteCompat(coreCompat);
 
             return retCompat;
         }
@@ -197,10 +197,10 @@ namespace Connectivity.Web.Services.v18
         /// <param name="vaultName">Vault Name</param>
         /// <returns>Return site compat</returns>
         [OperationContract]
-        public Objects.v18.SiteCompat GetSiteCompatibilityWithKnowledgeVault(string vaultName)
+        public Objects.v17.SiteCompat GetSiteCompatibilityWithKnowledgeVault(string vaultName)
         {
             Core.Util.CompatibilityData coreCompat = m_knowledgeVaultService.GetSiteCompatibilityWithKnowledgeVault(vaultName);
-            Objects.v18.SiteCompat retCompat = new Objects.v18.SiteCompat(coreCompat);
+            Objects.v17.SiteCompat retCompat = new Objects.v17.SiteCompat(coreCompat);
 
             return retCompat;
         }
@@ -233,9 +233,9 @@ namespace Connectivity.Web.Services.v18
     #region Conversion
     public static class VaultConversion
     {
-        public static Objects.v18.KnowledgeVault Convert(this Core.Objects.KnowledgeVault vault)
+        public static Objects.v17.KnowledgeVault Convert(this Core.Objects.KnowledgeVault vault)
         {
-            return new Objects.v18.KnowledgeVault
+            return new Objects.v17.KnowledgeVault
             {
                 m_createDate = vault.CreateDate,
                 m_createUser = vault.CreateUser,
@@ -287,7 +287,7 @@ namespace Connectivity.Web.Services.v18
             // UpdateACL and UpdateSystemACL differ only in the ACL type passed here: STD in this
             // method, SYS in the system variant.
             Core.Objects.ACL serverAcl = m_securityService.UpdateAccessControlList(
-                entityId, serverSideAces, prpgType, Core.Objects.AclType.STD);
+                entityId, serverSideAces, (Core.Objects.PropagationType)prpgType, Core.Objects.AclType.STD);
 
             // The ACL constructor throws on null, so a null result from the core service has to be
             // passed back as a null reply here.
@@ -305,7 +305,7 @@ namespace Connectivity.Web.Services.v18
         {
             Core.Objects.ACE[] serverSideAces = Objects.v18.ACE.ToSrvSideArray(entries);
 
-            Core.Objects.ACL serverAcl = m_securityService.UpdateAccessControlList(entityId, serverSideAces, prpgType, Core.Objects.AclType.SYS);
+            Core.Objects.ACL serverAcl = m_securityService.UpdateAccessControlList(entityId, serverSideAces, (Core.Objects.PropagationType)prpgType, Core.Objects.AclType.SYS);
             if (serverAcl != null)
             {
                 return new Objects.v18.ACL(serverAcl);

@@ -225,7 +225,7 @@ namespace Connectivity.Core.Objects
         public object[] Parameters { get; private set; }
     }
 
-    public partial class SecurityRestrictions : ArrayList
+    public partial class SecurityRestrictions : List<SecurityRestriction>
     {
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Connectivity.ContentSourceProperties.Currency
 {
-    public enum PropertyDataTypeEnum { String = 0, Numeric = 1, Bool = 2, DateTime = 3, Image = 4 }
+    public enum PropertyDataTypeEnum { String = 0, Numeric = 1, Bool = 2, Boolean = 2, DateTime = 3, Image = 4, Blob = 5 }
 
     public enum PropertyDefTypeEnum { None = 0, File = 1, Component = 2, RefDes = 4, All = 7 }
 

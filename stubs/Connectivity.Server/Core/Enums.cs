@@ -54,18 +54,46 @@ namespace Connectivity.Core.Objects
         VauleNotEqual = 0x1
     }
 
-    /// <summary>Who made an association property definition.</summary>
+    /// <summary>The kind of association an association property definition is for: change order items (the
+    /// callers name it Unknown, Property or RelCompOccurrence) or item BOM links; UserCreatedInstance marks a
+    /// definition sent back by a client, whose stored kind stays.</summary>
     public enum AssociationPropClassEnum
     {
-        UserCreatedInstance = 0,
-        System = 1
+        Unknown = 0,
+        Property = 0,
+        RelCompOccurrence = 0,
+        RelItemBOMLink = 1,
+        ItemBOMLinkAssocProp = 1,
+        UserCreatedInstance = 2
     }
 
+    /// <summary>A workgroup's part in replication. The wire knows None, Publisher, Subscriber (0-2); the
+    /// services also name the same states Unspecified/BLANK, Master/PUBLISHER and CONFIGURED.</summary>
     public enum ReplicationState
     {
         None = 0,
+        Unspecified = 0,
+        BLANK = 0,
         Publisher = 1,
-        Subscriber = 2
+        Master = 1,
+        PUBLISHER = 1,
+        Subscriber = 2,
+        CONFIGURED = 2,
+        PendingPublisher = 3
+    }
+
+    /// <summary>How a condition's value is compared; conditions from clients use NONE.</summary>
+    public enum QueryOption
+    {
+        NONE = 0
+    }
+
+    [Flags]
+    public enum VaultFilter
+    {
+        None = 0,
+        Active = 1,
+        OnlineNoLock = 2
     }
 
     public enum RestrictPurgeOption

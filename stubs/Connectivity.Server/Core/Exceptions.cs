@@ -44,6 +44,17 @@ namespace Connectivity.Core.Exceptions
         public const int NOT_AUTHORIZED = 303;
         public const int NOT_IMPLEMENTED = 100;
         public const int INVALID_INPUT_PARAMS = 101;
+        public const int E_NOTSUPPORTED = 102;
+        public const int CLIENT_INVALID_OPCODE = 103;
+        public const int X_INVALID_DATABASE_TYPE = 104;
+    }
+
+    public static partial class CommonErrCodes
+    {
+        /// <summary>The Windows sign-in: the caller brought no authenticated Windows identity.</summary>
+        public const int E_PROXYERRORUNABLETOAUTHAPPSERVER = 319;
+        /// <summary>The sign-in method does not fit the user's authentication type.</summary>
+        public const int UsrAuth_InvalidAuthMethod = 320;
     }
 
     public static partial class SecurityErrCodes
@@ -58,6 +69,26 @@ namespace Connectivity.Core.Exceptions
         public const int InvalidKnowledgeVault = 322;
     }
 
+    /// <summary>Errors of the administration services (users, groups, roles, behaviors, properties, jobs).</summary>
+    public static partial class AdminErrCodes
+    {
+        public const int NameExists = 500;
+        public const int InvalidName = 501;
+        public const int UserNotFound = 502;
+        public const int GroupNotFound = 503;
+        public const int RoleNotFound = 504;
+        public const int GroupCycle = 505;
+        public const int BehaviorNotFound = 510;
+        public const int BehaviorInUse = 511;
+        public const int PropertyDefinitionNotFound = 520;
+        public const int JobNotFound = 530;
+        public const int JobQueueDisabled = 531;
+        public const int EntityNotFound = 540;
+        public const int LibraryNotFound = 550;
+        public const int KnowledgeMasterExists = 560;
+        public const int PersistentIdInvalid = 561;
+    }
+
     public static partial class SerializeErrCodes
     {
         public const int XmlSerializationException = 1200;
@@ -69,5 +100,8 @@ namespace Connectivity.Core.Exceptions
         public const int SiteExists = 1401;
         public const int ScheduledEventNotFound = 1402;
         public const int ResourceNotFound = 1403;
+        public const int WorkgroupNotFound = 1404;
+        /// <summary>Only what this workgroup owns can be handed on.</summary>
+        public const int NotOwner = 1405;
     }
 }

@@ -32,12 +32,17 @@ namespace Connectivity.Core.Objects
         public bool IsActive { get; set; }
         /// <summary>Set for the built-in accounts (the administrator).</summary>
         public string SystemName { get; set; }
-        public AuthenticationType AuthenticationType { get; set; }
+        public AuthType AuthenticationType { get; set; }
+        public List<long> RoleIds { get; set; }
+        /// <summary>The knowledge vaults the user may sign in to.</summary>
+        public List<long> VaultIds { get; set; }
     }
 
-    public enum AuthenticationType
+    /// <summary>How a user or group signs in: the vault's own accounts, or Windows (Active Directory).</summary>
+    public enum AuthType
     {
         Vault = 0,
+        Windows = 1,
         ActiveDir = 1
     }
 
@@ -73,7 +78,11 @@ namespace Connectivity.Core.Objects
         public bool IsSystem { get; set; }
         /// <summary>Set for the built-in groups.</summary>
         public string SystemName { get; set; }
-        public AuthenticationType AuthenticationType { get; set; }
+        public AuthType AuthenticationType { get; set; }
+        public List<long> RoleIds { get; set; }
+        public List<long> VaultIds { get; set; }
+        public List<long> MemberUserIds { get; set; }
+        public List<long> MemberGroupIds { get; set; }
     }
 }
 

@@ -80,6 +80,36 @@ namespace Connectivity.Core.Security
         public Token Token { get; private set; }
 
         public KnowledgeVault KnowledgeVault { get; private set; }
+
+        /// <summary>The database credentials granted to this call, if any.</summary>
+        public DatabaseAuth DatabaseAdmin { get; private set; }
+
+        /// <summary>Grants database administration to the current call with these credentials. The stand-in
+        /// has no database server to check them against: a user name is required.</summary>
+        public void AllowDatabaseAdmin(DatabaseAuth auth)
+        {
+            if (auth == null || string.IsNullOrEmpty(auth.User))
+                throw new Connectivity.Core.Exceptions.EncodableException(Connectivity.Core.Exceptions.SecurityErrCodes.InvalidUserNameOrPassword, auth?.User ?? "");
+            DatabaseAdmin = auth;
+        }
+
+        public void RevokeDatabaseAdmin()
+        {
+            DatabaseAdmin = null;
+        }
+    }
+
+    /// <summary>Credentials of the database server's administrator.</summary>
+    public partial class DatabaseAuth
+    {
+        public DatabaseAuth(string user, string password)
+        {
+            User = user;
+            Password = password;
+        }
+
+        public string User { get; private set; }
+        public string Password { get; private set; }
     }
 
     public static partial class SecurityUtil

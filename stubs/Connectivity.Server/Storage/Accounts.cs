@@ -2,6 +2,7 @@
 // named "Vault", the administrator "Administrator" with an empty password, and the local site) and the
 // users' passwords (kept as salted SHA-256 hashes in the table "Password", by user id).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -25,9 +26,10 @@ namespace Connectivity.Server.Storage
             {
                 Id = id, Name = AdministratorName, FirstName = "", LastName = AdministratorName, Email = "",
                 CreateUserId = id, CreateDate = now, IsActive = true, SystemName = "admin",
-                AuthenticationType = AuthenticationType.Vault
+                AuthenticationType = AuthType.Vault
             });
             SetPassword(admin.Id, "");
+            SeedRoles(admin);
             if (!Store.Table<KnowledgeVault>().Exists)
                 Store.Table<KnowledgeVault>().Add(id => new KnowledgeVault
                 {
@@ -41,6 +43,24 @@ namespace Connectivity.Server.Storage
                     Id = id, Name = Environment.MachineName, Port = 80, SslRequired = false, IsLocal = true,
                     CryptoExchange = Convert.ToBase64String(Guid.NewGuid().ToByteArray())
                 });
+        }
+
+        /// <summary>The permissions and roles of an empty vault; the administrator gets the Administrator role
+        /// and the first vault.</summary>
+        static void SeedRoles(User admin)
+        {
+            if (Store.Table<Role>().Exists)
+                return;
+            string[] permissions = { "Read", "Write", "Delete", "Administer", "Change Security", "Change State" };
+            foreach (string p in permissions)
+                Store.Table<Permission>().Add(id => new Permission { Id = id, Description = p });
+            Role administrator = Store.Table<Role>().Add(id => new Role { Id = id, Name = "Administrator", SystemName = "Administrator",
+                Description = "Administers the server and its vaults", PermissionIds = new List<long> { 1, 2, 3, 4, 5, 6 } });
+            Store.Table<Role>().Add(id => new Role { Id = id, Name = "Editor", SystemName = "Editor", Description = "Reads, adds and changes data",
+                PermissionIds = new List<long> { 1, 2, 6 } });
+            Store.Table<Role>().Add(id => new Role { Id = id, Name = "Consumer", SystemName = "Consumer", Description = "Reads data",
+                PermissionIds = new List<long> { 1 } });
+            Store.Table<User>().Update(admin.Id, u => { u.RoleIds = new List<long> { administrator.Id }; u.VaultIds = new List<long> { 1 }; });
         }
 
         public static void SetPassword(long userId, string password)

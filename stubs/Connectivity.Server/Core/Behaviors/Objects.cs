@@ -146,18 +146,18 @@ namespace Connectivity.Core.Behaviors.Objects
     {
         public Condition() { }
 
-        public Condition(long propertyDefId, ConditionOperators op, string value, long ruleSetId)
+        public Condition(long propertyDefId, ConditionOperators op, string value, Connectivity.Core.Objects.QueryOption option)
         {
             PropertyDefId = propertyDefId;
             Operator = op;
             Value = value;
-            RuleSetId = ruleSetId;
+            Option = option;
         }
 
         public long PropertyDefId { get; set; }
         public ConditionOperators Operator { get; set; }
         public string Value { get; set; }
-        public long RuleSetId { get; set; }
+        public Connectivity.Core.Objects.QueryOption Option { get; set; }
     }
 
     /// <summary>A set of conditions on property values.</summary>

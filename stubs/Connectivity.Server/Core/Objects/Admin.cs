@@ -92,6 +92,14 @@ namespace Connectivity.Core.Objects
 
     public partial class SharePointFolder
     {
+        public SharePointFolder() { }
+
+        public SharePointFolder(string name, string path)
+        {
+            Name = name;
+            Path = path;
+        }
+
         public string Name { get; set; }
         public string Path { get; set; }
     }
@@ -103,6 +111,26 @@ namespace Connectivity.Core.Objects
         public string Name { get; set; }
         public string DisplayName { get; set; }
         public string DisplayNamePlural { get; set; }
+        public byte[] Icon { get; set; }
+        /// <summary>Who may do what with the custom entities of this definition.</summary>
+        public List<ACE> Aces { get; set; }
+    }
+
+    /// <summary>A custom entity: an instance of a custom entity definition, with its category and life cycle.</summary>
+    public partial class CustomEntity
+    {
+        public long EntityId { get; set; }
+        public long CustomEntityDefId { get; set; }
+        public string Name { get; set; }
+        public string Number { get; set; }
+        public long CreateUserId { get; set; }
+        public string CreateUserName { get; set; }
+        public DateTime CreateDate { get; set; }
+        public long CategoryId { get; set; }
+        public string CategoryDefName { get; set; }
+        public Connectivity.Core.Behaviors.Objects.EntityLifeCycleInfo LifeCycleInfo { get; set; }
+        /// <summary>The property definitions the entity has (its values are PropertyService's).</summary>
+        public List<long> PropertyDefIds { get; set; }
     }
 
     /// <summary>An entity: its id and the base id of its class.</summary>
@@ -135,11 +163,25 @@ namespace Connectivity.Core.Objects
 
 namespace Connectivity.Core.Util
 {
+    using System.Linq;
+
     /// <summary>How a site's products and facilities compare with this server's.</summary>
     public partial class CompatibilityData
     {
         public int Status { get; set; }
         public ArrayList IncompatibleProductsArrayList { get; set; }
         public ArrayList IncompatibleFacilitiesArrayList { get; set; }
+
+        /// <summary>A site's products and facilities against the system's: the products of another version,
+        /// the facilities the system lacks; status -1 (site older), 0 (equal) or 1 (site newer).</summary>
+        public static CompatibilityData Compare(FacilityConfiguration site, FacilityConfiguration system)
+        {
+            List<Product> systemProducts = system.Products.Cast<Product>().ToList();
+            ArrayList products = new ArrayList(site.Products.Cast<Product>().Where(p => !systemProducts.Any(s => s.ProductName == p.ProductName && s.Version == p.Version)).ToList());
+            ArrayList facilities = new ArrayList(site.Facilities.Cast<Facility>().Where(f => !system.Facilities.Cast<Facility>().Any(s => s.Name == f.Name)).ToList());
+            int status = products.Cast<Product>().Select(p => string.CompareOrdinal(p.Version, systemProducts.Where(s => s.ProductName == p.ProductName)
+                .Select(s => s.Version).FirstOrDefault() ?? "")).Where(c => c != 0).Select(c => c < 0 ? -1 : 1).FirstOrDefault();
+            return new CompatibilityData { Status = status, IncompatibleProductsArrayList = products, IncompatibleFacilitiesArrayList = facilities };
+        }
     }
 }

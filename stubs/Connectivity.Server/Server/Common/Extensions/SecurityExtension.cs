@@ -37,7 +37,7 @@ namespace Connectivity.Server.Common.Extensions
 
         /// <summary>Sends this header back with the reply of the current call (null namespace: the
         /// operation's header namespace).</summary>
-        public static void SetSecurityHeaderRaw(SecurityHeader header, string ns)
+        public static void SetSecurityHeaderRaw(this SecurityHeader header, string ns)
         {
             MessageHeaders outgoing = OperationContext.Current.OutgoingMessageHeaders;
             ns = ns ?? CurrentHeaderNamespace;

@@ -10,6 +10,8 @@ using Connectivity.Server.Proxies.WinauthService;
 using Connectivity.Server.Common.Util;
 using Connectivity.Web.Framework.Services;
 using Connectivity.Web.Services.v16;
+using SecurityService = Connectivity.Web.Services.v16.SecurityService;
+using WinAuthService = Connectivity.Web.Services.v16.WinAuthService;
 
 namespace Connectivity.Services.v16.WinAuth.Application
 {
