@@ -47,6 +47,14 @@ namespace Connectivity.Core.Exceptions
         public const int E_NOTSUPPORTED = 102;
         public const int CLIENT_INVALID_OPCODE = 103;
         public const int X_INVALID_DATABASE_TYPE = 104;
+        public const int KnowledgeErr_NumberAspectsAndBlobsMismatch = 1500;
+        public const int KnowledgeErr_FamilyNotFound = 1501;
+        public const int KnowledgeErr_FamilyExists = 1502;
+        public const int KnowledgeErr_RevisionMismatch = 1503;
+        public const int KnowledgeErr_AspectNotFound = 1504;
+        public const int KnowledgeErr_FamilyNotDerived = 1505;
+        public const int KnowledgeErr_DomainNotFound = 1506;
+        public const int KnowledgeErr_CategoryNotFound = 1507;
     }
 
     public static partial class CommonErrCodes

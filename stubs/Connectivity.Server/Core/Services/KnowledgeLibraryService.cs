@@ -38,7 +38,7 @@ namespace Connectivity.Core.Services
         }
 
         /// <summary>The library named by the call's KnowledgeLibraryHeader.</summary>
-        static KnowledgeLibrary Current
+        internal static KnowledgeLibrary Current
         {
             get
             {
