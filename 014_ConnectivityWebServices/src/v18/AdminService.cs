@@ -10,7 +10,6 @@ using Connectivity.Server.Common;
 using Connectivity.Server.Common.Extensions;
 
 using Connectivity.Web.Services.Objects.v18;
-using User = Connectivity.Web.Services.Objects.v17.User;
 using Role = Connectivity.Web.Services.Objects.v17.Role;
 using ServerConfiguration = Connectivity.Web.Services.Objects.v16.ServerConfiguration;
 

@@ -50,12 +50,12 @@ namespace Connectivity.Web.Services.v18
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo AddPropertyDefinition(string systemName, string displayName, Connectivity.Web.Services.Objects.v18.DataType dataType,
                                                                                      bool isBasicSearchEnabled, bool isActive, object defaultValue, string[] mappedEntityClassIds,
-                                                                                     Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs,
+                                                                                     Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs,
                                                                                      Connectivity.Web.Services.Objects.v17.PropertyConstraint[] baseConstraints, Object[] listValues)
         {
             // Both conversions run before the core call, so a conversion failure stops the request
             // before anything is added.
-            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
+            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
             List<Connectivity.Core.Objects.PropertyConstraint> constraints = Connectivity.Web.Services.Objects.v17.PropertyConstraint.ToSrvObjList(baseConstraints);
             // The core service takes a list, never null, so an absent array from the client
             // becomes an empty list.
@@ -285,7 +285,7 @@ namespace Connectivity.Web.Services.v18
         #region UpdatePropertyDefinitionInfo
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdatePropertyDefinitionInfo(Connectivity.Web.Services.Objects.v18.PropertyDefinition propDef, Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] eClsCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints, Object[] listValues)
+        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdatePropertyDefinitionInfo(Connectivity.Web.Services.Objects.v18.PropertyDefinition propDef, Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] eClsCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints, Object[] listValues)
         {
 
             // The loose arguments are packed into a web info object so that the same ToSrvObject
@@ -331,11 +331,11 @@ namespace Connectivity.Web.Services.v18
         #region UpdateSystemPropertyDefinition
         [OperationContract]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdateSystemPropertyDefinition(long propertyDefId, string displayName, bool isBasicSearchEnabled, Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints)
+        public Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo UpdateSystemPropertyDefinition(long propertyDefId, string displayName, bool isBasicSearchEnabled, Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions[] entityClassCtntSrcPropDefs, Connectivity.Web.Services.Objects.v17.PropertyConstraint[] constraints)
         {
             // Both lists are converted before the core update, so a conversion failure leaves the
             // definition unchanged.
-            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
+            List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
             List<Connectivity.Core.Objects.PropertyConstraint> srvPropConstrNames2Vals = Connectivity.Web.Services.Objects.v17.PropertyConstraint.ToSrvObjList(constraints);
             Connectivity.Core.Objects.PropertyDefinitionInfo resultPropDefInfo = m_propertyService.UpdateSystemPropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, eClsCtntSrcPropDefs, srvPropConstrNames2Vals);
             Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo webPropDefInfo = new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Xml.Serialization;
 using System.Linq;
 using Role = Connectivity.Web.Services.Objects.v17.Role;
-using User = Connectivity.Web.Services.Objects.v17.User;
 using KnowledgeVault = Connectivity.Web.Services.Objects.v17.KnowledgeVault;
 
 namespace Connectivity.Web.Services.Objects.v18

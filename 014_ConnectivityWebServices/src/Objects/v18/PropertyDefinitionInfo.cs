@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using EntityClassContentSourcePropertyDefinitions = Connectivity.Web.Services.Objects.v17.EntityClassContentSourcePropertyDefinitions;
 using PropertyConstraint = Connectivity.Web.Services.Objects.v17.PropertyConstraint;
 
 namespace Connectivity.Web.Services.Objects.v18

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using DA = Connectivity.Core.Objects;
 using SO = Connectivity.Web.Services.Objects.v18;
-using User = Connectivity.Web.Services.Objects.v17.User;
 using Role = Connectivity.Web.Services.Objects.v17.Role;
 using KnowledgeVault = Connectivity.Web.Services.Objects.v17.KnowledgeVault;
 
