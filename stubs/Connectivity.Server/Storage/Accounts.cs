@@ -54,8 +54,10 @@ namespace Connectivity.Server.Storage
             string[] permissions = { "Read", "Write", "Delete", "Administer", "Change Security", "Change State" };
             foreach (string p in permissions)
                 Store.Table<Permission>().Add(id => new Permission { Id = id, Description = p });
+            // 46: administering a vault (035, the bulk copy tool, asks for it by this id).
+            Store.Table<Permission>().Put(46, new Permission { Id = 46, Description = "Administer vault" });
             Role administrator = Store.Table<Role>().Add(id => new Role { Id = id, Name = "Administrator", SystemName = "Administrator",
-                Description = "Administers the server and its vaults", PermissionIds = new List<long> { 1, 2, 3, 4, 5, 6 } });
+                Description = "Administers the server and its vaults", PermissionIds = new List<long> { 1, 2, 3, 4, 5, 6, 46 } });
             Store.Table<Role>().Add(id => new Role { Id = id, Name = "Editor", SystemName = "Editor", Description = "Reads, adds and changes data",
                 PermissionIds = new List<long> { 1, 2, 6 } });
             Store.Table<Role>().Add(id => new Role { Id = id, Name = "Consumer", SystemName = "Consumer", Description = "Reads data",

@@ -72,7 +72,7 @@ namespace Connectivity.Server.Storage
                     SupportedBehaviorClasses = c.Item4.ToList(),
                     IsLinkTarget = c.Item1 != "CO"
                 }).ToList(),
-                EntityClassContentSources = Store.Table<ContentSource>().All(),
+                EntityClassContentSources = Store.Table<Core.Objects.ContentSource>().All(),
                 SystemSupportedBehaviorClasses = new List<string> { Category, LifeCycle, RevisionScheme },
                 PropertySystemPolicyEnabled = true,
                 PropertySystemEquivalenceEnabled = true,

@@ -8,10 +8,14 @@ using System.Linq;
 
 namespace Connectivity.Core.Behaviors.Objects
 {
+    /// <summary>How a behavior is assigned; 035 also names them Enabled/None (Assignable) and Optional (Default).</summary>
     public enum BehaviorAssignmentType
     {
         Assignable = 0,
+        Enabled = 0,
+        None = 0,
         Default = 1,
+        Optional = 1,
         Disabled = 2
     }
 

@@ -111,6 +111,9 @@ namespace Connectivity.Core.Services
         /// <summary>The categories of an entity class: every one not disabled for it, or only the assignable.</summary>
         public List<Category> GetCategories(string entityClassId, bool getAssignableOnly)
         {
+            if (entityClassId == null)
+                return Categories.Where(c => !getAssignableOnly || (c.EntityClassAssocs ?? new List<EntityClassAssocToBehaviorInstance>())
+                    .Any(a => a.AssignmentType != BehaviorAssignmentType.Disabled));
             entityClassId = EntityClasses.Check(entityClassId);
             return Categories.Where(c =>
             {
@@ -132,7 +135,7 @@ namespace Connectivity.Core.Services
             return new CategoryCfg
             {
                 Category = category,
-                SupportedBehaviorClasses = (behClassNames ?? new string[0]).Select(n => new SupportedBehaviorClass
+                SupportedBehaviorClasses = (behClassNames ?? new string[0]).Select(n => n == UserDefinedProperty ? PropertyBehaviors(categoryId, entityClassId) : new SupportedBehaviorClass
                 {
                     BehaviorClassName = n,
                     AllowNone = n != EntityClasses.Category,
@@ -145,6 +148,25 @@ namespace Connectivity.Core.Services
                             EntityClassBaseId = entityClassId, AssignType = x.a.AssignmentType
                         }).ToList()
                 }).ToList()
+            };
+        }
+
+        /// <summary>The behavior class of the property definitions assigned to categories (behavior id: the
+        /// property definition's id).</summary>
+        const string UserDefinedProperty = "UserDefinedProperty";
+
+        static SupportedBehaviorClass PropertyBehaviors(long categoryId, string entityClassId)
+        {
+            return new SupportedBehaviorClass
+            {
+                BehaviorClassName = UserDefinedProperty,
+                AllowNone = true,
+                Behaviors = PropertyAssignments.Where(a => a.CategoryId == categoryId)
+                    .Select(a => new { a, d = Store.Table<PropertyDefinition>().Find(a.PropertyDefId) }).Where(x => x.d != null)
+                    .Select(x => new Behavior
+                    {
+                        Id = x.d.Id, Name = x.d.SystemName, DisplayName = x.d.DisplayName, EntityClassBaseId = entityClassId, AssignType = x.a.AssignmentType
+                    }).ToList()
             };
         }
 
