@@ -13,7 +13,7 @@ namespace Connectivity.Core.Services
 
         public ArrayList GetSystemProducts() { return new ArrayList(FacilityConfiguration.Instance().Products); }
 
-        public ArrayList GetSupportedProducts() { return new ArrayList(FacilityConfiguration.Instance().Products.Cast<Product>().Where(p => p.Supported).ToList()); }
+        public ArrayList GetSupportedProducts() { return new ArrayList(FacilityConfiguration.Instance().Products.Cast<Util.Product>().Where(p => p.Supported).ToList()); }
 
         public ArrayList GetSystemFacilities() { return new ArrayList(FacilityConfiguration.Instance().Facilities); }
 

@@ -190,7 +190,7 @@ namespace Connectivity.Core.Services
         /// <summary>The server's version and its content and filter configurations (empty until set).</summary>
         public void GetContentConfiguration(out string version, out string contentConfig, out string filterConfig)
         {
-            version = FacilityConfiguration.Instance().Products.Cast<Product>().Select(p => p.Version).FirstOrDefault();
+            version = FacilityConfiguration.Instance().Products.Cast<Util.Product>().Select(p => p.Version).FirstOrDefault();
             contentConfig = Store.Table<string>("ContentConfiguration").Find(1) ?? string.Empty;
             filterConfig = Store.Table<string>("ContentConfiguration").Find(2) ?? string.Empty;
         }
