@@ -40,11 +40,11 @@ namespace Connectivity.Web.Services
         /// of Product.ToArray.
         /// </summary>
         [OperationContract(Action = UriUID + "/GetSupportedProducts")]
-        public Product[] GetSupportedProducts()
+        public Objects.Product[] GetSupportedProducts()
         {
             Connectivity.Core.Services.InformationService baseInformationService = new Connectivity.Core.Services.InformationService();
             ArrayList sp = baseInformationService.GetSupportedProducts();
-            return Product.ToArray(sp);
+            return Objects.Product.ToArray(sp);
         }
 
         /// <summary>
@@ -64,11 +64,11 @@ namespace Connectivity.Web.Services
         /// product list.
         /// </summary>
         [OperationContract(Action = UriUID + "/GetSystemProducts")]
-        public Product[] GetSystemProducts()
+        public Objects.Product[] GetSystemProducts()
         {
             Connectivity.Core.Services.InformationService baseInformationService = new Connectivity.Core.Services.InformationService();
             ArrayList sp = baseInformationService.GetSystemProducts();
-            return Product.ToArray(sp);
+            return Objects.Product.ToArray(sp);
         }
 
         /// <summary>

@@ -278,7 +278,7 @@ namespace Connectivity.Web.Services.Internal {
       int count = 0;
       // This loop casts each element to Product. Any element of another type throws
       // InvalidCastException.
-      foreach (Product product in productList) {
+      foreach (Core.Util.Product product in productList) {
         products[count++] = product.ProductName;
       }
       return products;
