@@ -151,8 +151,8 @@ namespace Connectivity.Web.Services.Objects.v16
             {
                 throw new XmlSerializeException(typeof(Connectivity.Package.Objects.ResolutionInfo));
             }
-            this.ResolutionMethod = resolution.ResolutionMethod;
-            this.RestrictionStatus = resolution.Restriction;
+            this.ResolutionMethod = (ResolutionMethod)resolution.ResolutionMethod;
+            this.RestrictionStatus = (RestrictionStatus)resolution.Restriction;
             this.IsUoMChanged = resolution.IsUoMChanged;
             this.IsItemTypeChanged = resolution.IsItemTypeChanged;
         }
@@ -212,7 +212,7 @@ namespace Connectivity.Web.Services.Objects.v16
                 this.AttachmentConflict = null;
             }
 
-            this.ResolutionMethod = attachment.AttachmentResolution;
+            this.ResolutionMethod = (ResolutionMethod)attachment.AttachmentResolution;
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace Connectivity.Web.Services.Objects.v16
             this.ID = UDPs.ID;
             this.Name = UDPs.Name;
             this.Value = UDPs.Value;
-            this.DataType = UDPs.DataType;
+            this.DataType = (Connectivity.Web.Services.Objects.v16.DataType)UDPs.DataType;
             this.UDPConflict = UDPs.UDPConflict;
         }
 

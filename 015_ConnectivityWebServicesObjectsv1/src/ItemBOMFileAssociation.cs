@@ -30,7 +30,7 @@ namespace Connectivity.Web.Services.Objects.v16
 		/// </summary>
 		public ItemBOMFileAssociation(Connectivity.Product.Objects.ItemPackAndGoInfo info)
 		{
-			this.m_associationType = info.AssociationType;
+			this.m_associationType = (ItemBOMFileAssocicationType)info.AssociationType;
 			this.m_fileIterationId = info.FileIterationId;
 		}
 

@@ -53,7 +53,7 @@ namespace Connectivity.Web.Services.Objects.v16
 			m_fileName = ifl.FileName;
 			// The DAL IterationNumber is sent as CldFileVerNum.
 			m_fileIterationNumber = ifl.IterationNumber;
-			m_type = ifl.Type;
+			m_type = (ItemFileLinkType)ifl.Type;
 		    m_cloaked = ifl.Cloaked;
         }
 		#endregion Constructors

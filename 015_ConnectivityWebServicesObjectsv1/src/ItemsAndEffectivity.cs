@@ -46,7 +46,7 @@ namespace Connectivity.Web.Services.Objects.v16
 		{
 			this.m_itemEffectivity = ItemEffectivity.NotEffective;
 			this.m_iterationId = itemEffectivity.Id;
-			this.m_itemEffectivity = itemEffectivity.ItemEffectivity;
+			this.m_itemEffectivity = (ItemEffectivity)itemEffectivity.ItemEffectivity;
 		}
 	}
 }

@@ -14,6 +14,7 @@ namespace Connectivity.Web.Services.Objects.v16
         /// The 1000 range holds file restrictions, and 2000 onward holds item, BOM and project
         /// restrictions.
         /// </summary>
+        InvalidCode = 0,
         FileCheckedOut = 1001,
         FileOldVersion = 1002,
 
@@ -49,6 +50,7 @@ namespace Connectivity.Web.Services.Objects.v16
         BOMCompareCircularDependency = 2034,
         ItemStandardComponentsMustHaveEquivalenceValue = 2035,
 
+        ProductLinkPreventsDeletion = 2039,
         ProjectLinkPreventsDeletion = 2040,
         /// <summary>
         /// The 3000 range holds numbering and property restrictions.

@@ -85,7 +85,7 @@ namespace Connectivity.Web.Services.Objects.v16
         /// <summary>
         /// Throws if restrictions is null. An empty collection gives a zero-length array, not null.
         /// </summary>
-        public ProductRestrictions( Product.Objects.ProductRestrictions restrictions )
+        public ProductRestrictions( Connectivity.Product.Objects.ProductRestrictions restrictions )
         {
 		    m_restrictions = new ProductRestriction[restrictions.Count];
 		    for ( int i = 0; i < restrictions.Count; i++ )
@@ -103,18 +103,18 @@ namespace Connectivity.Web.Services.Objects.v16
         {
         }
 
-	    public ProductRestriction( Product.Objects.ProductRestriction restriction )
+	    public ProductRestriction( Connectivity.Product.Objects.ProductRestriction restriction )
 	    {
             // Only this code is renamed to ProjectLinkPreventsDeletion, and its third parameter is
             // blanked. Parameters must be an object[] with at least three entries, or the cast or
             // index throws.
-            if ( restriction.Code == ProductRestrictionCodes.ProductLinkPreventsDeletion )
+            if ( (ProductRestrictionCodes)restriction.Code == ProductRestrictionCodes.ProductLinkPreventsDeletion )
 			{
 				m_code = ProductRestrictionCodes.ProjectLinkPreventsDeletion;
 				(( object [] ) restriction.Parameters ) [ 2 ] = "";
 			}
 			else
-				m_code = restriction.Code;
+				m_code = (ProductRestrictionCodes)restriction.Code;
 
             // Parameters is read after the blanking above, so the blanked entry is what gets
             // serialized for the remapped code.

@@ -51,10 +51,10 @@ namespace Connectivity.Web.Services.Objects.v16
 			this.m_blue = watermark.Blue;
 			this.m_fontName = watermark.FontName;
 			this.m_green = watermark.Green;
-			this.m_location = watermark.Location;
+			this.m_location = (WatermarkLocation)watermark.Location;
 			this.m_red = watermark.Red;
-			this.m_size = watermark.Size;
-			this.m_state = watermark.State;
+			this.m_size = (WatermarkSize)watermark.Size;
+			this.m_state = (WatermarkLifeCycleState)watermark.State;
 			this.m_text = watermark.Text;
 			this.m_active = watermark.Active;
 			this.m_propertyDefIds = watermark.PropertyDefIds.ToArray();
@@ -62,7 +62,7 @@ namespace Connectivity.Web.Services.Objects.v16
 			this.m_freeTexts = watermark.FreeTexts.ToArray();
 			this.m_freeTextRanks = watermark.FreeTextRanks.ToArray();
 			this.m_Id = watermark.ID;
-			this.m_type = watermark.Type;
+			this.m_type = (WatermarkType)watermark.Type;
 		}
 
 		/// <summary>

@@ -183,7 +183,7 @@ namespace Connectivity.Web.Services.Objects.v16
 			Level     = bomInfo.Level;
 			Succeed   = bomInfo.Succeed;
 			this.DetailID = bomInfo.DetailID;
-			this.RestrictionStatus = bomInfo.RestrictionStatus;
+			this.RestrictionStatus = (RestrictionStatus)bomInfo.RestrictionStatus;
 		}
 
 		/// <summary>

@@ -580,6 +580,12 @@ namespace Connectivity.Product.Services
 
         public void SetUseACLForItemLifeCycleStates(bool value) { Items.SaveSettings(s => s.UseACLForItemLifeCycleStates = value); }
 
+        /// <summary>The user-defined properties of items (class ITEM).</summary>
+        public List<PropertyDefinition> GetUserDefinedPropertyDefinitions()
+        {
+            return ItemPropertyService.DefinitionsOf(Items.ItemClass).Where(d => !d.IsSystem).ToList();
+        }
+
         public BOMStructure[] GetAllBOMStructureTypes()
         {
             string[] names = { "Normal", "Phantom", "Reference", "Purchased", "Inseparable" };

@@ -20,8 +20,6 @@ using PropertyDefinitionInfo = Connectivity.Web.Services.Objects.v16.PropertyDef
 using PropertyDefinition = Connectivity.Web.Services.Objects.v16.PropertyDefinition;
 using AssociationPropertyDefinition = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition;
 using AssociationPropertyDefinitionInfo = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinitionInfo;
-using AssociationPropertyType = Connectivity.Web.Services.Objects.v16.AssociationPropertyType;
-using AssociationPropertyTypeConfig = Connectivity.Web.Services.Objects.v16.AssociationPropertyTypeConfig;
 using DataType = Connectivity.Web.Services.Objects.v16.DataType;
 using ChangeOrder = Connectivity.Web.Services.Objects.v16.ChangeOrder;
 using ChangeOrderGroup = Connectivity.Web.Services.Objects.v16.ChangeOrderGroup;
@@ -32,7 +30,6 @@ using ChangeOrderEntitiesAssociation = Connectivity.Web.Services.Objects.v16.Cha
 using RoutingRoleDef = Connectivity.Web.Services.Objects.v16.RoutingRoleDef;
 using RoutingMembers = Connectivity.Web.Services.Objects.v16.RoutingMembers;
 using RoutingRoleMap = Connectivity.Web.Services.Objects.v16.RoutingRoleMap;
-using BaseMessage = Connectivity.Web.Services.Objects.v16.BaseMessage;
 using ForumMessageEmail = Connectivity.Web.Services.Objects.v16.ForumMessageEmail;
 using ForumMessageGroup = Connectivity.Web.Services.Objects.v16.ForumMessageGroup;
 using ChangeOrderNumberingScheme = Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme;
@@ -75,7 +72,7 @@ namespace Connectivity.Web.Services.v16
         protected static Connectivity.Process.Services.ChangeOrderService changeOrderService =
             new Connectivity.Process.Services.ChangeOrderService();
         protected static ChangeOrderPropertyService propertyService = new ChangeOrderPropertyService();
-        protected static PropertyService corePropertyService = new PropertyService();
+        protected static Connectivity.Core.Services.PropertyService corePropertyService = new Connectivity.Core.Services.PropertyService();
 
         #endregion
 
@@ -1171,7 +1168,7 @@ namespace Connectivity.Web.Services.v16
             string name = propertyIdentifier + "-{" + System.Guid.NewGuid().ToString() +
                           "}";
             PropertyDefinitionInfo result = new PropertyDefinitionInfo(corePropertyService.AddPropertyDefinition(
-                name, propertyIdentifier, dataType, true, true, null,
+                name, propertyIdentifier, (Connectivity.Core.Enums.DataType)dataType, true, true, null,
                 new string[] {EntityClass.ChangeOrder}, null, null, null));
             return result.m_propDef;
         }
@@ -1199,7 +1196,7 @@ namespace Connectivity.Web.Services.v16
             // propertyIdentifier carries the caller's text.
             string name = System.Guid.NewGuid().ToString();
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultInfo = corePropertyService.AddAssociationPropertyDefinition(name,
-                propertyIdentifier, dataType, true, null, null,
+                propertyIdentifier, (Connectivity.Core.Enums.DataType)dataType, true, null, null,
                 "COI");
 
             AssociationPropertyDefinitionInfo result =
@@ -1694,7 +1691,7 @@ namespace Connectivity.Web.Services.v16
         public ChangeOrderMarkupFolderConfig GetChangeOrderMarkupFolderConfiguration()
         {
             // Returns all markup folder settings in one call instead of one request per setting.
-            return changeOrderService.GetChangeOrderMarkupFolderConfiguration();
+            return (ChangeOrderMarkupFolderConfig)changeOrderService.GetChangeOrderMarkupFolderConfiguration();
         }
 
         /// <summary>

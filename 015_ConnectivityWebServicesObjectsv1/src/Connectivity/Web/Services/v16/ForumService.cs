@@ -6,6 +6,8 @@ using Connectivity.Core.Objects;
 using Connectivity.Process.Services;
 using Connectivity.Web.Framework.Services;
 using Connectivity.Web.Services.Objects.v16;
+using PropertyDefinition = Connectivity.Web.Services.Objects.v16.PropertyDefinition;
+using PropertyInstance = Connectivity.Web.Services.Objects.v16.PropertyInstance;
 using Connectivity.Server.Common.Extensions;
 
 namespace Connectivity.Web.Services.v16

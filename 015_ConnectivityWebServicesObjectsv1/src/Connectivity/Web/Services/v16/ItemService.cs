@@ -18,6 +18,8 @@ using Connectivity.Server.Common.Extensions;
 namespace Connectivity.Web.Services.v16
 {	
 	using v16 = Connectivity.Web.Services.Objects.v16;
+	using ItemFileLinkTypeOptions = Connectivity.Web.Services.Objects.v16.ItemFileLinkTypeOptions;
+	using ProductRestrictions = Connectivity.Web.Services.Objects.v16.ProductRestrictions;
 	
 	/// <summary>
 	/// ItemService provides the Service Contract to the 
@@ -1805,7 +1807,7 @@ namespace Connectivity.Web.Services.v16
         {
             // The core object is returned directly, with no v16 wrapper, unlike most operations
             // here.
-            return ItemService.itemService.GetEnablementConfiguration();
+            return (v16.EnablementConfig)ItemService.itemService.GetEnablementConfiguration();
         }
 
         /// <summary>

@@ -458,8 +458,8 @@ namespace Connectivity.Web.Services.v16
                           [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)] [System.ServiceModel.MessageParameterAttribute(Name = "sender")] string sender,
                           [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)] [System.ServiceModel.MessageParameterAttribute(Name = "subject")] string subject,
                           [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)] [System.ServiceModel.MessageParameterAttribute(Name = "body")] string body,
-                          [System.Xml.Serialization.XmlArrayAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable = true)] [System.ServiceModel.MessageParameterAttribute(Name="attachments", IsNullable=true)] string[] attachments,
-                          [System.Xml.Serialization.XmlArrayAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable = true)] [System.Xml.Serialization.XmlArrayItemAttribute(DataType = "base64Binary")] [System.ServiceModel.MessageParameterAttribute(Name = "fileContents", IsNullable = true)] byte[][] fileContents)
+                          [System.Xml.Serialization.XmlArrayAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable = true)] [System.ServiceModel.MessageParameterAttribute(Name="attachments")] string[] attachments,
+                          [System.Xml.Serialization.XmlArrayAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable = true)] [System.Xml.Serialization.XmlArrayItemAttribute(DataType = "base64Binary")] [System.ServiceModel.MessageParameterAttribute(Name = "fileContents")] byte[][] fileContents)
     {
       // Attachment names and contents are matched by position, so the two arrays must have the
       // same length. A null array counts as length 0, so null and an empty array are treated
