@@ -8,7 +8,6 @@ using Connectivity.Platform.Common;
 using Connectivity.Process.DataAccess;
 using Connectivity.Process.Objects;
 using Connectivity.Specialized.Objects;
-using Connectivity.ContentSource.DataAccess;
 using Connectivity.Content.Objects;
 using Connectivity.ProductStream.Objects;
 using Connectivity.Platform.Objects;

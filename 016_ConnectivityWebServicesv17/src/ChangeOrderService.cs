@@ -52,9 +52,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetChangeOrderWorklistForCurrentUser")]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder[] GetChangeOrderWorklistForCurrentUser()
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder[] GetChangeOrderWorklistForCurrentUser()
         {
-            return Connectivity.Web.Services.Objects.v17.ChangeOrder.ToArray(changeOrderService.GetChangeOrderWorklist());
+            return Connectivity.Web.Services.Objects.v16.ChangeOrder.ToArray(changeOrderService.GetChangeOrderWorklist());
         }
 
         /// <summary>
@@ -62,9 +62,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetChangeOrderByNumber")]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder GetChangeOrderByNumber(string changeOrderNumber)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder GetChangeOrderByNumber(string changeOrderNumber)
         {
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                     changeOrderService.GetChangeOrderByNumber(changeOrderNumber));
         }
 
@@ -73,7 +73,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetChangeOrderGroupByChangeOrderId")]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderGroup GetChangeOrderGroupByChangeOrderId(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderGroup GetChangeOrderGroupByChangeOrderId(long changeOrderId)
         {
 
             long[] itemRevisionIds = null;
@@ -92,7 +92,7 @@ namespace Connectivity.Web.Services.v17
             // The order differs between calls. GetChangeOrderGroupById fills item revisions, then
             // file iterations, then attachments, but this constructor takes attachmentIds before
             // fileIterIds. Keep the arguments named, not positional, or the two lists get swapped.
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrderGroup(changeOrder, itemRevisionIds, attachmentIds,
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrderGroup(changeOrder, itemRevisionIds, attachmentIds,
                 fileIterIds, allowEdits, defaultRoutingId, defaultRouting, defaultWorkflow);
         }
 
@@ -102,11 +102,11 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAssociationsByChangeOrderIDs")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderEntitiesAssociation[] GetAssociationsByChangeOrderIDs(long[] changeOrderIds, string entityClassId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderEntitiesAssociation[] GetAssociationsByChangeOrderIDs(long[] changeOrderIds, string entityClassId)
         {
 
             Connectivity.Process.Objects.ChangeOrderEntitiesAssociation[] entityAsscArray = changeOrderService.GetAssociationsByChangeOrderIDs(changeOrderIds, entityClassId);
-            return Connectivity.Web.Services.Objects.v17.ChangeOrderEntitiesAssociation.ToArray(entityAsscArray);
+            return Connectivity.Web.Services.Objects.v16.ChangeOrderEntitiesAssociation.ToArray(entityAsscArray);
         }
 
         /// <summary>
@@ -116,14 +116,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetChangeOrderItemsByItemMasterId")]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderItemRevision[] GetChangeOrderItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderItemRevision[] GetChangeOrderItemsByItemMasterId(long itemMasterId)
         {
             // changeOrderIndexes is filled alongside items, and ToArray pairs the two lists by
             // position.
             System.Collections.ArrayList changeOrderIndexes = null;
             System.Collections.ArrayList items =
                         changeOrderService.GetChangeOrderItemRevisionsByItemMasterId(itemMasterId, ref changeOrderIndexes);
-            return Connectivity.Web.Services.Objects.v17.ChangeOrderItemRevision.ToArray(items, changeOrderIndexes);
+            return Connectivity.Web.Services.Objects.v16.ChangeOrderItemRevision.ToArray(items, changeOrderIndexes);
         }
 
         /// <summary>
@@ -133,13 +133,13 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetChangeOrderFilesByFileMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderFileIteration[] GetChangeOrderFilesByFileMasterId(long fileMasterId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderFileIteration[] GetChangeOrderFilesByFileMasterId(long fileMasterId)
         {
             // changeOrderIndexes is filled in parallel with the change orders returned, and the
             // two are paired by position.
             long[] changeOrderIndexes = null;
             Connectivity.Process.Objects.ChangeOrder[] changeOrders = changeOrderService.GetChangeOrderFileItersByFileMasterId(fileMasterId, ref changeOrderIndexes);
-            return Connectivity.Web.Services.Objects.v17.ChangeOrderFileIteration.ToArray(changeOrders, changeOrderIndexes);
+            return Connectivity.Web.Services.Objects.v16.ChangeOrderFileIteration.ToArray(changeOrders, changeOrderIndexes);
         }
 
         /// <summary>
@@ -147,12 +147,12 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "AddChangeOrder")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder AddChangeOrder(long routingId, string changeOrderNumber, string title,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder AddChangeOrder(long routingId, string changeOrderNumber, string title,
             string description, DateTime approveDeadline, long[] itemMasterIds, long[] attachmentIds, long[] fileMasterIds,
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] properties,
             Connectivity.Web.Services.Objects.v17.AssociationPropertyItem[] assocProperties,
-            Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] comments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails)
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] comments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails)
         {
             // Null properties stay null rather than becoming an empty array. The same rule applies
             // to the other optional inputs below.
@@ -174,16 +174,16 @@ namespace Connectivity.Web.Services.v17
             ArrayList[] alpfi = null;
             if (comments != null)
             {
-                Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(comments, ref cfm, ref alpfi);
+                Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(comments, ref cfm, ref alpfi);
             }
 
             ForumMessageEmail[] fme = null;
             if (notifyEmails != null)
             {
-                fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
             }
 
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.AddChangeOrder(routingId, changeOrderNumber,
                 title, description, approveDeadline, itemMasterIds, attachmentIds,
                 fileMasterIds, coreProperties, coreAssocProperties, cfm,
@@ -195,9 +195,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "EditChangeOrder")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder EditChangeOrder(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder EditChangeOrder(long changeOrderId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.EditChangeOrder(changeOrderId));
         }
 
@@ -236,17 +236,17 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "UpdateChangeOrder")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder UpdateChangeOrder(long changeOrderId,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder UpdateChangeOrder(long changeOrderId,
             string changeOrderNumber, string title, string description,
             DateTime approveDeadline, long[] addItemMasterIds, long[] delItemMasterIds,
             long[] addAttmtMasterIds, long[] delAttmtMasterIds, long[] addFileMasterIds,
             long[] delFileMasterIds, Connectivity.Web.Services.Objects.v17.PropertyInstance[] addProperties, long[] delPropDefIds,
-            Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] addComments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails,
             Connectivity.Web.Services.Objects.v17.AssociationPropertyItem[] addAssocProperties,
             long[] delAssocPropIds, long routingId,
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] addMembers,
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] delMembers)
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] addMembers,
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] delMembers)
         {
             Connectivity.Core.Objects.PropertyInstance[] coreProperties = null;
             if (addProperties != null)
@@ -266,27 +266,27 @@ namespace Connectivity.Web.Services.v17
             ArrayList[] alpfi = null;
             if (addComments != null)
             {
-                Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
+                Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
             }
 
             ArrayList addNodeIds = null;
             ArrayList addRoleIds = null;
             // Members are split into two parallel lists, node ids and role ids. An entry at index
             // i in one belongs with index i in the other.
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(
                addMembers, ref addNodeIds, ref addRoleIds);
 
             ArrayList delNodeIds = null;
             ArrayList delRoleIds = null;
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(
                delMembers, ref delNodeIds, ref delRoleIds);
 
             ForumMessageEmail[] fme = null;
             if (notifyEmails != null)
             {
-                fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
             }
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.UpdateChangeOrder(changeOrderId, changeOrderNumber, title, description,
                 approveDeadline, addItemMasterIds, delItemMasterIds, addAttmtMasterIds, delAttmtMasterIds,
                 addFileMasterIds, delFileMasterIds, coreProperties, delPropDefIds, cfm, alpfi, fme, coreAssocProperties,
@@ -309,9 +309,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "UndoEditChangeOrder")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder UndoEditChangeOrder(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder UndoEditChangeOrder(long changeOrderId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.UndoEditChangeOrder(changeOrderId));
         }
 
@@ -323,10 +323,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "StartChangeOrderActivity")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder StartChangeOrderActivity(long changeOrderId, long activityId,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder StartChangeOrderActivity(long changeOrderId, long activityId,
             long stateId, DateTime stateEntered)
         {
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.BeginChangeOrderActivity(changeOrderId, activityId,
                     stateId, stateEntered));
         }
@@ -339,9 +339,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "CommitChangeOrderActivity")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder CommitChangeOrderActivity(long changeOrderId, long activityId,
-            long stateId, DateTime stateEntered, Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] addComments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder CommitChangeOrderActivity(long changeOrderId, long activityId,
+            long stateId, DateTime stateEntered, Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails)
         {
             try
             {
@@ -349,19 +349,19 @@ namespace Connectivity.Web.Services.v17
                 ArrayList[] alpfi = null;
                 if (addComments != null)
                 {
-                    Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
+                    Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
                 }
 
                 ForumMessageEmail[] fme = null;
                 if (notifyEmails != null)
                 {
-                    fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                    fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
                 }
 
                 // A normal activity has no effectivity window, so DateTime.MinValue goes in for
                 // both start and end. The close variant passes the caller's effStart and effEnd
                 // through this same CompleteChangeOrderActivity call.
-                return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+                return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                     changeOrderService.CompleteChangeOrderActivity(changeOrderId, activityId,
                         stateId, stateEntered, cfm, alpfi, fme,
                         DateTime.MinValue, DateTime.MinValue));
@@ -397,9 +397,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "CommitChangeOrderCloseActivity")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder CommitChangeOrderCloseActivity(long changeOrderId, long activityId, long stateId,
-            DateTime stateEntered, Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] addComments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails, DateTime effStart, DateTime effEnd)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder CommitChangeOrderCloseActivity(long changeOrderId, long activityId, long stateId,
+            DateTime stateEntered, Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails, DateTime effStart, DateTime effEnd)
         {
             try
             {
@@ -407,18 +407,18 @@ namespace Connectivity.Web.Services.v17
                 ArrayList[] alpfi = null;
                 if (addComments != null)
                 {
-                    Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
+                    Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
                 }
 
                 ForumMessageEmail[] fme = null;
                 if (notifyEmails != null)
                 {
-                    fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                    fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
                 }
 
                 // Only this close path forwards real effectivity dates. Otherwise it matches
                 // CommitChangeOrderActivity and must stay in step with it.
-                return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+                return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                     changeOrderService.CompleteChangeOrderActivity(changeOrderId, activityId,
                         stateId, stateEntered, cfm, alpfi, fme,
                         effStart, effEnd));
@@ -452,9 +452,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "CancelChangeOrderActivity")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder CancelChangeOrderActivity(long changeOrderId, long activityId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder CancelChangeOrderActivity(long changeOrderId, long activityId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrder(
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrder(
                 changeOrderService.CancelChangeOrderActivity(changeOrderId, activityId));
         }
 
@@ -466,7 +466,7 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = UriUID + "UpdateChangeOrderItemEditable")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [Obsolete("deprecated")]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderGroup UpdateChangeOrderItemEditable(long changeOrderId, long itemMasterId, bool allowEdit)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderGroup UpdateChangeOrderItemEditable(long changeOrderId, long itemMasterId, bool allowEdit)
         {
 
             long[] itemRevisionIds = null;
@@ -484,7 +484,7 @@ namespace Connectivity.Web.Services.v17
                 changeOrderId, itemMasterId, allowEdit, ref itemRevisionIds, ref attachmentIds, ref fileIterIds, ref allowEdits, ref defaultRoutingId,
                     ref defaultRouting, ref defaultWorkflow);
 
-            return new Connectivity.Web.Services.Objects.v17.ChangeOrderGroup(changeOrder, itemRevisionIds, attachmentIds,
+            return new Connectivity.Web.Services.Objects.v16.ChangeOrderGroup(changeOrder, itemRevisionIds, attachmentIds,
                 fileIterIds, allowEdits, defaultRoutingId, defaultRouting, defaultWorkflow);
         }
 
@@ -493,9 +493,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAllChangeOrderParticipants")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderParticipant[] GetAllChangeOrderParticipants()
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderParticipant[] GetAllChangeOrderParticipants()
         {
-            return Connectivity.Web.Services.Objects.v17.ChangeOrderParticipant.ToArray(changeOrderService.GetAllChangeOrderParticipants());
+            return Connectivity.Web.Services.Objects.v16.ChangeOrderParticipant.ToArray(changeOrderService.GetAllChangeOrderParticipants());
         }
 
         /// <summary>
@@ -503,9 +503,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetRoutingsByWorkflowId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.Routing[] GetRoutingsByWorkflowId(long workflowId)
+        public Connectivity.Web.Services.Objects.v16.Routing[] GetRoutingsByWorkflowId(long workflowId)
         {
-            return Connectivity.Web.Services.Objects.v17.Routing.ToArray(changeOrderService.GetRoutings(workflowId));
+            return Connectivity.Web.Services.Objects.v16.Routing.ToArray(changeOrderService.GetRoutings(workflowId));
         }
 
         /// <summary>
@@ -513,7 +513,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetRoutingRoleDefinitionsByWorkflowId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.RoutingRoleDef[] GetRoutingRoleDefinitionsByWorkflowId(long workflowId)
+        public Connectivity.Web.Services.Objects.v16.RoutingRoleDef[] GetRoutingRoleDefinitionsByWorkflowId(long workflowId)
         {
             // Role ids, system names and names are filled in parallel and paired by position in
             // ToArray.
@@ -521,7 +521,7 @@ namespace Connectivity.Web.Services.v17
             System.Collections.ArrayList sysNames = null;
             System.Collections.ArrayList names = null;
             changeOrderService.GetRoutingRoleDefs(workflowId, ref roleIds, ref sysNames, ref names);
-            return Connectivity.Web.Services.Objects.v17.RoutingRoleDef.ToArray(roleIds, sysNames, names);
+            return Connectivity.Web.Services.Objects.v16.RoutingRoleDef.ToArray(roleIds, sysNames, names);
         }
 
         /// <summary>
@@ -530,7 +530,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetRoutingMembersByRoutingId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.RoutingMembers GetRoutingMembersByRoutingId(long routingId)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers GetRoutingMembersByRoutingId(long routingId)
         {
             ArrayList memberIds = null;
             ArrayList[] allRoleIds = null;
@@ -542,7 +542,7 @@ namespace Connectivity.Web.Services.v17
             // described through roleIds, sysNames and names.
             changeOrderService.GetRoutingMembersByRoutingId(routingId, ref memberIds,
                 ref allRoleIds, ref roleIds, ref sysNames, ref names);
-            return new Connectivity.Web.Services.Objects.v17.RoutingMembers(memberIds,
+            return new Connectivity.Web.Services.Objects.v16.RoutingMembers(memberIds,
                 allRoleIds, roleIds, sysNames, names);
         }
 
@@ -552,7 +552,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetRoutingMembersByChangeOrderId")]
-        public Connectivity.Web.Services.Objects.v17.RoutingMembers GetRoutingMembersByChangeOrderId(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers GetRoutingMembersByChangeOrderId(long changeOrderId)
         {
 
             ArrayList memberIds = null;
@@ -563,7 +563,7 @@ namespace Connectivity.Web.Services.v17
 
             changeOrderService.GetRoutingMembersByChangeOrderId(changeOrderId,
                 ref memberIds, ref allRoleIds, ref roleIds, ref sysNames, ref names);
-            return new Connectivity.Web.Services.Objects.v17.RoutingMembers(memberIds, allRoleIds, roleIds,
+            return new Connectivity.Web.Services.Objects.v16.RoutingMembers(memberIds, allRoleIds, roleIds,
                 sysNames, names);
         }
 
@@ -572,23 +572,23 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "AddRouting")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.Routing AddRouting(long workflowId, string routingName,
-            bool reqAllApproval, Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] members)
+        public Connectivity.Web.Services.Objects.v16.Routing AddRouting(long workflowId, string routingName,
+            bool reqAllApproval, Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] members)
         {
 
             ArrayList nodeIds = null;
             ArrayList roleIds = null;
             // members becomes parallel node and role id lists. Index i of nodeIds pairs with index
             // i of roleIds.
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(members, ref nodeIds, ref roleIds);
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(members, ref nodeIds, ref roleIds);
             Connectivity.Process.Objects.Routing routing = changeOrderService.AddRouting(workflowId, routingName,
                 reqAllApproval, nodeIds, roleIds);
-            Connectivity.Web.Services.Objects.v17.Routing wsRouting = null;
+            Connectivity.Web.Services.Objects.v16.Routing wsRouting = null;
             // A null routing from the process layer becomes a null result instead of being
             // wrapped.
             if (routing != null)
             {
-                wsRouting = new Connectivity.Web.Services.Objects.v17.Routing(routing);
+                wsRouting = new Connectivity.Web.Services.Objects.v16.Routing(routing);
             }
             return wsRouting;
         }
@@ -618,14 +618,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "UpdateRouting")]
-        public Connectivity.Web.Services.Objects.v17.Routing UpdateRouting(long routingId, bool reqAllApproval, bool active)
+        public Connectivity.Web.Services.Objects.v16.Routing UpdateRouting(long routingId, bool reqAllApproval, bool active)
         {
             Connectivity.Process.Objects.Routing routing = changeOrderService.UpdateRouting(routingId, reqAllApproval, active);
-            Connectivity.Web.Services.Objects.v17.Routing wsRouting = null;
+            Connectivity.Web.Services.Objects.v16.Routing wsRouting = null;
             // A null routing from the update becomes a null result instead of being wrapped.
             if (routing != null)
             {
-                wsRouting = new Connectivity.Web.Services.Objects.v17.Routing(routing);
+                wsRouting = new Connectivity.Web.Services.Objects.v16.Routing(routing);
             }
             return wsRouting;
         }
@@ -635,20 +635,20 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "UpdateRoutingMembers")]
-        public Connectivity.Web.Services.Objects.v17.RoutingMembers UpdateRoutingMembers(long routingId,
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] addMembers,
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] delMembers)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers UpdateRoutingMembers(long routingId,
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] addMembers,
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] delMembers)
         {
 
             ArrayList addNodeIds = null;
             ArrayList addRoleIds = null;
             // Add and delete members each become parallel node-id and role-id lists. The service
             // receives both sets in one call.
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(addMembers, ref addNodeIds, ref addRoleIds);
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(addMembers, ref addNodeIds, ref addRoleIds);
 
             ArrayList delNodeIds = null;
             ArrayList delRoleIds = null;
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(
                delMembers, ref delNodeIds, ref delRoleIds);
 
             ArrayList memberIds = null;
@@ -660,7 +660,7 @@ namespace Connectivity.Web.Services.v17
                 addRoleIds, delNodeIds, delRoleIds, ref memberIds,
                 ref allRoleIds, ref roleIds, ref sysNames, ref names);
 
-            return new Connectivity.Web.Services.Objects.v17.RoutingMembers(memberIds,
+            return new Connectivity.Web.Services.Objects.v16.RoutingMembers(memberIds,
                 allRoleIds, roleIds, sysNames, names);
         }
 
@@ -669,20 +669,20 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "UpdateChangeOrderRoutingMembers")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.RoutingMembers UpdateChangeOrderRoutingMembers(long changeOrderId,
-            long routingId, Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] addMembers,
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] delMembers)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers UpdateChangeOrderRoutingMembers(long changeOrderId,
+            long routingId, Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] addMembers,
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] delMembers)
         {
 
             ArrayList addNodeIds = null;
             ArrayList addRoleIds = null;
             // Same parallel node-id and role-id split as UpdateRoutingMembers, applied to one
             // change order's routing.
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(addMembers, ref addNodeIds, ref addRoleIds);
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(addMembers, ref addNodeIds, ref addRoleIds);
 
             ArrayList delNodeIds = null;
             ArrayList delRoleIds = null;
-            Connectivity.Web.Services.Objects.v17.RoutingRoleMap.FromArray(
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap.FromArray(
                delMembers, ref delNodeIds, ref delRoleIds);
 
             ArrayList memberIds = null;
@@ -694,7 +694,7 @@ namespace Connectivity.Web.Services.v17
                 addNodeIds, addRoleIds, delNodeIds, delRoleIds, ref memberIds,
                 ref allRoleIds, ref roleIds, ref sysNames, ref names);
 
-            return new Connectivity.Web.Services.Objects.v17.RoutingMembers(memberIds,
+            return new Connectivity.Web.Services.Objects.v16.RoutingMembers(memberIds,
                 allRoleIds, roleIds, sysNames, names);
         }
 
@@ -703,7 +703,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "AddNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme AddNumberingScheme(string name,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme AddNumberingScheme(string name,
             string description, bool isDefault, int startNumber, int numberFieldLength, bool workgroupLabelFieldIncluded)
         {
 
@@ -721,7 +721,7 @@ namespace Connectivity.Web.Services.v17
                 changeOrderService.GetChangeOrderNumberSchemeProperties(scheme.Id,
                     out startNo, out numDigits, out workgroupLabelFieldIncluded2);
 
-                return new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme(scheme.Id, scheme.Name, scheme.Description,
+                return new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(scheme.Id, scheme.Name, scheme.Description,
                     scheme.IsDefault, scheme.IsInUse, startNo, numDigits, workgroupLabelFieldIncluded2);
             }
             return null;
@@ -732,7 +732,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "UpdateNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public void UpdateNumberingScheme(Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme scheme)
+        public void UpdateNumberingScheme(Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme scheme)
         {
 
             NumberingScheme changeOrderScheme = null;
@@ -769,18 +769,18 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "ActivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] ActivateNumberingSchemes(long[] numberingSchemeIdArray)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ActivateNumberingSchemes(long[] numberingSchemeIdArray)
         {
 
             NumberingScheme[] schemes = changeOrderService.ActivateNumberingScheme(numberingSchemeIdArray);
 
             //get the updated schemes to return to the client
-            Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
+            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
             // A null or empty result from the activation returns null to the client, not an empty
             // array.
             if (schemes != null && schemes.Length > 0)
             {
-                ductNumberSchemes = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[schemes.Length];
+                ductNumberSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
 
                 // One property lookup runs per scheme, so activating 5 schemes costs 1 activation
                 // call plus 5 property calls.
@@ -794,7 +794,7 @@ namespace Connectivity.Web.Services.v17
                     changeOrderService.GetChangeOrderNumberSchemeProperties(updatedScheme.Id,
                         out startNo, out numDigits, out workgroupLabelFieldIncluded);
 
-                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
+                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
                         updatedScheme.Description, updatedScheme.IsDefault, updatedScheme.IsInUse, startNo, numDigits, workgroupLabelFieldIncluded);
                 }
             }
@@ -807,17 +807,17 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "DeactivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] DeactivateNumberingSchemes(long[] numberingSchemeIdArray)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] DeactivateNumberingSchemes(long[] numberingSchemeIdArray)
         {
 
             NumberingScheme[] schemes = changeOrderService.DeactivateNumberingScheme(numberingSchemeIdArray);
 
             //get the updated schemes to return to the client
-            Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
+            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
             // A null or empty result returns null, not an empty array.
             if (schemes != null && schemes.Length > 0)
             {
-                ductNumberSchemes = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[schemes.Length];
+                ductNumberSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
 
                 // One property lookup runs per scheme, as in ActivateNumberingSchemes.
                 for (int i = 0; i < schemes.Length; i++)
@@ -830,7 +830,7 @@ namespace Connectivity.Web.Services.v17
                     changeOrderService.GetChangeOrderNumberSchemeProperties(updatedScheme.Id,
                         out startNo, out numDigits, out workgroupLabelFieldIncluded);
 
-                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
+                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
                         updatedScheme.Description, updatedScheme.IsDefault, updatedScheme.IsInUse, startNo, numDigits, workgroupLabelFieldIncluded);
                 }
             }
@@ -852,15 +852,15 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetNumberingSchemesByType")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType category)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType category)
         {
 
             NumberingScheme[] schemes = changeOrderService.GetNumberingSchemes(category);
-            Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[] wsSchemes = null;
+            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] wsSchemes = null;
             // No schemes of the category gives null, not an empty array.
             if (schemes != null && schemes.Length > 0)
             {
-                wsSchemes = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme[schemes.Length];
+                wsSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
                 for (int i = 0; i < schemes.Length; i++)
                 {
                     int startNum;
@@ -871,7 +871,7 @@ namespace Connectivity.Web.Services.v17
                     // separately, one call per scheme.
                     changeOrderService.GetChangeOrderNumberSchemeProperties(
                         scheme.Id, out startNum, out numDigits, out workgroupLabelFieldIncluded);
-                    wsSchemes[i] = new Connectivity.Web.Services.Objects.v17.ChangeOrderNumberingScheme(scheme.Id,
+                    wsSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(scheme.Id,
                         scheme.Name, scheme.Description, scheme.IsDefault, scheme.IsInUse,
                         startNum, numDigits, workgroupLabelFieldIncluded);
                 }
@@ -896,9 +896,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAllChangeOrderAssociationPropertyDefinitions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinition[] GetAllChangeOrderAssociationPropertyDefinitions()
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAllChangeOrderAssociationPropertyDefinitions()
         {
-            return Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinition.ToArray(propertyService.GetItemPropertyDefinitions());
+            return Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(propertyService.GetItemPropertyDefinitions());
         }
 
         /// <summary>
@@ -937,14 +937,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "FindChangeOrdersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions,
             Connectivity.Web.Services.Objects.v17.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchStatus coreStatus;
             // bookmark is passed by ref so the core search can advance it. The client sends the
             // returned value back to fetch the next page.
-            Connectivity.Web.Services.Objects.v17.ChangeOrder[] objectReturn =
-                Connectivity.Web.Services.Objects.v17.ChangeOrder.ToArray(changeOrderService.FindChangeOrdersBySearchConditions(
+            Connectivity.Web.Services.Objects.v16.ChangeOrder[] objectReturn =
+                Connectivity.Web.Services.Objects.v16.ChangeOrder.ToArray(changeOrderService.FindChangeOrdersBySearchConditions(
                     Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(searchConditions),
                     Connectivity.Web.Services.Objects.v17.SortCondition.FromArray(sortConditions), ref bookmark, out coreStatus));
 
@@ -960,9 +960,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetActivityHistoryByChangeOrderId")]
-        public Connectivity.Web.Services.Objects.v17.ActivityHistory[] GetActivityHistoryByChangeOrderId(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.ActivityHistory[] GetActivityHistoryByChangeOrderId(long changeOrderId)
         {
-            return Connectivity.Web.Services.Objects.v17.ActivityHistory.ToArray(changeOrderService.GetChangeOrderActivityHistory(changeOrderId));
+            return Connectivity.Web.Services.Objects.v16.ActivityHistory.ToArray(changeOrderService.GetChangeOrderActivityHistory(changeOrderId));
         }
 
 
@@ -972,9 +972,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "RollbackItemLifeCycleStates")]
-        public Connectivity.Web.Services.Objects.v17.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long changeOrderId, long[] itemMasterIds, bool alsoApplyToItemsInSameFile)
+        public Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long changeOrderId, long[] itemMasterIds, bool alsoApplyToItemsInSameFile)
         {
-            return new Connectivity.Web.Services.Objects.v17.RollbackItemLifeCycleStatesInfo(changeOrderService.RollbackItemLifeCycleStates(itemMasterIds, alsoApplyToItemsInSameFile));
+            return new Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo(changeOrderService.RollbackItemLifeCycleStates(itemMasterIds, alsoApplyToItemsInSameFile));
         }
 
         /// <summary>
@@ -1003,10 +1003,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "GetAllLifeCycleDefinitions")]
-        public Connectivity.Web.Services.Objects.v17.LifeCycleDef[] GetAllLifeCycleDefinitions()
+        public Connectivity.Web.Services.Objects.v16.LifeCycleDef[] GetAllLifeCycleDefinitions()
         {
             ArrayList lifeCycleDefs = changeOrderService.GetLifeCycleDefs();
-            return Connectivity.Web.Services.Objects.v17.LifeCycleDef.ToArray(lifeCycleDefs);
+            return Connectivity.Web.Services.Objects.v16.LifeCycleDef.ToArray(lifeCycleDefs);
         }
 
 
@@ -1015,10 +1015,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "EditItemLifeCycleStates")]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] EditItemLifeCycleStates(long changeOrderId, long[] itemRevisionIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] EditItemLifeCycleStates(long changeOrderId, long[] itemRevisionIds)
         {
             ArrayList itemRevisions = changeOrderService.EditItemLifeCycleStates(changeOrderId, itemRevisionIds);
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemRevisions);
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemRevisions);
         }
 
         /// <summary>
@@ -1026,22 +1026,22 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "UpdateItemLifeCycleStates")]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateItemLifeCycleStates(long changeOrderId, long[] itemIds, long lifeCycleState, bool applyToChildren, bool skipRevBump,
-                                                                                        out Connectivity.Web.Services.Objects.v17.ProductRestrictions primaryRestrictions,
-                                                                                        out Connectivity.Web.Services.Objects.v17.ProductRestrictions warnings,
-                                                                                        out Connectivity.Web.Services.Objects.v17.ProductRestrictions optionalRestrictions,
-                                                                                        out Connectivity.Web.Services.Objects.v17.ItemRevision[] optionalItems)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateItemLifeCycleStates(long changeOrderId, long[] itemIds, long lifeCycleState, bool applyToChildren, bool skipRevBump,
+                                                                                        out Connectivity.Web.Services.Objects.v16.ProductRestrictions primaryRestrictions,
+                                                                                        out Connectivity.Web.Services.Objects.v16.ProductRestrictions warnings,
+                                                                                        out Connectivity.Web.Services.Objects.v16.ProductRestrictions optionalRestrictions,
+                                                                                        out Connectivity.Web.Services.Objects.v16.ItemRevision[] optionalItems)
         {
 
             SetItemLifeCycleStateResults results = changeOrderService.SetItemLifeCycleStates(
                 changeOrderId, itemIds, lifeCycleState, applyToChildren, skipRevBump);
             // All four out parameters are assigned from the one result before returning, as C#
             // requires on every normal exit.
-            primaryRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.PrimaryRestrictions);
-            warnings = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.Warnings);
-            optionalRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.OptionalRestrictions);
-            optionalItems = Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(results.OptionalItems);
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(results.PrimaryItems);
+            primaryRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.PrimaryRestrictions);
+            warnings = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.Warnings);
+            optionalRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.OptionalRestrictions);
+            optionalItems = Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(results.OptionalItems);
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(results.PrimaryItems);
         }
 
         /// <summary>
@@ -1050,10 +1050,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         [OperationContract(Action = UriUID + "CommitItemLifeCycleStates")]
-        public void CommitItemLifeCycleStates(long changeOrderId, Connectivity.Web.Services.Objects.v17.ItemRevision[] itemRevisions)
+        public void CommitItemLifeCycleStates(long changeOrderId, Connectivity.Web.Services.Objects.v16.ItemRevision[] itemRevisions)
         {
             Connectivity.Product.Objects.ItemRevision[] productItemRevisions
-                = Connectivity.Web.Services.Objects.v17.ItemRevision.FromArray(itemRevisions);
+                = Connectivity.Web.Services.Objects.v16.ItemRevision.FromArray(itemRevisions);
             changeOrderService.CommitItemLifeCycleStates(changeOrderId, productItemRevisions);
         }
 
@@ -1094,10 +1094,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetAllActiveWorkflows")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.Workflow[] GetAllActiveWorkflows()
+        public Connectivity.Web.Services.Objects.v16.Workflow[] GetAllActiveWorkflows()
         {
             ArrayList workflows = changeOrderService.GetAllActiveWorkflows();
-            return Connectivity.Web.Services.Objects.v17.Workflow.ToArray(workflows);
+            return Connectivity.Web.Services.Objects.v16.Workflow.ToArray(workflows);
         }
 
         /// <summary>
@@ -1105,10 +1105,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetDefaultWorkflow")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.Workflow GetDefaultWorkflow()
+        public Connectivity.Web.Services.Objects.v16.Workflow GetDefaultWorkflow()
         {
             ChangeOrderWorkflow workflow = changeOrderService.GetDefaultWorkflow();
-            Connectivity.Web.Services.Objects.v17.Workflow wsWorkflow = new Connectivity.Web.Services.Objects.v17.Workflow(workflow);
+            Connectivity.Web.Services.Objects.v16.Workflow wsWorkflow = new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
             return wsWorkflow;
         }
 
@@ -1127,13 +1127,13 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetWorkflowInfo")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.WorkflowInfo GetWorkflowInfo(long workflowId)
+        public Connectivity.Web.Services.Objects.v16.WorkflowInfo GetWorkflowInfo(long workflowId)
         {
             // The state ids and state infos come back as parallel lists from one call.
             ArrayList stateIds = null;
             ArrayList stateInfos = null;
             changeOrderService.GetWorkflowInfo(workflowId, ref stateIds, ref stateInfos);
-            Connectivity.Web.Services.Objects.v17.WorkflowInfo workflowInfo = new Connectivity.Web.Services.Objects.v17.WorkflowInfo(stateIds, stateInfos);
+            Connectivity.Web.Services.Objects.v16.WorkflowInfo workflowInfo = new Connectivity.Web.Services.Objects.v16.WorkflowInfo(stateIds, stateInfos);
             return workflowInfo;
         }
 
@@ -1165,9 +1165,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetChangeOrderMarkupFolderConfiguration")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderMarkupFolderConfig GetChangeOrderMarkupFolderConfiguration()
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderMarkupFolderConfig GetChangeOrderMarkupFolderConfiguration()
         {
-            return changeOrderService.GetChangeOrderMarkupFolderConfiguration();
+            return (Connectivity.Web.Services.Objects.v16.ChangeOrderMarkupFolderConfig)changeOrderService.GetChangeOrderMarkupFolderConfiguration();
         }
 
         /// <summary>
@@ -1175,7 +1175,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "SetChangeOrderMarkupFolderConfiguration")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public void SetChangeOrderMarkupFolderConfiguration(Connectivity.Web.Services.Objects.v17.ChangeOrderMarkupFolderConfig config)
+        public void SetChangeOrderMarkupFolderConfiguration(Connectivity.Web.Services.Objects.v16.ChangeOrderMarkupFolderConfig config)
         {
             changeOrderService.SetChangeOrderMarkupFolderConfiguration(config);
         }
@@ -1185,8 +1185,8 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "AddComment")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public void AddComment(long changeOrderId, Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] addComments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails)
+        public void AddComment(long changeOrderId, Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails)
         {
             ForumMessage[] cfm = null;
             ArrayList[] alpfi = null;
@@ -1194,13 +1194,13 @@ namespace Connectivity.Web.Services.v17
             // only the emails.
             if (addComments != null)
             {
-                Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
+                Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
             }
 
             ForumMessageEmail[] fme = null;
             if (notifyEmails != null)
             {
-                fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
             }
             changeOrderService.AddComment(changeOrderId, cfm, alpfi, fme);
         }
@@ -1211,21 +1211,21 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = UriUID + "AddMarkup")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         public void AddMarkup(long changeOrderId, long[] addFileIds,
-            Connectivity.Web.Services.Objects.v17.ForumMessageGroup[] addComments,
-            Connectivity.Web.Services.Objects.v17.ForumMessageEmail[] notifyEmails)
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageEmail[] notifyEmails)
         {
             ForumMessage[] cfm = null;
             ArrayList[] alpfi = null;
             // No comments leaves both message arrays null for the markup call.
             if (addComments != null)
             {
-                Connectivity.Web.Services.Objects.v17.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
+                Connectivity.Web.Services.Objects.v16.ForumMessageGroup.FromArray(addComments, ref cfm, ref alpfi);
             }
 
             ForumMessageEmail[] fme = null;
             if (notifyEmails != null)
             {
-                fme = Connectivity.Web.Services.Objects.v17.ForumMessageEmail.FromArray(notifyEmails);
+                fme = Connectivity.Web.Services.Objects.v16.ForumMessageEmail.FromArray(notifyEmails);
             }
 
             changeOrderService.AddMarkup(changeOrderId, addFileIds, cfm, alpfi, fme);
@@ -1243,9 +1243,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetChangeOrderLiteWorklistForCurrentUser")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrderLite[] GetChangeOrderLiteWorklistForCurrentUser()
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderLite[] GetChangeOrderLiteWorklistForCurrentUser()
         {
-            return Connectivity.Web.Services.Objects.v17.ChangeOrderLite.ToArray(changeOrderService.GetChangeOrderLiteWorklist());
+            return Connectivity.Web.Services.Objects.v16.ChangeOrderLite.ToArray(changeOrderService.GetChangeOrderLiteWorklist());
         }
 
         /// <summary>
@@ -1253,9 +1253,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "GetChangeOrdersByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public Connectivity.Web.Services.Objects.v17.ChangeOrder[] GetChangeOrdersByIds(long[] changeOrderIds)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrder[] GetChangeOrdersByIds(long[] changeOrderIds)
         {
-            return Connectivity.Web.Services.Objects.v17.ChangeOrder.ToArray(changeOrderService.GetChangeOrdersByIds(changeOrderIds));
+            return Connectivity.Web.Services.Objects.v16.ChangeOrder.ToArray(changeOrderService.GetChangeOrdersByIds(changeOrderIds));
         }
 
         /// <summary>
@@ -1283,13 +1283,13 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = UriUID + "IsUserAllowedInRole")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
-        public bool IsUserAllowedInRole(long routingId, Connectivity.Web.Services.Objects.v17.RoutingRoleMap[] members)
+        public bool IsUserAllowedInRole(long routingId, Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] members)
         {
             List<long> userList = new List<long>();
             List<List<long>> roleList = new List<List<long>>();
             // userList and roleList stay index-aligned. The roles for userList[i] are in
             // roleList[i], so both must always be appended together.
-            foreach (Connectivity.Web.Services.Objects.v17.RoutingRoleMap member in members)
+            foreach (Connectivity.Web.Services.Objects.v16.RoutingRoleMap member in members)
             {
                 userList.Add(member.m_userId);
                 // Copies the role ids into a new list, so later changes to the list passed on do

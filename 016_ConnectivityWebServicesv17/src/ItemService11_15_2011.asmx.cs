@@ -77,11 +77,11 @@ namespace Connectivity.Web.Services.v17
         /// </example>
         [OperationContract(Action = ItemService.UriUID + "UpdateAndCommitItems")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void UpdateAndCommitItems(Connectivity.Web.Services.Objects.v17.ItemRevision[] itemRevisions)
+        public void UpdateAndCommitItems(Connectivity.Web.Services.Objects.v16.ItemRevision[] itemRevisions)
         {
             // All revisions are converted before the update runs, so a conversion failure stops
             // the call before any item changes.
-            Connectivity.Product.Objects.ItemRevision[] revs = Connectivity.Web.Services.Objects.v17.ItemRevision.FromArray(itemRevisions);
+            Connectivity.Product.Objects.ItemRevision[] revs = Connectivity.Web.Services.Objects.v16.ItemRevision.FromArray(itemRevisions);
             itemService.UpdateItems(revs);
         }
         #endregion
@@ -93,13 +93,13 @@ namespace Connectivity.Web.Services.v17
 		/// </remarks>
         [OperationContract(Action = ItemService.UriUID + "UpdateAndCommitItem")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision UpdateAndCommitItem(Connectivity.Web.Services.Objects.v17.ItemRevision rev,
+        public Connectivity.Web.Services.Objects.v16.ItemRevision UpdateAndCommitItem(Connectivity.Web.Services.Objects.v16.ItemRevision rev,
 			long primary,
 			bool isPrimarySubComp,
 			long[] secondary,
 			long[] stdComp,
 			long[] secSubComp,
-			Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments,
+			Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments,
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties,
 			long[] tertLinks,
 			int activeInputs)
@@ -115,24 +115,24 @@ namespace Connectivity.Web.Services.v17
 		/// </remarks>
         [OperationContract(Action = ItemService.UriUID + "UpdateItem")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision UpdateItem(Connectivity.Web.Services.Objects.v17.ItemRevision rev,
+        public Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItem(Connectivity.Web.Services.Objects.v16.ItemRevision rev,
 			long primary,
 			bool isPrimarySubComp,
 			long[] secondary,
 			long[] stdComp,
 			long[] secSubComp,
-			Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments, 
+			Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments, 
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties,
 			int activeInputs, 
-            out Connectivity.Web.Services.Objects.v17.PropertyConstraintFailure[] failures)
+            out Connectivity.Web.Services.Objects.v16.PropertyConstraintFailure[] failures)
         {
 			// This call takes the overload that ignores its commit flag, so the item is committed
 			// even though false is passed.
-			Connectivity.Web.Services.Objects.v17.ItemRevision ir = UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, false);			
+			Connectivity.Web.Services.Objects.v16.ItemRevision ir = UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, false);			
 			// Constraint failures are read after the update, using rev.m_masterId, so they reflect
 			// the values just saved. A null rev would throw here.
 			ArrayList failureList = itemPropService.GetPropertyConstraintFailures(new long[] { rev.m_masterId });
-            failures = Connectivity.Web.Services.Objects.v17.PropertyConstraintFailure.ToArray(failureList);
+            failures = Connectivity.Web.Services.Objects.v16.PropertyConstraintFailure.ToArray(failureList);
 			return ir;
 		}
 		#endregion
@@ -140,10 +140,10 @@ namespace Connectivity.Web.Services.v17
         #region ReassignComponentsToDifferentItems
         [OperationContract(Action = ItemService.UriUID + "ReassignComponentsToDifferentItems")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] ReassignComponentsToDifferentItems(long[] sourceItemIds, long[] destIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] ReassignComponentsToDifferentItems(long[] sourceItemIds, long[] destIds)
         {
             ArrayList revs = itemService.ReassignComponentsToDifferentItems(sourceItemIds, destIds);
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(revs);
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(revs);
         }
         #endregion
         #region GetItemDuplicateCandidates
@@ -152,11 +152,11 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetItemDuplicateCandidates")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemsAndDups GetItemDuplicateCandidates(long[] itemIds)
+        public Connectivity.Web.Services.Objects.v16.ItemsAndDups GetItemDuplicateCandidates(long[] itemIds)
         {
             Connectivity.Product.Objects.ItemDuplicateResults results = itemService.GetItemDuplicateCandidates(itemIds);
 
-            return new Web.Services.Objects.v17.ItemsAndDups(results);
+            return new Web.Services.Objects.v16.ItemsAndDups(results);
         }
         #endregion
         #region Supporting Functions
@@ -164,9 +164,9 @@ namespace Connectivity.Web.Services.v17
         /// <summary>
         /// This overload commits and sends no tertiary links.
         /// </summary>
-        private Connectivity.Web.Services.Objects.v17.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v17.ItemRevision rev,
+        private Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v16.ItemRevision rev,
             long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp,
-            Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments,
+            Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments,
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties, int activeInputs)
         {
 			return UpdateItemInternal( rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, true );
@@ -175,9 +175,9 @@ namespace Connectivity.Web.Services.v17
         /// <summary>
         /// This overload commits and passes the tertiary links through.
         /// </summary>
-        private Connectivity.Web.Services.Objects.v17.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v17.ItemRevision rev,
+        private Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v16.ItemRevision rev,
             long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp,
-            Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments,
+            Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments,
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties, int activeInputs, long[] tertLinks)
         {
             return UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, true, tertLinks);
@@ -188,9 +188,9 @@ namespace Connectivity.Web.Services.v17
 		/// This overload ignores commitChanges and always commits, passing true and no tertiary
 		/// links. UpdateItem calls it with false, yet the update is still committed.
 		/// </summary>
-		private Connectivity.Web.Services.Objects.v17.ItemRevision UpdateItemInternal( Connectivity.Web.Services.Objects.v17.ItemRevision rev , 
+		private Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItemInternal( Connectivity.Web.Services.Objects.v16.ItemRevision rev , 
 			long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp, 
-            Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments, 
+            Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments, 
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties, int activeInputs,
 			bool commitChanges )
 		{
@@ -201,9 +201,9 @@ namespace Connectivity.Web.Services.v17
         /// according to activeInputs, converts the web types to server types and calls
         /// itemService.UpdateItem.
         /// </summary>
-        private Connectivity.Web.Services.Objects.v17.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v17.ItemRevision rev,
+        private Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItemInternal(Connectivity.Web.Services.Objects.v16.ItemRevision rev,
             long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp,
-            Connectivity.Web.Services.Objects.v17.PinnedAttachment[] Attachments,
+            Connectivity.Web.Services.Objects.v16.PinnedAttachment[] Attachments,
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties, int activeInputs,
             bool commitChanges, long[] terts)
         {
@@ -233,7 +233,7 @@ namespace Connectivity.Web.Services.v17
 			// empty array; with it clear, the attachments are always sent on as null.
 			if ((activeInputs & 2) != 0)
 			{
-                if (Attachments == null) Attachments = new Connectivity.Web.Services.Objects.v17.PinnedAttachment[0];
+                if (Attachments == null) Attachments = new Connectivity.Web.Services.Objects.v16.PinnedAttachment[0];
 			}
 			else
 			{
@@ -263,7 +263,7 @@ namespace Connectivity.Web.Services.v17
             Connectivity.Product.Objects.PinnedAttachment[] attachs = null;
             if (Attachments != null)
             {
-                attachs = Connectivity.Web.Services.Objects.v17.PinnedAttachment.FromArray(Attachments);
+                attachs = Connectivity.Web.Services.Objects.v16.PinnedAttachment.FromArray(Attachments);
             }
 
             // Properties are converted only when they are present, for the same reason as the
@@ -290,7 +290,7 @@ namespace Connectivity.Web.Services.v17
                         rev.m_unitId, rev.m_numberingSchemeID, rev.m_bomStructureID, rev.m_controlledByChangeOrder,
                         rev.m_itemEffectivityStart, rev.m_itemEffectivityEnd);
             }
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.UpdateItem(ir, primary, isPrimarySubComp, secondary, stdComp, secSubComp, attachs, props, commitChanges, terts));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.UpdateItem(ir, primary, isPrimarySubComp, secondary, stdComp, secSubComp, attachs, props, commitChanges, terts));
         }
         #endregion
         #region DeleteItems
@@ -336,14 +336,14 @@ namespace Connectivity.Web.Services.v17
         /// contains the info for each input itemMasterId.</returns>    
         [OperationContract(Action = ItemService.UriUID + "GetItemDeleteRestrictionsByIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ProductRestriction[] GetItemDeleteRestrictionsByIds(long[] itemIds)
+        public Connectivity.Web.Services.Objects.v16.ProductRestriction[] GetItemDeleteRestrictionsByIds(long[] itemIds)
         {
-            List<Connectivity.Web.Services.Objects.v17.ProductRestriction> productRestrictionList = new List<Web.Services.Objects.v17.ProductRestriction>();
+            List<Connectivity.Web.Services.Objects.v16.ProductRestriction> productRestrictionList = new List<Web.Services.Objects.v16.ProductRestriction>();
             Connectivity.Core.Exceptions.Restrictions restrictions = itemService.GetDeleteItemRestrictionsByIds(itemIds);
             // Each restriction is wrapped in turn, keeping the order the server returned.
             foreach (Connectivity.Product.Objects.ProductRestriction restriction in restrictions)
             {
-                productRestrictionList.Add(new Web.Services.Objects.v17.ProductRestriction(restriction));
+                productRestrictionList.Add(new Web.Services.Objects.v16.ProductRestriction(restriction));
             }
 
             return productRestrictionList.ToArray();
@@ -373,9 +373,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetLatestItemByItemMasterId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision GetLatestItemByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision GetLatestItemByItemMasterId(long itemMasterId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.GetTipItemRevision(itemMasterId));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.GetTipItemRevision(itemMasterId));
         }
         #endregion
         #region GetLastestItemInRevisionByItemId
@@ -386,9 +386,9 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An itemRevision structure.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetLastestItemInRevisionByItemId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision GetLastestItemInRevisionByItemId(long itemId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision GetLastestItemInRevisionByItemId(long itemId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.GetItemRevisionByItemIterationId(itemId));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.GetItemRevisionByItemIterationId(itemId));
         }
         #endregion
         #region GetLatestItemsByItemMasterIds
@@ -400,9 +400,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetLatestItemsByItemMasterIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetLatestItemsByItemMasterIds(long[] itemMasterIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetLatestItemsByItemMasterIds(long[] itemMasterIds)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetTipItemRevisions(itemMasterIds));
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetTipItemRevisions(itemMasterIds));
         }
         #endregion
         #region GetItemsByItemMasterId
@@ -414,9 +414,9 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An array of ItemRevision structures or null.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetItemsByItemMasterId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByItemMasterId(long itemMasterId)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetItemRevisionHistory(itemMasterId));
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetItemRevisionHistory(itemMasterId));
         }
         #endregion
         #region GetAllItemsByItemMasterId
@@ -433,9 +433,9 @@ namespace Connectivity.Web.Services.v17
         /// </returns>
         [OperationContract(Action = ItemService.UriUID + "GetAllItemsByItemMasterId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetAllItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetAllItemsByItemMasterId(long itemMasterId)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetAllItemRevisionHistory(itemMasterId));
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetAllItemRevisionHistory(itemMasterId));
         }
         #endregion
         #region GetItemsByRevisionIds
@@ -453,10 +453,10 @@ namespace Connectivity.Web.Services.v17
         /// </returns>
         [OperationContract(Action = ItemService.UriUID + "GetItemsByRevisionIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByRevisionIds(long[] itemRevisionIds, 
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByRevisionIds(long[] itemRevisionIds, 
             bool committedOnly)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetItemRevisionsByRevIds(itemRevisionIds, committedOnly));
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetItemRevisionsByRevIds(itemRevisionIds, committedOnly));
         }
         #endregion
         #region GetAllBOMStructures
@@ -465,9 +465,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetAllBOMStructures")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.BOMStructure[] GetAllBOMStructures()
+        public Connectivity.Web.Services.Objects.v16.BOMStructure[] GetAllBOMStructures()
         {
-            return Connectivity.Web.Services.Objects.v17.BOMStructure.ToArray(itemService.GetAllBOMStructureTypes());
+            return Connectivity.Web.Services.Objects.v16.BOMStructure.ToArray(itemService.GetAllBOMStructureTypes());
         }
         #endregion
         #region CompareItemBOMs
@@ -484,14 +484,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "CompareItemBOMs")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.BOMCompareResults CompareItemBOMs(long primaryItemID,
+        public Connectivity.Web.Services.Objects.v16.BOMCompareResults CompareItemBOMs(long primaryItemID,
             long secondaryItemID, DateTime primaryDate, DateTime secondaryDate,
-            Connectivity.Web.Services.Objects.v17.BOMType primaryType, Connectivity.Web.Services.Objects.v17.BOMType secondaryType,
-            Connectivity.Web.Services.Objects.v17.BOMViewEditOptions options, long[] propertyDefIDs)
+            Connectivity.Web.Services.Objects.v16.BOMType primaryType, Connectivity.Web.Services.Objects.v16.BOMType secondaryType,
+            Connectivity.Web.Services.Objects.v16.BOMViewEditOptions options, long[] propertyDefIDs)
         {
             Connectivity.Product.Objects.BOMCompareResults bomResults = itemService.BOMCompare(primaryItemID,
                 secondaryItemID, primaryDate, secondaryDate, primaryType, secondaryType, options, propertyDefIDs);
-            return new Connectivity.Web.Services.Objects.v17.BOMCompareResults(bomResults);
+            return new Connectivity.Web.Services.Objects.v16.BOMCompareResults(bomResults);
         }
         #endregion
         #region GetReleasedItemsByItemMasterId
@@ -500,9 +500,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetReleasedItemsByItemMasterId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ReleasedItems GetReleasedItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ReleasedItems GetReleasedItemsByItemMasterId(long itemMasterId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ReleasedItems(itemService.GetReleasedRevisions(itemMasterId));
+            return new Connectivity.Web.Services.Objects.v16.ReleasedItems(itemService.GetReleasedRevisions(itemMasterId));
         }
         #endregion
         #region GetItemBOMByItemIdAndDate
@@ -513,10 +513,10 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An ItemBOM instance.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetItemBOMByItemIdAndDate")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemBOM GetItemBOMByItemIdAndDate(long itemIterationId, DateTime dateOfInterest,
-            Connectivity.Web.Services.Objects.v17.BOMType type, Connectivity.Web.Services.Objects.v17.BOMViewEditOptions options)
+        public Connectivity.Web.Services.Objects.v16.ItemBOM GetItemBOMByItemIdAndDate(long itemIterationId, DateTime dateOfInterest,
+            Connectivity.Web.Services.Objects.v16.BOMType type, Connectivity.Web.Services.Objects.v16.BOMViewEditOptions options)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemBOM(itemService.GetAllBOMLinksAndRevisions(itemIterationId, dateOfInterest, type, options));
+            return new Connectivity.Web.Services.Objects.v16.ItemBOM(itemService.GetAllBOMLinksAndRevisions(itemIterationId, dateOfInterest, type, options));
         }
         #endregion
         #region GetItemBOMLinksByItemIds
@@ -526,10 +526,10 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = ItemService.UriUID + "GetItemBOMLinksByItemIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader),
              Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemIterationDependency[] GetItemBOMLinksByItemIds(long[] itemIds,
+        public Connectivity.Web.Services.Objects.v16.ItemIterationDependency[] GetItemBOMLinksByItemIds(long[] itemIds,
             bool recurse)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemIterationDependency.ToArray(
+            return Connectivity.Web.Services.Objects.v16.ItemIterationDependency.ToArray(
                 itemService.GetItemBOMLinksByItemIterationIds(itemIds, recurse));
         }
         #endregion
@@ -553,13 +553,13 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "UpdateItemBOMAssociations")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemBOM UpdateItemBOMAssociations(
+        public Connectivity.Web.Services.Objects.v16.ItemBOM UpdateItemBOMAssociations(
             long parentItemId, long[] childItemIds, double[] quantities, bool[] isStatic, int[] bomOrder,
-            Connectivity.Web.Services.Objects.v17.BOMViewEditOptions options)
+            Connectivity.Web.Services.Objects.v16.BOMViewEditOptions options)
         {
             Connectivity.Product.Objects.BOMLinksAndRevisions link =
                 itemService.UpdateItemIterationBOMLinks(parentItemId, childItemIds, quantities, isStatic, bomOrder, options);
-            return new Connectivity.Web.Services.Objects.v17.ItemBOM(link);
+            return new Connectivity.Web.Services.Objects.v16.ItemBOM(link);
         }
         #endregion
         #region UpdateItemBOMAssociationProperties
@@ -583,7 +583,7 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "FindItemRevisionsBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] FindItemRevisionsBySearchConditions(
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] FindItemRevisionsBySearchConditions(
             Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions, Connectivity.Web.Services.Objects.v17.SortCondition[] sortConditions,
 			bool bRequestLatestOnly, ref string bookmark, out Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
@@ -598,7 +598,7 @@ namespace Connectivity.Web.Services.v17
                 ref bookmark, out status);
 
             searchstatus = new Connectivity.Web.Services.Objects.v17.SearchStatus(status);
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(itemIterations);
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(itemIterations);
 
         }
 		#endregion
@@ -710,7 +710,7 @@ namespace Connectivity.Web.Services.v17
 		#region GetPromoteComponentResults
 		[OperationContract(Action = ItemService.UriUID + "GetPromoteComponentsResults")]
 		[SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-		public Connectivity.Web.Services.Objects.v17.ItemsAndFiles GetPromoteComponentsResults( DateTime timestamp )
+		public Connectivity.Web.Services.Objects.v16.ItemsAndFiles GetPromoteComponentsResults( DateTime timestamp )
 		{
 			try
 			{
@@ -718,7 +718,7 @@ namespace Connectivity.Web.Services.v17
 				// The staged data is purged only after the results have been read, because the
 				// results come from that data.
 				itemService.PFBB_PurgeData();
-                return new Web.Services.Objects.v17.ItemsAndFiles(itemsAndFiles);
+                return new Web.Services.Objects.v16.ItemsAndFiles(itemsAndFiles);
 			}
 			catch(Exception)
 			{
@@ -746,7 +746,7 @@ namespace Connectivity.Web.Services.v17
 		#region PromoteFiles
 		[OperationContract(Action = ItemService.UriUID + "PromoteFiles")]
 		[SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemsAndFiles PromoteFiles(long[] fileIds)
+        public Connectivity.Web.Services.Objects.v16.ItemsAndFiles PromoteFiles(long[] fileIds)
 		{
 			// This runs the whole promote sequence in one request: stage the blobs, get the order,
 			// promote in batches, then read the results. The steps must happen in this order, and
@@ -779,14 +779,14 @@ namespace Connectivity.Web.Services.v17
 				idsSubset = allIds.GetRange(i*size, allIds.Count%size);
 				PromoteComponents(timestamp, (long[])idsSubset.ToArray(typeof(long)));
 			}
-            Connectivity.Web.Services.Objects.v17.ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
+            Connectivity.Web.Services.Objects.v16.ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
 			return results;
 		}
 		#endregion
 		#region UpdateItemsFromFiles
 		[OperationContract(Action = ItemService.UriUID + "UpdateItemsFromFiles")]
 		[SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-		public Connectivity.Web.Services.Objects.v17.ItemsAndFiles UpdateItemsFromFiles(long[] itemRevisionIds)
+		public Connectivity.Web.Services.Objects.v16.ItemsAndFiles UpdateItemsFromFiles(long[] itemRevisionIds)
 		{
 			// This is the same pipeline as PromoteFiles, except that the blobs are staged from
 			// existing item revisions instead of files.
@@ -836,9 +836,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "AddItemRevision")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision AddItemRevision(long categoryId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision AddItemRevision(long categoryId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.CreateItemRevision(categoryId));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.CreateItemRevision(categoryId));
         }
         #endregion
         #region EditItem
@@ -848,9 +848,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "EditItem")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision EditItem(long itemRevisionId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision EditItem(long itemRevisionId)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.EditItemRevision(itemRevisionId));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.EditItemRevision(itemRevisionId));
         }
         #endregion
         #region EditItems
@@ -860,10 +860,10 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "EditItems")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] EditItems(long[] itemRevisionIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] EditItems(long[] itemRevisionIds)
         {
             ArrayList itemRevs = itemService.EditItemRevisions(itemRevisionIds);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(itemRevs);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(itemRevs);
         }
         #endregion
         #region GetAllLifeCycleDefinitions
@@ -872,10 +872,10 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetAllLifeCycleDefinitions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.LifeCycleDef[] GetAllLifeCycleDefinitions()
+        public Connectivity.Web.Services.Objects.v16.LifeCycleDef[] GetAllLifeCycleDefinitions()
         {
             ArrayList defs = itemService.GetLifeCycleDefs();
-            return Web.Services.Objects.v17.LifeCycleDef.ToArray(defs);
+            return Web.Services.Objects.v16.LifeCycleDef.ToArray(defs);
         }
         #endregion
         #region GetLifeCycleDefinitionById
@@ -885,10 +885,10 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetLifeCycleDefinitionById")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.LifeCycleDef GetLifeCycleDefinitionById(long id)
+        public Connectivity.Web.Services.Objects.v16.LifeCycleDef GetLifeCycleDefinitionById(long id)
         {
-            Connectivity.Web.Services.Objects.v17.LifeCycleDef lcd = null;
-            lcd = new Connectivity.Web.Services.Objects.v17.LifeCycleDef(itemService.GetLifeCycleDef(id));
+            Connectivity.Web.Services.Objects.v16.LifeCycleDef lcd = null;
+            lcd = new Connectivity.Web.Services.Objects.v16.LifeCycleDef(itemService.GetLifeCycleDef(id));
             return lcd;
         }
         #endregion
@@ -899,7 +899,7 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "UpdateLifeCycleDefinition")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void UpdateLifeCycleDefinition(Connectivity.Web.Services.Objects.v17.LifeCycleDef def)
+        public void UpdateLifeCycleDefinition(Connectivity.Web.Services.Objects.v16.LifeCycleDef def)
         {
             Connectivity.Product.Objects.LifeCycleDef lcd = null;
             if (def != null)
@@ -946,10 +946,10 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An array of PinnedAttachment structures or null.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetAttachmentsByItemId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.PinnedAttachment[] GetAttachmentsByItemId(long itemId)
+        public Connectivity.Web.Services.Objects.v16.PinnedAttachment[] GetAttachmentsByItemId(long itemId)
         {
             Connectivity.Product.Objects.PinnedAttachment[] attachments = itemService.GetItemIterationAttachments(itemId);
-            return Web.Services.Objects.v17.PinnedAttachment.ToArray(attachments);
+            return Web.Services.Objects.v16.PinnedAttachment.ToArray(attachments);
         }
 
         /// <summary>
@@ -961,11 +961,11 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An array of ItemIterationAttachment structures or null.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetAttachmentsByItemIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemIterationAttachment[] GetAttachmentsByItemIds(long[] itemIds)
+        public Connectivity.Web.Services.Objects.v16.ItemIterationAttachment[] GetAttachmentsByItemIds(long[] itemIds)
         {
             Connectivity.Product.Objects.ItemIterationAttachment[] iterationAttachments =
                 itemService.GetItemIterationAttachments(itemIds);
-            return Connectivity.Web.Services.Objects.v17.ItemIterationAttachment.ToArray(iterationAttachments);
+            return Connectivity.Web.Services.Objects.v16.ItemIterationAttachment.ToArray(iterationAttachments);
         }
         #endregion
         #region GetItemFileAssociationsByItemIds
@@ -974,10 +974,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetItemFileAssociationsByItemIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemFileLink[] GetItemFileAssociationsByItemIds(long[] itemIds, Connectivity.Web.Services.Objects.v17.ItemFileLinkTypeOptions linkTypeOptions)
+        public Connectivity.Web.Services.Objects.v16.ItemFileLink[] GetItemFileAssociationsByItemIds(long[] itemIds, Connectivity.Web.Services.Objects.v16.ItemFileLinkTypeOptions linkTypeOptions)
         {
             ArrayList itemFileLinks = itemService.GetItemFileLinks(itemIds, linkTypeOptions);
-            return Web.Services.Objects.v17.ItemFileLink.ToArray(itemFileLinks);
+            return Web.Services.Objects.v16.ItemFileLink.ToArray(itemFileLinks);
         }
         #endregion
         #region GetItemsByIds
@@ -988,10 +988,10 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An array of item revision structures.</returns>
         [OperationContract(Action = ItemService.UriUID + "GetItemsByIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByIds(long[] itemIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByIds(long[] itemIds)
         {
             ArrayList itemIterations = itemService.GetItemIterationsByItemIterationIds(itemIds);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(itemIterations);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(itemIterations);
         }
 		#endregion
 		#region DeleteUnitOfMeasure
@@ -1014,13 +1014,13 @@ namespace Connectivity.Web.Services.v17
 		/// <returns>The added unit of measure.</returns>
 		[OperationContract(Action = ItemService.UriUID + "AddUnitOfMeasure")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.UnitOfMeasure AddUnitOfMeasure(string unitName, string abbreviation, float conversion, long baseUofMID)
+        public Connectivity.Web.Services.Objects.v16.UnitOfMeasure AddUnitOfMeasure(string unitName, string abbreviation, float conversion, long baseUofMID)
         {
 			// The id passed is 0 because the unit does not exist yet. The returned object carries
 			// the id it was given when created.
 			Connectivity.Document.Objects.UnitOfMeasure uofm =
                 new Connectivity.Document.Objects.UnitOfMeasure(0, unitName, abbreviation, conversion, baseUofMID, false);
-			return new Connectivity.Web.Services.Objects.v17.UnitOfMeasure(itemService.CreateUnitOfMeasure(uofm));
+			return new Connectivity.Web.Services.Objects.v16.UnitOfMeasure(itemService.CreateUnitOfMeasure(uofm));
         }
 		#endregion
 		#region UpdateUnitOfMeasure
@@ -1030,7 +1030,7 @@ namespace Connectivity.Web.Services.v17
 		/// <param name="UofM">An unit of measure object containing the changed data.</param>
 		[OperationContract(Action = ItemService.UriUID + "UpdateUnitOfMeasure")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void UpdateUnitOfMeasure(Connectivity.Web.Services.Objects.v17.UnitOfMeasure UofM)
+        public void UpdateUnitOfMeasure(Connectivity.Web.Services.Objects.v16.UnitOfMeasure UofM)
 		{
 			Connectivity.Document.Objects.UnitOfMeasure unitOfMeasure = null;
             if (UofM != null)
@@ -1050,15 +1050,15 @@ namespace Connectivity.Web.Services.v17
 		/// <returns>An UnitOfMeasure object containing the requested information.</returns>
 		[OperationContract(Action = ItemService.UriUID + "GetUnitOfMeasureById")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.UnitOfMeasure GetUnitOfMeasureById(long uomID)
+        public Connectivity.Web.Services.Objects.v16.UnitOfMeasure GetUnitOfMeasureById(long uomID)
 		{
 			ArrayList objects = itemService.GetUnitOfMeasure(uomID);
-            Connectivity.Web.Services.Objects.v17.UnitOfMeasure uofm = null;
+            Connectivity.Web.Services.Objects.v16.UnitOfMeasure uofm = null;
 			// Any count other than exactly one result, including zero, returns null instead of
 			// throwing.
 			if(objects.Count == 1)
 			{
-                uofm = new Connectivity.Web.Services.Objects.v17.UnitOfMeasure((Connectivity.Document.Objects.UnitOfMeasure)objects[0]);
+                uofm = new Connectivity.Web.Services.Objects.v16.UnitOfMeasure((Connectivity.Document.Objects.UnitOfMeasure)objects[0]);
 			}
 			return uofm;
 		}
@@ -1073,10 +1073,10 @@ namespace Connectivity.Web.Services.v17
 		/// the unit of measure specified by input parameter uomID.</returns>
 		[OperationContract(Action = ItemService.UriUID + "GetUnitOfMeasureFamilyByUnitOfMeasureId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.UnitOfMeasure[] GetUnitOfMeasureFamilyByUnitOfMeasureId(long uomID)
+        public Connectivity.Web.Services.Objects.v16.UnitOfMeasure[] GetUnitOfMeasureFamilyByUnitOfMeasureId(long uomID)
 		{
 			ArrayList objects = itemService.GetUnitOfMeasureFamily(uomID);
-            return Web.Services.Objects.v17.UnitOfMeasure.ToArray(objects);
+            return Web.Services.Objects.v16.UnitOfMeasure.ToArray(objects);
 		}
 		#endregion
 		#region GetAllBaseUnitsOfMeasure
@@ -1086,10 +1086,10 @@ namespace Connectivity.Web.Services.v17
 		/// <returns>An array of UnitOfMeasure objects.</returns>
 		[OperationContract(Action = ItemService.UriUID + "GetAllBaseUnitsOfMeasure")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.UnitOfMeasure[] GetAllBaseUnitsOfMeasure()
+        public Connectivity.Web.Services.Objects.v16.UnitOfMeasure[] GetAllBaseUnitsOfMeasure()
 		{
 			ArrayList objects = itemService.GetBaseUnitsOfMeasure();
-            return Web.Services.Objects.v17.UnitOfMeasure.ToArray(objects);
+            return Web.Services.Objects.v16.UnitOfMeasure.ToArray(objects);
 		}
 		#endregion
 		#region GetAllUnitsOfMeasure
@@ -1099,10 +1099,10 @@ namespace Connectivity.Web.Services.v17
 		/// <returns>An array of UnitOfMeasure objects.</returns>
 		[OperationContract(Action = ItemService.UriUID + "GetAllUnitsOfMeasure")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.UnitOfMeasure[] GetAllUnitsOfMeasure()
+        public Connectivity.Web.Services.Objects.v16.UnitOfMeasure[] GetAllUnitsOfMeasure()
 		{
 			ArrayList objects = itemService.GetAllUnitsOfMeasure();
-            return Web.Services.Objects.v17.UnitOfMeasure.ToArray(objects);
+            return Web.Services.Objects.v16.UnitOfMeasure.ToArray(objects);
         }
         #endregion
 
@@ -1114,10 +1114,10 @@ namespace Connectivity.Web.Services.v17
         /// </returns>
         [OperationContract(Action = ItemService.UriUID + "GetNumberingSchemesByType")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType sc)
+        public Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType sc)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription[] NSDs = itemService.GetNumberingSchemes(sc);
-            return Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(NSDs);
+            return Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(NSDs);
         }
         #endregion
         #region AddItemNumber
@@ -1143,7 +1143,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>ItemNumberRecord</returns>
         [OperationContract(Action = ItemService.UriUID + "AddItemNumber")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemNumberRecord AddItemNumber(long itemMasterId,
+        public Connectivity.Web.Services.Objects.v16.ItemNumberRecord AddItemNumber(long itemMasterId,
             long numberingSchemeId, string[] fieldInputs)
         {
             Connectivity.Product.Objects.ItemNumberRequest request =
@@ -1151,7 +1151,7 @@ namespace Connectivity.Web.Services.v17
             ArrayList resultList = itemService.CreateItemNumber(new Connectivity.Product.Objects.ItemNumberRequest[] { request });
             // Exactly one request is sent, so only the first result is read. A record that is
             // missing or of another type reaches the constructor as null.
-            return new Connectivity.Web.Services.Objects.v17.ItemNumberRecord(resultList[0] as Connectivity.Product.Objects.ItemNumberRecord);
+            return new Connectivity.Web.Services.Objects.v16.ItemNumberRecord(resultList[0] as Connectivity.Product.Objects.ItemNumberRecord);
         }
         /// <summary>
         /// This function is used to create a list of new item number/id types.
@@ -1175,7 +1175,7 @@ namespace Connectivity.Web.Services.v17
         /// <param name="fieldInputs">The list of coded field descriptions for the schemes NSDS_Header.</param>
         [OperationContract(Action = ItemService.UriUID + "AddItemNumbers")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemNumberRecord[] AddItemNumbers(long[] itemMasterIds,
+        public Connectivity.Web.Services.Objects.v16.ItemNumberRecord[] AddItemNumbers(long[] itemMasterIds,
             long[] numberingSchemeIds, Connectivity.Web.Services.Objects.v17.StringArray[] fieldInputs)
         {
             Connectivity.Product.Objects.ItemNumberRequest[] requests = null;
@@ -1196,7 +1196,7 @@ namespace Connectivity.Web.Services.v17
             }
 
             ArrayList resultList = itemService.CreateItemNumber(requests);
-            return Connectivity.Web.Services.Objects.v17.ItemNumberRecord.ToArray(resultList);
+            return Connectivity.Web.Services.Objects.v16.ItemNumberRecord.ToArray(resultList);
         }
         #endregion
         #region ActivateNumberingSchemes
@@ -1205,12 +1205,12 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "ActivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] schemeIds)
+        public Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] schemeIds)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription[] NSDs = itemService.ActivateNumberingScheme(schemeIds);
             // A null result is passed back as null instead of as an empty array.
             if (null != NSDs)
-                return Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(NSDs);
+                return Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(NSDs);
             else
                 return null;
         }
@@ -1223,12 +1223,12 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "DeactivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] schemeIds)
+        public Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] schemeIds)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription[] NSDs = itemService.DeactivateNumberingScheme(schemeIds);
             // As with activation, a null result is passed back as null.
             if (null != NSDs)
-                return Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(NSDs);
+                return Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(NSDs);
             else
                 return null;
         }
@@ -1262,14 +1262,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "AddNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription AddNumberingScheme(Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription nsd)
+        public Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription AddNumberingScheme(Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription nsd)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription NSD = null;
             // A null description is passed on as null. Any check for it is left to the server
             // method.
             if (null != nsd)
                 NSD = nsd.Convert();
-            return new Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription(itemService.AddNumberingScheme(NSD));
+            return new Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription(itemService.AddNumberingScheme(NSD));
         }
         #endregion
         #region UpdateNumberingScheme
@@ -1278,7 +1278,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "UpdateNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void UpdateNumberingScheme(Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription nsd)
+        public void UpdateNumberingScheme(Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription nsd)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription NSD = null;
             if (null != nsd)
@@ -1305,9 +1305,9 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetLatestItemByItemNumber")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision GetLatestItemByItemNumber(string itemNumber)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision GetLatestItemByItemNumber(string itemNumber)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.GetLatestItemRevisionByItemNumber(itemNumber));
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.GetLatestItemRevisionByItemNumber(itemNumber));
         }
         #endregion
         #region EditItemLifeCycleStates
@@ -1316,96 +1316,96 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "EditItemLifeCycleStates")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] EditItemLifeCycleStates(long[] itemRevisionIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] EditItemLifeCycleStates(long[] itemRevisionIds)
         {
             ArrayList ItemRevList = itemService.EditItemLifeCycleStates(itemRevisionIds);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(ItemRevList);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(ItemRevList);
         }
         #endregion
         #region UpdateLifeCycleStates
         [OperationContract(Action = ItemService.UriUID + "UpdateLifeCycleStates")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateLifeCycleStates(long[] itemIds,
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateLifeCycleStates(long[] itemIds,
             long lifeCycleState, bool applyToChildren,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions primaryRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions warnings,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions optionalRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ItemRevision[] optionalItems)
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions primaryRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions warnings,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions optionalRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ItemRevision[] optionalItems)
         {
             Connectivity.Product.Objects.SetItemLifeCycleStateResults results =
                 itemService.SetItemLifeCycleState(itemIds, lifeCycleState, applyToChildren);
 
-            primaryRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.PrimaryRestrictions);
-            warnings = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.Warnings);
-            optionalRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.OptionalRestrictions);
-            optionalItems = Web.Services.Objects.v17.ItemRevision.ToArray(results.OptionalItems);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(results.PrimaryItems);
+            primaryRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.PrimaryRestrictions);
+            warnings = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.Warnings);
+            optionalRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.OptionalRestrictions);
+            optionalItems = Web.Services.Objects.v16.ItemRevision.ToArray(results.OptionalItems);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(results.PrimaryItems);
 
 
         }
         [OperationContract(Action = ItemService.UriUID + "UpdateLifeCycleStatesSkipRevisionBump")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateLifeCycleStatesSkipRevisionBump(long[] itemIds,
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateLifeCycleStatesSkipRevisionBump(long[] itemIds,
             long lifeCycleState, bool applyToChildren,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions primaryRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions warnings,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions optionalRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ItemRevision[] optionalItems)
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions primaryRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions warnings,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions optionalRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ItemRevision[] optionalItems)
         {
             Connectivity.Product.Objects.SetItemLifeCycleStateResults results =
                 itemService.SetItemLifeCycleStateSkipRevisionBump(itemIds, lifeCycleState, applyToChildren);
 
-            primaryRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.PrimaryRestrictions);
-            warnings = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.Warnings);
-            optionalRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.OptionalRestrictions);
-            optionalItems = Web.Services.Objects.v17.ItemRevision.ToArray(results.OptionalItems);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(results.PrimaryItems);
+            primaryRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.PrimaryRestrictions);
+            warnings = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.Warnings);
+            optionalRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.OptionalRestrictions);
+            optionalItems = Web.Services.Objects.v16.ItemRevision.ToArray(results.OptionalItems);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(results.PrimaryItems);
         }
         [OperationContract(Action = ItemService.UriUID + "UpdateLifeCycleStatesAndEffectivity")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateLifeCycleStatesAndEffectivity(
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateLifeCycleStatesAndEffectivity(
             long[] itemIds, long lifeCycleState, bool applyToChildren, DateTime effectiveStart,
-            DateTime effectiveEnd, out Connectivity.Web.Services.Objects.v17.ProductRestrictions primaryRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions warnings,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions optionalRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ItemRevision[] optionalItems)
+            DateTime effectiveEnd, out Connectivity.Web.Services.Objects.v16.ProductRestrictions primaryRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions warnings,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions optionalRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ItemRevision[] optionalItems)
         {
             Connectivity.Product.Objects.SetItemLifeCycleStateResults results =
                 itemService.SetItemLifeCycleState(itemIds, lifeCycleState, applyToChildren, effectiveStart, effectiveEnd);
 
-            primaryRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.PrimaryRestrictions);
-            warnings = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.Warnings);
-            optionalRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.OptionalRestrictions);
-            optionalItems = Web.Services.Objects.v17.ItemRevision.ToArray(results.OptionalItems);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(results.PrimaryItems);
+            primaryRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.PrimaryRestrictions);
+            warnings = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.Warnings);
+            optionalRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.OptionalRestrictions);
+            optionalItems = Web.Services.Objects.v16.ItemRevision.ToArray(results.OptionalItems);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(results.PrimaryItems);
         }
 
         [OperationContract(Action = ItemService.UriUID + "UpdateLifeCycleStatesAndEffectivitySkipRevisionBump")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateLifeCycleStatesAndEffectivitySkipRevisionBump(
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateLifeCycleStatesAndEffectivitySkipRevisionBump(
             long[] itemIds, long lifeCycleState, bool applyToChildren, DateTime effectiveStart,
-            DateTime effectiveEnd, out Connectivity.Web.Services.Objects.v17.ProductRestrictions primaryRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions warnings,
-            out Connectivity.Web.Services.Objects.v17.ProductRestrictions optionalRestrictions,
-            out Connectivity.Web.Services.Objects.v17.ItemRevision[] optionalItems)
+            DateTime effectiveEnd, out Connectivity.Web.Services.Objects.v16.ProductRestrictions primaryRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions warnings,
+            out Connectivity.Web.Services.Objects.v16.ProductRestrictions optionalRestrictions,
+            out Connectivity.Web.Services.Objects.v16.ItemRevision[] optionalItems)
         {
             Connectivity.Product.Objects.SetItemLifeCycleStateResults results =
                 itemService.SetItemLifeCycleStateSkipRevisionBump(itemIds, lifeCycleState, applyToChildren, effectiveStart, effectiveEnd);
 
-            primaryRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.PrimaryRestrictions);
-            warnings = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.Warnings);
-            optionalRestrictions = new Connectivity.Web.Services.Objects.v17.ProductRestrictions(results.OptionalRestrictions);
-            optionalItems = Web.Services.Objects.v17.ItemRevision.ToArray(results.OptionalItems);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(results.PrimaryItems);
+            primaryRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.PrimaryRestrictions);
+            warnings = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.Warnings);
+            optionalRestrictions = new Connectivity.Web.Services.Objects.v16.ProductRestrictions(results.OptionalRestrictions);
+            optionalItems = Web.Services.Objects.v16.ItemRevision.ToArray(results.OptionalItems);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(results.PrimaryItems);
         }
         #endregion
         #region UpdateAndCommitItemEffectivities
         [OperationContract(Action = ItemService.UriUID + "UpdateAndCommitItemEffectivities")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateAndCommitItemEffectivities(
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateAndCommitItemEffectivities(
             long[] itemRevisionIds, DateTime[] effectiveStarts, DateTime[] effectiveEnds, bool commitChanges)
         {
-            return Web.Services.Objects.v17.ItemRevision.ToArray(
+            return Web.Services.Objects.v16.ItemRevision.ToArray(
                 itemService.UpdateItemEffectivities(itemRevisionIds, effectiveStarts, effectiveEnds, commitChanges));
         }
         #endregion
@@ -1413,10 +1413,10 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = ItemService.UriUID + "UpdateAndCommitItemEffectivity")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision UpdateAndCommitItemEffectivity(
+        public Connectivity.Web.Services.Objects.v16.ItemRevision UpdateAndCommitItemEffectivity(
             long itemRevisionId, DateTime effectiveStart, DateTime effectiveEnd, bool commitChanges)
         {
-            Connectivity.Web.Services.Objects.v17.ItemRevision[] irs = Web.Services.Objects.v17.ItemRevision.ToArray(
+            Connectivity.Web.Services.Objects.v16.ItemRevision[] irs = Web.Services.Objects.v16.ItemRevision.ToArray(
                 itemService.UpdateItemEffectivities(new long[] { itemRevisionId }, 
                     new DateTime[] { effectiveStart }, new DateTime[] { effectiveEnd }, commitChanges));
             // One id goes in, so only the first converted result is returned. An empty result
@@ -1427,20 +1427,20 @@ namespace Connectivity.Web.Services.v17
         #region GetRestorableItemsByItemMasterId
         [OperationContract(Action = ItemService.UriUID + "GetRestorableItemsByItemMasterId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetRestorableItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetRestorableItemsByItemMasterId(long itemMasterId)
         {
             ArrayList list = itemService.GetRestorableItemRevisions(itemMasterId);
-            return Web.Services.Objects.v17.ItemRevision.ToArray(list);
+            return Web.Services.Objects.v16.ItemRevision.ToArray(list);
         }
         #endregion
         #region RestoreItem
         [OperationContract(Action = ItemService.UriUID + "RestoreItem")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision RestoreItem(long newItemId, 
+        public Connectivity.Web.Services.Objects.v16.ItemRevision RestoreItem(long newItemId, 
             long restoreToItemId, long primaryFileLink, bool isPrimarySubComp, long[] secondaryFileLinks, long[] standardComponentFileLinks,
 			long[] secSubCompFileLinks, bool restoreFilesOnly)
         {
-            return new Connectivity.Web.Services.Objects.v17.ItemRevision(itemService.RestoreItem(newItemId, restoreToItemId, primaryFileLink, isPrimarySubComp, secondaryFileLinks, 
+            return new Connectivity.Web.Services.Objects.v16.ItemRevision(itemService.RestoreItem(newItemId, restoreToItemId, primaryFileLink, isPrimarySubComp, secondaryFileLinks, 
 				standardComponentFileLinks, secSubCompFileLinks, restoreFilesOnly));
         }
         #endregion
@@ -1450,9 +1450,9 @@ namespace Connectivity.Web.Services.v17
 		/// </summary>
 		[OperationContract(Action = ItemService.UriUID + "GetItemsByFileId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByFileId(long fileId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByFileId(long fileId)
 		{
-            return Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetItemRevisionsByFileId(fileId));
+            return Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetItemRevisionsByFileId(fileId));
         }
 		#endregion 
         #region GetItemsByFileIdAndLinkTypeOptions
@@ -1461,9 +1461,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetItemsByFileIdAndLinkTypeOptions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByFileIdAndLinkTypeOptions(long fileId, Connectivity.Web.Services.Objects.v17.ItemFileLinkTypeOptions linkTypeOptions)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByFileIdAndLinkTypeOptions(long fileId, Connectivity.Web.Services.Objects.v16.ItemFileLinkTypeOptions linkTypeOptions)
         {
-            return Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetItemRevisionsByFileIdAndLinkTypeOptions(fileId, linkTypeOptions));
+            return Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetItemRevisionsByFileIdAndLinkTypeOptions(fileId, linkTypeOptions));
         }
         #endregion 
 		#region GetItemsByAttachmentFileId
@@ -1472,9 +1472,9 @@ namespace Connectivity.Web.Services.v17
 		/// </summary>
 		[OperationContract(Action = ItemService.UriUID + "GetItemsByAttachmentFileId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] GetItemsByAttachmentFileId(long fileId)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] GetItemsByAttachmentFileId(long fileId)
 		{            
-            return Web.Services.Objects.v17.ItemRevision.ToArray(itemService.GetItemRevisionsByAttachmentId(fileId));
+            return Web.Services.Objects.v16.ItemRevision.ToArray(itemService.GetItemRevisionsByAttachmentId(fileId));
         }
 		#endregion 
 		#region GetUseACLForItemLifeCycleStates
@@ -1496,9 +1496,9 @@ namespace Connectivity.Web.Services.v17
 		#region RollbackItemLifeCycleStates
         [OperationContract(Action = ItemService.UriUID + "RollbackItemLifeCycleStates")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long[] itemMasterIds, bool includeItemsInSameFile)
+        public Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long[] itemMasterIds, bool includeItemsInSameFile)
         {
-            return new Connectivity.Web.Services.Objects.v17.RollbackItemLifeCycleStatesInfo(
+            return new Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo(
                 itemService.RollbackItemLifeCycleStates(itemMasterIds, includeItemsInSameFile));
         }
         [OperationContract(Action = ItemService.UriUID + "CommitRollbackItemLifeCycleStates")]
@@ -1521,10 +1521,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetWatermarkByItemIdAndFileId")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.Watermark GetWatermarkByItemIdAndFileId(long itemId, long fileId)
+        public Connectivity.Web.Services.Objects.v16.Watermark GetWatermarkByItemIdAndFileId(long itemId, long fileId)
         {
             Connectivity.Product.Objects.DWFWatermark dwfw = watermarkService.GetDWFWatermarkByItemAndFileId(itemId, fileId);
-            return new Web.Services.Objects.v17.Watermark(dwfw);
+            return new Web.Services.Objects.v16.Watermark(dwfw);
         }
         #endregion
         #region GetItemBOMFileAssociationsByDate
@@ -1534,14 +1534,14 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetItemBOMFileAssociationsByDate")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemBOMFileAssociation[] GetItemBOMFileAssociationsByDate(long parentItemIterationId, Connectivity.Web.Services.Objects.v17.BOMType bomType, DateTime dateOfInterest, bool includeAttachments)
+        public Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation[] GetItemBOMFileAssociationsByDate(long parentItemIterationId, Connectivity.Web.Services.Objects.v16.BOMType bomType, DateTime dateOfInterest, bool includeAttachments)
         {
             Connectivity.Product.Objects.ItemPackAndGoInfo[] bjs = itemService.GetItemPackAndGoInfo(parentItemIterationId, bomType, dateOfInterest, includeAttachments);
             // The result array has one entry for each info record, in the same order.
-            Connectivity.Web.Services.Objects.v17.ItemBOMFileAssociation[] result = new Web.Services.Objects.v17.ItemBOMFileAssociation[bjs.Length];
+            Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation[] result = new Web.Services.Objects.v16.ItemBOMFileAssociation[bjs.Length];
             for (int i = 0; i < bjs.Length; i++)
             {
-                result[i] = new Web.Services.Objects.v17.ItemBOMFileAssociation(bjs[i]);
+                result[i] = new Web.Services.Objects.v16.ItemBOMFileAssociation(bjs[i]);
             }
             return result;
         }
@@ -1554,12 +1554,12 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "UpdateWatermarkDefinitions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void UpdateWatermarkDefinitions(Connectivity.Web.Services.Objects.v17.Watermark[] watermarkDefinitions)
+        public void UpdateWatermarkDefinitions(Connectivity.Web.Services.Objects.v16.Watermark[] watermarkDefinitions)
         {
             Connectivity.Product.Objects.DWFWatermark[] dwfws = null;
             if (watermarkDefinitions != null)
             {
-                dwfws = Web.Services.Objects.v17.Watermark.FromArray(watermarkDefinitions);
+                dwfws = Web.Services.Objects.v16.Watermark.FromArray(watermarkDefinitions);
             }
             watermarkService.UpdateDWFWatermarkDefinitions(dwfws);
         }
@@ -1571,9 +1571,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetAllWatermarks")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.Watermark[] GetAllWatermarks()
+        public Connectivity.Web.Services.Objects.v16.Watermark[] GetAllWatermarks()
         {
-            return Web.Services.Objects.v17.Watermark.ToArray(watermarkService.GetAllDWFWatermarkDefinitions());
+            return Web.Services.Objects.v16.Watermark.ToArray(watermarkService.GetAllDWFWatermarkDefinitions());
         }
         #endregion
         #region GetEnableWatermarking
@@ -1619,10 +1619,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetPropertyConstraintFailuresByItemMasterIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.PropertyConstraintFailure[] GetPropertyConstraintFailuresByItemMasterIds( long[] masterIds )
+        public Connectivity.Web.Services.Objects.v16.PropertyConstraintFailure[] GetPropertyConstraintFailuresByItemMasterIds( long[] masterIds )
         {
             ArrayList failures = itemPropService.GetPropertyConstraintFailures( masterIds );
-            return Web.Services.Objects.v17.PropertyConstraintFailure.ToArray(failures);
+            return Web.Services.Objects.v16.PropertyConstraintFailure.ToArray(failures);
         }
         #endregion
 		#region GetRestrictLifeCycleStateChangeToChangeOrder
@@ -1659,10 +1659,10 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetItemEffectivityByItemIdsAndDate")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemsAndEffectivity[] GetItemEffectivityByItemIdsAndDate(long[] itemIds,
+        public Connectivity.Web.Services.Objects.v16.ItemsAndEffectivity[] GetItemEffectivityByItemIdsAndDate(long[] itemIds,
             DateTime dateOfInterest)
         {
-            return Web.Services.Objects.v17.ItemsAndEffectivity.ToArray(itemService.GetItemEffectivityByItemIdsAndDate(itemIds, dateOfInterest));
+            return Web.Services.Objects.v16.ItemsAndEffectivity.ToArray(itemService.GetItemEffectivityByItemIdsAndDate(itemIds, dateOfInterest));
         }
         #endregion
         
@@ -1672,16 +1672,16 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "GetItemMasterIdsForItemVersionDelete")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemHistoryPurgeInfo[] GetItemMasterIdsForItemVersionDelete(Connectivity.Web.Services.Objects.v17.ItemVersionDeleteType itemVersionDeleteType, out long totalItemIterationCount)
+        public Connectivity.Web.Services.Objects.v16.ItemHistoryPurgeInfo[] GetItemMasterIdsForItemVersionDelete(Connectivity.Web.Services.Objects.v16.ItemVersionDeleteType itemVersionDeleteType, out long totalItemIterationCount)
         {
             // The out parameter is assigned before the call so that it has a value on every path,
             // as C# requires.
             totalItemIterationCount = 0;
-            Connectivity.Web.Services.Objects.v17.ItemHistoryPurgeInfo[] result;
+            Connectivity.Web.Services.Objects.v16.ItemHistoryPurgeInfo[] result;
             // This is a direct numeric cast between the two enums, so both must keep the same
             // underlying values.
             Connectivity.Product.Objects.ItemHistoryPurgeType pt = (Connectivity.Product.Objects.ItemHistoryPurgeType)itemVersionDeleteType;
-            result = Connectivity.Web.Services.Objects.v17.ItemHistoryPurgeInfo.ToArray(itemService.GetItemMasterIdsForItemHistoryPurge(pt, out totalItemIterationCount));
+            result = Connectivity.Web.Services.Objects.v16.ItemHistoryPurgeInfo.ToArray(itemService.GetItemMasterIdsForItemHistoryPurge(pt, out totalItemIterationCount));
             return result;
         }
 
@@ -1690,7 +1690,7 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "DeleteItemVersionsByMasterItemIds")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevisionDeleteResult[] DeleteItemVersionsByMasterItemIds(Connectivity.Web.Services.Objects.v17.ItemVersionDeleteType itemVersionDeleteType, long[] itemMasterIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevisionDeleteResult[] DeleteItemVersionsByMasterItemIds(Connectivity.Web.Services.Objects.v16.ItemVersionDeleteType itemVersionDeleteType, long[] itemMasterIds)
         {
             // An empty or null id list is rejected up front with EC_NO_DATA before any purge
             // starts.
@@ -1702,7 +1702,7 @@ namespace Connectivity.Web.Services.v17
             // GetItemMasterIdsForItemVersionDelete.
             Connectivity.Product.Objects.ItemHistoryPurgeType pt = (Connectivity.Product.Objects.ItemHistoryPurgeType)itemVersionDeleteType;
             ArrayList dispositionResults = itemService.PurgeItemHistoryByItemMasterId(pt, itemMasterIds);
-            return Web.Services.Objects.v17.ItemRevisionDeleteResult.ToArray(dispositionResults);
+            return Web.Services.Objects.v16.ItemRevisionDeleteResult.ToArray(dispositionResults);
         }
         #endregion
 
@@ -1727,9 +1727,9 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = ItemService.UriUID + "UpdateItemLifeCycleStatesACLAndSecurity")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
         public void UpdateItemLifeCycleStatesACLAndSecurity(bool useACL,
-            Connectivity.Web.Services.Objects.v17.ACE[] entries)
+            Connectivity.Web.Services.Objects.v16.ACE[] entries)
         {
-            Connectivity.Core.Objects.ACE[] coreEntries = Connectivity.Web.Services.Objects.v17.ACE.ToSrvSideArray(entries);
+            Connectivity.Core.Objects.ACE[] coreEntries = Connectivity.Web.Services.Objects.v16.ACE.ToSrvSideArray(entries);
             itemService.UpdateItemLifeCycleStatesACLAndSecurity(useACL, coreEntries);
         }
         #endregion
@@ -1755,28 +1755,28 @@ namespace Connectivity.Web.Services.v17
         #region UpdateItemRevisionNumbers
         [OperationContract(Action = ItemService.UriUID + "UpdateItemRevisionNumbers")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateItemRevisionNumbers(long[] itemIds, string[] revNumbers, string comment)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateItemRevisionNumbers(long[] itemIds, string[] revNumbers, string comment)
         {
             // This creates a new ItemRevisionService for the call instead of using the shared
             // static itemRevisionService.
             Connectivity.Product.Services.ItemRevisionService srvc = new Connectivity.Product.Services.ItemRevisionService();
             ArrayList coreRevs = srvc.UpdateItemRevisionNumbers(itemIds, revNumbers, comment);
-            Connectivity.Web.Services.Objects.v17.ItemRevision[] revs = Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(coreRevs);
+            Connectivity.Web.Services.Objects.v16.ItemRevision[] revs = Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(coreRevs);
             return revs;
         }
         #endregion 
         #region GetEnablementConfiguration
         [OperationContract(Action = ItemService.UriUID + "GetEnablementConfiguration")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.EnablementConfig GetEnablementConfiguration()
+        public Connectivity.Web.Services.Objects.v16.EnablementConfig GetEnablementConfiguration()
         {
-            return itemService.GetEnablementConfiguration();
+            return (Connectivity.Web.Services.Objects.v16.EnablementConfig)itemService.GetEnablementConfiguration();
         }
         #endregion
         #region SetEnablementConfiguration
         [OperationContract(Action = ItemService.UriUID + "SetEnablementConfiguration")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public void SetEnablementConfiguration(Connectivity.Web.Services.Objects.v17.EnablementConfig enableConfig)
+        public void SetEnablementConfiguration(Connectivity.Web.Services.Objects.v16.EnablementConfig enableConfig)
         {
             itemService.SetEnablementConfiguration(enableConfig);
         }
@@ -1810,9 +1810,9 @@ namespace Connectivity.Web.Services.v17
         /// </summary>
         [OperationContract(Action = ItemService.UriUID + "UpdateRevisionDefinitionAndNumbers")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateRevisionDefinitionAndNumbers(long[] itemIds, long[] revDefIds, string[] revNumbers, string comment)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateRevisionDefinitionAndNumbers(long[] itemIds, long[] revDefIds, string[] revNumbers, string comment)
         {
-            return Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(
                 itemRevisionService.UpdateRevisionDefinitionAndNumbers(itemIds, revDefIds, revNumbers, comment));
         }
         #endregion
@@ -1822,14 +1822,14 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = ItemService.UriUID + "GetItemByItemNumberAndRevisionNumber")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision GetItemByItemNumberAndRevisionNumber(string itemNumber, string revisionNumber)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision GetItemByItemNumberAndRevisionNumber(string itemNumber, string revisionNumber)
         {
             Connectivity.Product.Objects.ItemRevision rev = itemService.GetItemRevisionByItemNumberAndRevisionNumber(itemNumber, revisionNumber);
             // An item number and revision that match nothing return null instead of an empty
             // wrapper.
             if(rev != null)
             {
-                return new Connectivity.Web.Services.Objects.v17.ItemRevision(rev);
+                return new Connectivity.Web.Services.Objects.v16.ItemRevision(rev);
             }
             return null;
         }
@@ -1837,10 +1837,10 @@ namespace Connectivity.Web.Services.v17
         #region UpdateItemPropertyDefinitions
         [OperationContract(Action = ItemService.UriUID + "UpdateItemPropertyDefinitions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
-        public Connectivity.Web.Services.Objects.v17.ItemRevision[] UpdateItemPropertyDefinitions(long[] masterIds, long[] addedPropDefIds, long[] removedPropDefIds, string comment)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateItemPropertyDefinitions(long[] masterIds, long[] addedPropDefIds, long[] removedPropDefIds, string comment)
         {
             ArrayList list = itemPropService.UpdateItemPropertyDefinitions(masterIds, addedPropDefIds, removedPropDefIds, comment);
-            Connectivity.Web.Services.Objects.v17.ItemRevision[] revs = Connectivity.Web.Services.Objects.v17.ItemRevision.ToArray(list);
+            Connectivity.Web.Services.Objects.v16.ItemRevision[] revs = Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(list);
             return revs;
         }
         #endregion

@@ -20,7 +20,7 @@ using CPCPackageServiceAPI = Connectivity.Package.Services.PackageService;
 using CoreException   = Connectivity.Core.Exceptions.CoreException;
 using CoreErrCodes    = Connectivity.Core.Exceptions.CoreErrCodes;
 
-using ErpMessageFormat = Connectivity.Web.Services.Objects.v17.MappingPair;
+using ErpMessageFormat = Connectivity.Web.Services.Objects.v16.MappingPair;
 
 using PackageException   = Connectivity.Package.Util.PackageException;
 using PackageErrCodeList = Connectivity.Core.Exceptions.ERPServiceErrCodes;
@@ -95,14 +95,14 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetMSMQConfiguration")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.MSMQSettingsContent GetMSMQConfiguration()
+        public Objects.v16.MSMQSettingsContent GetMSMQConfiguration()
         {
-            return new Objects.v17.MSMQSettingsContent(m_erpService.GetMSMQConfiguration());
+            return new Objects.v16.MSMQSettingsContent(m_erpService.GetMSMQConfiguration());
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/SetMSMQConfiguration")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public void SetMSMQConfiguration(Objects.v17.MSMQSettingsContent config)
+        public void SetMSMQConfiguration(Objects.v16.MSMQSettingsContent config)
         {
             // A null config is forwarded as null, and the package service decides how to handle a
             // missing configuration.
@@ -117,7 +117,7 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/TestMSMQConfiguration")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public bool TestMSMQConfiguration(Objects.v17.MSMQSettingsContent config)
+        public bool TestMSMQConfiguration(Objects.v16.MSMQSettingsContent config)
         {
             // Same conversion as in SetMSMQConfiguration. The test is run on the supplied
             // settings, not on any stored ones.
@@ -147,32 +147,32 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetAllImportSystems")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.DataSystem[] GetAllImportSystems()
+        public Objects.v16.DataSystem[] GetAllImportSystems()
         {
-            return Objects.v17.DataSystem.ToArray(m_erpService.GetAllImportSystems());
+            return Objects.v16.DataSystem.ToArray(m_erpService.GetAllImportSystems());
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetAllExportSystems")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.DataSystem[] GetAllExportSystems()
+        public Objects.v16.DataSystem[] GetAllExportSystems()
         {
-            return Objects.v17.DataSystem.ToArray(m_erpService.GetAllExportSystems());
+            return Objects.v16.DataSystem.ToArray(m_erpService.GetAllExportSystems());
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetImportJobsByDataSystem")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.ERPJob[] GetImportJobsByDataSystem(Objects.v17.DataSystem sys)
+        public Objects.v16.ERPJob[] GetImportJobsByDataSystem(Objects.v16.DataSystem sys)
         {
             // A null system is forwarded as null, and its meaning for the job lookup is defined by
             // the package service.
-            Package.Objects.DataSystem convertedSystem = (sys != null) ? Objects.v17.DataSystem.ToServerDataSystem(sys) : null;
+            Package.Objects.DataSystem convertedSystem = (sys != null) ? Objects.v16.DataSystem.ToServerDataSystem(sys) : null;
 
-            return Objects.v17.ERPJob.ToArray(m_erpService.GetImportJobsByDataSystem(convertedSystem));
+            return Objects.v16.ERPJob.ToArray(m_erpService.GetImportJobsByDataSystem(convertedSystem));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/CreateItemsAndBOMFromFile")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM CreateItemsAndBOMFromFile(Objects.v17.DataFileFormat fileFormat, Objects.v17.MappingInfo mappingInfo, Byte[] fileContents)
+        public Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromFile(Objects.v16.DataFileFormat fileFormat, Objects.v16.MappingInfo mappingInfo, Byte[] fileContents)
         {
             Package.Objects.MappingPair[] convertedMappingPair  = null;
             Package.Objects.MappingInfo convertedMappingInfo  = null;
@@ -182,7 +182,7 @@ namespace Connectivity.Web.Services.v17
             
             if ((mappingInfo != null) && (mappingInfo.MappingPair != null))
             {
-                convertedMappingPair = Objects.v17.MappingPair.FromArray(mappingInfo.MappingPair);
+                convertedMappingPair = Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);
             }
 
             // Mapping info is passed on only when pairs exist. A MappingInfo whose pair array is
@@ -193,19 +193,19 @@ namespace Connectivity.Web.Services.v17
             }
 
             Package.Objects.PkgItemsAndBOM itemsAndBOM = m_erpService.CreateItemsAndBOMFromFile(fileStream, fileFormat, convertedMappingInfo);
-            return new Objects.v17.PkgItemsAndBOM(itemsAndBOM);
+            return new Objects.v16.PkgItemsAndBOM(itemsAndBOM);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/CreateItemsAndBOMFromUploadedFile")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM CreateItemsAndBOMFromUploadedFile(Objects.v17.DataFileFormat fileFormat, Objects.v17.MappingInfo mappingInfo, Guid uploadIdentifier)
+        public Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromUploadedFile(Objects.v16.DataFileFormat fileFormat, Objects.v16.MappingInfo mappingInfo, Guid uploadIdentifier)
         {
             Package.Objects.MappingPair[] convertedMappingPair = null;
             Package.Objects.MappingInfo convertedMappingInfo = null;
 
             if ((mappingInfo != null) && (mappingInfo.MappingPair != null))
             {
-                convertedMappingPair = Objects.v17.MappingPair.FromArray(mappingInfo.MappingPair);
+                convertedMappingPair = Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);
             }
 
             if (convertedMappingPair != null)
@@ -214,14 +214,14 @@ namespace Connectivity.Web.Services.v17
             }
 
             Package.Objects.PkgItemsAndBOM itemsAndBOM = m_erpService.CreateItemsAndBOMFromUploadedFile(uploadIdentifier, fileFormat, convertedMappingInfo);
-            return new Objects.v17.PkgItemsAndBOM(itemsAndBOM);
+            return new Objects.v16.PkgItemsAndBOM(itemsAndBOM);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/UpdateItemsAndBOM")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM UpdateItemsAndBOM(Objects.v17.ItemInfo[] items, Objects.v17.BOMItemInfo bom)
+        public Objects.v16.PkgItemsAndBOM UpdateItemsAndBOM(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom)
         {
-            Package.Objects.ItemInfo[] convertedItems = Objects.v17.ItemInfo.FromArray(items);
+            Package.Objects.ItemInfo[] convertedItems = Objects.v16.ItemInfo.FromArray(items);
             Package.Objects.BOMItemInfo[] subItems = null;
             Package.Objects.BOMItemInfo convertedBom = null;
             // A fresh RestrictionStatus is always sent to the package service, so any restriction
@@ -229,24 +229,24 @@ namespace Connectivity.Web.Services.v17
             Package.Objects.RestrictionStatus restrictionStatus = new Package.Objects.RestrictionStatus();
             if (bom != null)
             {
-                subItems = Objects.v17.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+                subItems = Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
                 // Only the top BOM node is built here. Children come from BOMItemInfo.FromArray,
                 // so their conversion is defined there.
                 convertedBom = new Package.Objects.BOMItemInfo(subItems, bom.ItemIndex, bom.Quantity, bom.Level, bom.Succeed, restrictionStatus, bom.DetailID);
             }
 
-            return new Objects.v17.PkgItemsAndBOM(m_erpService.UpdateItemsAndBOM(convertedItems, convertedBom));
+            return new Objects.v16.PkgItemsAndBOM(m_erpService.UpdateItemsAndBOM(convertedItems, convertedBom));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/CommitItemsAndBOM")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM CommitItemsAndBOM(Objects.v17.ItemInfo[] items, Objects.v17.BOMItemInfo bom, Objects.v17.DataSystem sys, Objects.v17.ERPJob job)
+        public Objects.v16.PkgItemsAndBOM CommitItemsAndBOM(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom, Objects.v16.DataSystem sys, Objects.v16.ERPJob job)
         {
-            Package.Objects.ItemInfo[] convertedItems = Objects.v17.ItemInfo.FromArray(items);
+            Package.Objects.ItemInfo[] convertedItems = Objects.v16.ItemInfo.FromArray(items);
             // bom is dereferenced without a null check, so a null bom raises
             // NullReferenceException instead of a service error code. UpdateItemsAndBOM checks for
             // null here.
-            Package.Objects.BOMItemInfo[] subItems = Objects.v17.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+            Package.Objects.BOMItemInfo[] subItems = Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
             Package.Objects.RestrictionStatus restrictionStatus = new Package.Objects.RestrictionStatus();
             Package.Objects.BOMItemInfo convertedBom = new Package.Objects.BOMItemInfo(subItems, bom.ItemIndex, bom.Quantity, bom.Level, bom.Succeed, restrictionStatus, bom.DetailID);
             // Here the instance form of ToServerDataSystem is used, while other operations call
@@ -263,19 +263,19 @@ namespace Connectivity.Web.Services.v17
             }
             Package.Objects.PkgItemsAndBOM commitedItemsAndBOM = m_erpService.CommitItemsAndBOM(convertedItems, convertedBom, convertedSystem, convertedJob);
 
-            return new Objects.v17.PkgItemsAndBOM(commitedItemsAndBOM);
+            return new Objects.v16.PkgItemsAndBOM(commitedItemsAndBOM);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetItemsAndBOMsFromItemIds")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM GetItemsAndBOMsFromItemIds(Int64[] itemIDs)
+        public Objects.v16.PkgItemsAndBOM GetItemsAndBOMsFromItemIds(Int64[] itemIDs)
         {
-            return new Objects.v17.PkgItemsAndBOM(m_erpService.GetItemsAndBOMsFromItemIds(itemIDs));
+            return new Objects.v16.PkgItemsAndBOM(m_erpService.GetItemsAndBOMsFromItemIds(itemIDs));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/AddPackageFromItemsAndBOM")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PackageContent AddPackageFromItemsAndBOM(Objects.v17.ItemInfo[] items, Objects.v17.BOMItemInfo bom, Objects.v17.DataFileFormat fileFormat, Objects.v17.MappingPair[] mappingInfo)
+        public Objects.v16.PackageContent AddPackageFromItemsAndBOM(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom, Objects.v16.DataFileFormat fileFormat, Objects.v16.MappingPair[] mappingInfo)
         {
             Package.Objects.ItemInfo[] convertedItems;
             Package.Objects.BOMItemInfo convertedBom;
@@ -287,12 +287,12 @@ namespace Connectivity.Web.Services.v17
             // fileUri is passed by ref and the package service may set it, but this method returns
             // only the package content, so any URI it sets is dropped.
             Package.Util.PackageContent downloadPackageFile = m_erpService.AddPackageFromItemsAndBOM(ref fileUri, convertedItems, convertedBom, fileFormat, convertedMappingInfo);
-            return (new Objects.v17.PackageContent(downloadPackageFile));
+            return (new Objects.v16.PackageContent(downloadPackageFile));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/DownloadPackage")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public string DownloadPackage(Objects.v17.ItemInfo[] items, Objects.v17.BOMItemInfo bom, Objects.v17.DataFileFormat fileFormat, Objects.v17.MappingPair[] mappingInfo, out byte[] fileContents)
+        public string DownloadPackage(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom, Objects.v16.DataFileFormat fileFormat, Objects.v16.MappingPair[] mappingInfo, out byte[] fileContents)
         {
             Package.Objects.ItemInfo[] convertedItems;
             Package.Objects.BOMItemInfo convertedBom;
@@ -317,11 +317,11 @@ namespace Connectivity.Web.Services.v17
         /// children are read at once. A null mappingInfo stays null, while items are always passed
         /// through ItemInfo.FromArray.
         /// </summary>
-        private void ConvertPackageObjs(Objects.v17.ItemInfo[] items, out Package.Objects.ItemInfo[] itemInfos, Objects.v17.BOMItemInfo bom, out Package.Objects.BOMItemInfo bomItemInfo, Objects.v17.MappingPair[] mappingInfo, out Package.Objects.MappingPair[] mappingInfoPair)
+        private void ConvertPackageObjs(Objects.v16.ItemInfo[] items, out Package.Objects.ItemInfo[] itemInfos, Objects.v16.BOMItemInfo bom, out Package.Objects.BOMItemInfo bomItemInfo, Objects.v16.MappingPair[] mappingInfo, out Package.Objects.MappingPair[] mappingInfoPair)
         {
-            itemInfos = Objects.v17.ItemInfo.FromArray(items);
+            itemInfos = Objects.v16.ItemInfo.FromArray(items);
 
-            Package.Objects.BOMItemInfo[] subItems = Objects.v17.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+            Package.Objects.BOMItemInfo[] subItems = Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
 
             Package.Objects.RestrictionStatus restrictionStatus = new Package.Objects.RestrictionStatus();
             bomItemInfo = new Package.Objects.BOMItemInfo(subItems, bom.ItemIndex,
@@ -330,13 +330,13 @@ namespace Connectivity.Web.Services.v17
             mappingInfoPair=null;
             if (mappingInfo != null)
             {
-                mappingInfoPair = Objects.v17.MappingPair.FromArray(mappingInfo);
+                mappingInfoPair = Objects.v16.MappingPair.FromArray(mappingInfo);
             }
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/AddPackage")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PackageContent AddPackage(Byte[] fileContents)
+        public Objects.v16.PackageContent AddPackage(Byte[] fileContents)
         {
             // A null byte array gives a null stream to the package service instead of throwing
             // from the MemoryStream constructor. Other operations build the MemoryStream without
@@ -349,16 +349,16 @@ namespace Connectivity.Web.Services.v17
             }
 
             Package.Util.PackageContent packageFile = m_erpService.AddPackage(fileStream);
-            return (new Objects.v17.PackageContent(packageFile));
+            return (new Objects.v16.PackageContent(packageFile));
 
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/AddUploadedPackage")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PackageContent AddUploadedPackage(Guid uploadIdentifier)
+        public Objects.v16.PackageContent AddUploadedPackage(Guid uploadIdentifier)
         {
             Package.Util.PackageContent packageFile = m_erpService.AddUploadedPackage(uploadIdentifier);
-            return (new Objects.v17.PackageContent(packageFile));
+            return (new Objects.v16.PackageContent(packageFile));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/UploadFilePart")]
@@ -386,23 +386,23 @@ namespace Connectivity.Web.Services.v17
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetAllPackages")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PackageContent[] GetAllPackages()
+        public Objects.v16.PackageContent[] GetAllPackages()
         {
             List<Package.Util.PackageContent> packages = m_erpService.GetAllPackages();
 
-            return (Objects.v17.PackageContent.ToArray(packages));
+            return (Objects.v16.PackageContent.ToArray(packages));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/DownloadFile")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PackageContent DownloadFile(String name, out byte[] fileContents)
+        public Objects.v16.PackageContent DownloadFile(String name, out byte[] fileContents)
         {
              //Calling the BSL to get the file
             Package.Util.PackageContent packageFile = m_erpService.DownloadFile(name);
             // The stream inside packageFile is closed by the conversion before packageFile is
             // wrapped for the reply. The wrapper must therefore not read from that stream.
             ConvertFileStreamToByteArray(packageFile.Stream, out fileContents);
-            return new Objects.v17.PackageContent(packageFile);
+            return new Objects.v16.PackageContent(packageFile);
             
         }
 
@@ -475,19 +475,19 @@ namespace Connectivity.Web.Services.v17
         /// <returns>PreviewInfo.</returns>
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetPreviewInfoFromFile")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PreviewInfo GetPreviewInfoFromFile(Objects.v17.DataFileFormat fileFormat, Byte[] fileContent)
+        public Objects.v16.PreviewInfo GetPreviewInfoFromFile(Objects.v16.DataFileFormat fileFormat, Byte[] fileContent)
         {
             // A null fileContent throws from the MemoryStream constructor before the package
             // service is called.
             Stream fileStream = new MemoryStream(fileContent);
-            return new Objects.v17.PreviewInfo(m_erpService.GetPreviewInfoFromFile(fileStream, fileFormat));
+            return new Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromFile(fileStream, fileFormat));
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetPreviewInfoFromUploadedFile")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PreviewInfo GetPreviewInfoFromUploadedFile(Objects.v17.DataFileFormat fileFormat, Guid uploadIdentifier)
+        public Objects.v16.PreviewInfo GetPreviewInfoFromUploadedFile(Objects.v16.DataFileFormat fileFormat, Guid uploadIdentifier)
         {
-            return new Objects.v17.PreviewInfo(m_erpService.GetPreviewInfoFromUploadedFile(uploadIdentifier, fileFormat));
+            return new Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromUploadedFile(uploadIdentifier, fileFormat));
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>PreviewInfo.</returns>
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/GetPreviewInfoFromJob")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PreviewInfo GetPreviewInfoFromJob(Objects.v17.ERPJob job)
+        public Objects.v16.PreviewInfo GetPreviewInfoFromJob(Objects.v16.ERPJob job)
         {
             Package.Objects.Job convertedJob = null;
             if (job != null)
@@ -507,14 +507,14 @@ namespace Connectivity.Web.Services.v17
                 convertedJob=new Package.Objects.Job(job.ID, job.MessageID, job.Title, job.Name, job.JobType,
                job.Description, job.PackageUri, job.Items, job.CreateDateTime);
             }
-            return new Objects.v17.PreviewInfo(m_erpService.GetPreviewInfoFromJob(convertedJob));
+            return new Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromJob(convertedJob));
 
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/ExportItemsAndBOM")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
         //return type is the bsl return type.
-        public bool ExportItemsAndBOM(Objects.v17.ItemInfo[] items, Objects.v17.BOMItemInfo bom, Objects.v17.DataSystem sys, Objects.v17.MappingPair[] mappingInfo)
+        public bool ExportItemsAndBOM(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom, Objects.v16.DataSystem sys, Objects.v16.MappingPair[] mappingInfo)
         {
             // Only bom is checked up front. A null PkgChildbomInfo still fails in the loop below
             // with NullReferenceException.
@@ -522,7 +522,7 @@ namespace Connectivity.Web.Services.v17
             {
                 throw new CoreException(CoreErrCodes.ArguementNull);
             }
-            Package.Objects.ItemInfo[] convertedItems = Objects.v17.ItemInfo.FromArray(items);
+            Package.Objects.ItemInfo[] convertedItems = Objects.v16.ItemInfo.FromArray(items);
 
             // itemList is filled but never read. The children are converted again from the array
             // below.
@@ -532,7 +532,7 @@ namespace Connectivity.Web.Services.v17
                 itemList.Add(bom.PkgChildbomInfo[i]);
             }
 
-            Package.Objects.BOMItemInfo[] subItems = Objects.v17.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+            Package.Objects.BOMItemInfo[] subItems = Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
                 
 
             Package.Objects.RestrictionStatus restrictionStatus = new Package.Objects.RestrictionStatus();
@@ -540,13 +540,13 @@ namespace Connectivity.Web.Services.v17
                                                                       bom.Quantity, bom.Level, bom.Succeed, restrictionStatus, bom.DetailID);
             
 
-            Package.Objects.DataSystem convertedSys = (sys != null) ? Objects.v17.DataSystem.ToServerDataSystem(sys) : null;
+            Package.Objects.DataSystem convertedSys = (sys != null) ? Objects.v16.DataSystem.ToServerDataSystem(sys) : null;
 
             //Convert WS mappingpair to server mappingpair
             Package.Objects.MappingPair[] convertedMappingInfo = null;
             if (mappingInfo != null)
             {
-                convertedMappingInfo = Objects.v17.MappingPair.FromArray(mappingInfo);
+                convertedMappingInfo = Objects.v16.MappingPair.FromArray(mappingInfo);
             }
 
             return m_erpService.ExportItemsAndBOM(convertedItems, convertedBom, convertedSys, convertedMappingInfo);
@@ -560,7 +560,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>PkgItemsAndBOM.</returns> 
         [OperationContract(Action = "http://AutodeskDM/Services/PackageService/11/15/2011/CreateItemsAndBOMFromJob")]
         [SoapHeaderAttribute("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = @"http://AutodeskDM/Services/PackageService/11/15/2011/")]
-        public Objects.v17.PkgItemsAndBOM CreateItemsAndBOMFromJob(Objects.v17.ERPJob job, Objects.v17.MappingInfo mappingInfo)
+        public Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromJob(Objects.v16.ERPJob job, Objects.v16.MappingInfo mappingInfo)
         {
             Package.Objects.Job convertedJob = null;
             if (job != null)
@@ -574,7 +574,7 @@ namespace Connectivity.Web.Services.v17
 
             if ((mappingInfo != null) && (mappingInfo.MappingPair != null))
             {
-                convertedMappingPair = Objects.v17.MappingPair.FromArray(mappingInfo.MappingPair);   
+                convertedMappingPair = Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);   
             }
 
             if (convertedMappingPair != null)
@@ -584,8 +584,8 @@ namespace Connectivity.Web.Services.v17
 
             // Both branches pass the same value, because convertedMappingInfo is null whenever
             // convertedMappingPair is null.
-            return (convertedMappingPair != null) ? new Objects.v17.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(convertedJob, convertedMappingInfo)) :
-                                                    new Objects.v17.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(convertedJob, null));
+            return (convertedMappingPair != null) ? new Objects.v16.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(convertedJob, convertedMappingInfo)) :
+                                                    new Objects.v16.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(convertedJob, null));
         }
 
         #endregion

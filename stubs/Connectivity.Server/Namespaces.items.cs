@@ -28,13 +28,6 @@ namespace Connectivity.Content.Objects
     }
 }
 
-namespace Connectivity.ContentSource.DataAccess
-{
-    public static partial class NamespaceMarker
-    {
-    }
-}
-
 namespace Connectivity.Core.Utils
 {
     public static partial class NamespaceMarker

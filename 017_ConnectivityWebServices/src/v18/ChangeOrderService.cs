@@ -10,6 +10,27 @@ namespace Connectivity.Web.Services.v18 {
     using System.Xml.Serialization;
     using Connectivity.Server.Common.Extensions;
     using Connectivity.Web.Services.Objects.v18;
+    using ChangeOrderMarkupFolderConfig = Connectivity.Web.Services.Objects.v16.ChangeOrderMarkupFolderConfig;
+    using ChangeOrderNumberingScheme = Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme;
+    using ForumMessageEmail = Connectivity.Web.Services.Objects.v16.ForumMessageEmail;
+    using ItemRevision = Connectivity.Web.Services.Objects.v16.ItemRevision;
+    using ProductRestrictions = Connectivity.Web.Services.Objects.v16.ProductRestrictions;
+    using RoutingRoleMap = Connectivity.Web.Services.Objects.v16.RoutingRoleMap;
+    using ActivityHistory = Connectivity.Web.Services.Objects.v16.ActivityHistory;
+    using AssociationPropertyDefinition = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition;
+    using AssociationPropertyItem = Connectivity.Web.Services.Objects.v16.AssociationPropertyItem;
+    using ChangeOrderEntitiesAssociation = Connectivity.Web.Services.Objects.v16.ChangeOrderEntitiesAssociation;
+    using ChangeOrderFileIteration = Connectivity.Web.Services.Objects.v16.ChangeOrderFileIteration;
+    using ChangeOrderGroup = Connectivity.Web.Services.Objects.v16.ChangeOrderGroup;
+    using ChangeOrderItemRevision = Connectivity.Web.Services.Objects.v16.ChangeOrderItemRevision;
+    using ChangeOrderParticipant = Connectivity.Web.Services.Objects.v16.ChangeOrderParticipant;
+    using ForumMessageGroup = Connectivity.Web.Services.Objects.v16.ForumMessageGroup;
+    using LifeCycleDef = Connectivity.Web.Services.Objects.v16.LifeCycleDef;
+    using PropertyInstance = Connectivity.Web.Services.Objects.v16.PropertyInstance;
+    using RollbackItemLifeCycleStatesInfo = Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo;
+    using RoutingMembers = Connectivity.Web.Services.Objects.v16.RoutingMembers;
+    using RoutingRoleDef = Connectivity.Web.Services.Objects.v16.RoutingRoleDef;
+    using SearchStatus = Connectivity.Web.Services.Objects.v16.SearchStatus;
     using Connectivity.Process.Services;
     using System.ServiceModel;
     using System.ServiceModel.Activation;
@@ -48,7 +69,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderGroup GetChangeOrderGroupByChangeOrderId(long changeOrderId) {
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderGroup GetChangeOrderGroupByChangeOrderId(long changeOrderId) {
             // entityClsIds, attmtMasterIds and fileMasterIds are output parameters filled by
             // GetChangeOrderGroupById.
             long[] entityClsIds = null, attmtMasterIds = null, fileMasterIds = null;
@@ -68,7 +89,7 @@ namespace Connectivity.Web.Services.v18 {
         
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderEntitiesAssociation[] GetAssociationsByChangeOrderIDs(long[] changeOrderIds, string entityClassId) {
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderEntitiesAssociation[] GetAssociationsByChangeOrderIDs(long[] changeOrderIds, string entityClassId) {
             Connectivity.Process.Objects.ChangeOrderEntitiesAssociation[] assocList
                 = changeOrderService.GetAssociationsByChangeOrderIDs(changeOrderIds, entityClassId);
             return ChangeOrderEntitiesAssociation.ToArray(assocList);
@@ -76,7 +97,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderItemRevision[] GetChangeOrderItemsByItemMasterId(long itemMasterId)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderItemRevision[] GetChangeOrderItemsByItemMasterId(long itemMasterId)
         {
             ArrayList coNumArray = null;
 
@@ -90,7 +111,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderFileIteration[] GetChangeOrderFilesByFileMasterId(long fileMasterId) {
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderFileIteration[] GetChangeOrderFilesByFileMasterId(long fileMasterId) {
             long[] folderIds = null;
             // folderIds is filled in parallel with the returned change orders and paired with them
             // by position.
@@ -110,9 +131,9 @@ namespace Connectivity.Web.Services.v18 {
             long[] itemMasterIds, 
             long[] attachmentIds, 
             long[] fileMasterIds, 
-            Connectivity.Web.Services.Objects.v18.PropertyInstance[] properties, 
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyItem[] assocProperties, 
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] comments,
+            Connectivity.Web.Services.Objects.v16.PropertyInstance[] properties, 
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyItem[] assocProperties, 
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] comments,
             ForumMessageEmail[] notifyEmails
             ) {
 
@@ -207,17 +228,17 @@ namespace Connectivity.Web.Services.v18 {
             long[] delAttmtMasterIds,
             long[] addFileMasterIds,
             long[] delFileMasterIds,
-            Connectivity.Web.Services.Objects.v18.PropertyInstance[] addProperties,
+            Connectivity.Web.Services.Objects.v16.PropertyInstance[] addProperties,
             long[] delPropDefIds,
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
             ForumMessageEmail[] notifyEmails,
-            Connectivity.Web.Services.Objects.v18.AssociationPropertyItem[] addAssocProperties,
+            Connectivity.Web.Services.Objects.v16.AssociationPropertyItem[] addAssocProperties,
             long[] delAssocPropIds,
             
             //from routing man
             long routingId,
-            Connectivity.Web.Services.Objects.v18.RoutingRoleMap[] addMembers,
-            Connectivity.Web.Services.Objects.v18.RoutingRoleMap[] delMembers
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] addMembers,
+            Connectivity.Web.Services.Objects.v16.RoutingRoleMap[] delMembers
             
             ) {
             
@@ -327,7 +348,7 @@ namespace Connectivity.Web.Services.v18 {
             long activityId,
             long stateId,
             DateTime stateEntered,
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
             ForumMessageEmail[] notifyEmails
             ) {
             // The conversion of comments and emails is inside the try as well. A failure while
@@ -383,7 +404,7 @@ namespace Connectivity.Web.Services.v18 {
             long activityId,
             long stateId,
             DateTime stateEntered,
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
             ForumMessageEmail[] notifyEmails,
             DateTime effStart,
             DateTime effEnd
@@ -444,7 +465,7 @@ namespace Connectivity.Web.Services.v18 {
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         [Obsolete("deprecated")]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderGroup UpdateChangeOrderItemEditable(
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderGroup UpdateChangeOrderItemEditable(
             long changeOrderId,
             long itemMasterId,
             bool allowEdit) {
@@ -468,7 +489,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderParticipant[] GetAllChangeOrderParticipants()
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderParticipant[] GetAllChangeOrderParticipants()
         {
             return ChangeOrderParticipant.ToArray(changeOrderService.GetAllChangeOrderParticipants());
         }
@@ -483,7 +504,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RoutingRoleDef[] GetRoutingRoleDefinitionsByWorkflowId(long workflowId)
+        public Connectivity.Web.Services.Objects.v16.RoutingRoleDef[] GetRoutingRoleDefinitionsByWorkflowId(long workflowId)
         {
             ArrayList definitionList = null;
             ArrayList roleList = null;
@@ -497,7 +518,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RoutingMembers GetRoutingMembersByRoutingId(long routingId)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers GetRoutingMembersByRoutingId(long routingId)
         {
             ArrayList userList = null;
             ArrayList[] userRoleList = null;
@@ -516,7 +537,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RoutingMembers GetRoutingMembersByChangeOrderId(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers GetRoutingMembersByChangeOrderId(long changeOrderId)
         {
             ArrayList userList = null;
             ArrayList[] userRoleList = null;
@@ -580,7 +601,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RoutingMembers UpdateRoutingMembers(long routingId, RoutingRoleMap[] addMembers, RoutingRoleMap[] delMembers)
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers UpdateRoutingMembers(long routingId, RoutingRoleMap[] addMembers, RoutingRoleMap[] delMembers)
         {
             ArrayList usersList = null;
             ArrayList rolesList = null;
@@ -607,7 +628,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RoutingMembers UpdateChangeOrderRoutingMembers(long changeOrderId, long routingId, 
+        public Connectivity.Web.Services.Objects.v16.RoutingMembers UpdateChangeOrderRoutingMembers(long changeOrderId, long routingId, 
             RoutingRoleMap[] addMembers, RoutingRoleMap[] delMembers)
         {
             ArrayList usersList = null;
@@ -642,7 +663,7 @@ namespace Connectivity.Web.Services.v18 {
         /// <returns></returns>
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderNumberingScheme AddNumberingScheme(string name, string description, bool isDefault,
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme AddNumberingScheme(string name, string description, bool isDefault,
             int startNumber, int numberFieldLength, bool workgroupLabelFieldIncluded)
         {
             Connectivity.Process.Objects.NumberingScheme numberingScheme = changeOrderService.AddNumberingScheme(name, description, isDefault,
@@ -710,7 +731,7 @@ namespace Connectivity.Web.Services.v18 {
         /// <returns> An array numbering scheme object</returns>
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderNumberingScheme[] ActivateNumberingSchemes(long[] numberingSchemeIdArray)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ActivateNumberingSchemes(long[] numberingSchemeIdArray)
         {
             Connectivity.Process.Objects.NumberingScheme[] numSchList = changeOrderService.ActivateNumberingScheme(numberingSchemeIdArray);
             ChangeOrderNumberingScheme[] apsList = null;
@@ -747,7 +768,7 @@ namespace Connectivity.Web.Services.v18 {
         /// <returns> An array numbering scheme object</returns>
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderNumberingScheme[] DeactivateNumberingSchemes(long[] numberingSchemeIdArray)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] DeactivateNumberingSchemes(long[] numberingSchemeIdArray)
         {
             Connectivity.Process.Objects.NumberingScheme[] numSchList = changeOrderService.DeactivateNumberingScheme(numberingSchemeIdArray);
             ChangeOrderNumberingScheme[] dpsList = null;
@@ -793,7 +814,7 @@ namespace Connectivity.Web.Services.v18 {
         /// <returns>An array of change order numbering scheme objects</returns>
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrderNumberingScheme[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType category)
+        public Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType category)
         {
             Connectivity.Process.Objects.NumberingScheme[] numSchList = changeOrderService.GetNumberingSchemes(category);
             ChangeOrderNumberingScheme[] wsNumSchList = null;
@@ -836,7 +857,7 @@ namespace Connectivity.Web.Services.v18 {
         //from CODPS
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyDefinition[] GetAllChangeOrderAssociationPropertyDefinitions()
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] GetAllChangeOrderAssociationPropertyDefinitions()
         {
             return AssociationPropertyDefinition.ToArray(propertyService.GetItemPropertyDefinitions());
         }
@@ -864,7 +885,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.AssociationPropertyItem[] GetChangeOrderAssociationProperties(
+        public Connectivity.Web.Services.Objects.v16.AssociationPropertyItem[] GetChangeOrderAssociationProperties(
             long[] changeOrderIds,
             long[] propertyListIds,
             long[] itemListIds)
@@ -876,7 +897,7 @@ namespace Connectivity.Web.Services.v18 {
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public Connectivity.Web.Services.Objects.v18.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v18.SearchCondition[] searchConditions,
-            Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v18.SearchStatus searchstatus)
+            Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v16.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchStatus innerSearchstatus;
 
@@ -896,7 +917,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ActivityHistory[] GetActivityHistoryByChangeOrderId(long changeOrderId)
+        public Connectivity.Web.Services.Objects.v16.ActivityHistory[] GetActivityHistoryByChangeOrderId(long changeOrderId)
         {
             return ActivityHistory.ToArray(changeOrderService.GetChangeOrderActivityHistory(changeOrderId));
         }
@@ -905,7 +926,7 @@ namespace Connectivity.Web.Services.v18 {
         // rollback methods
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long changeOrderId, long[] itemMasterIds, bool alsoApplyToItemsInSameFile)
+        public Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo RollbackItemLifeCycleStates(long changeOrderId, long[] itemMasterIds, bool alsoApplyToItemsInSameFile)
         {
             // changeOrderId is accepted but not forwarded. The rollback works from the item master
             // ids alone.
@@ -932,7 +953,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.LifeCycleDef[] GetAllLifeCycleDefinitions()
+        public Connectivity.Web.Services.Objects.v16.LifeCycleDef[] GetAllLifeCycleDefinitions()
         {
             ArrayList definitionList = changeOrderService.GetLifeCycleDefs();
 
@@ -942,7 +963,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ItemRevision[] EditItemLifeCycleStates(long changeOrderId, long[] itemRevisionIds)
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] EditItemLifeCycleStates(long changeOrderId, long[] itemRevisionIds)
         {
 
             ArrayList itemList = changeOrderService.EditItemLifeCycleStates(changeOrderId, itemRevisionIds);
@@ -952,7 +973,7 @@ namespace Connectivity.Web.Services.v18 {
         // Update Item revision Lifecycle states
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ItemRevision[] UpdateItemLifeCycleStates(long changeOrderId, long[] itemIds, long lifeCycleState, bool applyToChildren, bool skipRevBump, 
+        public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateItemLifeCycleStates(long changeOrderId, long[] itemIds, long lifeCycleState, bool applyToChildren, bool skipRevBump, 
             out ProductRestrictions primaryRestrictions, out ProductRestrictions warnings,
             out ProductRestrictions optionalRestrictions, out ItemRevision[] optionalItems) 
         {
@@ -971,11 +992,11 @@ namespace Connectivity.Web.Services.v18 {
         // Commit the Lifecycle state of the item revisions in a CO
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public void CommitItemLifeCycleStates(long changeOrderId, Connectivity.Web.Services.Objects.v18.ItemRevision[] itemRevisions)
+        public void CommitItemLifeCycleStates(long changeOrderId, Connectivity.Web.Services.Objects.v16.ItemRevision[] itemRevisions)
         {
             // The web revisions are converted back to product objects before they are committed
             // under the change order.
-            Connectivity.Product.Objects.ItemRevision[] revisions = Connectivity.Web.Services.Objects.v18.ItemRevision.FromArray(itemRevisions);
+            Connectivity.Product.Objects.ItemRevision[] revisions = Connectivity.Web.Services.Objects.v16.ItemRevision.FromArray(itemRevisions);
             changeOrderService.CommitItemLifeCycleStates(changeOrderId, revisions);
         }
 
@@ -1006,21 +1027,21 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.Workflow[] GetAllActiveWorkflows()
+        public Connectivity.Web.Services.Objects.v16.Workflow[] GetAllActiveWorkflows()
         {
 
             ArrayList workflows = changeOrderService.GetAllActiveWorkflows();
-            return Connectivity.Web.Services.Objects.v18.Workflow.ToArray(workflows);
+            return Connectivity.Web.Services.Objects.v16.Workflow.ToArray(workflows);
         }
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.Workflow GetDefaultWorkflow()
+        public Connectivity.Web.Services.Objects.v16.Workflow GetDefaultWorkflow()
         {
             Connectivity.Process.Objects.ChangeOrderWorkflow workflow = changeOrderService.GetDefaultWorkflow();
             // The workflow is wrapped without a null check, so a null default workflow is handed
             // directly to the Workflow constructor.
-            Connectivity.Web.Services.Objects.v18.Workflow returnValue = new Connectivity.Web.Services.Objects.v18.Workflow(workflow);
+            Connectivity.Web.Services.Objects.v16.Workflow returnValue = new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
             return returnValue;
         }
 
@@ -1034,7 +1055,7 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.WorkflowInfo GetWorkflowInfo(long workflowId)
+        public Connectivity.Web.Services.Objects.v16.WorkflowInfo GetWorkflowInfo(long workflowId)
         {
             ArrayList workflowRoleDefinitions = null;
             ArrayList lifecycleStates = null;
@@ -1042,7 +1063,7 @@ namespace Connectivity.Web.Services.v18 {
             // Both lists are filled by the process call and combined into a single WorkflowInfo.
             changeOrderService.GetWorkflowInfo(workflowId, ref workflowRoleDefinitions, ref lifecycleStates);
 
-            Connectivity.Web.Services.Objects.v18.WorkflowInfo returnValue = new Connectivity.Web.Services.Objects.v18.WorkflowInfo(workflowRoleDefinitions, lifecycleStates);
+            Connectivity.Web.Services.Objects.v16.WorkflowInfo returnValue = new Connectivity.Web.Services.Objects.v16.WorkflowInfo(workflowRoleDefinitions, lifecycleStates);
             return returnValue;
         }
 
@@ -1068,7 +1089,7 @@ namespace Connectivity.Web.Services.v18 {
         {
             // The process-layer config object is returned directly, without a web-layer
             // conversion.
-            return changeOrderService.GetChangeOrderMarkupFolderConfiguration();
+            return (ChangeOrderMarkupFolderConfig)changeOrderService.GetChangeOrderMarkupFolderConfiguration();
         }
 
         [System.ServiceModel.OperationContract]
@@ -1082,7 +1103,7 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public void AddComment(
             long changeOrderId,
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
             ForumMessageEmail[] notifyEmails
             )
         {
@@ -1108,7 +1129,7 @@ namespace Connectivity.Web.Services.v18 {
         public void AddMarkup(
             long changeOrderId,
             long[] addFileIds,
-            Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] addComments,
+            Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] addComments,
             ForumMessageEmail[] notifyEmails
             )
         {
@@ -1203,12 +1224,12 @@ namespace Connectivity.Web.Services.v18 {
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.StringArray[] GetJobTypesByChangeOrderStateTransitionIds(long[] stateIds, long[] activityIds)
+        public Connectivity.Web.Services.Objects.v16.StringArray[] GetJobTypesByChangeOrderStateTransitionIds(long[] stateIds, long[] activityIds)
         {
             // There is one string list per state transition. StringArray.ToArray converts them
             // into arrays that can be serialized.
             System.Collections.Generic.List<System.Collections.Generic.List<string>> states = changeOrderService.GetJobTypesByChangeOrderStateTransitionIds(stateIds, activityIds);
-            return Connectivity.Web.Services.Objects.v18.StringArray.ToArray(states);
+            return Connectivity.Web.Services.Objects.v16.StringArray.ToArray(states);
         }
         #pragma warning disable 1591
     }

@@ -42,21 +42,21 @@ namespace Connectivity.Web.Services.v18
         /// </summary>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ForumMessage[] GetMessagesByForumId(long forumId)
+        public Connectivity.Web.Services.Objects.v16.ForumMessage[] GetMessagesByForumId(long forumId)
         {
-            return Connectivity.Web.Services.Objects.v18.ForumMessage.ToArray(forumService.GetMessagesByForumId(forumId));
+            return Connectivity.Web.Services.Objects.v16.ForumMessage.ToArray(forumService.GetMessagesByForumId(forumId));
         }
 
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ForumMessageGroup[] GetMessageGroupsByForumId(long forumId)
+        public Connectivity.Web.Services.Objects.v16.ForumMessageGroup[] GetMessageGroupsByForumId(long forumId)
         {
             // Both lists start null and are filled through ref by the process service.
             // messageReplies is paired with messages by index when the groups are built.
             ArrayList messages = null;
             ArrayList[] messageReplies = null;
             forumService.GetMessageGroupsByForumId(forumId, ref messages, ref messageReplies);
-            return Connectivity.Web.Services.Objects.v18.ForumMessageGroup.ToArray(messages, messageReplies);
+            return Connectivity.Web.Services.Objects.v16.ForumMessageGroup.ToArray(messages, messageReplies);
         }
     }
 }

@@ -4,6 +4,41 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Collections;
 using Connectivity.Web.Services.Objects.v18;
+using AssociationPropertyItem = Connectivity.Web.Services.Objects.v17.AssociationPropertyItem;
+using BOMCompareResults = Connectivity.Web.Services.Objects.v16.BOMCompareResults;
+using BOMStructure = Connectivity.Web.Services.Objects.v16.BOMStructure;
+using BOMType = Connectivity.Web.Services.Objects.v16.BOMType;
+using BOMViewEditOptions = Connectivity.Web.Services.Objects.v16.BOMViewEditOptions;
+using ContentSourcePropertyDefinition = Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition;
+using EnablementConfig = Connectivity.Web.Services.Objects.v16.EnablementConfig;
+using ItemBOM = Connectivity.Web.Services.Objects.v16.ItemBOM;
+using ItemBOMFileAssociation = Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation;
+using ItemFileLink = Connectivity.Web.Services.Objects.v16.ItemFileLink;
+using ItemFileLinkTypeOptions = Connectivity.Web.Services.Objects.v16.ItemFileLinkTypeOptions;
+using ItemHistoryPurgeInfo = Connectivity.Web.Services.Objects.v16.ItemHistoryPurgeInfo;
+using ItemIterationAttachment = Connectivity.Web.Services.Objects.v16.ItemIterationAttachment;
+using ItemIterationDependency = Connectivity.Web.Services.Objects.v16.ItemIterationDependency;
+using ItemNumberRecord = Connectivity.Web.Services.Objects.v16.ItemNumberRecord;
+using ItemRevision = Connectivity.Web.Services.Objects.v16.ItemRevision;
+using ItemRevisionDeleteResult = Connectivity.Web.Services.Objects.v16.ItemRevisionDeleteResult;
+using ItemVersionDeleteType = Connectivity.Web.Services.Objects.v16.ItemVersionDeleteType;
+using ItemsAndDups = Connectivity.Web.Services.Objects.v16.ItemsAndDups;
+using ItemsAndEffectivity = Connectivity.Web.Services.Objects.v16.ItemsAndEffectivity;
+using ItemsAndFiles = Connectivity.Web.Services.Objects.v16.ItemsAndFiles;
+using LifeCycleDef = Connectivity.Web.Services.Objects.v16.LifeCycleDef;
+using NumberingSchemeDescription = Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription;
+using PinnedAttachment = Connectivity.Web.Services.Objects.v16.PinnedAttachment;
+using ProductRestriction = Connectivity.Web.Services.Objects.v16.ProductRestriction;
+using ProductRestrictions = Connectivity.Web.Services.Objects.v16.ProductRestrictions;
+using PropertyConstraint = Connectivity.Web.Services.Objects.v16.PropertyConstraint;
+using PropertyConstraintFailure = Connectivity.Web.Services.Objects.v16.PropertyConstraintFailure;
+using PropertyInstance = Connectivity.Web.Services.Objects.v16.PropertyInstance;
+using ReleasedItems = Connectivity.Web.Services.Objects.v16.ReleasedItems;
+using RollbackItemLifeCycleStatesInfo = Connectivity.Web.Services.Objects.v16.RollbackItemLifeCycleStatesInfo;
+using SearchStatus = Connectivity.Web.Services.Objects.v16.SearchStatus;
+using StringArray = Connectivity.Web.Services.Objects.v16.StringArray;
+using UnitOfMeasure = Connectivity.Web.Services.Objects.v16.UnitOfMeasure;
+using Watermark = Connectivity.Web.Services.Objects.v16.Watermark;
 using Connectivity.Web.Framework.Services.v18;
 using Connectivity.Product.Services;
 using Connectivity.Core.Exceptions;
@@ -1370,7 +1405,7 @@ namespace Connectivity.Web.Services.v18
                 defs = itemPropService.GetContentSourcePropertyDefinitions(fileMasterId, allowSync);
             }
 
-            Connectivity.Web.Services.Objects.v18.ContentSourcePropertyDefinition[] retDefs = Connectivity.Web.Services.Objects.v18.ContentSourcePropertyDefinition.ToArray(defs);
+            Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition[] retDefs = Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition.ToArray(defs);
             return retDefs;
         }
 
@@ -1387,7 +1422,7 @@ namespace Connectivity.Web.Services.v18
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public EnablementConfig GetEnablementConfiguration()
         {
-            return itemService.GetEnablementConfiguration();
+            return (EnablementConfig)itemService.GetEnablementConfiguration();
         }
 
         [OperationContract()]
@@ -1440,7 +1475,7 @@ namespace Connectivity.Web.Services.v18
         public ItemRevision[] UpdateItemPropertyDefinitions(long[] masterIds, long[] addedPropDefIds, long[] removedPropDefIds, string comment)
         {
             ArrayList itemArr = itemPropService.UpdateItemPropertyDefinitions(masterIds, addedPropDefIds, removedPropDefIds, comment);
-            Connectivity.Web.Services.Objects.v18.ItemRevision[] retItemArr = ItemRevision.ToArray(itemArr);
+            Connectivity.Web.Services.Objects.v16.ItemRevision[] retItemArr = ItemRevision.ToArray(itemArr);
             return retItemArr;
         }
 

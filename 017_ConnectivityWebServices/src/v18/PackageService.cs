@@ -76,11 +76,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the MSMQSettings content.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-        public Connectivity.Web.Services.Objects.v18.MSMQSettingsContent GetMSMQConfiguration() 
+        public Connectivity.Web.Services.Objects.v16.MSMQSettingsContent GetMSMQConfiguration() 
         {                
             // The server settings are wrapped in the web-facing settings type so the package-layer
             // type is not exposed through the contract.
-            return new Connectivity.Web.Services.Objects.v18.MSMQSettingsContent(m_erpService.GetMSMQConfiguration());
+            return new Connectivity.Web.Services.Objects.v16.MSMQSettingsContent(m_erpService.GetMSMQConfiguration());
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Connectivity.Web.Services.v18
         /// <exception cref="Connectivity.Package.Util.PackageException">Thrown when the Setting Name is not Valid</exception>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-        public void SetMSMQConfiguration(Connectivity.Web.Services.Objects.v18.MSMQSettingsContent config) 
+        public void SetMSMQConfiguration(Connectivity.Web.Services.Objects.v16.MSMQSettingsContent config) 
         {
             // A null config from the client stays null and is passed through unchanged; whether
             // null is accepted is decided by the package service.
@@ -122,7 +122,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>returns true if the connection is valid, false otherwise.</returns>
         [OperationContract]
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public bool TestMSMQConfiguration(Connectivity.Web.Services.Objects.v18.MSMQSettingsContent config) 
+        public bool TestMSMQConfiguration(Connectivity.Web.Services.Objects.v16.MSMQSettingsContent config) 
         {
             // Same null handling as SetMSMQConfiguration: a null config is passed on as null
             // instead of being rejected here.
@@ -182,11 +182,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>List of all import systems</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.DataSystem[] GetAllImportSystems() 
+        public Connectivity.Web.Services.Objects.v16.DataSystem[] GetAllImportSystems() 
         {
             // The package-layer list is converted into the web DataSystem array that the contract
             // returns.
-            return (Objects.v18.DataSystem.ToArray(m_erpService.GetAllImportSystems()));
+            return (Objects.v16.DataSystem.ToArray(m_erpService.GetAllImportSystems()));
         }
 
         /// <summary>
@@ -197,9 +197,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns>List of all export systems</returns>
         [OperationContract]
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.DataSystem[] GetAllExportSystems() 
+        public Connectivity.Web.Services.Objects.v16.DataSystem[] GetAllExportSystems() 
         {
-            return (Objects.v18.DataSystem.ToArray(m_erpService.GetAllExportSystems()));
+            return (Objects.v16.DataSystem.ToArray(m_erpService.GetAllExportSystems()));
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns> Returns an array of import jobs</returns>
         [OperationContract]
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ERPJob[] GetImportJobsByDataSystem(Connectivity.Web.Services.Objects.v18.DataSystem sys) 
+        public Connectivity.Web.Services.Objects.v18.ERPJob[] GetImportJobsByDataSystem(Connectivity.Web.Services.Objects.v16.DataSystem sys) 
         {
             Connectivity.Package.Objects.DataSystem serverSys = null;
 
@@ -219,7 +219,7 @@ namespace Connectivity.Web.Services.v18
             {                
                 // The client data system is mapped to the server type only when one is given; a
                 // null sys is passed on as null.
-                serverSys = Connectivity.Web.Services.Objects.v18.DataSystem.ToServerDataSystem(sys);
+                serverSys = Connectivity.Web.Services.Objects.v16.DataSystem.ToServerDataSystem(sys);
             }
             // Jobs are returned only for a data system the user belongs to; otherwise the package
             // service throws.
@@ -240,8 +240,8 @@ namespace Connectivity.Web.Services.v18
         /// <returns>ItemsAndBOM.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-        public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM CreateItemsAndBOMFromFile(Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, 
-            Connectivity.Web.Services.Objects.v18.MappingInfo mappingInfo, byte[] fileContents) 
+        public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromFile(Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, 
+            Connectivity.Web.Services.Objects.v16.MappingInfo mappingInfo, byte[] fileContents) 
         {
             Connectivity.Package.Objects.MappingPair[] mappingPair = null;
             Connectivity.Package.Objects.MappingInfo mapInfo = null;  
@@ -253,7 +253,7 @@ namespace Connectivity.Web.Services.v18
              // package service decides whether the file format needs it.
              if (mappingInfo != null && mappingInfo.MappingPair != null)
             {
-                mappingPair = Connectivity.Web.Services.Objects.v18.MappingPair.FromArray(mappingInfo.MappingPair);
+                mappingPair = Connectivity.Web.Services.Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);
             }
 
             // mappingPair is only set in the block above, so this test and the one above both fail
@@ -268,7 +268,7 @@ namespace Connectivity.Web.Services.v18
            Connectivity.Package.Objects.PkgItemsAndBOM pkgItemsAndBOM = m_erpService.CreateItemsAndBOMFromFile(fileStream, 
                fileFormat, mapInfo);
 
-            return new Web.Services.Objects.v18.PkgItemsAndBOM(pkgItemsAndBOM);
+            return new Web.Services.Objects.v16.PkgItemsAndBOM(pkgItemsAndBOM);
         }
 
         /// <summary>
@@ -282,8 +282,8 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the items and BOM.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]        
-        public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM CreateItemsAndBOMFromUploadedFile(Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, 
-            Connectivity.Web.Services.Objects.v18.MappingInfo mappingInfo, System.Guid uploadIdentifier) 
+        public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromUploadedFile(Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, 
+            Connectivity.Web.Services.Objects.v16.MappingInfo mappingInfo, System.Guid uploadIdentifier) 
         {
              Connectivity.Package.Objects.MappingPair[] mappingPair = null;
              Connectivity.Package.Objects.MappingInfo mapInfo = null;  
@@ -291,7 +291,7 @@ namespace Connectivity.Web.Services.v18
              // Same optional mapping handling as CreateItemsAndBOMFromFile.
              if (mappingInfo != null && mappingInfo.MappingPair != null)
              {
-                 mappingPair = Connectivity.Web.Services.Objects.v18.MappingPair.FromArray(mappingInfo.MappingPair);
+                 mappingPair = Connectivity.Web.Services.Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);
              }
 
              if (mappingPair != null)
@@ -302,7 +302,7 @@ namespace Connectivity.Web.Services.v18
             // The file is found by the GUID that UploadFilePart returned, so every part must have
             // been uploaded before this call.
             Connectivity.Package.Objects.PkgItemsAndBOM pkgItemsAndBOM = m_erpService.CreateItemsAndBOMFromUploadedFile(uploadIdentifier, fileFormat, mapInfo);
-            return new Web.Services.Objects.v18.PkgItemsAndBOM(pkgItemsAndBOM);
+            return new Web.Services.Objects.v16.PkgItemsAndBOM(pkgItemsAndBOM);
         }
 
         /// <summary>
@@ -315,13 +315,13 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the updated new BOM</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-       public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM UpdateItemsAndBOM(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, 
-           Connectivity.Web.Services.Objects.v18.BOMItemInfo bom) 
+       public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM UpdateItemsAndBOM(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, 
+           Connectivity.Web.Services.Objects.v16.BOMItemInfo bom) 
        {
 
             // The items are always converted; what happens with a null array depends on
             // ItemInfo.FromArray.
-            Connectivity.Package.Objects.ItemInfo[] itemInfos = Connectivity.Web.Services.Objects.v18.ItemInfo.FromArray(items);
+            Connectivity.Package.Objects.ItemInfo[] itemInfos = Connectivity.Web.Services.Objects.v16.ItemInfo.FromArray(items);
             Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = null;
             Connectivity.Package.Objects.BOMItemInfo bomItemInfo = null;
             // Every BOM built from client data starts with restriction status 0, because the
@@ -333,7 +333,7 @@ namespace Connectivity.Web.Services.v18
             {
                // Only the direct child list is converted here; any deeper nesting is handled by
                // BOMItemInfo.FromArray.
-               bomItemInfos = Connectivity.Web.Services.Objects.v18.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+               bomItemInfos = Connectivity.Web.Services.Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
                bomItemInfo = new Connectivity.Package.Objects.BOMItemInfo(bomItemInfos, bom.ItemIndex, bom.Quantity, bom.Level, bom.Succeed, restStatus, bom.DetailID);
             }
            
@@ -341,7 +341,7 @@ namespace Connectivity.Web.Services.v18
                 bomItemInfo);
             
             // The result is a new object with the updated values, not the objects the client sent.
-            return new Web.Services.Objects.v18.PkgItemsAndBOM(pkgItemsAndBOM);
+            return new Web.Services.Objects.v16.PkgItemsAndBOM(pkgItemsAndBOM);
        }
 
         /// <summary>
@@ -357,14 +357,14 @@ namespace Connectivity.Web.Services.v18
         /// hte rejected objects, so that they can be send back to the client for modification and then it can retry again.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-       public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM CommitItemsAndBOM(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, 
-           Connectivity.Web.Services.Objects.v18.BOMItemInfo bom, Connectivity.Web.Services.Objects.v18.DataSystem sys, 
+       public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM CommitItemsAndBOM(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, 
+           Connectivity.Web.Services.Objects.v16.BOMItemInfo bom, Connectivity.Web.Services.Objects.v16.DataSystem sys, 
            Connectivity.Web.Services.Objects.v18.ERPJob job) 
        {
-            Connectivity.Package.Objects.ItemInfo[] itemInfos = Connectivity.Web.Services.Objects.v18.ItemInfo.FromArray(items);
+            Connectivity.Package.Objects.ItemInfo[] itemInfos = Connectivity.Web.Services.Objects.v16.ItemInfo.FromArray(items);
              // Unlike UpdateItemsAndBOM, bom is not checked for null here, so it has to be
              // present.
-             Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Connectivity.Web.Services.Objects.v18.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+             Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Connectivity.Web.Services.Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
              // The restriction status is reset to 0, the same as in the other BOM conversions.
              Connectivity.Package.Objects.RestrictionStatus restStatus = (Connectivity.Package.Objects.RestrictionStatus)0;
              Connectivity.Package.Objects.BOMItemInfo bomItemInfo = new Connectivity.Package.Objects.BOMItemInfo(bomItemInfos, bom.ItemIndex, bom.Quantity, bom.Level, bom.Succeed, restStatus, bom.DetailID);            
@@ -375,7 +375,7 @@ namespace Connectivity.Web.Services.v18
              // the commit.
              if (sys != null)
              {
-                spDataSystem = Connectivity.Web.Services.Objects.v18.DataSystem.ToServerDataSystem(sys);
+                spDataSystem = Connectivity.Web.Services.Objects.v16.DataSystem.ToServerDataSystem(sys);
              }
 
              if (job != null)
@@ -390,7 +390,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Package.Objects.PkgItemsAndBOM pkgItemsAndBOM = m_erpService.CommitItemsAndBOM(itemInfos, 
                 bomItemInfo, spDataSystem, spJob);
 
-            return new Web.Services.Objects.v18.PkgItemsAndBOM(pkgItemsAndBOM);
+            return new Web.Services.Objects.v16.PkgItemsAndBOM(pkgItemsAndBOM);
        }
       
         /// <summary>
@@ -401,13 +401,13 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the list of ItemsAndBOM Objects</returns>
        [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
        [OperationContract] 
-        public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM GetItemsAndBOMsFromItemIds(long[] itemIDs) 
+        public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM GetItemsAndBOMsFromItemIds(long[] itemIDs) 
         {
             // The ID array goes straight to the package service; empty or null arrays are handled
             // there.
             Connectivity.Package.Objects.PkgItemsAndBOM pkgItemsAndBOM = m_erpService.GetItemsAndBOMsFromItemIds(itemIDs);
 
-            return new Web.Services.Objects.v18.PkgItemsAndBOM(pkgItemsAndBOM);
+            return new Web.Services.Objects.v16.PkgItemsAndBOM(pkgItemsAndBOM);
         }
 
         /// <summary>
@@ -426,9 +426,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the URI of the created package</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PackageContent AddPackageFromItemsAndBOM(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, 
-            Connectivity.Web.Services.Objects.v18.BOMItemInfo bom, Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, 
-            Connectivity.Web.Services.Objects.v18.MappingPair[] mappingInfo) 
+        public Connectivity.Web.Services.Objects.v16.PackageContent AddPackageFromItemsAndBOM(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, 
+            Connectivity.Web.Services.Objects.v16.BOMItemInfo bom, Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, 
+            Connectivity.Web.Services.Objects.v16.MappingPair[] mappingInfo) 
         {
 
             Connectivity.Package.Objects.ItemInfo[] itemInfos = null;
@@ -444,7 +444,7 @@ namespace Connectivity.Web.Services.v18
             // The mapping pairs are used only for PIPEDELIMITED output; other formats ignore them.
             Connectivity.Package.Util.PackageContent pkgContent = m_erpService.AddPackageFromItemsAndBOM(ref packageName, itemInfos, bomItemInfo, fileFormat, mappingInfoPair);
 
-            return new Web.Services.Objects.v18.PackageContent(pkgContent);
+            return new Web.Services.Objects.v16.PackageContent(pkgContent);
         }
 
         /// <summary>
@@ -464,8 +464,8 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the name of the created package</returns>
         [OperationContract]
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public string DownloadPackage(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, Connectivity.Web.Services.Objects.v18.BOMItemInfo bom, 
-            Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, Connectivity.Web.Services.Objects.v18.MappingPair[] mappingInfo,
+        public string DownloadPackage(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, Connectivity.Web.Services.Objects.v16.BOMItemInfo bom, 
+            Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, Connectivity.Web.Services.Objects.v16.MappingPair[] mappingInfo,
             out byte[] fileContents) 
         {
             Connectivity.Package.Objects.ItemInfo[] itemInfos = null;
@@ -494,13 +494,13 @@ namespace Connectivity.Web.Services.v18
         /// <param name="bomItemInfo">Bill of material at the server end</param>
         /// <param name="mappingInfo">Mapping info in case of PIPEDELIMITED file format</param>
         /// <param name="mappingInfoPair">Mapping info pair in case of PIPEDELIMITED file format</param>
-        private void ConvertPackageObjs(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, out Connectivity.Package.Objects.ItemInfo[] itemInfos,
-            Connectivity.Web.Services.Objects.v18.BOMItemInfo bom,
-            out Connectivity.Package.Objects.BOMItemInfo bomItemInfo, Connectivity.Web.Services.Objects.v18.MappingPair[] mappingInfo, out Connectivity.Package.Objects.MappingPair[] mappingInfoPair)
+        private void ConvertPackageObjs(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, out Connectivity.Package.Objects.ItemInfo[] itemInfos,
+            Connectivity.Web.Services.Objects.v16.BOMItemInfo bom,
+            out Connectivity.Package.Objects.BOMItemInfo bomItemInfo, Connectivity.Web.Services.Objects.v16.MappingPair[] mappingInfo, out Connectivity.Package.Objects.MappingPair[] mappingInfoPair)
         {
             // The rest of the conversion runs only after the items have been converted.
-            itemInfos = Connectivity.Web.Services.Objects.v18.ItemInfo.FromArray(items);
-            Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Connectivity.Web.Services.Objects.v18.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+            itemInfos = Connectivity.Web.Services.Objects.v16.ItemInfo.FromArray(items);
+            Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Connectivity.Web.Services.Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
             // Restriction status 0 again, since the client BOM type does not carry one.
             Connectivity.Package.Objects.RestrictionStatus restStatus = (Connectivity.Package.Objects.RestrictionStatus)0;
             bomItemInfo = new Connectivity.Package.Objects.BOMItemInfo(bomItemInfos, bom.ItemIndex, bom.Quantity,
@@ -511,7 +511,7 @@ namespace Connectivity.Web.Services.v18
             mappingInfoPair = null;
             if (mappingInfo != null)
             {
-                mappingInfoPair = Connectivity.Web.Services.Objects.v18.MappingPair.FromArray(mappingInfo);
+                mappingInfoPair = Connectivity.Web.Services.Objects.v16.MappingPair.FromArray(mappingInfo);
             }
         }
 
@@ -523,7 +523,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the URI of the created package</returns>        
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PackageContent AddPackage(byte[] fileContents) 
+        public Connectivity.Web.Services.Objects.v16.PackageContent AddPackage(byte[] fileContents) 
         {
             System.IO.Stream pkgStream = null;
 
@@ -535,7 +535,7 @@ namespace Connectivity.Web.Services.v18
             }
             
             Connectivity.Package.Util.PackageContent packageContent = m_erpService.AddPackage(pkgStream);
-            return new Web.Services.Objects.v18.PackageContent(packageContent);
+            return new Web.Services.Objects.v16.PackageContent(packageContent);
         }
 
         /// <summary>
@@ -549,12 +549,12 @@ namespace Connectivity.Web.Services.v18
 		/// <returns>Returns a PackageContent instance containing the details of the file that has been uploaded to the server</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PackageContent AddUploadedPackage(System.Guid uploadIdentifier) 
+        public Connectivity.Web.Services.Objects.v16.PackageContent AddUploadedPackage(System.Guid uploadIdentifier) 
         {
             // The parts sent with this GUID are combined into a package by the package service.
             Connectivity.Package.Util.PackageContent pkgContent = m_erpService.AddUploadedPackage(uploadIdentifier);
 
-            return new Web.Services.Objects.v18.PackageContent(pkgContent);
+            return new Web.Services.Objects.v16.PackageContent(pkgContent);
         }
 
         /// <summary>
@@ -599,11 +599,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns a list of Package URIs in the Vault</returns>
         [OperationContract]
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.PackageContent[] GetAllPackages() 
+        public Connectivity.Web.Services.Objects.v16.PackageContent[] GetAllPackages() 
         {
             System.Collections.Generic.List<Connectivity.Package.Util.PackageContent> pkgContentList = m_erpService.GetAllPackages();
             // The list is converted into the web PackageContent array.
-            return Connectivity.Web.Services.Objects.v18.PackageContent.ToArray(pkgContentList);
+            return Connectivity.Web.Services.Objects.v16.PackageContent.ToArray(pkgContentList);
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the details of the downloaded package</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PackageContent DownloadFile(string name, out byte[] fileContents) 
+        public Connectivity.Web.Services.Objects.v16.PackageContent DownloadFile(string name, out byte[] fileContents) 
         {
             // The package descriptor carries an open stream, which is read below.
             Connectivity.Package.Util.PackageContent package = m_erpService.DownloadFile(name);
@@ -623,7 +623,7 @@ namespace Connectivity.Web.Services.v18
             // descriptor is returned, so the returned content must not rely on that stream.
             ConvertFileStreamToByteArray(package.Stream, out fileContents);
 
-            return new Web.Services.Objects.v18.PackageContent(package);
+            return new Web.Services.Objects.v16.PackageContent(package);
         }
 
         /// <summary>
@@ -728,12 +728,12 @@ namespace Connectivity.Web.Services.v18
         /// <returns>The PreviewInfo.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PreviewInfo GetPreviewInfoFromFile(Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, byte[] fileContent) 
+        public Connectivity.Web.Services.Objects.v16.PreviewInfo GetPreviewInfoFromFile(Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, byte[] fileContent) 
         {
             // The whole file arrives in the request; a null fileContent throws in the MemoryStream
             // constructor.
             Stream fileStream = new MemoryStream(fileContent);
-            return new Web.Services.Objects.v18.PreviewInfo(m_erpService.GetPreviewInfoFromFile(fileStream, fileFormat));
+            return new Web.Services.Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromFile(fileStream, fileFormat));
         }  
     
         /// <summary>
@@ -747,11 +747,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the PreviewInfo.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PreviewInfo GetPreviewInfoFromUploadedFile(Connectivity.Web.Services.Objects.v18.DataFileFormat fileFormat, System.Guid uploadIdentifier) 
+        public Connectivity.Web.Services.Objects.v16.PreviewInfo GetPreviewInfoFromUploadedFile(Connectivity.Web.Services.Objects.v16.DataFileFormat fileFormat, System.Guid uploadIdentifier) 
         {
             // The preview reads the file uploaded with this GUID through UploadFilePart; note that
             // the argument order here differs from the web method's signature.
-            return new Web.Services.Objects.v18.PreviewInfo(m_erpService.GetPreviewInfoFromUploadedFile(uploadIdentifier, fileFormat));
+            return new Web.Services.Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromUploadedFile(uploadIdentifier, fileFormat));
         }
 
         /// <summary>
@@ -764,7 +764,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the PreviewInfo.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public Connectivity.Web.Services.Objects.v18.PreviewInfo GetPreviewInfoFromJob(Connectivity.Web.Services.Objects.v18.ERPJob job) 
+        public Connectivity.Web.Services.Objects.v16.PreviewInfo GetPreviewInfoFromJob(Connectivity.Web.Services.Objects.v18.ERPJob job) 
         {
             Connectivity.Package.Objects.Job spJob = null;
             if (job != null)
@@ -774,7 +774,7 @@ namespace Connectivity.Web.Services.v18
                 spJob = new Connectivity.Package.Objects.Job(job.ID, job.MessageID, job.Title, job.Name, job.JobType, job.Description, job.PackageUri, job.Items, job.CreateDateTime);
             }
 
-            return new Web.Services.Objects.v18.PreviewInfo(m_erpService.GetPreviewInfoFromJob(spJob));
+            return new Web.Services.Objects.v16.PreviewInfo(m_erpService.GetPreviewInfoFromJob(spJob));
         }
 
         #endregion
@@ -799,10 +799,10 @@ namespace Connectivity.Web.Services.v18
         /// <returns>Returns the result of the export operation</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract]
-        public bool ExportItemsAndBOM(Connectivity.Web.Services.Objects.v18.ItemInfo[] items, 
-            Connectivity.Web.Services.Objects.v18.BOMItemInfo bom, 
-            Connectivity.Web.Services.Objects.v18.DataSystem sys, 
-            Connectivity.Web.Services.Objects.v18.MappingPair[] mappingInfo) 
+        public bool ExportItemsAndBOM(Connectivity.Web.Services.Objects.v16.ItemInfo[] items, 
+            Connectivity.Web.Services.Objects.v16.BOMItemInfo bom, 
+            Connectivity.Web.Services.Objects.v16.DataSystem sys, 
+            Connectivity.Web.Services.Objects.v16.MappingPair[] mappingInfo) 
         {
             // A null BOM is rejected first, because the child list below is read without a null
             // check.
@@ -811,7 +811,7 @@ namespace Connectivity.Web.Services.v18
                 throw new CoreException(CoreErrCodes.E_BOMALLOWSNULL);
             }
 
-            Connectivity.Package.Objects.ItemInfo[] itemInfos = Web.Services.Objects.v18.ItemInfo.FromArray(items);
+            Connectivity.Package.Objects.ItemInfo[] itemInfos = Web.Services.Objects.v16.ItemInfo.FromArray(items);
             // The child entries are copied into childBOMInfoList, but that list is not read again
             // in this method.
             System.Collections.ArrayList childBOMInfoList = new System.Collections.ArrayList();
@@ -820,7 +820,7 @@ namespace Connectivity.Web.Services.v18
             {
                 childBOMInfoList.Add(bom.PkgChildbomInfo[i]);
             }            
-            Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Web.Services.Objects.v18.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
+            Connectivity.Package.Objects.BOMItemInfo[] bomItemInfos = Web.Services.Objects.v16.BOMItemInfo.FromArray(bom.PkgChildbomInfo);
             Connectivity.Package.Objects.RestrictionStatus restStatus = (Connectivity.Package.Objects.RestrictionStatus)0;
             // The BOM carries restriction status 0, the same as in the other conversions.
             Connectivity.Package.Objects.BOMItemInfo bomItemInfo = new Connectivity.Package.Objects.BOMItemInfo(bomItemInfos, bom.ItemIndex, bom.Quantity, bom.Level, bom.Succeed, restStatus, bom.DetailID);
@@ -828,14 +828,14 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Package.Objects.DataSystem serverSys = null;
             if (sys != null)
             {
-                serverSys = Connectivity.Web.Services.Objects.v18.DataSystem.ToServerDataSystem(sys);
+                serverSys = Connectivity.Web.Services.Objects.v16.DataSystem.ToServerDataSystem(sys);
             }
 
             // The pairs stay null for XML exports, which do not use a mapping.
             Connectivity.Package.Objects.MappingPair[] pairs = null;
             if (mappingInfo != null)
             {
-                pairs = Connectivity.Web.Services.Objects.v18.MappingPair.FromArray(mappingInfo);
+                pairs = Connectivity.Web.Services.Objects.v16.MappingPair.FromArray(mappingInfo);
             }
 
             // The package service builds, downloads and exports the package in one call and
@@ -856,8 +856,8 @@ namespace Connectivity.Web.Services.v18
         /// <returns>List of items and BOM.</returns>
         [SoapHeaderAttribute("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In)]
         [OperationContract] 
-        public Connectivity.Web.Services.Objects.v18.PkgItemsAndBOM CreateItemsAndBOMFromJob(Connectivity.Web.Services.Objects.v18.ERPJob job,
-            Connectivity.Web.Services.Objects.v18.MappingInfo mappingInfo) 
+        public Connectivity.Web.Services.Objects.v16.PkgItemsAndBOM CreateItemsAndBOMFromJob(Connectivity.Web.Services.Objects.v18.ERPJob job,
+            Connectivity.Web.Services.Objects.v16.MappingInfo mappingInfo) 
         {
             Connectivity.Package.Objects.Job spJob = null;
             if (job != null)
@@ -876,7 +876,7 @@ namespace Connectivity.Web.Services.v18
             // is non-null exactly when mapPair is.
             if (mappingInfo != null && mappingInfo.MappingPair != null)
             {
-                mapPair = Connectivity.Web.Services.Objects.v18.MappingPair.FromArray(mappingInfo.MappingPair);
+                mapPair = Connectivity.Web.Services.Objects.v16.MappingPair.FromArray(mappingInfo.MappingPair);
                 mapInfo = new Connectivity.Package.Objects.MappingInfo(mapPair);
             }
 
@@ -884,11 +884,11 @@ namespace Connectivity.Web.Services.v18
             // null.
             if (mapPair != null)
             {
-                return new Web.Services.Objects.v18.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(spJob, mapInfo));
+                return new Web.Services.Objects.v16.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(spJob, mapInfo));
             }
             else
             {
-                return new Web.Services.Objects.v18.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(spJob, null));
+                return new Web.Services.Objects.v16.PkgItemsAndBOM(m_erpService.CreateItemsAndBOMFromJob(spJob, null));
             }
         }
         

@@ -46,6 +46,8 @@ namespace Connectivity.Process.Objects
         public long ActivityUserId { get; set; }
         /// <summary>The user editing the change order (0: none).</summary>
         public long EditUserId { get; set; }
+        /// <summary>Whether the current user can't change it now (closed, cancelled, or in another user's edit).</summary>
+        public bool ReadOnly { get; set; }
 
         public ChangeOrder Copy() { return (ChangeOrder)MemberwiseClone(); }
     }
@@ -86,42 +88,6 @@ namespace Connectivity.Process.Objects
     {
         public long Id { get; set; }
         public string Name { get; set; }
-    }
-
-    /// <summary>An activity of the workflow: done from one state, it leads to another; a role may do it.</summary>
-    public partial class WorkflowActivity
-    {
-        public long Id { get; set; }
-        public string Name { get; set; }
-        public long FromStateId { get; set; }
-        public long ToStateId { get; set; }
-        public long RoleId { get; set; }
-    }
-
-    /// <summary>One activity done on a change order (store row).</summary>
-    public partial class WorkflowCaseActivityHistory
-    {
-        public long Id { get; set; }
-        public long ChangeOrderId { get; set; }
-        public long ActivityId { get; set; }
-        public string ActivityName { get; set; }
-        public long ActivityStateId { get; set; }
-        public string ActivityStateName { get; set; }
-        public DateTime ExecutionTime { get; set; }
-        public long UserId { get; set; }
-        public string UserName { get; set; }
-    }
-
-    public partial class WorkflowRoutingMember
-    {
-        public long UserId { get; set; }
-        public string UserName { get; set; }
-    }
-
-    public partial class WorkflowCaseRoutingMember
-    {
-        public long UserId { get; set; }
-        public string UserName { get; set; }
     }
 
     /// <summary>A routing (store row): who takes which role of a workflow for the change orders that use it.</summary>

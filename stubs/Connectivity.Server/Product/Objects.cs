@@ -546,6 +546,16 @@ namespace Connectivity.Product.Objects
         public object Value { get; set; }
     }
 
+    /// <summary>A value of an association property on a BOM row (store row): parent iteration, child item, property.</summary>
+    public partial class ItemBOMLinkPropertyValue
+    {
+        public long Id { get; set; }
+        public long ParentItemIterationId { get; set; }
+        public long ChildMasterId { get; set; }
+        public long PropertyDefId { get; set; }
+        public object Value { get; set; }
+    }
+
     /// <summary>Jobs to queue when items go from one life cycle state to another (store row).</summary>
     public partial class LifeCycleTransition
     {

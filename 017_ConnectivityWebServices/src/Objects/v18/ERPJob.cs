@@ -35,7 +35,7 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// A null or empty array gives null. A null element inside the array makes its constructor
 		/// throw, which aborts the whole conversion.
 		/// </summary>
-		public static ERPJob[] ToArray(Job[] jobs)
+		public static ERPJob[] ToArray(Connectivity.Package.Objects.Job[] jobs)
 		{
 			ERPJob[] result = null;
 			if (jobs != null && jobs.Length > 0)

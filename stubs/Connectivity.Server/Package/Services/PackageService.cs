@@ -588,11 +588,14 @@ namespace Connectivity.Package.Services
             return first.Contains("\t") ? DataFileFormat.TDL_LEVEL : DataFileFormat.CSV_LEVEL;
         }
 
-        public void UploadFilePart(MemoryStream filePartStream, ref Guid uploadIdentifier)
+        /// <summary>Appends a part to an upload (a new one when the identifier is empty).</summary>
+        public void UploadFilePart(Stream filePartStream, ref Guid uploadIdentifier)
         {
+            if (filePartStream == null)
+                throw new CoreException(CoreErrCodes.ArguementNull, "filePart");
             if (uploadIdentifier == Guid.Empty) uploadIdentifier = Guid.NewGuid();
             using (FileStream f = new FileStream(UploadPath(uploadIdentifier, false), FileMode.Append))
-                filePartStream.WriteTo(f);
+                filePartStream.CopyTo(f);
         }
 
         static string UploadPath(Guid id, bool mustExist)

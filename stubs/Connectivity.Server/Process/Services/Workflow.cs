@@ -78,6 +78,7 @@ namespace Connectivity.Process.Services
         {
             co.CurrentStateName = States.First(s => s.Id == co.CurrentStateId).Name;
             co.Activities = new ArrayList(Activities.Where(a => a.FromStateId == co.CurrentStateId).ToList());
+            co.ReadOnly = co.CurrentStateId == Closed || co.CurrentStateId == Cancelled || (co.EditUserId != 0 && co.EditUserId != UserId);
             return co;
         }
 

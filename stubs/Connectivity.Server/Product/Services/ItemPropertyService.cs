@@ -200,6 +200,26 @@ namespace Connectivity.Product.Services
             return c.SearchOperator == SearchCondition.DoesNotContain || c.SearchOperator == SearchCondition.IsEmpty ? all.All(c.Matches) : all.Any(c.Matches);
         }
 
+        internal static Table<ItemBOMLinkPropertyValue> BomLinkValues { get { return Store.Table<ItemBOMLinkPropertyValue>("ItemBOMLinkPropertyValue"); } }
+
+        /// <summary>The association property values of BOM rows: of these parent iterations, for these
+        /// properties and child items (null: all).</summary>
+        public ArrayList GetItemBomLinkPropertiesByItemBomLinkIds(long[] parentItemIds, long[] propertyListIds, long[] childMasterIds)
+        {
+            ArrayList result = new ArrayList();
+            foreach (long parent in parentItemIds ?? new long[0])
+            {
+                Items.Iteration(parent);
+                foreach (ItemBOMLinkPropertyValue v in BomLinkValues.Where(v => v.ParentItemIterationId == parent
+                    && (propertyListIds == null || propertyListIds.Contains(v.PropertyDefId)) && (childMasterIds == null || childMasterIds.Contains(v.ChildMasterId))))
+                {
+                    AssociationPropertyDefinition d = Store.Table<AssociationPropertyDefinition>().Find(v.PropertyDefId);
+                    result.Add(new AssociationPropertyBOMLink(v.Id, v.PropertyDefId, v.Value, d == null ? DataType.String : d.DataType, v.ParentItemIterationId, v.ChildMasterId));
+                }
+            }
+            return result;
+        }
+
         /// <summary>The content source (CAD file) properties that files offer for mapping to item properties:
         /// this server reads no file properties, so a file offers none.</summary>
         public ContentSourcePropertyDefinition[] GetContentSourcePropertyDefinitions(long fileMasterId, bool allowSync)
@@ -222,9 +242,9 @@ namespace Connectivity.Product.Services
             return new ArrayList(ItemPropertyService.DefinitionsOf(Items.RefDesClass));
         }
 
-        public ArrayList GetItemRefDesProperties(long[] itemRefDesIds, long[] propertyDefIDs)
+        public PropertyInstance[] GetItemRefDesProperties(long[] itemRefDesIds, long[] propertyDefIDs)
         {
-            return new ArrayList();
+            return new PropertyInstance[0];
         }
     }
 }

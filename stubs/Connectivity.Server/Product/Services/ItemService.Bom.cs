@@ -54,6 +54,25 @@ namespace Connectivity.Product.Services
             return Bom(parent, DateTime.MinValue, false, (BOMViewEditOptions)Convert.ToInt32(options) | BOMViewEditOptions.ReturnOneLevelAtATime);
         }
 
+        /// <summary>Sets association property values on BOM rows (each must be a row of its open parent
+        /// iteration) and removes values by id.</summary>
+        public void UpdateItemIterationBOMLinkProps(AssociationPropertyBOMLink[] addAssocProps, long[] delAssocPropIds)
+        {
+            foreach (AssociationPropertyBOMLink p in addAssocProps ?? new AssociationPropertyBOMLink[0])
+            {
+                ItemRevision parent = Items.Iteration(p.ParentItemIterationId);
+                if (parent.Committed)
+                    throw new CoreException(ProductErrCodes.ItemNotEditable, parent.ItemNumber);
+                if (!Rows(parent).Any(r => r.ChildItemMaster == p.ChildMasterId))
+                    throw new CoreException(ProductErrCodes.ItemNotFound, p.ChildMasterId.ToString());
+                foreach (ItemBOMLinkPropertyValue old in ItemPropertyService.BomLinkValues.Where(v => v.ParentItemIterationId == p.ParentItemIterationId && v.ChildMasterId == p.ChildMasterId && v.PropertyDefId == p.PropertyDefinitionId))
+                    ItemPropertyService.BomLinkValues.Remove(old.Id);
+                ItemPropertyService.BomLinkValues.Add(id => new ItemBOMLinkPropertyValue { Id = id, ParentItemIterationId = p.ParentItemIterationId, ChildMasterId = p.ChildMasterId, PropertyDefId = p.PropertyDefinitionId, Value = p.Value });
+            }
+            foreach (long id in delAssocPropIds ?? new long[0])
+                ItemPropertyService.BomLinkValues.Remove(id);
+        }
+
         static ItemRevision ChildTip(long id)
         {
             ItemRevision it = Items.Iterations.Find(id);

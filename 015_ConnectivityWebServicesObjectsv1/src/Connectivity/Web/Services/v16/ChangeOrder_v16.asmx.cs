@@ -1168,7 +1168,7 @@ namespace Connectivity.Web.Services.v16
             string name = propertyIdentifier + "-{" + System.Guid.NewGuid().ToString() +
                           "}";
             PropertyDefinitionInfo result = new PropertyDefinitionInfo(corePropertyService.AddPropertyDefinition(
-                name, propertyIdentifier, (Connectivity.Core.Enums.DataType)dataType, true, true, null,
+                name, propertyIdentifier, dataType, true, true, null,
                 new string[] {EntityClass.ChangeOrder}, null, null, null));
             return result.m_propDef;
         }
@@ -1196,7 +1196,7 @@ namespace Connectivity.Web.Services.v16
             // propertyIdentifier carries the caller's text.
             string name = System.Guid.NewGuid().ToString();
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultInfo = corePropertyService.AddAssociationPropertyDefinition(name,
-                propertyIdentifier, (Connectivity.Core.Enums.DataType)dataType, true, null, null,
+                propertyIdentifier, dataType, true, null, null,
                 "COI");
 
             AssociationPropertyDefinitionInfo result =
