@@ -58,6 +58,19 @@ namespace WebHost
 
         public override void SendResponseFromMemory(byte[] data, int length) { body.Write(data, 0, length); }
 
+        /// <summary>A file written to the response (HttpResponse.WriteFile, e.g. PackageContent.aspx).</summary>
+        public override void SendResponseFromFile(string filename, long offset, long length)
+        {
+            using (FileStream f = File.OpenRead(filename))
+            {
+                f.Position = offset;
+                byte[] buffer = new byte[length < 0 ? f.Length - offset : length];
+                int read = 0, n;
+                while (read < buffer.Length && (n = f.Read(buffer, read, buffer.Length - read)) > 0) read += n;
+                body.Write(buffer, 0, read);
+            }
+        }
+
         public override void FlushResponse(bool finalFlush) { }
 
         public override void EndOfRequest()

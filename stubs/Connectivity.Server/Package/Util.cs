@@ -23,7 +23,7 @@ namespace Connectivity.Package.Util
     public partial class PackageContentManager
     {
         /// <summary>The download page, relative to the services' virtual directory.</summary>
-        public const string DownloadPage = "PackageContent/PackageContent.aspx";
+        public const string DownloadPage = "PackageContent.aspx";
 
         public static string Folder
         {

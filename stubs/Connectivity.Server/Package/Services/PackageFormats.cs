@@ -300,10 +300,11 @@ namespace Connectivity.Package.Services
         /// it when one is given (export maps vault names to the ERP's).</summary>
         public static byte[] Write(List<PackageRow> rows, DataFileFormat format, MappingPair[] mapping)
         {
-            List<string> columns = ItemColumns.Where(c => IsLevelLayout(format) || format == DataFileFormat.XML || format == DataFileFormat.DWF ? c != "Parent" : c != "Level").ToList();
+            string left = IsLevelLayout(format) || format == DataFileFormat.XML || format == DataFileFormat.DWF ? "Parent" : "Level";
+            List<string> columns = ItemColumns.Where(c => c != left).ToList();
             foreach (PackageRow r in rows)
                 foreach (string k in r.Values.Keys)
-                    if (!columns.Contains(k, StringComparer.OrdinalIgnoreCase)) columns.Add(k);
+                    if (k != left && !columns.Contains(k, StringComparer.OrdinalIgnoreCase)) columns.Add(k);
             Func<string, string> name = c =>
             {
                 MappingPair p = (mapping ?? new MappingPair[0]).FirstOrDefault(m => m != null && string.Equals(m.toName, c, StringComparison.OrdinalIgnoreCase));

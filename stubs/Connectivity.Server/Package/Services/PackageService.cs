@@ -329,7 +329,11 @@ namespace Connectivity.Package.Services
                 info.Resolution = r;
             }
             if (package.BOMItemInfo != null)
+            {
+                // The root stands for the whole package (the callers send it Suspended): it is no row to check.
+                if (package.BOMItemInfo.ItemIndex < 0) package.BOMItemInfo.RestrictionStatus = RestrictionStatus.None;
                 EvaluateBom(package, package.BOMItemInfo, new List<int>(), false);
+            }
         }
 
         static void EvaluateBom(PkgItemsAndBOM package, BOMItemInfo node, List<int> path, bool parentFails)
@@ -398,6 +402,13 @@ namespace Connectivity.Package.Services
                 edit.Units = info.UoM;
                 edit.Comment = "Imported" + (job != null ? " by job " + job.ID : string.Empty);
                 Items.Iterations.Put(edit.ItemIterationId, edit);
+                foreach (UDP udp in info.UDPs ?? new UDP[0])
+                {
+                    Connectivity.Core.Objects.PropertyDefinition def = ItemPropertyService.DefinitionsOf(Items.ItemClass)
+                        .FirstOrDefault(d => string.Equals(d.DisplayName, udp.Name, StringComparison.OrdinalIgnoreCase) || d.Id == udp.ID);
+                    if (def != null)
+                        ItemPropertyService.SetValues(edit.ItemIterationId, new[] { new Connectivity.Core.Objects.PropertyInstance(edit.ItemIterationId, def.Id, udp.Value, def.DataType) });
+                }
                 open[i] = edit;
             }
             if (package.BOMItemInfo != null)
