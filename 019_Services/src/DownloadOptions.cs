@@ -6,6 +6,7 @@ namespace Connectivity . Web . Services . Objects . v17
 	public enum DownloadOptions
 	{
 		No = 0,
+		NoDownload = No,
 		Download = 1,
 		DownloadPart = 2,
 	}

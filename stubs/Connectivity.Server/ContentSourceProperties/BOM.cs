@@ -157,7 +157,7 @@ namespace Connectivity.ContentSourceProperties.Currency
     {
         public BOMSchemeOccurrence() { }
 
-        public BOMSchemeOccurrence(long schemeOccurrenceId, long schemeId, long parentOccurrenceId, long compId, int order, long detailId, int depth)
+        public BOMSchemeOccurrence(long schemeOccurrenceId, int schemeId, long parentOccurrenceId, long compId, int order, string detailId, int depth)
         {
             SchemeOccurrenceId = schemeOccurrenceId;
             SchemeId = schemeId;
@@ -169,11 +169,11 @@ namespace Connectivity.ContentSourceProperties.Currency
         }
 
         public long SchemeOccurrenceId { get; set; }
-        public long SchemeId { get; set; }
+        public int SchemeId { get; set; }
         public long ParentOccurrenceId { get; set; }
         public long CompId { get; set; }
         public int Order { get; set; }
-        public long DetailId { get; set; }
+        public string DetailId { get; set; }
         public int Depth { get; set; }
     }
 
@@ -235,7 +235,7 @@ namespace Connectivity.ContentSourceProperties.Currency
     {
         public BOMSchemeItemNumber() { }
 
-        public BOMSchemeItemNumber(long schemeItemNumberId, long parentId, long childId, long schemeId, string itemNumber)
+        public BOMSchemeItemNumber(long schemeItemNumberId, long parentId, long childId, long schemeId, int itemNumber)
         {
             SchemeItemNumberId = schemeItemNumberId;
             ParentId = parentId;
@@ -248,6 +248,6 @@ namespace Connectivity.ContentSourceProperties.Currency
         public long ParentId { get; set; }
         public long ChildId { get; set; }
         public long SchemeId { get; set; }
-        public string ItemNumber { get; set; }
+        public int ItemNumber { get; set; }
     }
 }

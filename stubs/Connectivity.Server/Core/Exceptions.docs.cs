@@ -9,8 +9,16 @@ namespace Connectivity.Core.Exceptions
         public const int FAILED_TO_PROCESS_PARAMS = 104;
     }
 
+    public static partial class CommonErrCodes
+    {
+        /// <summary>A file is larger than one call may move (Core.Util.ResourceParts.MaxPartsize).</summary>
+        public const int PART_SIZE_TOO_LARGE = 150;
+        public const int ER_OBJECT_SIZE_EXCEED_LIMIT = PART_SIZE_TOO_LARGE;
+    }
+
     public static partial class DocServiceErrCodes
     {
+        public const int FolderPathNotFound = 1024;
         public const int ER_INVALID_PARAM = 1100;
         public const int PASSED_IN_NULL = 1101;
         public const int InvalidScheme = 1102;
@@ -31,5 +39,7 @@ namespace Connectivity.Core.Exceptions
         public const int LinkNotFound = 1117;
         public const int NotTipVersion = 1118;
         public const int SchemeNotFound = 1119;
+        public const int PropertyDefinitionInUse = 1120;
+        public const int SchemeInUse = 1121;
     }
 }

@@ -12,3 +12,4 @@ namespace Connectivity.Core.Behaviors.Util { static partial class NamespaceMarke
 namespace Connectivity.Core.Database { static partial class NamespaceMarker { } }
 namespace Connectivity.Core.Extensions.BusinessLogic { static partial class NamespaceMarker { } }
 namespace Connectivity.Vault.BusinessLogic { static partial class NamespaceMarker { } }
+namespace Connectivity.Util { static partial class NamespaceMarker { } }

@@ -88,7 +88,7 @@ namespace Connectivity.Server.Proxies
         }
 
         /// <summary>Bytes firstByte..lastByte (inclusive) of the content a download ticket names.</summary>
-        public ByteEncoder DownloadFilePart(byte[] downloadTicket, long firstByte, long lastByte, bool allowSync, ByteEncoder.CompressionMethod compression)
+        public ByteEncoder DownloadFilePart(byte[] downloadTicket, long firstByte, long lastByte, bool allowSync, Enum compression)
         {
             DownloadTicket ticket = TicketVendor<DownloadTicket>.DeserializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicket);
             Resource resource = Store.Table<Resource>().Find(ticket.ResourceId);

@@ -43,6 +43,7 @@ namespace Connectivity.Web.Services.Objects.v17
     {
         None,
         LZ4,
+        Uninitialized = -1,
     }
 
     /// <summary>

@@ -82,4 +82,12 @@ namespace Connectivity.Document.Objects
         public long CategoryId { get; set; } = -1;
         public string CategoryName { get; set; } = "";
     }
+
+    /// <summary>A file version and its vault path.</summary>
+    public partial class FilePath
+    {
+        public FilePath(string path, File file) { Path = path; File = file; }
+        public string Path { get; private set; }
+        public File File { get; private set; }
+    }
 }

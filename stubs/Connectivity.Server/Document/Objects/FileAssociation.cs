@@ -7,10 +7,11 @@ namespace Connectivity.Document.Objects
     {
         public FileAssociationParam() { }
 
-        public FileAssociationParam(long toId, AssociationTypeEnum associationType, string source, string refId, string expectedVaultPath, string parentVaultPath)
+        /// <summary>The association type is the server's or a web tier's enum, taken by number.</summary>
+        public FileAssociationParam(long toId, System.Enum associationType, string source, string refId, string expectedVaultPath, string parentVaultPath)
         {
             ToId = toId;
-            AssociationType = associationType;
+            AssociationType = (AssociationTypeEnum)System.Convert.ToInt32(associationType);
             Source = source;
             RefId = refId;
             ExpectedVaultPath = expectedVaultPath;

@@ -24,5 +24,7 @@ namespace Connectivity.Document.Objects
         public bool ReadOnly { get; set; }
         public long CategoryDefId { get; set; } = -1;
         public string CategoryDefName { get; set; } = "";
+        /// <summary>The folder's lifecycle definition and state (009's behaviours); null while it has none.</summary>
+        public Core.Behaviors.Objects.EntityLifeCycleInfo LifeCycleInfo { get; set; }
     }
 }

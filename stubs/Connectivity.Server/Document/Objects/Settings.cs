@@ -80,7 +80,7 @@ namespace Connectivity.Document.Objects
         public string Entity { get; set; }
         public string Moniker { get; set; }
         public string DisplayName { get; set; }
-        public object Value { get; set; }
+        public string Value { get; set; }
         public bool CreateNew { get; set; }
     }
 }

@@ -51,6 +51,12 @@ namespace Connectivity.Document.Services
         public static Table<FileBOM> BOMs { get { return Store.Table<FileBOM>("BOM"); } }
         public static Table<VaultOptions> Options { get { return Store.Table<VaultOptions>("DocumentOptions"); } }
 
+        /// <summary>A server enum value from a web tier's enum of the same numbers.</summary>
+        public static T ByNumber<T>(Enum value) where T : struct
+        {
+            return (T)Enum.ToObject(typeof(T), Convert.ToInt32(value));
+        }
+
         public static long CurrentUserId { get { Token t = SystemPrincipal.CurrentPrincipal?.Token; return t == null ? 0 : t.UserId; } }
 
         public static string UserName(long userId)

@@ -1,6 +1,7 @@
 // Stand-in for the server core's Connectivity.Document.Services.FileService: the property values of file
 // versions (table "FileProperty", by iteration id) and property-condition matching, on which the search
 // services and the file index (Core/Operations) run.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Connectivity.Core.Objects;
@@ -43,24 +44,24 @@ namespace Connectivity.Document.Services
 
         public static long MasterOf(long iterationId) { return Documents.GetFile(iterationId).MasterId; }
 
-        /// <summary>A version meets the conditions when every Must condition holds, no MustNot one does, and
-        /// (if there are May conditions) one of them holds. A single-property condition looks at that
-        /// property's value; an all-properties one at the file name and every value.</summary>
+        /// <summary>The property values of the masters' latest versions (a checked-out file's as edited since).</summary>
+        public ArrayList GetEditedPropertiesByMasterIds(long[] fileMasterIds)
+        {
+            ArrayList result = new ArrayList();
+            foreach (long masterId in fileMasterIds ?? new long[0])
+                foreach (KeyValuePair<long, string> v in PropertiesOf(Documents.GetMaster(masterId).TipIterationId).OrderBy(v => v.Key))
+                {
+                    PropertyDefinition d = Store.Table<PropertyDefinition>().Find(v.Key);
+                    if (d != null)
+                        result.Add(new PropertyInstance(masterId, v.Key, v.Value, d.DataType));
+                }
+            return result;
+        }
+
+        /// <summary>Whether a version meets the conditions (PropertyService.Meets on its name and property values).</summary>
         public static bool MeetsConditions(File file, SearchCondition[] conditions)
         {
-            if (conditions == null || conditions.Length == 0) return true;
-            Dictionary<long, string> values = PropertiesOf(file.IterationId);
-            bool anyMay = false, mayHolds = false;
-            foreach (SearchCondition c in conditions.Where(c => c != null))
-            {
-                bool holds = c.PropertySearchType == PropertySearchType.AllProperties
-                    ? new[] { file.FileName }.Concat(values.Values).Any(c.Matches)
-                    : c.Matches(values.ContainsKey(c.PropertyDefinitionId) ? values[c.PropertyDefinitionId] : null);
-                if (c.SearchRule == SearchRuleType.Must && !holds) return false;
-                if (c.SearchRule == SearchRuleType.MustNot && holds) return false;
-                if (c.SearchRule == SearchRuleType.May) { anyMay = true; mayHolds |= holds; }
-            }
-            return !anyMay || mayHolds;
+            return PropertyService.Meets(file.FileName, PropertiesOf(file.IterationId), conditions);
         }
     }
 }

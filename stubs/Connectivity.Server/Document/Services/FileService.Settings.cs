@@ -76,8 +76,9 @@ namespace Connectivity.Document.Services
 
         #region File status
 
-        public ArrayList GetSetFileStatusByMasterIdsRestrictions(long[] fileMasterIds, FileStatus fileStatus)
+        public ArrayList GetSetFileStatusByMasterIdsRestrictions(long[] fileMasterIds, Enum status)
         {
+            FileStatus fileStatus = Documents.ByNumber<FileStatus>(status);
             ArrayList result = new ArrayList();
             foreach (long id in fileMasterIds ?? new long[0])
             {
@@ -92,13 +93,14 @@ namespace Connectivity.Document.Services
             return result;
         }
 
-        public File SetFileStatusByMasterId(long fileMasterId, FileStatus fileStatus)
+        public File SetFileStatusByMasterId(long fileMasterId, Enum fileStatus)
         {
             return (File)SetFileStatusByMasterIds(new[] { fileMasterId }, fileStatus)[0];
         }
 
-        public ArrayList SetFileStatusByMasterIds(long[] fileMasterIds, FileStatus fileStatus)
+        public ArrayList SetFileStatusByMasterIds(long[] fileMasterIds, Enum status)
         {
+            FileStatus fileStatus = Documents.ByNumber<FileStatus>(status);
             ArrayList restrictions = GetSetFileStatusByMasterIdsRestrictions(fileMasterIds, fileStatus);
             foreach (DocumentRestrictions r in restrictions)
                 if (r.Count > 0) throw new EncodableException(((DocumentRestriction)r[0]).Code, ((DocumentRestriction)r[0]).Parameters);

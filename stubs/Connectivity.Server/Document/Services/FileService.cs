@@ -127,7 +127,7 @@ namespace Connectivity.Document.Services
 
         #region Check-out, check-in
 
-        public File CheckoutFile(long fileId, FileCheckoutOption option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
+        public File CheckoutFile(long fileId, Enum option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
         {
             FileIteration file = Documents.GetFile(fileId);
             FileMaster m = Documents.GetMaster(file.MasterId);
@@ -163,7 +163,7 @@ namespace Connectivity.Document.Services
 
         /// <summary>Checks in a new version of a checked-out file from an upload (no upload: the tip's content).</summary>
         public File CheckinUploadedFile(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, FileAssociationParam[] associations,
-            BOM bom, bool copyBom, string newFileName, FileClassification fileClassification, bool hidden, UploadTicket uploadTicket)
+            BOM bom, bool copyBom, string newFileName, Enum fileClassification, bool hidden, UploadTicket uploadTicket)
         {
             FileMaster m = Documents.GetMaster(fileMasterId);
             FileIteration tip = Documents.FindFile(m.TipIterationId);
@@ -184,7 +184,7 @@ namespace Connectivity.Document.Services
                 bom = old == null ? null : old.BOM;
             }
             Documents.Masters.Update(fileMasterId, x => x.Hidden = hidden);
-            FileIteration file = AddVersion(m, name, comment, lastWrite, associations, bom, fileClassification, uploadTicket, tip);
+            FileIteration file = AddVersion(m, name, comment, lastWrite, associations, bom, Documents.ByNumber<FileClassification>(fileClassification), uploadTicket, tip);
             if (keepCheckedOut)
                 Documents.Masters.Update(fileMasterId, x => x.CheckedOut = true);
             return Documents.FindFile(file.IterationId);

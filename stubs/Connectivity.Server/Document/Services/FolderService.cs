@@ -21,14 +21,18 @@ namespace Connectivity.Document.Services
         public Folder GetFolderById(long folderId) { return Documents.GetFolder(folderId); }
 
         /// <summary>The folder at this vault path; a path that is not found gives a folder with id -1.</summary>
+        /// <summary>The folder at a vault path; an unknown path is refused (FolderPathNotFound, which 035 reads).</summary>
         public Folder GetFolderByPath(string path)
         {
-            return Documents.FindFolderByPath(path) ?? new Folder { FolderId = -1, FullName = path };
+            Folder f = Documents.FindFolderByPath(path);
+            if (f == null) throw new EncodableException(DocServiceErrCodes.FolderPathNotFound, path ?? "");
+            return f;
         }
 
+        /// <summary>The folder at each path; a folder that is not found has the id -1.</summary>
         public ArrayList GetFoldersByPaths(string[] paths)
         {
-            return new ArrayList((paths ?? new string[0]).Select(GetFolderByPath).ToList());
+            return new ArrayList((paths ?? new string[0]).Select(p => Documents.FindFolderByPath(p) ?? new Folder { FolderId = -1, FullName = p }).ToList());
         }
 
         /// <summary>The folder at each path, null where none is.</summary>
@@ -210,7 +214,7 @@ namespace Connectivity.Document.Services
         }
 
         public File AddUploadedFile(long folderId, string filename, string comment, DateTime lastWrite, FileAssociationParam[] associations,
-            BOM bom, FileClassification fileClass, bool hidden, UploadTicket uploadTicket)
+            BOM bom, Enum fileClass, bool hidden, UploadTicket uploadTicket)
         {
             Documents.CheckName(filename);
             Documents.GetFolder(folderId);
@@ -219,7 +223,7 @@ namespace Connectivity.Document.Services
             if (FileService.UniqueFileNameRequired && Documents.Masters.All().Select(m => Documents.FindFile(m.TipIterationId)).Any(f => f != null && string.Equals(f.FileName, filename, StringComparison.OrdinalIgnoreCase)))
                 throw new EncodableException(DocServiceErrCodes.FileExists, filename);
             FileMaster master = Documents.Masters.Add(id => new FileMaster { Id = id, FolderId = folderId, Hidden = hidden });
-            File file = FileService.AddVersion(master, filename, comment, lastWrite, associations, bom, fileClass, uploadTicket, null);
+            File file = FileService.AddVersion(master, filename, comment, lastWrite, associations, bom, Documents.ByNumber<FileClassification>(fileClass), uploadTicket, null);
             ServiceExtensionCache.GetCacheObject().Post(this, "AddUploadedFile", ref file, folderId, filename, comment, lastWrite, associations, bom, fileClass, hidden, uploadTicket);
             return Documents.FindFile(file.IterationId);
         }

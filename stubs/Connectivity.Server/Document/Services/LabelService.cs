@@ -28,16 +28,17 @@ namespace Connectivity.Document.Services
             return label == null ? null : GetLabel(label.LabelId);
         }
 
-        /// <summary>Labels the latest version of every file in the vault.</summary>
-        public Label AddLabel(string labelName, string comment)
+        /// <summary>Labels the latest version of every file in the folder and below.</summary>
+        public Label AddLabel(long folderId, string labelName, string comment)
         {
+            Documents.GetFolder(folderId);
             if (string.IsNullOrEmpty(labelName)) throw new EncodableException(DocServiceErrCodes.InvalidName, "");
             if (FindByName(labelName) != null) throw new EncodableException(DocServiceErrCodes.LabelExists, labelName);
             long userId = Documents.CurrentUserId;
             Label label = Labels.Add(id => new Label
             {
                 LabelId = id, LabelName = labelName, Comment = comment ?? "", CreateDate = DateTime.UtcNow, CreateUserId = userId,
-                FileIterationIds = Documents.Masters.All().Select(m => m.TipIterationId).ToList()
+                FileIterationIds = Documents.Masters.Where(m => Documents.IsDescendantOrSelf(m.FolderId, folderId)).Select(m => m.TipIterationId).ToList()
             });
             return GetLabel(label.LabelId);
         }

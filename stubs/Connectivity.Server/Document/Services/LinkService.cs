@@ -13,7 +13,7 @@ namespace Connectivity.Core.Objects
     {
         public long LinkId { get; set; }
         /// <summary>The link's number among the links of its parent.</summary>
-        public long LinkNumber { get; set; }
+        public string LinkNumber { get; set; }
         public string ParentEntityClassName { get; set; }
         public long ParentId { get; set; }
         public string ToEntityClassName { get; set; }
@@ -26,7 +26,7 @@ namespace Connectivity.Document.Services
 {
     public partial class LinkService
     {
-        static Table<Link> Links { get { return Store.Table<Link>(); } }
+        internal static Table<Link> Links { get { return Store.Table<Link>(); } }
 
         static Link GetLink(long linkId)
         {
@@ -41,10 +41,10 @@ namespace Connectivity.Document.Services
             Documents.GetFolder(parentId);
             if (toEntityClassId == EntityClass.Folder) Documents.GetFolder(toEntityId);
             else if (toEntityClassId == EntityClass.FileMaster) Documents.GetMaster(toEntityId);
-            long number = Links.Where(l => l.ParentId == parentId).Select(l => l.LinkNumber).DefaultIfEmpty(0).Max() + 1;
+            long number = Links.Where(l => l.ParentId == parentId).Select(l => long.Parse(l.LinkNumber)).DefaultIfEmpty(0).Max() + 1;
             return Links.Add(id => new Link
             {
-                LinkId = id, LinkNumber = number, ParentEntityClassName = EntityClass.Folder, ParentId = parentId,
+                LinkId = id, LinkNumber = number.ToString(), ParentEntityClassName = EntityClass.Folder, ParentId = parentId,
                 ToEntityClassName = toEntityClassId, ToEntityId = toEntityId, Data = data
             });
         }

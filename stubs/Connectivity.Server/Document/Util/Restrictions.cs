@@ -101,12 +101,4 @@ namespace Connectivity.Document.Util
         public int Code { get; private set; }
         public File File { get; private set; }
     }
-
-    /// <summary>A file version and the vault path of the folder it is in.</summary>
-    public partial class FilePath
-    {
-        public FilePath(string path, File file) { Path = path; File = file; }
-        public string Path { get; private set; }
-        public File File { get; private set; }
-    }
 }

@@ -51,7 +51,7 @@ namespace Connectivity.Web.Services.v17
         protected static FolderService m_folderService = new FolderService();   // the underlying folder service object
         protected static FileService m_fileService = new FileService();         // the underlying file service object
         protected static LabelService m_labelService = new LabelService();       // the underlying label service object
-        protected static PropertyService m_propertyService = new PropertyService(); // the underlying property service object
+        protected static Connectivity.Document.Services.PropertyService m_propertyService = new Connectivity.Document.Services.PropertyService(); // the underlying property service object
         protected static LinkService m_linkService = new LinkService();         // the underlying link service object
 
         //share the service instance over all services
@@ -2842,7 +2842,7 @@ namespace Connectivity.Web.Services.v17
         public void SetDesignVisualizationAttachmentStatusById(long fileId, VS.DesignVisualizationAttachmentStatus status)
         {
             // The wire status is assigned directly to the server status type through a conversion.
-            DesignVisualizationAttachmentStatus val = status;
+            DesignVisualizationAttachmentStatus val = (DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, val);
         }
 

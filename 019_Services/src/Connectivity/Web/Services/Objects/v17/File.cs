@@ -153,14 +153,14 @@ namespace Connectivity.Web.Services.Objects.v17
 			this.m_checkedOutMachine = srvSideFile.CheckoutMachine;
 			this.m_checkedOutUserId = srvSideFile.CheckoutUserId;
 			this.m_maxCkInVersionNum = srvSideFile.MaxCkInIterationNumber;
-			this.m_fileClassification = srvSideFile.FileClassification;
+			this.m_fileClassification = (FileClassification)srvSideFile.FileClassification;
 			// Locked maps to the server's ReadOnly flag.
 			this.m_locked = srvSideFile.ReadOnly;
 			this.m_hidden = srvSideFile.Hidden;
 			this.m_cloaked = srvSideFile.Cloaked;
-			this.m_fileStatus = srvSideFile.FileStatus;
+			this.m_fileStatus = (FileStatus)srvSideFile.FileStatus;
 			this.m_isOnSite = srvSideFile.IsOnSite;
-			this.m_designVisualizationAttachmentStatus = srvSideFile.DesignVisualizationAttachmentStatus;
+			this.m_designVisualizationAttachmentStatus = (DesignVisualizationAttachmentStatus)srvSideFile.DesignVisualizationAttachmentStatus;
 			this.m_fileRevInfo = new FileRevisionInfo(srvSideFile.FileRevisionInfo);
 			this.m_fileLifeCycleInfo = new  FileLifeCycleInfo(srvSideFile.FileLifeCycleInfo);
 			this.m_fileCatInfo = new FileCategoryInfo(srvSideFile.FileCategoryInfo);
