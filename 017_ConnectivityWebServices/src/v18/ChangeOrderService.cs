@@ -31,6 +31,7 @@ namespace Connectivity.Web.Services.v18 {
     using RoutingMembers = Connectivity.Web.Services.Objects.v16.RoutingMembers;
     using RoutingRoleDef = Connectivity.Web.Services.Objects.v16.RoutingRoleDef;
     using SearchStatus = Connectivity.Web.Services.Objects.v16.SearchStatus;
+    using SearchCondition = Connectivity.Web.Services.Objects.v17.SearchCondition;
     using Connectivity.Process.Services;
     using System.ServiceModel;
     using System.ServiceModel.Activation;
@@ -896,7 +897,7 @@ namespace Connectivity.Web.Services.v18 {
         //from QS
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
-        public Connectivity.Web.Services.Objects.v18.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v18.SearchCondition[] searchConditions,
+        public Connectivity.Web.Services.Objects.v18.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions,
             Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v16.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchStatus innerSearchstatus;

@@ -39,6 +39,7 @@ using SearchStatus = Connectivity.Web.Services.Objects.v16.SearchStatus;
 using StringArray = Connectivity.Web.Services.Objects.v16.StringArray;
 using UnitOfMeasure = Connectivity.Web.Services.Objects.v16.UnitOfMeasure;
 using Watermark = Connectivity.Web.Services.Objects.v16.Watermark;
+using SearchCondition = Connectivity.Web.Services.Objects.v17.SearchCondition;
 using Connectivity.Web.Framework.Services.v18;
 using Connectivity.Product.Services;
 using Connectivity.Core.Exceptions;

@@ -549,7 +549,7 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = "http://AutodeskDM/Services/ItemService/1/20/2011/FindItemRevisionsBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = "http://AutodeskDM/Services/ItemService/1/20/2011/", Direction = SoapHeaderDirection.Out)]
         public v16.ItemRevision[] FindItemRevisionsBySearchConditions( 
-            Connectivity.Web.Services.Objects.v16.SearchCondition[] searchConditions,
+            Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions,
             Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions,
             bool bRequestLatestOnly,
 			ref string bookmark, out v16.SearchStatus searchstatus )
@@ -557,7 +557,7 @@ namespace Connectivity.Web.Services.v16
             // The search and sort conditions are converted before the call. The core search works
             // only on core types.
             Core.Objects.SearchCondition[] coreSearchConditions =
-                v16.SearchCondition.FromArray( searchConditions );
+                Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray( searchConditions );
             Core.Objects.SortCondition[] coreSortConditions =
                 v16.SortCondition.FromArray( sortConditions );
 
