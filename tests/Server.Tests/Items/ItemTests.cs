@@ -112,5 +112,64 @@ namespace Server.Tests.Items
             // The tube's quantity changed (the quantity column, -1), the plate's row went (column 0: the item's number).
             Assert.Equal(new[] { "-1|4|6", "0|" + A(plate, "ItemNum") }, changes);
         }
+
+        static XElement SetState(ItemApi api, long state, bool children, DateTime start, params XElement[] items)
+        {
+            return api.Call("UpdateLifeCycleStatesAndEffectivity", "itemIds", api.Longs(items.Select(i => L(i, "Id")).ToArray()), "lifeCycleState", state,
+                "applyToChildren", children, "effectiveStart", start.ToString("o"), "effectiveEnd", "0001-01-01T00:00:00");
+        }
+
+        static int[] Codes(XElement reply, string restrictions)
+        {
+            XElement r = First(reply, restrictions);
+            return r == null ? new int[0] : r.Elements().Select(e => (int)Enum.Parse(typeof(Code), A(e, "Code"))).ToArray();
+        }
+
+        enum Code { ItemInvalidStateTransition = 2004, ItemChildPreventsState = 2006, ItemLinkPreventsDeletion = 2011, ItemPreviouslyReleased = 2015 }
+
+        [Theory]
+        [InlineData("v16")]
+        [InlineData("v17")]
+        [InlineData("v18")]
+        public void LifeCycleEffectivityNumbersAndUnits(string version)
+        {
+            const long wip = 1, released = 2, obsolete = 3;
+            ItemApi api = ItemApi.Items(host, version);
+            XElement child = NewItem(api, "Shaft"), parent = NewItem(api, "Motor");
+            XElement edit = Edit(api, parent);
+            SetBom(api, edit, new[] { child }, new[] { 1.0 });
+            parent = Commit(api, edit);
+
+            // Releasing a parent whose child is not released is refused, unless the child goes along.
+            DateTime start = DateTime.UtcNow.AddDays(-1);
+            XElement refused = SetState(api, released, false, start, parent);
+            Assert.Equal(new[] { (int)Code.ItemChildPreventsState }, Codes(refused, "primaryRestrictions"));
+            XElement done = SetState(api, released, true, start, parent);
+            XElement releasedParent = First(done, "UpdateLifeCycleStatesAndEffectivityResult").Elements().Single();
+            Assert.Equal(L(child, "MasterId"), L(First(done, "optionalItems").Elements().Single(), "MasterId"));
+            Assert.Equal(released, L(releasedParent, "LfCycStateId"));
+            XElement[] eff = First(api.Call("GetItemEffectivityByItemIdsAndDate", "itemIds", api.Longs(L(releasedParent, "Id")), "dateOfInterest", DateTime.UtcNow.ToString("o")), "GetItemEffectivityByItemIdsAndDateResult").Elements().ToArray();
+            Assert.Equal("Effective", A(eff.Single(), "Eff"));
+            eff = First(api.Call("GetItemEffectivityByItemIdsAndDate", "itemIds", api.Longs(L(releasedParent, "Id")), "dateOfInterest", start.AddDays(-1).ToString("o")), "GetItemEffectivityByItemIdsAndDateResult").Elements().ToArray();
+            Assert.Equal("Pending", A(eff.Single(), "Eff"));
+            Assert.Equal(new[] { (int)Code.ItemLinkPreventsDeletion, (int)Code.ItemPreviouslyReleased },
+                First(api.Call("GetItemDeleteRestrictionsByIds", "itemIds", api.Longs(L(child, "MasterId"))), "GetItemDeleteRestrictionsByIdsResult").Elements().Select(e => (int)Enum.Parse(typeof(Code), A(e, "Code"))));
+
+            // Back to Work in Progress gives the next revision; Obsolete may only go back to Work in Progress.
+            XElement reopened = First(SetState(api, wip, false, DateTime.MinValue, releasedParent), "UpdateLifeCycleStatesAndEffectivityResult").Elements().Single();
+            Assert.Equal("B", A(reopened, "RevNum"));
+            XElement old = First(SetState(api, obsolete, false, DateTime.MinValue, reopened), "UpdateLifeCycleStatesAndEffectivityResult").Elements().Single();
+            Assert.Equal(new[] { (int)Code.ItemInvalidStateTransition }, Codes(SetState(api, released, false, start, old), "primaryRestrictions"));
+
+            XElement scheme = First(api.Call("GetNumberingSchemesByType", "sc", "All"), "GetNumberingSchemesByTypeResult").Elements().First();
+            string number = A(First(api.Call("AddItemNumber", "itemMasterId", L(child, "MasterId"), "numberingSchemeId", L(scheme, "SchmID")), "AddItemNumberResult"), "ItemNum");
+            Assert.NotEqual(A(child, "ItemNum"), number);
+            Assert.Equal(L(child, "MasterId"), L(First(api.Call("GetLatestItemByItemNumber", "itemNumber", number), "GetLatestItemByItemNumberResult"), "MasterId"));
+
+            XElement cm = First(api.Call("AddUnitOfMeasure", "unitName", "Centimeter " + version, "abbreviation", "cm" + version, "conversion", 10, "baseUofMID", 4), "AddUnitOfMeasureResult");
+            Assert.Equal(4, L(cm, "BaseUofMID"));
+            Assert.Contains(First(api.Call("GetUnitOfMeasureFamilyByUnitOfMeasureId", "uomID", 4), "GetUnitOfMeasureFamilyByUnitOfMeasureIdResult").Elements(), u => L(u, "Id") == L(cm, "Id"));
+            Assert.Throws<SoapFault>(() => api.Call("AddUnitOfMeasure", "unitName", "Centimeter " + version, "abbreviation", "x" + version, "conversion", 1, "baseUofMID", 4));
+        }
     }
 }
