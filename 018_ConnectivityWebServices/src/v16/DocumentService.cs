@@ -13,7 +13,7 @@ using Connectivity.Server.Common.Extensions;
 
 namespace Connectivity.Web.Services.v16
 {
-    using v16 = Connectivity.Web.Services.Objects.v16;
+    using v16 = Connectivity.Web.Services.Objects.v17;
 
     /// <summary>
     /// SOAP contract for the document vault. Each operation only converts between the v16 wire
@@ -112,15 +112,15 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.Folder[] FindFoldersBySearchConditions(
-            v16.SearchCondition[] conditions,
-            v16.SortCondition[] sortConditions,
+            Objects.v16.SearchCondition[] conditions,
+            Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             ref string bookmark,
-            out v16.SearchStatus searchstatus)
+            out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
-            Core.Objects.SortCondition[] sortCondList = v16.SortCondition.FromArray(sortConditions);
+            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
             // The bookmark is passed by ref. The service updates it so the client can send it back
@@ -136,7 +136,7 @@ namespace Connectivity.Web.Services.v16
 
             // The status is converted only after the search returns, so an exception from the
             // search leaves the out value unset.
-            searchstatus = new v16.SearchStatus(searchStatus);
+            searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
             v16.Folder[] folder;
             v16.Folder.SetArray(out folder, folderList);
@@ -316,12 +316,12 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetEditedPropertiesByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyInstance[] GetEditedPropertiesByMasterIds(long[] fileMasterIds)
+        public Objects.v16.PropertyInstance[] GetEditedPropertiesByMasterIds(long[] fileMasterIds)
         {
             ArrayList fileList = m_fileService.GetEditedPropertiesByMasterIds(fileMasterIds);
 
-            v16.PropertyInstance[] list;
-            v16.PropertyInstance.SetArray(out list, fileList);
+            Objects.v16.PropertyInstance[] list;
+            Objects.v16.PropertyInstance.SetArray(out list, fileList);
 
             return list;
         }
@@ -921,7 +921,7 @@ namespace Connectivity.Web.Services.v16
         public v16.File CheckoutFile(
             long folderId,
             long fileId,
-            v16.CheckoutFileOptions option,
+            Objects.v16.CheckoutFileOptions option,
             string machine,
             string localPath,
             string comment,
@@ -943,7 +943,7 @@ namespace Connectivity.Web.Services.v16
             Server.Common.Currency.DownloadTicket ticket; 
             Document.Objects.File file = m_fileService.CheckoutFile(
                 fileId,
-            (option == v16.CheckoutFileOptions.UseWorkingFolder) ?
+            (option == Objects.v16.CheckoutFileOptions.UseWorkingFolder) ?
                     Document.Services.FileCheckoutOption.WorkingFolder : Document.Services.FileCheckoutOption.LocalPath,
                 machine,
                 localPath,
@@ -1134,15 +1134,15 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFilesBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.File[] FindFilesBySearchConditions(
-            v16.SearchCondition[] conditions,
-            v16.SortCondition[] sortConditions,
+            Objects.v16.SearchCondition[] conditions,
+            Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             bool latestOnly,
-            ref string bookmark, out v16.SearchStatus searchstatus)
+            ref string bookmark, out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
-            Core.Objects.SortCondition[] sortCondList = v16.SortCondition.FromArray(sortConditions);
+            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
             ArrayList fileList = m_propertyService.FindFilesBySearchConditions(
@@ -1155,7 +1155,7 @@ namespace Connectivity.Web.Services.v16
                 out searchStatus
                 );
 
-            searchstatus = new v16.SearchStatus(searchStatus);
+            searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
             v16.File[] files;
             v16.File.SetArray(out files, fileList);
@@ -1166,14 +1166,14 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindInFileSetBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.File[] FindInFileSetBySearchConditions(
-            v16.SearchCondition[] conditions,
-            v16.SortCondition[] sortConditions,
+            Objects.v16.SearchCondition[] conditions,
+            Objects.v16.SortCondition[] sortConditions,
             long[] fileIds,
             ref string bookmark,
-            out v16.SearchStatus searchStatus)
+            out Objects.v16.SearchStatus searchStatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
-            Core.Objects.SortCondition[] sortCondList = v16.SortCondition.FromArray(sortConditions);
+            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus status;
 
             List<Document.Objects.File> fileList = m_propertyService.FindInFileSetBySearchConditions(
@@ -1183,7 +1183,7 @@ namespace Connectivity.Web.Services.v16
                 ref bookmark,
                 out status);
 
-            searchStatus = new v16.SearchStatus(status);
+            searchStatus = new Objects.v16.SearchStatus(status);
 
             // ConvertAll goes through fileConverter, so a null entry becomes an empty File.
             return fileList.ConvertAll<v16.File> (fileConverter).ToArray();
@@ -1218,17 +1218,17 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetAllPropertyDefinitions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyDefinition[] GetAllPropertyDefinitions()
+        public Objects.v16.PropertyDefinition[] GetAllPropertyDefinitions()
         {
             // Only property definitions of the File entity class are returned.
             List<Core.Objects.PropertyDefinition> coreList = m_propertyServiceCore.GetAllPropertyDefinitions(Core.Objects.EntityClass.Base.File);
-            v16.PropertyDefinition[] list = v16.PropertyDefinition.ToArray(coreList);
+            Objects.v16.PropertyDefinition[] list = Objects.v16.PropertyDefinition.ToArray(coreList);
             return list;
         }
 
         [OperationContract(Action = UriUID + "SetPropertyDefinitionDisplayName")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyDefinition SetPropertyDefinitionDisplayName(
+        public Objects.v16.PropertyDefinition SetPropertyDefinitionDisplayName(
             long propertyDefinitionId,
             string displayName)
         {
@@ -1237,12 +1237,12 @@ namespace Connectivity.Web.Services.v16
                     propertyDefinitionId,
                     displayName);
 
-            return new v16.PropertyDefinition(def);
+            return new Objects.v16.PropertyDefinition(def);
         }
 
         [OperationContract(Action = UriUID + "SetPropertyDefinitionsDisplayNames")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyDefinition[] SetPropertyDefinitionsDisplayNames(
+        public Objects.v16.PropertyDefinition[] SetPropertyDefinitionsDisplayNames(
             long[] propertyDefinitionIds,
             string[] displayNames)
         {
@@ -1251,15 +1251,15 @@ namespace Connectivity.Web.Services.v16
                     propertyDefinitionIds,
                     displayNames);
 
-            v16.PropertyDefinition[] defs;
-            v16.PropertyDefinition.SetArray(out defs, coreList);
+            Objects.v16.PropertyDefinition[] defs;
+            Objects.v16.PropertyDefinition.SetArray(out defs, coreList);
 
             return defs;
         }
 
         [OperationContract(Action = UriUID + "GetProperties")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyInstance[] GetProperties(long[] fileIds, long[] propertyDefinitionIds)
+        public Objects.v16.PropertyInstance[] GetProperties(long[] fileIds, long[] propertyDefinitionIds)
         {
             List<Core.Objects.PropertyInstance> propValueList =
                 m_propertyServiceCore.GetProperties(
@@ -1267,7 +1267,7 @@ namespace Connectivity.Web.Services.v16
                     fileIds,
                     propertyDefinitionIds);
 
-            v16.PropertyInstance[] props = v16.PropertyInstance.ToArray(propValueList);
+            Objects.v16.PropertyInstance[] props = Objects.v16.PropertyInstance.ToArray(propValueList);
 
             return props;
         }
@@ -1275,16 +1275,16 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFileFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.FileFolder[] FindFileFoldersBySearchConditions(
-            v16.SearchCondition[] conditions,
-            v16.SortCondition[] sortConditions,
+            Objects.v16.SearchCondition[] conditions,
+            Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             bool latestOnly,
             ref string bookmark,
-            out v16.SearchStatus searchstatus)
+            out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
-            Core.Objects.SortCondition[] sortCondList = v16.SortCondition.FromArray(sortConditions);
+            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             ArrayList fileList;
             ArrayList folderList;
             Core.Objects.SearchStatus searchStatus;
@@ -1297,7 +1297,7 @@ namespace Connectivity.Web.Services.v16
                 ref bookmark,
                 out searchStatus, out fileList, out folderList);
 
-            searchstatus = new v16.SearchStatus(searchStatus);
+            searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
             v16.FileFolder[] fileFolders;
             // Folders are passed before files. SetArray takes folder and file lists in that order.
@@ -2279,12 +2279,12 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "AddComponentCustomPropertyDefinition")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.PropertyDefinition AddComponentCustomPropertyDefinition(string name, v16.DataType dataType)
+        public Objects.v16.PropertyDefinition AddComponentCustomPropertyDefinition(string name, Objects.v16.DataType dataType)
         {
             Core.Objects.PropertyDefinition cpd = m_propertyService.AddComponentCustomPropertyDefinition(name, dataType);
-            v16.PropertyDefinition p = null;
+            Objects.v16.PropertyDefinition p = null;
             if (null != cpd) {
-                p = new v16.PropertyDefinition(cpd);
+                p = new Objects.v16.PropertyDefinition(cpd);
             }
 
             return p;
@@ -2549,7 +2549,7 @@ namespace Connectivity.Web.Services.v16
         {
             // The v16 status converts to the server status through an implicit conversion defined
             // between the two types.
-            Document.Objects.DesignVisualizationAttachmentStatus serverStatus = status;
+            Document.Objects.DesignVisualizationAttachmentStatus serverStatus = (Document.Objects.DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, serverStatus);
         }
 
@@ -2584,7 +2584,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GenerateFileNumbers")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public String[] GenerateFileNumbers(long[] numberingSchemeIds, v16.StringArray[] fieldInputs)
+        public String[] GenerateFileNumbers(long[] numberingSchemeIds, Objects.v16.StringArray[] fieldInputs)
         {
             // A null list is forwarded as null, the same as in GenerateFileNumber. An empty list
             // is rejected.
@@ -2596,7 +2596,7 @@ namespace Connectivity.Web.Services.v16
             }
             string[][] serverInputs = new string[fieldInputs.Length][];
             for (int i = 0; i < fieldInputs.Length; i++) {
-                v16.StringArray item = fieldInputs[i];
+                Objects.v16.StringArray item = fieldInputs[i];
                 // A null element fails the whole call with a different error code than an empty
                 // list does. Nothing is generated in that case.
                 if (item == null) {
@@ -2610,8 +2610,8 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "AddNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.NumberingSchemeDescription AddNumberingScheme(string name,
-            v16.NumberingSchemeField[] fields, Boolean toUpperCase)
+        public Objects.v16.NumberingSchemeDescription AddNumberingScheme(string name,
+            Objects.v16.NumberingSchemeField[] fields, Boolean toUpperCase)
         {
             // Both a name and at least one field are required before any field is converted.
             if (name == null || name.Length == 0 || fields == null || fields.Length == 0) {
@@ -2623,13 +2623,13 @@ namespace Connectivity.Web.Services.v16
                 serverFields[i] = fields[i].Convert();
             }
 
-            return new v16.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, serverFields, toUpperCase));
+            return new Objects.v16.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, serverFields, toUpperCase));
         }
 
         [OperationContract(Action = UriUID + "UpdateNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name,
-            v16.NumberingSchemeField[] fields, Boolean toUpperCase)
+        public Objects.v16.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name,
+            Objects.v16.NumberingSchemeField[] fields, Boolean toUpperCase)
         {
             if (name == null || name.Length == 0 || fields == null || fields.Length == 0) {
                 throw new Core.Exceptions.CoreException(Core.Exceptions.CoreErrCodes.ER_INVALID_PARAM);
@@ -2640,7 +2640,7 @@ namespace Connectivity.Web.Services.v16
                 serverFields[i] = fields[i].Convert();
             }
 
-            return new v16.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, serverFields, toUpperCase));
+            return new Objects.v16.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, serverFields, toUpperCase));
         }
 
         [OperationContract(Action = UriUID + "DeleteNumberingScheme")]
@@ -2659,7 +2659,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "ActivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
+        public Objects.v16.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // An empty id list is rejected rather than treated as "nothing to activate".
             if (numberingSchemeIds == null || numberingSchemeIds.Length == 0) {
@@ -2667,19 +2667,19 @@ namespace Connectivity.Web.Services.v16
             }
             Core.Objects.NumberingSchemeDescription[] serverDescriptions =
                 m_fileService.ActivateNumberingSchemes(numberingSchemeIds);
-            return v16.NumberingSchemeDescription.ToArray(serverDescriptions);
+            return Objects.v16.NumberingSchemeDescription.ToArray(serverDescriptions);
         }
 
         [OperationContract(Action = UriUID + "DeactivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
+        public Objects.v16.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
         {
             if (numberingSchemeIds == null || numberingSchemeIds.Length == 0) {
                 throw new Core.Exceptions.CoreException(Core.Exceptions.CoreErrCodes.ER_INVALID_PARAM);
             }
             Core.Objects.NumberingSchemeDescription[] serverDescriptions =
                 m_fileService.DeactivateNumberingSchemes(numberingSchemeIds);
-            return v16.NumberingSchemeDescription.ToArray(serverDescriptions);
+            return Objects.v16.NumberingSchemeDescription.ToArray(serverDescriptions);
         }
 
         [OperationContract(Action = UriUID + "SetDefaultNumberingScheme")]
@@ -2691,11 +2691,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetNumberingSchemesByType")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.NumberingSchemeDescription[] GetNumberingSchemesByType(Core.Objects.NumSchmType nst)
+        public Objects.v16.NumberingSchemeDescription[] GetNumberingSchemesByType(Core.Objects.NumSchmType nst)
         {
             Core.Objects.NumberingSchemeDescription[] serverDescriptions =
                 m_fileService.GetNumberingSchemesByType(nst);
-            return v16.NumberingSchemeDescription.ToArray(serverDescriptions);
+            return Objects.v16.NumberingSchemeDescription.ToArray(serverDescriptions);
         }
 
         [OperationContract(Action = UriUID + "GetContentSourceIdsByFileIds")]
@@ -2722,7 +2722,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetContentSourcePropertyDefinitionsByFileMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.ContentSourcePropertyDefinition[] GetContentSourcePropertyDefinitionsByFileMasterId(
+        public Objects.v16.ContentSourcePropertyDefinition[] GetContentSourcePropertyDefinitionsByFileMasterId(
             long fileMasterId, Boolean allowSync)
         {
             Server.Proxies.FilestoreService.CtntSrcPropDef[] serverDefs = null;
@@ -2743,7 +2743,7 @@ namespace Connectivity.Web.Services.v16
                     allowSync);
             });
 
-            return v16.ContentSourcePropertyDefinition.ToArray(serverDefs);
+            return Objects.v16.ContentSourcePropertyDefinition.ToArray(serverDefs);
         }
 
         [OperationContract(Action = UriUID + "UpdateFileProperties")]
@@ -2850,16 +2850,16 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindLinksBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.Link[] FindLinksBySearchConditions(
-            v16.SearchCondition[] conditions,
-            v16.SortCondition[] sortConditions,
+            Objects.v16.SearchCondition[] conditions,
+            Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             string[] targetEntityClassIds,
             ref string bookmark, 
-            out v16.SearchStatus searchstatus)
+            out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
-            Core.Objects.SortCondition[] sortCondList = v16.SortCondition.FromArray(sortConditions);
+            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
             var objectList = m_propertyService.FindLinksBySearchConditions(
@@ -2873,7 +2873,7 @@ namespace Connectivity.Web.Services.v16
                 out searchStatus
             );
 
-            searchstatus = new v16.SearchStatus(searchStatus);
+            searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
             return v16.Link.FromServiceArray(objectList);
         }

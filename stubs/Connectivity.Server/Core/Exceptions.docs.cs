@@ -4,9 +4,10 @@ namespace Connectivity.Core.Exceptions
 {
     public static partial class CoreErrCodes
     {
-        public const int ER_INVALID_PARAM = 102;
-        public const int PASSED_IN_INCONSISTENT_BUSINESS_ENTITIES = 103;
-        public const int FAILED_TO_PROCESS_PARAMS = 104;
+        public const int ER_INVALID_PARAM = 130;
+        public const int PASSED_IN_INCONSISTENT_BUSINESS_ENTITIES = 131;
+        public const int FAILED_TO_PROCESS_PARAMS = 132;
+        public const int ER_NULL_VAR = 133;
     }
 
     public static partial class CommonErrCodes

@@ -41,7 +41,8 @@ namespace Connectivity.Document.Objects
         eAttachment = Attachment,
         All = 3,
         eAll = All,
-        ALL = All
+        ALL = All,
+        LATEST_OF_TO = All
     }
 
     /// <summary>Which version of an associated file an association resolves to.</summary>

@@ -61,7 +61,8 @@ namespace Connectivity.Document.Objects
     {
         public long RevisionId { get; set; } = -1;
         public string RevisionLabel { get; set; } = "";
-        public long RevisionDefinitionId { get; set; } = -1;
+        /// <summary>The revision scheme; 0 (what 035 reads as none) while the file has none.</summary>
+        public long RevisionDefinitionId { get; set; }
         public long RevisionOrder { get; set; }
         public long MaxRevisionId { get; set; } = -1;
         public long RevisionMaxFileIterationId { get; set; } = -1;

@@ -237,10 +237,10 @@ namespace Connectivity.Document.Services
         /// lifecycle keeps it (released versions are kept unless uncontrolled ones are asked for).</summary>
         static PurgeRestriction PurgeRestrictionOf(FileIteration v, bool isTip)
         {
-            if (isTip) return new PurgeRestriction(DocumentRestrictionCodes.FileOldVersion, v.MasterId, v.IterationId, v.IterationNumber, v.FileName, "", false);
+            if (isTip) return new PurgeRestriction(DocumentRestrictionCodes.FileOldVersion, v.MasterId, v.IterationId, v.IterationNumber, false, v.FileName, "");
             FileAssociation parent = Documents.AssociationsTo(v.IterationId, FileAssociationTypeEnum.All).FirstOrDefault();
             if (parent != null && parent.ParentFile != null)
-                return new PurgeRestriction(DocumentRestrictionCodes.FileDependantParents, v.MasterId, v.IterationId, v.IterationNumber, v.FileName, parent.ParentFile.FileName, true);
+                return new PurgeRestriction(DocumentRestrictionCodes.FileDependantParents, v.MasterId, v.IterationId, v.IterationNumber, true, v.FileName, parent.ParentFile.FileName);
             return null;
         }
 

@@ -41,12 +41,18 @@ namespace Connectivity.Document.Services
             Documents.GetFolder(parentId);
             if (toEntityClassId == EntityClass.Folder) Documents.GetFolder(toEntityId);
             else if (toEntityClassId == EntityClass.FileMaster) Documents.GetMaster(toEntityId);
-            long number = Links.Where(l => l.ParentId == parentId).Select(l => long.Parse(l.LinkNumber)).DefaultIfEmpty(0).Max() + 1;
+            string number = NextLinkNumber(parentId);
             return Links.Add(id => new Link
             {
-                LinkId = id, LinkNumber = number.ToString(), ParentEntityClassName = EntityClass.Folder, ParentId = parentId,
+                LinkId = id, LinkNumber = number, ParentEntityClassName = EntityClass.Folder, ParentId = parentId,
                 ToEntityClassName = toEntityClassId, ToEntityId = toEntityId, Data = data
             });
+        }
+
+        /// <summary>The number of a parent's next link: one more than its highest.</summary>
+        internal static string NextLinkNumber(long parentId)
+        {
+            return (Links.Where(l => l.ParentId == parentId).Select(l => long.Parse(l.LinkNumber)).DefaultIfEmpty(0).Max() + 1).ToString();
         }
 
         public void DeleteLinks(long[] linkIds)

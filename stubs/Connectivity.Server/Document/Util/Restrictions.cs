@@ -55,7 +55,7 @@ namespace Connectivity.Document.Util
 
     public partial class PurgeRestriction
     {
-        public PurgeRestriction(int code, long masterId, long iterationId, int iterationNumber, string param, string param2, bool canOverride)
+        public PurgeRestriction(int code, long masterId, long iterationId, int iterationNumber, bool canOverride, string param, string param2)
         {
             Code = code; MasterId = masterId; IterationId = iterationId; IterationNumber = iterationNumber;
             Param = param; Param2 = param2; CanOverride = canOverride;
