@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Connectivity.ContentSourceProperties.Currency;
 using Connectivity.Web.Services.Objects;
+using BOMComponentReferenceDesignator = Connectivity.Web.Services.Objects.v17.BOMComponentReferenceDesignator;
 
 namespace Connectivity.Web.Services.Objects.v18
 {

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using NW = Connectivity.Document.Objects;
 using Connectivity.Document.Objects;
 using Connectivity.Web.Services.Objects;
+using EntityLifeCycleInfo = Connectivity.Web.Services.Objects.v17.EntityLifeCycleInfo;
 
 namespace Connectivity.Web.Services.Objects.v18 {
 

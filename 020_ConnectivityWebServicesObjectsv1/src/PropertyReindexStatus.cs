@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using PropertyReindexPriorityEnum = Connectivity.Web.Services.Objects.v17.PropertyReindexPriorityEnum;
 
 namespace Connectivity.Web.Services.Objects.v18
 {

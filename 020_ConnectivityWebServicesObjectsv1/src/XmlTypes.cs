@@ -7,6 +7,7 @@ using SrvUtil = Connectivity.Document.Util;
 using SrvExcep = Connectivity.Core.Exceptions;
 using SrvBase = Connectivity.Base;
 using SrvupContSrc = Connectivity.ContentSourceProperties;
+using DocumentRestrictionCodes = Connectivity.Web.Services.Objects.v17.DocumentRestrictionCodes;
 
 namespace Connectivity.Web.Services.Objects.v18
 {
@@ -381,7 +382,7 @@ namespace Connectivity.Web.Services.Objects.v18
 			if( srvSideRestric == null )
 				throw new XmlSerializeException( typeof( SrvUtil.DocumentRestriction ) );
 
-			m_code = srvSideRestric.Code;
+			m_code = (DocumentRestrictionCodes)srvSideRestric.Code;
 			m_parameters = srvSideRestric.Parameters;
 		}
 

@@ -327,6 +327,7 @@ namespace Connectivity.Web.Services.Objects.v18
 	}
 
 
+#if DUPLICATE_OF_020 // 022's copy of a class 020 also defines: out of the build, 020's is built (see v18.props)
 	/// <summary>
 	/// Object representing BOM as defined by VaultPro Currency Classes.
 	/// </summary>
@@ -549,5 +550,6 @@ namespace Connectivity.Web.Services.Objects.v18
 		[XmlArrayItem(ElementName = "CompRefDsg")]
 		public BOMComponentReferenceDesignator[] m_componentReferenceDesignators;
 	}
+#endif
 
 }

@@ -38,7 +38,7 @@ namespace Connectivity.Web.Services.Objects.v18
 
             var filter = new VCO.FacetSetFilter
             {
-                Type = webFilter.Type,
+                Type = (VCO.FacetSetFilter.FilterType)webFilter.Type,
                 FilterPropertyDefIds = new List<string>(webFilter.FilterPropertyDefIds)
             };
 

@@ -11,6 +11,9 @@ using Connectivity.Core.EntSys;
 using Connectivity.Core.Admin.Connectors;
 using Connectivity.Core.Ace;
 using Connectivity.Core.Admin.Connectors.FormattableData;
+using FileRevisionInfo = Connectivity.Web.Services.Objects.v17.FileRevisionInfo;
+using FileLifeCycleInfo = Connectivity.Web.Services.Objects.v17.FileLifeCycleInfo;
+using FileCategoryInfo = Connectivity.Web.Services.Objects.v17.FileCategoryInfo;
 
 namespace Connectivity.Web.Services.Objects.v18
 {
@@ -55,9 +58,9 @@ namespace Connectivity.Web.Services.Objects.v18
             }
 
             IndexableSearchClause searchClauseSrv = new IndexableSearchClause();
-            // The rule is assigned across without any mapping, so this enum and the server's rule
-            // type have to stay compatible in member names or values.
-            searchClauseSrv.Rule = searchClause.Rule;
+            // The rule is cast across without any mapping, so this enum and the server's rule
+            // type have to stay compatible in values.
+            searchClauseSrv.Rule = (IndexableSearchClause.SearchRule)searchClause.Rule;
             // A null condition array passes through as null rather than as an empty array, so the
             // server object can tell "no conditions sent" apart from "zero conditions".
             searchClauseSrv.Conditions = FileElementSearchCondition.ToServiceArray(searchClause.Conditions);
@@ -113,9 +116,9 @@ namespace Connectivity.Web.Services.Objects.v18
 
             IndexableSearchCondition searchConditionSrv = new IndexableSearchCondition();
             searchConditionSrv.PropertyDefId = searchCondition.PropertyDefId;
-            // The operator is copied straight across with no switch, unlike the BOM enums in this
+            // The operator is cast straight across with no switch, unlike the BOM enums in this
             // file, so the two operator types have to stay aligned.
-            searchConditionSrv.Operator = searchCondition.Operator;
+            searchConditionSrv.Operator = (IndexableSearchCondition.SearchOperator)searchCondition.Operator;
             // The value stays an untyped object as the serializer produced it, and it reaches the
             // server query without any conversion or check against the property's data type.
             searchConditionSrv.Value = searchCondition.Value;
@@ -147,6 +150,7 @@ namespace Connectivity.Web.Services.Objects.v18
         }
     }
 
+#if DUPLICATE_OF_020 // 022's copy of a class 020 also defines: out of the build, 020's is built (see v18.props)
     // BOMComp
     [XmlType("BOMComp")]
     public class BOMComponent
@@ -664,6 +668,7 @@ namespace Connectivity.Web.Services.Objects.v18
         }
         #endregion
     }
+#endif
 
     /// <summary>
     /// A file element type for searching, with indexable properties.
@@ -814,9 +819,9 @@ namespace Connectivity.Web.Services.Objects.v18
             FileElementPropertyDef propDefWeb = new FileElementPropertyDef();
             propDefWeb.Id = propDef.Id;
             propDefWeb.DisplayName = propDef.DisplayName;
-            // The type is assigned directly, so the server's property definition type has to
-            // expose this same enum or a compatible one.
-            propDefWeb.Type = propDef.Type;
+            // The type is cast directly, so the server's property definition type has to
+            // keep the values of this enum.
+            propDefWeb.Type = (FileElementPropertyDef.DataType)propDef.Type;
             propDefWeb.IsFacet = propDef.IsFacet;
             propDefWeb.IsSystem = propDef.IsSystem;
 
@@ -1013,14 +1018,14 @@ namespace Connectivity.Web.Services.Objects.v18
 			m_checkedOutUserId	= srvSideFile.CheckoutUserId;
             m_maxCkInVersionNum = srvSideFile.MaxCkInIterationNumber;
 
-            m_fileClassification = srvSideFile.FileClassification;
+            m_fileClassification = (FileClassification)srvSideFile.FileClassification;
             // The server's ReadOnly flag is exposed as Locked.
             m_locked = srvSideFile.ReadOnly;
             m_hidden = srvSideFile.Hidden;
             m_cloaked = srvSideFile.Cloaked;
-            m_fileStatus = srvSideFile.FileStatus;
+            m_fileStatus = (FileStatus)srvSideFile.FileStatus;
             m_isOnSite = srvSideFile.IsOnSite;
-            m_designVisualizationAttachmentStatus = srvSideFile.DesignVisualizationAttachmentStatus;
+            m_designVisualizationAttachmentStatus = (DesignVisualizationAttachmentStatus)srvSideFile.DesignVisualizationAttachmentStatus;
             // New info wrappers are built from the server parts, so their constructors decide how
             // a null server part is handled.
             m_fileRevInfo = new FileRevisionInfo(srvSideFile.FileRevisionInfo);

@@ -2547,8 +2547,7 @@ namespace Connectivity.Web.Services.v16
         public void SetDesignVisualizationAttachmentStatusById(long fileId, 
             v16.DesignVisualizationAttachmentStatus status)
         {
-            // The v16 status converts to the server status through an implicit conversion defined
-            // between the two types.
+            // The v16 status converts to the server status by number.
             Document.Objects.DesignVisualizationAttachmentStatus serverStatus = (Document.Objects.DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, serverStatus);
         }

@@ -8,6 +8,8 @@ namespace Connectivity.Core.Exceptions
         public const int PASSED_IN_INCONSISTENT_BUSINESS_ENTITIES = 131;
         public const int FAILED_TO_PROCESS_PARAMS = 132;
         public const int ER_NULL_VAR = 133;
+        public const int InvalidInput = 134;
+        public const int ArrayContainsNull = 135;
     }
 
     public static partial class CommonErrCodes

@@ -7,6 +7,7 @@ namespace Connectivity.Document.BusinessLogic
     public enum PropertyReindexPriorityEnum
     {
         BelowNormal = 1,
+        Default = BelowNormal,
         Normal = 2,
     }
 

@@ -26,20 +26,25 @@ namespace Connectivity.Document.Objects
         public string ParentVaultPath { get; set; }
     }
 
-    /// <summary>A stored association from one file version (the parent) to another (the child).</summary>
-    public partial class FileAssociation
+    /// <summary>An association from one file version (the parent) to another (the child), without the files.</summary>
+    public partial class FileAssociationBase
     {
         public long FileAssociationId { get; set; }
         public long FromId { get; set; }
         public long ToId { get; set; }
-        public long ToFileMasterId { get; set; }
         public AssociationTypeEnum AssociationType { get; set; }
         public string Source { get; set; } = "";
         public string RefId { get; set; } = "";
         public string ExpectedVaultPath { get; set; } = "";
-        public string ParentVaultPath { get; set; } = "";
         public bool VaultPathChanged { get; set; }
         public bool CorrectRevision { get; set; } = true;
+    }
+
+    /// <summary>A stored association, handed out with its parent and child files.</summary>
+    public partial class FileAssociation : FileAssociationBase
+    {
+        public long ToFileMasterId { get; set; }
+        public string ParentVaultPath { get; set; } = "";
         /// <summary>Filled when handed out.</summary>
         [Newtonsoft.Json.JsonIgnore] public File ParentFile { get; set; }
         [Newtonsoft.Json.JsonIgnore] public File ChildFile { get; set; }

@@ -65,6 +65,24 @@ namespace Connectivity.Document.Services
                 childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, FileAssocationAlgorithmEnum.Actual))).ToList());
         }
 
+        /// <summary>The associations of the versions under an algorithm, in one list (library files: those in
+        /// library folders, left out unless asked).</summary>
+        public List<FileAssociationBase> GetFileAssociationsByFileIterationIds(long[] fileIds, FileAssocationAlgorithmEnum associationAlgorithm,
+            FileAssociationTypeEnum parentAssociationType, bool parentRecurse, FileAssociationTypeEnum childAssociationType, bool childRecurse,
+            bool includeLibraryFiles, bool includeRelatedDocuments, bool includeHidden)
+        {
+            return (fileIds ?? new long[0]).SelectMany(id => Gather(Documents.GetFile(id).IterationId, parentAssociationType, parentRecurse,
+                    childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, associationAlgorithm))
+                .Where(a => includeLibraryFiles || !InLibrary(a.ChildFile) && !InLibrary(a.ParentFile))
+                .Select(a => { a.ToId = a.ChildFile == null ? a.ToId : a.ChildFile.IterationId; return (FileAssociationBase)a; }).ToList();
+        }
+
+        static bool InLibrary(File f)
+        {
+            Folder folder = f == null ? null : Documents.FindFolder(f.FolderId);
+            return folder != null && folder.Library;
+        }
+
         public ArrayList GetLatestFileAssociationsByMasterIds(long[] fileMasterIds, FileAssociationTypeEnum parentAssociationType, bool parentRecurse,
             FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {

@@ -123,6 +123,28 @@ namespace Connectivity.Document.Services
             return new ArrayList((folderIds ?? new long[0]).Select(id => GetLatestFilesByFolderId(id, includeHidden)).ToList());
         }
 
+        public ArrayList GetLatestFileIdsByFolderIds(long[] folderIds, bool includeHidden)
+        {
+            return new ArrayList((folderIds ?? new long[0]).SelectMany(id => GetLatestFilesByFolderId(id, includeHidden).Cast<File>())
+                .Select(f => f.IterationId).ToList());
+        }
+
+        /// <summary>The id of the latest version of each version's file.</summary>
+        public List<long> GetLatestFileIdsByIterationIds(long[] fileIds)
+        {
+            return (fileIds ?? new long[0]).Select(id => Documents.GetMaster(Documents.GetFile(id).MasterId).TipIterationId).ToList();
+        }
+
+        public List<DownloadTicket> GetDownloadTicketsByFileIds(long[] fileIds)
+        {
+            return fileIds.Select(id => Documents.GetFile(id).ToDownloadTicket()).ToList();
+        }
+
+        public List<DownloadTicket> GetDownloadTicketsByMasterIds(long[] masterIds)
+        {
+            return masterIds.Select(id => Documents.Tip(id).ToDownloadTicket()).ToList();
+        }
+
         #endregion
 
         #region Check-out, check-in

@@ -34,7 +34,7 @@ namespace Connectivity.Document.Util
         public string[] Parameters { get; private set; }
     }
 
-    public partial class DocumentRestrictions : ArrayList
+    public partial class DocumentRestrictions : System.Collections.Generic.List<DocumentRestriction>
     {
     }
 

@@ -39,7 +39,7 @@ namespace Connectivity.Server.Common.Extensions
             error = Unwrap(error);
             EncodableException coded = error as EncodableException;
             if (coded == null || !coded.LoggingDisabled)
-                Console.Error.WriteLine("{0:u} {1}", DateTime.UtcNow, coded != null ? coded.Message : error.ToString());
+                System.Console.Error.WriteLine("{0:u} {1}", DateTime.UtcNow, coded != null ? coded.Message : error.ToString());
             return true;
         }
 

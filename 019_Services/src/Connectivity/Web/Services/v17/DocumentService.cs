@@ -2841,7 +2841,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public void SetDesignVisualizationAttachmentStatusById(long fileId, VS.DesignVisualizationAttachmentStatus status)
         {
-            // The wire status is assigned directly to the server status type through a conversion.
+            // The wire status converts to the server status type by number.
             DesignVisualizationAttachmentStatus val = (DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, val);
         }

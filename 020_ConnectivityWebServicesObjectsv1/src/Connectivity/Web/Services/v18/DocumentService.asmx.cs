@@ -151,7 +151,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of folders that match the conditions</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.Folder[] FindFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, ref string bookmark, out global::Connectivity.Web.Services.Objects.v18.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.Folder[] FindFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
@@ -164,7 +164,7 @@ namespace Connectivity.Web.Services.v18
 
             // The web status is rebuilt from the server status. Totals and row counts reach the
             // client only through this out parameter.
-            searchstatus = new global::Connectivity.Web.Services.Objects.v18.SearchStatus(ss);
+            searchstatus = new global::Connectivity.Web.Services.Objects.v17.SearchStatus(ss);
 
             global::Connectivity.Web.Services.Objects.v18.Folder[] folders;
             global::Connectivity.Web.Services.Objects.v18.Folder.SetArray(out folders, data);
@@ -351,10 +351,10 @@ namespace Connectivity.Web.Services.v18
         /// <param name="folderId">folder id</param>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
+        public global::Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
         {
             ArrayList resList = m_folderService.GetFolderDeleteRestrictionsById(folderId);
-            Connectivity.Web.Services.Objects.v18.FolderDeleteRestriction[] restrictions = Connectivity.Web.Services.Objects.v18.FolderDeleteRestriction.ToArray(resList);
+            Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction[] restrictions = Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction.ToArray(resList);
             return restrictions;
         }
 
@@ -364,11 +364,11 @@ namespace Connectivity.Web.Services.v18
         /// <param name="folderIds">folder ids</param>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.FolderDeleteRestrictionArray[] GetFolderDeleteRestrictionsByIds(long[] folderIds)
+        public global::Connectivity.Web.Services.Objects.v17.FolderDeleteRestrictionArray[] GetFolderDeleteRestrictionsByIds(long[] folderIds)
         {
             ArrayList foldersList = m_folderService.GetFolderDeleteRestrictionsByIds(folderIds);
-            global::Connectivity.Web.Services.Objects.v18.FolderDeleteRestrictionArray[] restrictionsArrayArray;
-            global::Connectivity.Web.Services.Objects.v18.FolderDeleteRestrictionArray.SetArray(out restrictionsArrayArray, foldersList);
+            global::Connectivity.Web.Services.Objects.v17.FolderDeleteRestrictionArray[] restrictionsArrayArray;
+            global::Connectivity.Web.Services.Objects.v17.FolderDeleteRestrictionArray.SetArray(out restrictionsArrayArray, foldersList);
             return restrictionsArrayArray;
         }
 
@@ -440,11 +440,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>a array of property instance</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.PropertyInstance[] GetEditedPropertiesByMasterIds(long[] fileMasterIds)
+        public global::Connectivity.Web.Services.Objects.v17.PropertyInstance[] GetEditedPropertiesByMasterIds(long[] fileMasterIds)
         {
             ArrayList properties = m_fileService.GetEditedPropertiesByMasterIds(fileMasterIds);
-            global::Connectivity.Web.Services.Objects.v18.PropertyInstance[] wsproperties;
-            global::Connectivity.Web.Services.Objects.v18.PropertyInstance.SetArray(out wsproperties, properties);
+            global::Connectivity.Web.Services.Objects.v17.PropertyInstance[] wsproperties;
+            global::Connectivity.Web.Services.Objects.v17.PropertyInstance.SetArray(out wsproperties, properties);
             return wsproperties;
         }
 
@@ -868,16 +868,16 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of byte arrays</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.ByteArray[] GetDownloadTicketsByFileIds(long[] fileIds)
+        public global::Connectivity.Web.Services.Objects.v17.ByteArray[] GetDownloadTicketsByFileIds(long[] fileIds)
         {
             // fileIds is read for the list capacity before the file service is called, so a null
             // array throws here. The capacity is only a sizing hint and does not limit the result.
-            List<global::Connectivity.Web.Services.Objects.v18.ByteArray> resultTickets = new List<global::Connectivity.Web.Services.Objects.v18.ByteArray>(fileIds.Length);
-            global::Connectivity.Web.Services.Objects.v18.ByteArray wsDownloadTicketAsByteArray;
+            List<global::Connectivity.Web.Services.Objects.v17.ByteArray> resultTickets = new List<global::Connectivity.Web.Services.Objects.v17.ByteArray>(fileIds.Length);
+            global::Connectivity.Web.Services.Objects.v17.ByteArray wsDownloadTicketAsByteArray;
 
             foreach (DownloadTicket downloadTicket in m_fileService.GetDownloadTicketsByFileIds(fileIds))
             {
-                wsDownloadTicketAsByteArray = new global::Connectivity.Web.Services.Objects.v18.ByteArray();
+                wsDownloadTicketAsByteArray = new global::Connectivity.Web.Services.Objects.v17.ByteArray();
                 // A null ticket leaves Bytes unset but still adds the element. The result
                 // therefore keeps one entry per ticket returned by the file service, in the same
                 // order, and positions stay aligned.
@@ -896,16 +896,16 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of byte arrays</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.ByteArray[] GetDownloadTicketsByMasterIds(long[] masterIds)
+        public global::Connectivity.Web.Services.Objects.v17.ByteArray[] GetDownloadTicketsByMasterIds(long[] masterIds)
         {
             // The same rules apply as in GetDownloadTicketsByFileIds. A null masterIds throws
             // here, and a null ticket becomes an entry with no bytes.
-            List<global::Connectivity.Web.Services.Objects.v18.ByteArray> resultTickets = new List<global::Connectivity.Web.Services.Objects.v18.ByteArray>(masterIds.Length);
-            global::Connectivity.Web.Services.Objects.v18.ByteArray wsDownloadTicketAsByteArray;
+            List<global::Connectivity.Web.Services.Objects.v17.ByteArray> resultTickets = new List<global::Connectivity.Web.Services.Objects.v17.ByteArray>(masterIds.Length);
+            global::Connectivity.Web.Services.Objects.v17.ByteArray wsDownloadTicketAsByteArray;
 
             foreach (DownloadTicket downloadTicket in m_fileService.GetDownloadTicketsByMasterIds(masterIds))
             {
-                wsDownloadTicketAsByteArray = new global::Connectivity.Web.Services.Objects.v18.ByteArray();
+                wsDownloadTicketAsByteArray = new global::Connectivity.Web.Services.Objects.v17.ByteArray();
                 if (downloadTicket != null)
                     wsDownloadTicketAsByteArray.Bytes = TicketVendor<DownloadTicket>.SerializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicket);
                 resultTickets.Add(wsDownloadTicketAsByteArray);
@@ -933,7 +933,7 @@ namespace Connectivity.Web.Services.v18
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
         public global::Connectivity.Web.Services.Objects.v18.File AddUploadedFile(long folderId, string fileName, string comment, DateTime lastWrite,
-            global::Connectivity.Web.Services.Objects.v18.FileAssociationParam[] associations, global::Connectivity.Web.Services.Objects.v18.BOM bom, global::Connectivity.Web.Services.Objects.v18.FileClassification fileClass, bool hidden, global::Connectivity.Web.Services.Objects.v18.ByteArray uploadTicket)
+            global::Connectivity.Web.Services.Objects.v18.FileAssociationParam[] associations, global::Connectivity.Web.Services.Objects.v18.BOM bom, global::Connectivity.Web.Services.Objects.v18.FileClassification fileClass, bool hidden, global::Connectivity.Web.Services.Objects.v17.ByteArray uploadTicket)
         {
             // The ticket bytes are decoded with the crypto exchange of the current principal, the
             // same source the download operations use to encode tickets. Unlike
@@ -976,7 +976,7 @@ namespace Connectivity.Web.Services.v18
         [OperationContract]
         public global::Connectivity.Web.Services.Objects.v18.File CheckinUploadedFile(long fileMasterId,
             string comment, bool keepCheckedOut, DateTime lastWrite,
-            global::Connectivity.Web.Services.Objects.v18.FileAssociationParam[] associations, global::Connectivity.Web.Services.Objects.v18.BOM bom, bool copyBom, string newFileName, global::Connectivity.Web.Services.Objects.v18.FileClassification fileClassification, bool hidden, global::Connectivity.Web.Services.Objects.v18.ByteArray uploadTicket)
+            global::Connectivity.Web.Services.Objects.v18.FileAssociationParam[] associations, global::Connectivity.Web.Services.Objects.v18.BOM bom, bool copyBom, string newFileName, global::Connectivity.Web.Services.Objects.v18.FileClassification fileClassification, bool hidden, global::Connectivity.Web.Services.Objects.v17.ByteArray uploadTicket)
         {
             // A null ticket is passed on as null instead of being decoded. What a checkin without
             // a new upload means is decided by the file service.
@@ -1004,7 +1004,7 @@ namespace Connectivity.Web.Services.v18
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
         public global::Connectivity.Web.Services.Objects.v18.File CheckoutFile(long fileId, global::Connectivity.Web.Services.Objects.v18.CheckoutFileOptions option, string machine, string localPath, string comment,
-            out global::Connectivity.Web.Services.Objects.v18.ByteArray downloadTicket)
+            out global::Connectivity.Web.Services.Objects.v17.ByteArray downloadTicket)
         {
             DateTime lastWriteUtc = DateTime.Now;
             DownloadTicket downloadTicketNative;
@@ -1015,7 +1015,7 @@ namespace Connectivity.Web.Services.v18
             // The native ticket comes back through the out parameter. It is encoded for the
             // current principal and returned beside the file, so a client gets the file record and
             // its download ticket in one reply.
-            downloadTicket = new global::Connectivity.Web.Services.Objects.v18.ByteArray(TicketVendor<DownloadTicket>.SerializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicketNative));
+            downloadTicket = new global::Connectivity.Web.Services.Objects.v17.ByteArray(TicketVendor<DownloadTicket>.SerializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicketNative));
 
             return wsFile;
         }
@@ -1028,13 +1028,13 @@ namespace Connectivity.Web.Services.v18
         /// <returns>file object</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.File UndoCheckoutFile(long fileMasterId, out global::Connectivity.Web.Services.Objects.v18.ByteArray downloadTicket)
+        public global::Connectivity.Web.Services.Objects.v18.File UndoCheckoutFile(long fileMasterId, out global::Connectivity.Web.Services.Objects.v17.ByteArray downloadTicket)
         {
             DownloadTicket downloadTicketNative;
             Connectivity.Document.Objects.File ff = m_fileService.UndoCheckoutFile(fileMasterId, out downloadTicketNative);
             // As in CheckoutFile, the ticket is encoded with the current principal's crypto
             // exchange before it leaves the service.
-            downloadTicket = new global::Connectivity.Web.Services.Objects.v18.ByteArray(TicketVendor<DownloadTicket>.SerializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicketNative));
+            downloadTicket = new global::Connectivity.Web.Services.Objects.v17.ByteArray(TicketVendor<DownloadTicket>.SerializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), downloadTicketNative));
             return new global::Connectivity.Web.Services.Objects.v18.File(ff);
         }
 
@@ -1164,10 +1164,10 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the array of file rename restrictions</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.FileRenameRestriction[] GetFileRenameRestrictionsByMasterId(long fileMasterId, string newFileName)
+        public global::Connectivity.Web.Services.Objects.v17.FileRenameRestriction[] GetFileRenameRestrictionsByMasterId(long fileMasterId, string newFileName)
         {
             ArrayList resList = m_fileService.GetFileRenameRestrictionsByMasterId(fileMasterId, newFileName);
-            return Connectivity.Web.Services.Objects.v18.FileRenameRestriction.ToArray(resList);
+            return Connectivity.Web.Services.Objects.v17.FileRenameRestriction.ToArray(resList);
         }
 
         /// <summary>
@@ -1178,11 +1178,11 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the array of arrays of file rename restrictions</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.FileRenameRestrictionArray[] GetFileRenameRestrictionsByMasterIds(long[] fileMasterIds, string[] newFileNames)
+        public global::Connectivity.Web.Services.Objects.v17.FileRenameRestrictionArray[] GetFileRenameRestrictionsByMasterIds(long[] fileMasterIds, string[] newFileNames)
         {
             ArrayList resList = m_fileService.GetFileRenameRestrictionsByMasterIds(fileMasterIds, newFileNames);
-            global::Connectivity.Web.Services.Objects.v18.FileRenameRestrictionArray[] restrictionsArrayArray;
-            global::Connectivity.Web.Services.Objects.v18.FileRenameRestrictionArray.SetArray(out restrictionsArrayArray, resList);
+            global::Connectivity.Web.Services.Objects.v17.FileRenameRestrictionArray[] restrictionsArrayArray;
+            global::Connectivity.Web.Services.Objects.v17.FileRenameRestrictionArray.SetArray(out restrictionsArrayArray, resList);
             return restrictionsArrayArray;
         }
 
@@ -1202,7 +1202,7 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchstatus">status about the query</param>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.File[] FindFilesBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v18.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.File[] FindFilesBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
@@ -1212,7 +1212,7 @@ namespace Connectivity.Web.Services.v18
             // back through the ref parameter.
             ArrayList data = m_propertyService.FindFilesBySearchConditions(scs, sts, folderIds, recurseFolders, latestOnly, ref bookmark, out ss);
 
-            searchstatus = new global::Connectivity.Web.Services.Objects.v18.SearchStatus(ss);
+            searchstatus = new global::Connectivity.Web.Services.Objects.v17.SearchStatus(ss);
             global::Connectivity.Web.Services.Objects.v18.File[] files;
             global::Connectivity.Web.Services.Objects.v18.File.SetArray(out files, data);
 
@@ -1231,7 +1231,7 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchStatus">status about the query</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.File[] FindInFileSetBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v18.SearchStatus searchStatus)
+        public global::Connectivity.Web.Services.Objects.v18.File[] FindInFileSetBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchStatus)
         {
 
             Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
@@ -1242,7 +1242,7 @@ namespace Connectivity.Web.Services.v18
             // File_Convert_Singleton, so a null entry becomes an empty File, not a null.
             List<Connectivity.Document.Objects.File> fsort_results = m_propertyService.FindInFileSetBySearchConditions(scs, sts, fileIds, ref bookmark, out ss);
 
-            searchStatus = new global::Connectivity.Web.Services.Objects.v18.SearchStatus(ss);
+            searchStatus = new global::Connectivity.Web.Services.Objects.v17.SearchStatus(ss);
             // ConvertAll keeps count and order, so the web array lines up with the search results.
             return fsort_results.ConvertAll(File_Convert_Singleton).ToArray();
         }
@@ -1292,7 +1292,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of file folders</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.FileFolder[] FindFileFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v18.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.FileFolder[] FindFileFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
@@ -1305,7 +1305,7 @@ namespace Connectivity.Web.Services.v18
             // index into FileFolder entries.
             m_propertyService.FindFileFoldersBySearchConditions(scs, sts, folderIds, recurseFolders, latestOnly, ref bookmark, out ss, out files, out folders);
 
-            searchstatus = new global::Connectivity.Web.Services.Objects.v18.SearchStatus(ss);
+            searchstatus = new global::Connectivity.Web.Services.Objects.v17.SearchStatus(ss);
             global::Connectivity.Web.Services.Objects.v18.FileFolder[] filesFolder;
             // Entry i pairs files[i] with folders[i]. The two lists must therefore stay the same
             // length.
@@ -1725,73 +1725,73 @@ namespace Connectivity.Web.Services.v18
         /// <returns>a command list </returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList GetBreakDesignVisualizationLinkCommandList()
+        public global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList GetBreakDesignVisualizationLinkCommandList()
         {
             Connectivity.Document.Objects.BreakDesignVisualizationLinkCommandList list = m_fileService.GetBreakDesignVisualizationLinkCommandList();
             // The result starts as the empty flag set (0). One flag is ORed in for each true
             // property, so a property that is false contributes nothing. For example, only
             // CategoryChange and Replace true gives CategoryChange | Replace.
-            global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList wsList = (global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList)0;
+            global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList wsList = (global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList)0;
 
             if (list.CategoryChange)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CategoryChange;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CategoryChange;
             }
             if (list.Checkin)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Checkin;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Checkin;
             }
             if (list.CopyDesign)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CopyDesign;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CopyDesign;
             }
             if (list.EditProperties)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.EditProperties;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.EditProperties;
             }
             if (list.LifeCycleDefinitionChange)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
             }
             if (list.LifeCycleStateChange)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
             }
             if (list.ModifyAttachments)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
             }
             if (list.MoveFile)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFile;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFile;
             }
             if (list.MoveFolder)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFolder;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFolder;
             }
             if (list.RenameFile)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFile;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFile;
             }
             if (list.RenameFolder)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFolder;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFolder;
             }
             if (list.Replace)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Replace;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Replace;
             }
             if (list.RevisionSchemeChange)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
             }
             if (list.RevisionChange)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionChange;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionChange;
             }
             if (list.SyncronizeProperties)
             {
-                wsList |= global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
+                wsList |= global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
             }
 
             return wsList;
@@ -1802,26 +1802,26 @@ namespace Connectivity.Web.Services.v18
         /// </summary>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public void SetBreakDesignVisualizationLinkCommandList(global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList commandList)
+        public void SetBreakDesignVisualizationLinkCommandList(global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList commandList)
         {
             // Each bool is true only when all bits of its flag are present in commandList. Bits
             // that match none of the fifteen flags below are dropped without error. For example,
             // Checkin | MoveFile sets only checkin and moveFile.
-            bool categoryChange = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CategoryChange & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CategoryChange);
-            bool checkin = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Checkin & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Checkin);
-            bool copyDesign = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CopyDesign & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.CopyDesign);
-            bool editProperties = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.EditProperties & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.EditProperties);
-            bool lifeCycleDefinitionChange = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange);
-            bool lifeCycleStateChange = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange);
-            bool modifyAttachments = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.ModifyAttachments & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.ModifyAttachments);
-            bool moveFile = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFile & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFile);
-            bool moveFolder = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFolder & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.MoveFolder);
-            bool renameFile = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFile & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFile);
-            bool renameFolder = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFolder & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RenameFolder);
-            bool replace = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Replace & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.Replace);
-            bool revisionSchemeChange = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange);
-            bool revisionChange = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionChange & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.RevisionChange);
-            bool syncronizeProperties = ((global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.SyncronizeProperties & commandList) == global::Connectivity.Web.Services.Objects.v18.BreakDesignVisualizationLinkCommandList.SyncronizeProperties);
+            bool categoryChange = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CategoryChange & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CategoryChange);
+            bool checkin = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Checkin & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Checkin);
+            bool copyDesign = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CopyDesign & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.CopyDesign);
+            bool editProperties = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.EditProperties & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.EditProperties);
+            bool lifeCycleDefinitionChange = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange);
+            bool lifeCycleStateChange = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange);
+            bool modifyAttachments = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments);
+            bool moveFile = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFile & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFile);
+            bool moveFolder = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFolder & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.MoveFolder);
+            bool renameFile = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFile & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFile);
+            bool renameFolder = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFolder & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RenameFolder);
+            bool replace = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Replace & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.Replace);
+            bool revisionSchemeChange = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange);
+            bool revisionChange = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionChange & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.RevisionChange);
+            bool syncronizeProperties = ((global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties & commandList) == global::Connectivity.Web.Services.Objects.v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties);
 
             // The server list is built from plain bools. The web flag enum exists only on the wire
             // side of this service.
@@ -2499,9 +2499,8 @@ namespace Connectivity.Web.Services.v18
         [OperationContract]
         public void SetDesignVisualizationAttachmentStatusById(long fileId, global::Connectivity.Web.Services.Objects.v18.DesignVisualizationAttachmentStatus status)
         {
-            // This relies on an implicit conversion between the v18 status type and the server
-            // status type. The assignment compiles only while that conversion exists.
-            Connectivity.Document.Objects.DesignVisualizationAttachmentStatus svcStatus = status;
+            // The v18 status converts to the server status type by number.
+            Connectivity.Document.Objects.DesignVisualizationAttachmentStatus svcStatus = (Connectivity.Document.Objects.DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, svcStatus);
         }
 
@@ -2567,7 +2566,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>an adms unique numbers for this scheme</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public string[] GenerateFileNumbers(long[] numberingSchemeIds, global::Connectivity.Web.Services.Objects.v18.StringArray[] fieldInputs)
+        public string[] GenerateFileNumbers(long[] numberingSchemeIds, global::Connectivity.Web.Services.Objects.v17.StringArray[] fieldInputs)
         {
             // A null fieldInputs is checked first and goes straight to the file service, so it
             // never reaches the length check below.
@@ -2591,7 +2590,7 @@ namespace Connectivity.Web.Services.v18
             // compared with numberingSchemeIds here.
             for( int x = 0 ; x < fieldInputs.Length ; ++x )
             {
-                global::Connectivity.Web.Services.Objects.v18.StringArray s = fieldInputs[x];
+                global::Connectivity.Web.Services.Objects.v17.StringArray s = fieldInputs[x];
                 if (s == null)
                     throw new CoreException(CoreErrCodes.ArrayContainsNull);
                 i[x] = s.Items;
@@ -2609,7 +2608,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the scheme</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription AddNumberingScheme(string name, global::Connectivity.Web.Services.Objects.v18.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription AddNumberingScheme(string name, global::Connectivity.Web.Services.Objects.v17.NumberingSchemeField[] fields, bool toUpperCase)
         {
             // The name must be non-null and non-empty, but only its length is tested. A name of
             // one blank space (length 1) passes this check. fields must hold at least one element.
@@ -2624,7 +2623,7 @@ namespace Connectivity.Web.Services.v18
                 // Field order is kept: sFields[x] comes from fields[x].
                 sFields[x] = fields[x].Convert();
             }
-            return new global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, sFields, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, sFields, toUpperCase));
         }
 
         /// <summary>
@@ -2637,7 +2636,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the scheme</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, global::Connectivity.Web.Services.Objects.v18.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, global::Connectivity.Web.Services.Objects.v17.NumberingSchemeField[] fields, bool toUpperCase)
         {
             // These are the same input rules as AddNumberingScheme. schemeId itself is not checked
             // here.
@@ -2652,7 +2651,7 @@ namespace Connectivity.Web.Services.v18
                 // sent them.
                 sFields[x] = fields[x].Convert();
             }
-            return new global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, sFields, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, sFields, toUpperCase));
         }
 
         /// <summary>
@@ -2688,7 +2687,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the data for the schemes in description objects</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // A null or empty id array is rejected before the file service is called.
             if (numberingSchemeIds == null || numberingSchemeIds.Length == 0)
@@ -2697,7 +2696,7 @@ namespace Connectivity.Web.Services.v18
             }
             Connectivity.Core.Objects.NumberingSchemeDescription[] descrp = m_fileService.ActivateNumberingSchemes(numberingSchemeIds);
 
-            return global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription.ToArray(descrp);
+            return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(descrp);
         }
 
         /// <summary>
@@ -2708,7 +2707,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the data for the scheme in a description object</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // A null or empty id array is rejected before the file service is called, the same as
             // for activation.
@@ -2717,7 +2716,7 @@ namespace Connectivity.Web.Services.v18
                 throw new CoreException(CoreErrCodes.InvalidInput);
             }
             Connectivity.Core.Objects.NumberingSchemeDescription[] descrp = m_fileService.DeactivateNumberingSchemes(numberingSchemeIds);
-            return global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription.ToArray(descrp);
+            return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(descrp);
         }
 
         /// <summary>
@@ -2738,12 +2737,12 @@ namespace Connectivity.Web.Services.v18
         /// <param name="nst">the numbering scheme type of the queried naming schemes</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
+        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
         {
              // The parameter is the core NumSchmType itself, so the wire shape of this argument is
              // the core enum, not a v18 type.
              Connectivity.Core.Objects.NumberingSchemeDescription[] numSchemes = m_fileService.GetNumberingSchemesByType(nst);
-             return global::Connectivity.Web.Services.Objects.v18.NumberingSchemeDescription.ToArray(numSchemes);
+             return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(numSchemes);
         }
 
         /// <summary>
@@ -2923,7 +2922,7 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchstatus">status about the query</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.Link[] FindLinksBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders,string[] targetEntityClassIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v18.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.Link[] FindLinksBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders,string[] targetEntityClassIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
@@ -2933,7 +2932,7 @@ namespace Connectivity.Web.Services.v18
             // bookmark is updated through ref in the same way as the file and folder searches.
             ArrayList data = m_propertyService.FindLinksBySearchConditions(scs, sts, parentEntityClassIds, parentIds, recurseFolders, targetEntityClassIds, ref bookmark, out ss);
 
-            searchstatus = new global::Connectivity.Web.Services.Objects.v18.SearchStatus(ss);
+            searchstatus = new global::Connectivity.Web.Services.Objects.v17.SearchStatus(ss);
             // Links go through FromServiceArray, not SetArray, unlike the file and folder
             // searches.
             return  global::Connectivity.Web.Services.Objects.v18.Link.FromServiceArray(data);
