@@ -11,10 +11,10 @@ namespace Connectivity.Document.Services
         public Link AddHistoricalLink(long parentId, string toEntityClassId, long toEntityId, string data)
         {
             string parentClass = Documents.FindFolder(parentId) != null ? EntityClass.Folder : EntityClass.CustomEntity;
-            long number = Links.Where(l => l.ParentId == parentId).Select(l => l.LinkNumber).DefaultIfEmpty(0).Max() + 1;
+            long number = Links.Where(l => l.ParentId == parentId).Select(l => long.Parse(l.LinkNumber)).DefaultIfEmpty(0).Max() + 1;
             return Links.Add(id => new Link
             {
-                LinkId = id, LinkNumber = number, ParentEntityClassName = parentClass, ParentId = parentId,
+                LinkId = id, LinkNumber = number.ToString(), ParentEntityClassName = parentClass, ParentId = parentId,
                 ToEntityClassName = toEntityClassId, ToEntityId = toEntityId, Data = data
             });
         }
