@@ -85,13 +85,6 @@ namespace Connectivity.Request.Common.Interfaces
     }
 }
 
-namespace Connectivity.Content.HostDataInterfaceTypes
-{
-    public static partial class NamespaceMarker
-    {
-    }
-}
-
 namespace Connectivity.Application.Services.BCP
 {
     public static partial class NamespaceMarker
