@@ -112,14 +112,14 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.Folder[] FindFoldersBySearchConditions(
-            Objects.v16.SearchCondition[] conditions,
+            v16.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             ref string bookmark,
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
@@ -1134,14 +1134,14 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFilesBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.File[] FindFilesBySearchConditions(
-            Objects.v16.SearchCondition[] conditions,
+            v16.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             bool latestOnly,
             ref string bookmark, out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
@@ -1166,13 +1166,13 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindInFileSetBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.File[] FindInFileSetBySearchConditions(
-            Objects.v16.SearchCondition[] conditions,
+            v16.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] fileIds,
             ref string bookmark,
             out Objects.v16.SearchStatus searchStatus)
         {
-            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus status;
 
@@ -1275,7 +1275,7 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindFileFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.FileFolder[] FindFileFoldersBySearchConditions(
-            Objects.v16.SearchCondition[] conditions,
+            v16.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
@@ -1283,7 +1283,7 @@ namespace Connectivity.Web.Services.v16
             ref string bookmark,
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             ArrayList fileList;
             ArrayList folderList;
@@ -2849,7 +2849,7 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "FindLinksBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public v16.Link[] FindLinksBySearchConditions(
-            Objects.v16.SearchCondition[] conditions,
+            v16.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
@@ -2857,7 +2857,7 @@ namespace Connectivity.Web.Services.v16
             ref string bookmark, 
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = Objects.v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 

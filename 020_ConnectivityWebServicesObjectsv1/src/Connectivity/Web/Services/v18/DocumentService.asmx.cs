@@ -151,9 +151,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of folders that match the conditions</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.Folder[] FindFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.Folder[] FindFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v17.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
-            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
+            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
 
             Connectivity.Core.Objects.SearchStatus ss;
@@ -1202,9 +1202,9 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchstatus">status about the query</param>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v18.File[] FindFilesBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.File[] FindFilesBySearchConditions(global::Connectivity.Web.Services.Objects.v17.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
-            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
+            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
 
             Connectivity.Core.Objects.SearchStatus ss;
@@ -1231,10 +1231,10 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchStatus">status about the query</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.File[] FindInFileSetBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchStatus)
+        public global::Connectivity.Web.Services.Objects.v18.File[] FindInFileSetBySearchConditions(global::Connectivity.Web.Services.Objects.v17.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchStatus)
         {
 
-            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
+            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
 
             Connectivity.Core.Objects.SearchStatus ss;
@@ -1292,9 +1292,9 @@ namespace Connectivity.Web.Services.v18
         /// <returns>array of file folders</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.FileFolder[] FindFileFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.FileFolder[] FindFileFoldersBySearchConditions(global::Connectivity.Web.Services.Objects.v17.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
-            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
+            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
 
             ArrayList files;
@@ -2922,9 +2922,9 @@ namespace Connectivity.Web.Services.v18
         /// <param name="searchstatus">status about the query</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v18.Link[] FindLinksBySearchConditions(global::Connectivity.Web.Services.Objects.v18.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders,string[] targetEntityClassIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
+        public global::Connectivity.Web.Services.Objects.v18.Link[] FindLinksBySearchConditions(global::Connectivity.Web.Services.Objects.v17.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v18.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders,string[] targetEntityClassIds, ref string bookmark, out global::Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
-            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v18.SearchCondition.FromArray(conditions);
+            Connectivity.Core.Objects.SearchCondition[] scs = global::Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(conditions);
             Connectivity.Core.Objects.SortCondition[] sts = global::Connectivity.Web.Services.Objects.v18.SortCondition.FromArray(sortConditions);
 
             Connectivity.Core.Objects.SearchStatus ss;
