@@ -273,7 +273,7 @@ namespace VaultBCP
           }
           else
           {
-            ConfigurationManager.AppSettings["webservicePath"] = ConfigurationPath;
+            SetAppSetting("webservicePath", ConfigurationPath);
           }
         }
         else
@@ -294,17 +294,33 @@ namespace VaultBCP
 
           // The service and component paths are all derived from the registered install location
           // and override whatever the configuration file holds.
-          ConfigurationManager.AppSettings["webservicePath"] = (Path.Combine(installLocation, @"Server\Web\Services"));
-          ConfigurationManager.AppSettings["ContentSourcePropertyProvidersLocation_64"] = Path.Combine(installLocation, @"Server\Components");
-          ConfigurationManager.AppSettings["FilterConfigDir_64"] = Path.Combine(installLocation, @"Server\Components");
-          ConfigurationManager.AppSettings["ContentSourcePropertyProvidersLocation"] = Path.Combine(installLocation, @"Server\Components");
-          ConfigurationManager.AppSettings["FilterConfigDir"] = Path.Combine(installLocation, @"Server\Components");
+          SetAppSetting("webservicePath", (Path.Combine(installLocation, @"Server\Web\Services")));
+          SetAppSetting("ContentSourcePropertyProvidersLocation_64", Path.Combine(installLocation, @"Server\Components"));
+          SetAppSetting("FilterConfigDir_64", Path.Combine(installLocation, @"Server\Components"));
+          SetAppSetting("ContentSourcePropertyProvidersLocation", Path.Combine(installLocation, @"Server\Components"));
+          SetAppSetting("FilterConfigDir", Path.Combine(installLocation, @"Server\Components"));
         }
 
-        ConfigurationManager.AppSettings["serviceExtensionsPath"] = (Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vaultbcp.serviceextensions.xml"));
+        SetAppSetting("serviceExtensionsPath", (Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vaultbcp.serviceextensions.xml")));
         return true;
       }
     }
+    /// <summary>
+    /// Hands a setting to the server components loaded in this process. .NET Framework lets a program
+    /// set its appSettings in memory; Mono hands out a read-only copy on each read, so there the
+    /// components keep the configured value.
+    /// </summary>
+    static void SetAppSetting(string key, string value)
+    {
+      try
+      {
+        ConfigurationManager.AppSettings[key] = value;
+      }
+      catch (NotSupportedException)
+      {
+      }
+    }
+
     public static bool CheckAdmsVersionAgaintsProductVersion(string AdmsVersion, string productVersion)
     {
       // The supported versions are a semicolon-separated list and must match the registry value
@@ -424,7 +440,7 @@ namespace VaultBCP
           {
             try
             {
-              Context.LogSW = new StreamWriter(File.OpenWrite(LogFile));
+              Context.LogSW = new StreamWriter(System.IO.File.OpenWrite(LogFile));
             }
             catch (Exception ioe2)
             {

@@ -13,7 +13,6 @@ using Vdf = Autodesk.DataManagement.Client.Framework.Vault;
 using Hdi = Connectivity.Content.HostDataInterfaceTypes;
 
 using VaultBCP.Vault;
-using Support = VaultBCP.Serialization.SerializationSupport;
 
 namespace VaultBCP.Serialization {
 
@@ -582,7 +581,7 @@ public static class Behaviors {
                               // The purge mapping must stay the inverse of ReadPurgeOptions. A
                               // value outside these four cases writes no attribute, and import
                               // then rejects the state.
-                              switch (state.RestrictPurgeOption) {
+                              switch ((RestrictPurgeOptionEnum)state.RestrictPurgeOption) {
                                  case RestrictPurgeOptionEnum.NoRestrictions:
                                     writer.WriteAttributeString("PurgeRestrictions", "None");
                                     break;
@@ -619,7 +618,7 @@ public static class Behaviors {
 
       foreach (Connectivity.Core.Objects.PropertyDefinition prop in ctx.PropertyDefs.Values) {
          // Image properties and system properties are never exported.
-         if (prop.DataType == PropertyDataTypeEnum.Image) continue;
+         if ((PropertyDataTypeEnum)prop.DataType == PropertyDataTypeEnum.Image) continue;
          if (prop.IsSystem) continue;
          var asm = asf.GetSupportedAssignments(prop);
          if (asm.AssignmentClasses.Count == 0) continue;
@@ -629,7 +628,7 @@ public static class Behaviors {
 
          writer.WriteStartElement("PropertyDefinition");
                   writer.WriteAttributeString("Name",   prop.DisplayName);
-                  if (prop.DataType != PropertyDataTypeEnum.String)
+                  if ((PropertyDataTypeEnum)prop.DataType != PropertyDataTypeEnum.String)
                      writer.WriteAttributeString("Type", prop.DataType.ToString());
                   if (!prop.Active)
                      writer.WriteAttributeString("Active", "false");

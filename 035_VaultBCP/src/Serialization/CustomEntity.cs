@@ -145,7 +145,7 @@ namespace VaultBCP.Serialization
         public static void ExportLinks(Connectivity.Core.Objects.CustomEntity entity, XmlWriter writer, Context ctx)
         {
             var linkService = ctx.LinkService;
-            IEnumerable<Link> links = linkService.GetLinksByParentIds(new[] { entity.EntityId }, VaultBCP.Serialization.Support.supportedLinkClasses);
+            IEnumerable<Link> links = linkService.GetLinksByParentIds(new[] { entity.EntityId }, VaultBCP.Serialization.Support.supportedLinkClasses).Cast<Link>();
 
             foreach (var link in links)
             {

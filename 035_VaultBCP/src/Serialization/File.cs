@@ -411,7 +411,7 @@ namespace VaultBCP.Serialization
                     }
                 }
 
-                iter = new Iteration(fileattr, revisionattr, created, state, modified.Value,
+                iter = new Iteration(fileattr, revisionattr, created, state, modified.GetValueOrDefault(),
                                       comment, localPath, udps, refs, pkId, contentSource,
                                       !ctx.ValidateOnly, 
                                       iternum);
@@ -423,12 +423,12 @@ namespace VaultBCP.Serialization
 
         private static string createDummyFileAndReturnNewPath(string localPath)
         {
-            if (System.IO.Directory.Exists(@"C:\temp\dummies") == false)
-                System.IO.Directory.CreateDirectory(@"C:\temp\dummies");
+            if (System.IO.Directory.Exists(System.IO.Path.Combine(VaultRoot.TempFolder, "dummies")) == false)
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(VaultRoot.TempFolder, "dummies"));
 
             string newFileName = string.Format("{0}{1}", Guid.NewGuid().ToString(), System.IO.Path.GetExtension(localPath));
 
-            string newPath = System.IO.Path.Combine(@"C:\temp\dummies", newFileName);
+            string newPath = System.IO.Path.Combine(System.IO.Path.Combine(VaultRoot.TempFolder, "dummies"), newFileName);
             System.IO.FileStream fs = System.IO.File.Create(newPath);
             fs.Close();
             return newPath;
@@ -464,7 +464,7 @@ namespace VaultBCP.Serialization
             IterationRef iter = null;
             using (ctx.ProcessingAssert(createDate.HasValue && checksum.HasValue))
             {
-                iter = new IterationRef(fileattr, createDate.Value, checksum.Value, pkId, iternum);
+                iter = new IterationRef(fileattr, createDate.GetValueOrDefault(), checksum.GetValueOrDefault(), pkId, iternum);
             }
             return iter;
         }

@@ -113,7 +113,7 @@ namespace VaultBCP.Serialization
 
     public static void ExportSubfolders(Connectivity.Document.Objects.Folder current, XmlWriter writer, VaultBCP.Serialization.Context ctx)
     {
-      IEnumerable<Connectivity.Document.Objects.Folder> children = ctx.FolderService.GetFoldersByParentId(current.FolderId, false);
+      IEnumerable<Connectivity.Document.Objects.Folder> children = ctx.FolderService.GetFoldersByParentId(current.FolderId, false).Cast<Connectivity.Document.Objects.Folder>();
 
       foreach (Connectivity.Document.Objects.Folder child in children)
       {
@@ -123,7 +123,7 @@ namespace VaultBCP.Serialization
 
     internal static void ExportFiles(Connectivity.Document.Objects.Folder current, XmlWriter writer, VaultBCP.Serialization.Context ctx)
     {
-      IEnumerable<Connectivity.Document.Objects.File> children = ctx.FileService.GetLatestFilesByFolderId(current.FolderId, true);
+      IEnumerable<Connectivity.Document.Objects.File> children = ctx.FileService.GetLatestFilesByFolderId(current.FolderId, true).Cast<Connectivity.Document.Objects.File>();
 
       foreach (Connectivity.Document.Objects.File child in children)
       {
@@ -133,7 +133,7 @@ namespace VaultBCP.Serialization
 
     public static void ExportLinks(Connectivity.Document.Objects.Folder current, XmlWriter writer, VaultBCP.Serialization.Context ctx)
     {
-      IEnumerable<Link> links = ctx.LinkService.GetLinksByParentIds(new[] { current.FolderId }, Support.supportedLinkClasses);
+      IEnumerable<Link> links = ctx.LinkService.GetLinksByParentIds(new[] { current.FolderId }, Support.supportedLinkClasses).Cast<Link>();
 
       foreach (Link l in links)
       {

@@ -19,6 +19,9 @@ namespace VaultBCP.Serialization
 
    internal class Support
    {
+      /// <summary>Custom objects fetched per page on export.</summary>
+      public const int CUSTOMENT_PAGE_SIZE = 100;
+
       /// <summary>
       /// The product stream adds Item and CustomEntity to the link classes that Folder and File
       /// always support.
@@ -282,7 +285,7 @@ namespace VaultBCP.Serialization
             try {
                // An unresolved definition is read as a String only so that the element is still
                // consumed.
-               value = ReadPropertyValue(reader, "UDP", propdef != null ? propdef.DataType : CSP.PropertyDataTypeEnum.String);
+               value = ReadPropertyValue(reader, "UDP", propdef != null ? (CSP.PropertyDataTypeEnum)propdef.DataType : CSP.PropertyDataTypeEnum.String);
             }
             catch (Exception e) {
                ctx.addToOutputBuffer("ERROR: Cannot read UDP value: " + e.Message);
@@ -628,7 +631,7 @@ namespace VaultBCP.Serialization
             // Null values, empty strings and Blob properties are never written.
             if (inst.Value == null)                        { continue; }
             if (inst.Value as String == String.Empty)      { continue; }
-            if (inst.ValueType == CSP.PropertyDataTypeEnum.Blob)  { continue; }
+            if ((CSP.PropertyDataTypeEnum)inst.ValueType == CSP.PropertyDataTypeEnum.Blob)  { continue; }
 
             writer.WriteStartElement("UDP");
             writer.WriteAttributeString("Name", ctx.PropertyDefs.ReverseLookup(udp => udp.Id == inst.PropertyDefinitionId));

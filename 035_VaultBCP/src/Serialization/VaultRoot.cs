@@ -469,14 +469,20 @@ namespace VaultBCP.Serialization
         }
 
         /// <summary>
-        /// Copies the file line by line into a new folder under C:\temp, escaping control-character
+        /// The folder of the program's temporary copies: C:\temp on Windows, the system's temp folder
+        /// elsewhere (a drive letter means nothing there).
+        /// </summary>
+        internal static readonly string TempFolder = Environment.OSVersion.Platform == PlatformID.Win32NT ? @"C:\temp" : Path.GetTempPath();
+
+        /// <summary>
+        /// Copies the file line by line into a new folder under TempFolder, escaping control-character
         /// references. The original is replaced only if something changed, and the old content is
         /// kept as path.old.
         /// </summary>
         public static void Sanitize(string path, Context ctx)
         {
             var newFileName = Guid.NewGuid().ToString();
-            System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory($@"C:\temp\{newFileName}");
+            System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(Path.Combine(TempFolder, newFileName));
             string newPath = $@"{di.FullName}\{newFileName}";
             bool inputChanged = false;
             using (var sr = new StreamReader(System.IO.File.Open(path, FileMode.Open, FileAccess.Read)))

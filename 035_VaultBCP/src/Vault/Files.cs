@@ -6,9 +6,10 @@ namespace VaultBCP.Vault
 {
     using Connectivity.Core.Objects;
     using VaultBCP.Serialization;
-    using VaultBCP.Serialization.File;
+    using static VaultBCP.Serialization.File;
     using Connectivity.Document.Objects;
     using Connectivity.Document.Services;
+    using File = Connectivity.Document.Objects.File;
 
     public partial class ImportUtil
     {

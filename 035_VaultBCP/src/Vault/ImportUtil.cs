@@ -21,7 +21,7 @@ namespace VaultBCP.Vault
     using Connectivity.Product.Services;
     using VaultBCP.Exceptions;
     using VaultBCP.Serialization;
-    using VaultBCP.Serialization.File;
+    using static VaultBCP.Serialization.File;
     using Autodesk.DataManagement.Client.Framework.Vault.Internal;
     using Connectivity.Core.Behaviors.Objects;
     using Connectivity.Core.Behaviors.BusinessLogic;
@@ -31,6 +31,8 @@ namespace VaultBCP.Vault
     using System.Linq;
     using Connectivity.Core.BusinessLogic.Interfaces;
     using Iteration = VaultBCP.Serialization.File.Iteration;
+    using File = Connectivity.Document.Objects.File;
+    using CustomEntity = Connectivity.Core.Objects.CustomEntity;
 
     public partial class ImportUtil
     {
@@ -809,7 +811,7 @@ namespace VaultBCP.Vault
 
             if (ctx.ValidateOnly == true)
             {
-                def = new PropertyDefinition(-1, false, displayName, displayName, type, active, basicSearch, defaultVal, new List<EntityClassAssocToPropertyDefinition>());
+                def = new PropertyDefinition(-1, false, displayName, displayName, (Connectivity.Core.Enums.DataType)type, active, basicSearch, defaultVal, new List<EntityClassAssocToPropertyDefinition>());
             }
             else
                 try
@@ -826,7 +828,7 @@ namespace VaultBCP.Vault
                         // An existing definition is only updated when the data type matches and it
                         // is not a system property. Its entity class assignments are merged, never
                         // removed.
-                        if (def.DataType != type) throw new ApplicationException("Existing property definition has a different datatype");
+                        if ((PropertyDataTypeEnum)def.DataType != type) throw new ApplicationException("Existing property definition has a different datatype");
                         if (def.IsSystem == true) throw new ApplicationException("Cannot update system properties");
 
                         PropertyDefinitionInfo oldInfo = ctx.PropertyService.GetPropertyDefinitionInfosByIds(null, new [] {def.Id}).First();
@@ -858,13 +860,13 @@ namespace VaultBCP.Vault
             {
                 if (!existing.Any(assoc => assoc.EntityClassBaseId == ecBaseid))
                 {
-                    result.Add(ecBL.CreateEntityClassAssocToPropertyDefinition(ecBaseid, SupportedMappingDirEnum.Read));
+                    result.Add(ecBL.CreateEntityClassAssocToPropertyDefinition(ecBaseid, SupportedMappingDirection.Read));
                 }
             }
             return result;
         }
 
-        private static EntityClassBL ecBL { get; } = new EntityClassBL();
+        private static Connectivity.Core.BusinessLogic.EntityClassBL ecBL { get; } = new Connectivity.Core.BusinessLogic.EntityClassBL();
 
         public static Group AddGroup(Context ctx, string name, string email, bool active, AuthType auth, ICollection<Role> roles, ICollection<KnowledgeVault> vaults)
         {

@@ -1,0 +1,4 @@
+-- CE-Cleanup.sql
+--
+-- Removes what CE-Setup.sql sets up.
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.

@@ -1,0 +1,4 @@
+-- CE-Setup.sql
+--
+-- Sets up the custom object procedures of the bulk copy (edition with items): paging custom objects by definition and adding them with their history.
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.

@@ -1,0 +1,4 @@
+-- ImportSprocs-cleanup.sql
+--
+-- Removes the stored procedures that ImportSprocs.sql installs (run at the end unless /D or /U).
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.

@@ -1,0 +1,4 @@
+-- ImportSprocs.sql
+--
+-- Installs the knowledge vault's stored procedures that the bulk import uses: the file iterations of an import (FileService.PopulateImportFileData), the BOM blob id fix-up (FileService.import_fixBOMBlobIds) and the post-import step (FileService.PostImportDataFromXML).
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.

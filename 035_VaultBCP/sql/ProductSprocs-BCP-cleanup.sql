@@ -1,0 +1,4 @@
+-- ProductSprocs-BCP-cleanup.sql
+--
+-- Removes the stored procedures that ProductSprocs-BCP.sql installs.
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.

@@ -1,0 +1,4 @@
+-- ProductSprocs-BCP.sql
+--
+-- Installs the item stored procedures of the bulk copy (edition with items): the ItemService Export*ToXML and Import*FromXML procedures, PrepareImportItemDataFromXML, PostImportItemDataFromXML and GetImportedIDMap.
+-- With the stand-in server core (stubs/Connectivity.Server) there is no SQL Server: the procedures are its services' own methods working on its store, so this script holds no statements.
