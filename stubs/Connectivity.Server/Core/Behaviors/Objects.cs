@@ -8,10 +8,14 @@ using System.Linq;
 
 namespace Connectivity.Core.Behaviors.Objects
 {
+    /// <summary>How a behavior is assigned; 035 also names them Enabled/None (Assignable) and Optional (Default).</summary>
     public enum BehaviorAssignmentType
     {
         Assignable = 0,
+        Enabled = 0,
+        None = 0,
         Default = 1,
+        Optional = 1,
         Disabled = 2
     }
 
@@ -146,18 +150,18 @@ namespace Connectivity.Core.Behaviors.Objects
     {
         public Condition() { }
 
-        public Condition(long propertyDefId, ConditionOperators op, string value, long ruleSetId)
+        public Condition(long propertyDefId, ConditionOperators op, string value, Connectivity.Core.Objects.QueryOption option)
         {
             PropertyDefId = propertyDefId;
             Operator = op;
             Value = value;
-            RuleSetId = ruleSetId;
+            Option = option;
         }
 
         public long PropertyDefId { get; set; }
         public ConditionOperators Operator { get; set; }
         public string Value { get; set; }
-        public long RuleSetId { get; set; }
+        public Connectivity.Core.Objects.QueryOption Option { get; set; }
     }
 
     /// <summary>A set of conditions on property values.</summary>

@@ -123,11 +123,33 @@ namespace Connectivity.Document.Services
             return new ArrayList((folderIds ?? new long[0]).Select(id => GetLatestFilesByFolderId(id, includeHidden)).ToList());
         }
 
+        public ArrayList GetLatestFileIdsByFolderIds(long[] folderIds, bool includeHidden)
+        {
+            return new ArrayList((folderIds ?? new long[0]).SelectMany(id => GetLatestFilesByFolderId(id, includeHidden).Cast<File>())
+                .Select(f => f.IterationId).ToList());
+        }
+
+        /// <summary>The id of the latest version of each version's file.</summary>
+        public List<long> GetLatestFileIdsByIterationIds(long[] fileIds)
+        {
+            return (fileIds ?? new long[0]).Select(id => Documents.GetMaster(Documents.GetFile(id).MasterId).TipIterationId).ToList();
+        }
+
+        public List<DownloadTicket> GetDownloadTicketsByFileIds(long[] fileIds)
+        {
+            return fileIds.Select(id => Documents.GetFile(id).ToDownloadTicket()).ToList();
+        }
+
+        public List<DownloadTicket> GetDownloadTicketsByMasterIds(long[] masterIds)
+        {
+            return masterIds.Select(id => Documents.Tip(id).ToDownloadTicket()).ToList();
+        }
+
         #endregion
 
         #region Check-out, check-in
 
-        public File CheckoutFile(long fileId, FileCheckoutOption option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
+        public File CheckoutFile(long fileId, Enum option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
         {
             FileIteration file = Documents.GetFile(fileId);
             FileMaster m = Documents.GetMaster(file.MasterId);
@@ -163,7 +185,7 @@ namespace Connectivity.Document.Services
 
         /// <summary>Checks in a new version of a checked-out file from an upload (no upload: the tip's content).</summary>
         public File CheckinUploadedFile(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, FileAssociationParam[] associations,
-            BOM bom, bool copyBom, string newFileName, FileClassification fileClassification, bool hidden, UploadTicket uploadTicket)
+            BOM bom, bool copyBom, string newFileName, Enum fileClassification, bool hidden, UploadTicket uploadTicket)
         {
             FileMaster m = Documents.GetMaster(fileMasterId);
             FileIteration tip = Documents.FindFile(m.TipIterationId);
@@ -184,7 +206,7 @@ namespace Connectivity.Document.Services
                 bom = old == null ? null : old.BOM;
             }
             Documents.Masters.Update(fileMasterId, x => x.Hidden = hidden);
-            FileIteration file = AddVersion(m, name, comment, lastWrite, associations, bom, fileClassification, uploadTicket, tip);
+            FileIteration file = AddVersion(m, name, comment, lastWrite, associations, bom, Documents.ByNumber<FileClassification>(fileClassification), uploadTicket, tip);
             if (keepCheckedOut)
                 Documents.Masters.Update(fileMasterId, x => x.CheckedOut = true);
             return Documents.FindFile(file.IterationId);
@@ -237,10 +259,10 @@ namespace Connectivity.Document.Services
         /// lifecycle keeps it (released versions are kept unless uncontrolled ones are asked for).</summary>
         static PurgeRestriction PurgeRestrictionOf(FileIteration v, bool isTip)
         {
-            if (isTip) return new PurgeRestriction(DocumentRestrictionCodes.FileOldVersion, v.MasterId, v.IterationId, v.IterationNumber, v.FileName, "", false);
+            if (isTip) return new PurgeRestriction(DocumentRestrictionCodes.FileOldVersion, v.MasterId, v.IterationId, v.IterationNumber, false, v.FileName, "");
             FileAssociation parent = Documents.AssociationsTo(v.IterationId, FileAssociationTypeEnum.All).FirstOrDefault();
             if (parent != null && parent.ParentFile != null)
-                return new PurgeRestriction(DocumentRestrictionCodes.FileDependantParents, v.MasterId, v.IterationId, v.IterationNumber, v.FileName, parent.ParentFile.FileName, true);
+                return new PurgeRestriction(DocumentRestrictionCodes.FileDependantParents, v.MasterId, v.IterationId, v.IterationNumber, true, v.FileName, parent.ParentFile.FileName);
             return null;
         }
 
