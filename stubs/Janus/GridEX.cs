@@ -50,9 +50,9 @@ namespace Janus.Web.GridEX
         }
 
         /// <summary>The page shown (1 is the first).</summary>
-        public int CurrentPageIndex { get { return Math.Max(1, Math.Min(m_currentPage, PageCount)); } }
+        internal int CurrentPageIndex { get { return Math.Max(1, Math.Min(m_currentPage, PageCount)); } }
 
-        public int PageCount
+        internal int PageCount
         {
             get
             {
