@@ -99,11 +99,19 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void BeginUpdate() { m_updateLock++; }
-        public void EndUpdate() { if (--m_updateLock <= 0) { m_updateLock = 0; LayoutChanged(); } }
+
+        /// <summary>Ends a BeginUpdate; the last one shows the columns and the data source's rows anew.</summary>
+        public void EndUpdate()
+        {
+            if (--m_updateLock > 0) return;
+            m_updateLock = 0;
+            LayoutChanged();
+            RefreshData();
+        }
         public void BeginInit() { BeginUpdate(); }
         public void EndInit() { EndUpdate(); }
         public void BeginDataUpdate() { BeginUpdate(); }
-        public void EndDataUpdate() { m_updateLock = Math.Max(0, m_updateLock - 1); if (m_updateLock == 0) RefreshData(); }
+        public void EndDataUpdate() { EndUpdate(); }
 
         /// <summary>Shows the columns and rows anew.</summary>
         internal abstract void LayoutChanged();
