@@ -41,6 +41,7 @@ namespace Connectivity.Explorer.Item
         {
             m_whereUsedInfoControl = new WhereUsedInfoControl();
             m_whereUsedInfoControl.Dock = DockStyle.Top;
+            m_whereUsedInfoControl.Height = 48;
             m_whereUsedTreeList = new TreeList();
             m_whereUsedTreeList.Dock = DockStyle.Fill;
             m_whereUsedTreeList.Name = "m_whereUsedTreeList";

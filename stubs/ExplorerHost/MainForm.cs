@@ -31,8 +31,13 @@ namespace ExplorerHost
             m_addins = addins;
             Text = ExplorerApp.Application.Title;
             ClientSize = new Size(1100, 720);
-            SplitContainer outer = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 220 };
-            SplitContainer right = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 330 };
+            SplitContainer outer = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
+            SplitContainer right = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            Load += delegate
+            {
+                outer.SplitterDistance = 220;
+                right.SplitterDistance = right.Height * 45 / 100;
+            };
             outer.Panel1.Controls.Add(m_tree);
             outer.Panel2.Controls.Add(right);
             right.Panel1.Controls.Add(m_viewPanel);
@@ -134,6 +139,7 @@ namespace ExplorerHost
             m_viewPanel.Controls.Add(view.Control);
             view.Activate(location);
             view.SelectionSet.SelectionChanged += OnViewSelectionChanged;
+            OnViewSelectionChanged(view, EventArgs.Empty);
         }
 
         void OnViewSelectionChanged(object sender, EventArgs e)

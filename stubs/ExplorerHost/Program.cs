@@ -1,8 +1,12 @@
 // Stands in for the desktop client shell (the explorer executable): signs in to the client
 // stand-in's in-memory vault, loads the add-ins, opens the explorer window. A run can be scripted:
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
-//                    [--location "Item Master"] [--select 100003] [--command Item.Delete] [--menu]
-//                    [--admin [PageType]] [--screenshot out.png] [--exit]
+//                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
+//                    [--admin [PageType]] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
+// --answer answers the add-in's message boxes (printed) instead of showing them; --dialog OK|Cancel|...
+// closes the add-in's own dialogs (forms) with that result after printing their title and controls
+// (and saving a picture of each beside --screenshot: out-dialog1.png ...); --trace prints every
+// exception thrown (also those the add-in catches and reports).
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
 // the window after the script (the exit code is 0 when every step ran).
 using System;
@@ -15,6 +19,8 @@ using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Application.VaultBase;
 using Connectivity.Client;
+using Connectivity.Common;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 
 namespace ExplorerHost
@@ -29,6 +35,10 @@ namespace ExplorerHost
         public bool Seed;
         public string Location;
         public string Select;
+        public string PreviewTab;
+        public string Answer;
+        public string Dialog;
+        public bool Trace;
         public List<string> Commands = new List<string>();
         public bool Menu;
         public bool Admin;
@@ -52,6 +62,10 @@ namespace ExplorerHost
                     case "--seed": o.Seed = true; break;
                     case "--location": o.Location = next(); break;
                     case "--select": o.Select = next(); break;
+                    case "--tab": o.PreviewTab = next(); break;
+                    case "--answer": o.Answer = next(); break;
+                    case "--dialog": o.Dialog = next(); break;
+                    case "--trace": o.Trace = true; break;
                     case "--command": o.Commands.Add(next()); break;
                     case "--menu": o.Menu = true; break;
                     case "--admin":
@@ -94,6 +108,9 @@ namespace ExplorerHost
             Connection = login.Connection;
             ApplicationClass application = VaultExplorerAppBase.Instance;
             ExplorerApp.Application = application;
+            // The services of the client's own document explorer, which the add-ins plug into.
+            CommonApp.Instance.Services.Add(new ImportContentSourcePropDefService());
+            CommonApp.Instance.Services.Add(new EntityToExplorerObjectService());
             foreach (string path in m_options.Addins)
             {
                 AddinLoader addin = new AddinLoader(path);
@@ -112,10 +129,27 @@ namespace ExplorerHost
         /// <summary>The scripted steps, in order: location, selection, commands, menu, administration, screenshot.</summary>
         public void RunScript()
         {
+            if (m_options.Answer != null)
+            {
+                DialogResult answer = (DialogResult)Enum.Parse(typeof(DialogResult), m_options.Answer, true);
+                int printedErrors = 0;
+                Autodesk.DataManagement.Client.Framework.Forms.Library.Answer = (message, caption, buttons) =>
+                {
+                    Console.WriteLine("message: " + (caption == null ? "" : caption + ": ") + message + " -> " + answer);
+                    List<Exception> errors = Autodesk.DataManagement.Client.Framework.Forms.Library.Errors;
+                    for (; m_options.Trace && printedErrors < errors.Count; printedErrors++)
+                        Console.Error.WriteLine(errors[printedErrors]);
+                    return answer;
+                };
+            }
+            if (m_options.Dialog != null)
+                CloseDialogs((DialogResult)Enum.Parse(typeof(DialogResult), m_options.Dialog, true));
             if (m_options.Location != null && Form.FindLocation(m_options.Location) == null)
                 throw new InvalidOperationException("No location " + m_options.Location);
             if (m_options.Select != null)
                 Select(m_options.Select);
+            if (m_options.PreviewTab != null)
+                SelectPreviewTab(m_options.PreviewTab);
             foreach (string id in m_options.Commands)
                 Console.WriteLine("command " + id + ": " + (Form.RunCommand(id) ? "ran" : "not enabled"));
             if (m_options.Menu)
@@ -130,6 +164,60 @@ namespace ExplorerHost
                 Screenshot(m_options.Screenshot);
         }
 
+        int m_dialogs;
+
+        /// <summary>
+        /// Watches for the add-in's dialogs (a timer ticks inside their modal loops too): prints each one,
+        /// saves its picture when a screenshot is asked for, and closes it with the result.
+        /// </summary>
+        void CloseDialogs(DialogResult result)
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (dialog == Form || !dialog.Visible || !dialog.Modal)
+                        continue;
+                    m_dialogs++;
+                    Console.WriteLine("dialog: " + dialog.Text + " [" + dialog.GetType().FullName + "] -> " + result);
+                    foreach (string line in Describe(dialog, "  "))
+                        Console.WriteLine(line);
+                    if (m_options.Screenshot != null)
+                        Capture(dialog, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_options.Screenshot)),
+                            Path.GetFileNameWithoutExtension(m_options.Screenshot) + "-dialog" + m_dialogs + ".png"));
+                    dialog.DialogResult = result;
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>The visible texts of a dialog's controls (labels, buttons, grids' rows), one a line.</summary>
+        static IEnumerable<string> Describe(Control control, string indent)
+        {
+            foreach (Control child in control.Controls.Cast<Control>().OrderBy(c => c.Top).ThenBy(c => c.Left))
+            {
+                if (!child.Visible)
+                    continue;
+                if (!string.IsNullOrEmpty(child.Text) && !(child is ContainerControl) && !(child is Panel))
+                    yield return indent + child.GetType().Name + ": " + child.Text.Replace(Environment.NewLine, " / ");
+                DataGridView grid = child as DataGridView;
+                if (grid != null)
+                    foreach (DataGridViewRow row in grid.Rows)
+                        yield return indent + "row: " + string.Join(" | ", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray());
+                ListView list = child as ListView;
+                if (list != null)
+                    foreach (ListViewItem item in list.Items)
+                        yield return indent + "item: " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray());
+                TreeView tree = child as TreeView;
+                if (tree != null)
+                    foreach (TreeNode node in tree.Nodes)
+                        yield return indent + "node: " + node.Text;
+                foreach (string line in Describe(child, indent))
+                    yield return line;
+            }
+        }
+
         /// <summary>Selects the object of the main view whose name is the text.</summary>
         public void Select(string name)
         {
@@ -140,6 +228,21 @@ namespace ExplorerHost
             if (target == null)
                 throw new InvalidOperationException("No " + name + " in the view");
             view.SetSelection(target, null);
+            Application.DoEvents();
+        }
+
+        /// <summary>Shows the preview's tab with that text (or index).</summary>
+        public void SelectPreviewTab(string tab)
+        {
+            TabControl tabs = Form.PreviewControl == null ? null : Find<TabControl>(Form.PreviewControl.Control);
+            if (tabs == null)
+                throw new InvalidOperationException("No preview tabs");
+            int index;
+            TabPage page = int.TryParse(tab, out index) && index < tabs.TabPages.Count ? tabs.TabPages[index]
+                : tabs.TabPages.Cast<TabPage>().FirstOrDefault(p => string.Equals(p.Text, tab, StringComparison.OrdinalIgnoreCase));
+            if (page == null)
+                throw new InvalidOperationException("No preview tab " + tab);
+            tabs.SelectedTab = page;
             Application.DoEvents();
         }
 
@@ -173,10 +276,19 @@ namespace ExplorerHost
 
         public void Screenshot(string path)
         {
+            Capture(Form, path);
+        }
+
+        /// <summary>Saves the picture of a window as it is on screen.</summary>
+        static void Capture(Form form, string path)
+        {
             Application.DoEvents();
-            using (Bitmap bitmap = new Bitmap(Form.Width, Form.Height))
+            form.Refresh();
+            Application.DoEvents();
+            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
             {
-                Form.DrawToBitmap(bitmap, new Rectangle(0, 0, Form.Width, Form.Height));
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    g.CopyFromScreen(form.Location, Point.Empty, form.Size);
                 bitmap.Save(path, ImageFormat.Png);
             }
         }
@@ -196,6 +308,8 @@ namespace ExplorerHost
         {
             Application.EnableVisualStyles();
             Options options = Options.Parse(args);
+            if (options.Trace)
+                AppDomain.CurrentDomain.FirstChanceException += (s, e) => Console.Error.WriteLine("exception: " + e.Exception + Environment.NewLine + Environment.StackTrace);
             using (Host host = new Host(options))
             {
                 host.Start();
@@ -210,8 +324,10 @@ namespace ExplorerHost
                         Console.Error.WriteLine(ex);
                         Environment.ExitCode = 1;
                     }
-                    if (options.Exit)
+                    if (options.Exit && host.Form.IsHandleCreated)
                         host.Form.BeginInvoke(new Action(host.Form.Close));
+                    else if (options.Exit)
+                        Application.ExitThread(); // the window is gone already (an exception while painting)
                 };
                 Application.Run(host.Form);
             }

@@ -27,6 +27,9 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
         /// <summary>Every message shown, newest last (the host and tests read them).</summary>
         public static readonly List<string> Messages = new List<string>();
 
+        /// <summary>Every exception shown, newest last (the host prints them with --trace; tests read them).</summary>
+        public static readonly List<Exception> Errors = new List<Exception>();
+
         /// <summary>When set, answers a message instead of a modal box (scripted runs, tests).</summary>
         public static Func<string, string, ButtonConfiguration, DialogResult> Answer;
 
@@ -42,6 +45,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
 
         static string ExceptionText(Exception ex)
         {
+            if (ex != null)
+                Errors.Add(ex);
             return ex == null ? "" : Framework.Library.ExceptionParser.GetMessage(ex);
         }
 

@@ -55,10 +55,16 @@ namespace Connectivity.Explorer.Framework
 
         protected PropertyProvider m_propertyProvider;
 
+        /// <summary>The object type's properties; another provider (another layout type) drops the current layout.</summary>
         public PropertyProvider PropertyProvider
         {
             get { return m_propertyProvider; }
-            set { m_propertyProvider = value; }
+            set
+            {
+                if (value != m_propertyProvider)
+                    m_state = null;
+                m_propertyProvider = value;
+            }
         }
         public Capability DefaultCapabilities { get; set; }
         public EPinStyle PinStyle { get; set; }

@@ -179,6 +179,8 @@ namespace Connectivity.Explorer.Framework
         /// <summary>Clears the grid and fills it with the first page.</summary>
         public void LoadFirstPage(PropertyProvider provider, List<Connectivity.Services.Item.PropertySort> sort, bool clear)
         {
+            if (provider != null)
+                m_driver.SetContext(provider, null, false);
             if (clear)
                 m_driver.ClearObjects();
             m_nextBookmark = null;

@@ -450,7 +450,7 @@ namespace Connectivity.Services.Item
 
         #region delete and purge
 
-        /// <summary>Why the items of the iterations cannot be deleted: used in the BOM of another item.</summary>
+        /// <summary>Why the items of the iterations cannot be deleted: used in the BOM of another item (item number, link kind, parent number).</summary>
         public List<ProductRestriction> GetDeleteItemRestrictionsByIds(Connection connection, List<long> iterationIds)
         {
             VaultStore store = Store(connection);
@@ -463,8 +463,8 @@ namespace Connectivity.Services.Item
                 if (masters.Contains(child.MasterID) && parent.IsTip && !masters.Contains(parent.MasterID))
                     restrictions.Add(new ProductRestriction
                     {
-                        Code = ProductRestriction.ProductRestrictionCode.NonObsoleteParent,
-                        Params = new object[] { child.ItemNumber, parent.ItemNumber }
+                        Code = ProductRestriction.ProductRestrictionCode.ItemLinkPreventsDeletion,
+                        Params = new object[] { child.ItemNumber, "Item", parent.ItemNumber }
                     });
             }
             return restrictions;

@@ -51,13 +51,15 @@ namespace Connectivity.Services.Item
     /// <summary>Why the server refused an operation on an item (a restriction with its parameters).</summary>
     public class ProductRestriction
     {
+        /// <summary>The restriction codes; those the server also reports by number carry its number (the client casts them).</summary>
         public enum ProductRestrictionCode
         {
-            ItemLocked = 1, ItemMarkedForDeletion, ItemIterationInObsolete, ItemIterationInPreventingLifecycleState,
-            ChildInPreventingLifecycleState, NonObsoleteParent, FileLocked, FileNotLatestIteration, InvalidTransition,
-            InvalidTransitionBeforeEffectivityStartDate, LinkPreventsLifecycleChange, MustReleaseToPromote, MustToObsolete,
-            BulkPrevReleased, BulkValidCompliance, RevFormatBulkPromoteSame, RevFormatInUseOnPromote, RevFormatNonExistent,
-            UnitInvalid
+            FileLocked = 1001, FileNotLatestIteration = 1002,
+            ItemLocked = 2000, InvalidTransition = 2004, NonObsoleteParent = 2005, ChildInPreventingLifecycleState = 2006,
+            UnitInvalid = 2009, ItemLinkPreventsDeletion = 2011, RevFormatInUseOnPromote = 2012, RevFormatBulkPromoteSame = 2013,
+            RevFormatNonExistent = 2014, BulkPrevReleased = 2015, ItemIterationInObsolete = 2029,
+            ItemMarkedForDeletion = 5001, ItemIterationInPreventingLifecycleState, InvalidTransitionBeforeEffectivityStartDate,
+            LinkPreventsLifecycleChange, MustReleaseToPromote, MustToObsolete, BulkValidCompliance
         }
 
         public ProductRestrictionCode Code { get; set; }
