@@ -310,9 +310,6 @@ namespace Connectivity.Explorer.Item
         }
 
         /// <summary>
-        /// Uninitialize.
-        /// </summary>
-        /// <summary>
         /// Undoes Initialize, the shell-window and sign-in registrations: the object types and their
         /// providers, command handlers, context menus, services, view styles and the tab host.
         /// </summary>
