@@ -139,8 +139,16 @@ namespace Connectivity.Explorer.Document
             void Gather()
             {
                 List<ExtensionHandler.PluginOperationNode> all, filtered, projects;
-                m_model.GetDependents(true, false, m_model.RevisionSupported, new RelationshipConfiguration { IncludeChildren = true }, out all, out filtered, out projects);
                 m_files.Items.Clear();
+                try
+                {
+                    m_model.GetDependents(true, false, m_model.RevisionSupported, new RelationshipConfiguration { IncludeChildren = true }, out all, out filtered, out projects);
+                }
+                catch (Exception ex)
+                {
+                    Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex, Text);
+                    return;
+                }
                 foreach (ExtensionHandler.PluginOperationNode node in filtered.Count > 0 ? filtered : all)
                     m_files.Items.Add(node.Path);
             }

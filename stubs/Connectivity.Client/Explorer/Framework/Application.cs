@@ -204,7 +204,7 @@ namespace Connectivity.Explorer.Framework
                 if (command == null || command.Override == CommandConfiguration.Command.EOverrideStyle.Hide)
                     continue;
                 ExplorerCommand cmd = command.GetInstance();
-                BarItem item = command.IsEditor ? (BarItem)new BarEditItem() : new BarButtonItem();
+                BarItem item = command.IsEditor ? (BarItem)new BarEditItem { Edit = command.CreateEditor() } : new BarButtonItem();
                 item.Caption = string.IsNullOrEmpty(command.Text) ? id : command.Text;
                 item.Name = id;
                 item.Manager = m_barManager;

@@ -189,8 +189,21 @@ namespace Connectivity.Explorer.Framework
             public string Text { get; internal set; }
             public Type CommandType { get; internal set; }
             public EOverrideStyle Override { get; set; }
-            /// <summary>Shown as an editor (a combo box...) on bars, not as a button.</summary>
-            public bool IsEditor { get; internal set; }
+            /// <summary>Shown as an editor on bars, not as a button.</summary>
+            public bool IsEditor { get { return !string.IsNullOrEmpty(Editor); } }
+            /// <summary>The kind of that editor: the name of a repository item without "RepositoryItem" (ComboBox, TextEdit...).</summary>
+            public string Editor { get; internal set; }
+
+            /// <summary>A new repository item of the command's editor kind (null for a button).</summary>
+            public DevExpress.XtraEditors.Repository.RepositoryItem CreateEditor()
+            {
+                if (!IsEditor)
+                    return null;
+                Type type = typeof(DevExpress.XtraEditors.Repository.RepositoryItem).Assembly.GetType("DevExpress.XtraEditors.Repository.RepositoryItem" + Editor);
+                if (type == null)
+                    throw new InvalidOperationException("Command " + Id + ": no editor " + Editor);
+                return (DevExpress.XtraEditors.Repository.RepositoryItem)Activator.CreateInstance(type);
+            }
 
             ExplorerCommand m_instance;
 
@@ -281,7 +294,7 @@ namespace Connectivity.Explorer.Framework
                     throw new InvalidOperationException("Command " + e.GetAttribute("id") + ": no type " + typeName);
                 m_commands[e.GetAttribute("id")] = new Command
                 {
-                    Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type, IsEditor = e.GetAttribute("editor") == "true"
+                    Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type, Editor = e.GetAttribute("editor")
                 };
             }
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("menu"))
