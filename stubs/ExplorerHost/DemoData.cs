@@ -1,6 +1,6 @@
 // Part of the stand-in desktop client shell: puts a small product into the in-memory vault for a
 // demonstration run (--seed): a frame assembly whose BOM holds a bracket and bolts, its design file
-// linked to it, and the bracket released.
+// linked to it, the bracket released, and an ERP data system for the ERP wizards.
 using Connectivity.Client;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
@@ -26,6 +26,8 @@ namespace ExplorerHost
             store.AddItemFileLink(bracket.IterationID, part.Id, ItemFileLinkType.PRIMARY);
             bracket.LifecycleID = VaultStore.ReleasedStateId;
             bracket.EffectStartDate = bracket.CreateDate;
+            store.AddDataSystem("ERP", Autodesk.Connectivity.WebServices.SystemTargetType.BOTH_IMPORT_EXPORT,
+                Autodesk.Connectivity.WebServices.MessagingSystemType.FILE_BASED, true);
         }
     }
 }
