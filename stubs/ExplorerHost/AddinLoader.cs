@@ -1,7 +1,9 @@
 // Part of the stand-in desktop client shell: loads an add-in assembly as the client does — its
-// command file (<assembly>.Commands.xml beside it) into the command configuration, then its
-// IVaultApplicationBasePlugin: Initialize, the object types it hands out registered with the
-// explorer, LoadComplete once the shell is up, Uninitialize when it is dropped.
+// command file (<assembly>.Commands.xml beside it) into the command configuration, then its entry:
+// the static Factory.Initialize of the add-in when it has one (it creates the add-in's
+// IVaultApplicationBasePlugin, initializes it and registers its object types; Factory.Uninitialize
+// undoes it), else the IVaultApplicationBasePlugin itself, initialized here and its object types
+// registered. LoadComplete once the shell is up; the administration pages are asked of the plugin type.
 using System;
 using System.Collections;
 using System.IO;
@@ -23,45 +25,73 @@ namespace ExplorerHost
 
         public string AssemblyPath { get; private set; }
         public Assembly Assembly { get; private set; }
+        /// <summary>The add-in's static entry (Factory with Initialize/Uninitialize), or null.</summary>
+        public Type Factory { get; private set; }
+        /// <summary>The plugin this loader created (none when the factory keeps its own).</summary>
         public IVaultApplicationBasePlugin Plugin { get; private set; }
+        Type m_pluginType;
+        bool m_loaded;
 
         /// <summary>The add-in's administration pages (types of controls).</summary>
-        public ArrayList AdministrationTabs { get { return Plugin == null ? new ArrayList() : Plugin.AdministrationTabs ?? new ArrayList(); } }
+        public ArrayList AdministrationTabs
+        {
+            get
+            {
+                IVaultApplicationBasePlugin plugin = Plugin ?? (m_pluginType == null ? null : (IVaultApplicationBasePlugin)Activator.CreateInstance(m_pluginType));
+                return plugin == null ? new ArrayList() : plugin.AdministrationTabs ?? new ArrayList();
+            }
+        }
 
-        /// <summary>Reads the add-in's commands, creates its plugin, initializes it and registers its object types.</summary>
+        /// <summary>Reads the add-in's commands and starts it through its entry.</summary>
         public void Load()
         {
             Assembly = Assembly.LoadFrom(AssemblyPath);
             string commands = Path.Combine(Path.GetDirectoryName(AssemblyPath), Assembly.GetName().Name + ".Commands.xml");
             if (File.Exists(commands))
                 ExplorerApp.Application.CommandConfiguration.Load(commands, Assembly, typeof(ExplorerCommand).Assembly);
-            Type pluginType = Assembly.GetExportedTypes()
+            m_pluginType = Assembly.GetExportedTypes()
                 .FirstOrDefault(t => typeof(IVaultApplicationBasePlugin).IsAssignableFrom(t) && !t.IsAbstract);
-            if (pluginType == null)
-                throw new InvalidOperationException(AssemblyPath + " holds no vault application add-in.");
-            Plugin = (IVaultApplicationBasePlugin)Activator.CreateInstance(pluginType);
-            Plugin.Initialize();
-            foreach (object type in Plugin.ExplorerObjectTypes ?? new ArrayList())
+            Factory = Assembly.GetExportedTypes().FirstOrDefault(t => t.Name == "Factory"
+                && t.GetMethod("Initialize", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null) != null
+                && t.GetMethod("Uninitialize", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null) != null);
+            if (Factory != null)
+                Factory.GetMethod("Initialize", Type.EmptyTypes).Invoke(null, null);
+            else if (m_pluginType != null)
             {
-                IExplorerObjectType objectType = type as IExplorerObjectType;
-                if (objectType == null)
-                    continue;
-                ExplorerApp.Application.ExplorerTypeManager.Register(objectType);
-                m_registered.Add(objectType);
+                Plugin = (IVaultApplicationBasePlugin)Activator.CreateInstance(m_pluginType);
+                Plugin.Initialize();
+                foreach (object type in Plugin.ExplorerObjectTypes ?? new ArrayList())
+                {
+                    IExplorerObjectType objectType = type as IExplorerObjectType;
+                    if (objectType == null)
+                        continue;
+                    ExplorerApp.Application.ExplorerTypeManager.Register(objectType);
+                    m_registered.Add(objectType);
+                }
             }
+            else
+                throw new InvalidOperationException(AssemblyPath + " holds no vault application add-in.");
+            m_loaded = true;
         }
 
+        /// <summary>Tells the add-in's plugin the shell is up (a factory keeps its plugin to itself, and is told nothing).</summary>
         public void LoadComplete()
         {
             if (Plugin != null)
                 Plugin.LoadComplete();
         }
 
-        /// <summary>Uninitializes the add-in; the explorer forgets the object types it registered for it.</summary>
+        /// <summary>Stops the add-in through its entry; the explorer forgets the object types registered for it here.</summary>
         public void Unload()
         {
-            if (Plugin == null)
+            if (!m_loaded)
                 return;
+            m_loaded = false;
+            if (Factory != null)
+            {
+                Factory.GetMethod("Uninitialize", Type.EmptyTypes).Invoke(null, null);
+                return;
+            }
             Plugin.Uninitialize();
             foreach (IExplorerObjectType type in m_registered)
                 ExplorerApp.Application.ExplorerTypeManager.Unregister(type);

@@ -1,5 +1,5 @@
-// The Items add-in (004) loaded by the client shell stand-in as the client loads it: through its
-// VaultApplicationPlugin, over the in-memory vault of the client stand-in.
+// The Items add-in (004) loaded by the client shell stand-in as the client loads it: through its static
+// entry (Factory, which starts its VaultApplicationPlugin), over the in-memory vault of the client stand-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,8 +47,8 @@ namespace Client.Tests
             OnUiThread(() =>
             {
                 Host host = StartHost("Registration");
-                object plugin = host.Addins.Single().Plugin;
-                Assert.IsType<VaultApplicationPlugin>(plugin);
+                Assert.Equal(typeof(Factory), host.Addins.Single().Factory);
+                VaultApplicationPlugin plugin = TabManager.Hosts.OfType<VaultApplicationPlugin>().Single();
                 ExplorerApplication app = ExplorerApp.Application;
                 Assert.NotNull(app.ExplorerTypeManager[typeof(ItemMaster)]);
                 Assert.NotNull(app.ExplorerTypeManager[typeof(ItemRevisionExplorerObject)]);
@@ -58,7 +58,6 @@ namespace Client.Tests
                 Assert.NotEmpty(menus.Single().Popup.ItemLinks);
                 Assert.NotNull(CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ItemMaster)));
                 Assert.Contains(typeof(ItemPropertyPage), host.Addins.Single().AdministrationTabs.Cast<Type>());
-                Assert.Contains(plugin, TabManager.Hosts.Cast<object>());
                 Assert.Equal("Item Master Grid", ExplorerApp.ViewStyleManager.GetGroup(typeof(ItemRevisionExplorerObject), false).DefaultStyle.ContextName);
 
                 host.Dispose();
@@ -68,7 +67,7 @@ namespace Client.Tests
                 Assert.Null(app.CommandConfiguration.FindMultiCommandHandler("Delete", typeof(ItemRevisionExplorerObject)));
                 IList<ExplorerContextMenu> left = CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ItemRevisionExplorerObject));
                 Assert.True(left == null || left.Count == 0);
-                Assert.DoesNotContain(plugin, TabManager.Hosts.Cast<object>());
+                Assert.DoesNotContain(plugin, TabManager.Hosts);
                 Assert.Null(ExplorerApp.ViewStyleManager.GetGroup(typeof(ItemRevisionExplorerObject), false));
                 host.Form.Dispose();
             });
