@@ -66,9 +66,9 @@ namespace Connectivity.Request.Foundation.Currency
     }
 
     /// <summary>A property the server knows (a column of the grids): its id, names and data type.</summary>
-    public class PropertyDefinition
+    public partial class PropertyDefinition
     {
-        public enum EDataType { String, Numeric, SINGLE, Boolean, Bool = Boolean, Timestamp, Blob, RichText, MIME, Image }
+        public enum EDataType { String, Numeric, eDecimal = Numeric, SINGLE, Boolean, Bool = Boolean, Timestamp, DateTime = Timestamp, Blob, RichText, MIME, Image }
 
         public static class SystemPropertyName
         {
@@ -77,7 +77,7 @@ namespace Connectivity.Request.Foundation.Currency
         }
 
         /// <summary>A value a property may take, and how it is shown.</summary>
-        public class EnumeratedValue
+        public partial class EnumeratedValue
         {
             public EnumeratedValue(object value, string displayName) { Value = value; DisplayName = displayName; }
             public object Value { get; private set; }

@@ -10,7 +10,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
     public enum AuthenticationFlags { Standard = 0, ReadOnly = 1, VdfAndFsAuthentication = 2, VaultUsersDomain = 4, WindowsAuthentication = 8 }
 
     /// <summary>A signed-in session: server, vault, user and the vault's data.</summary>
-    public class Connection
+    public partial class Connection
     {
         internal Connection(global::Connectivity.Client.VaultStore store, string server, string vault, long userId, string userName, AuthenticationFlags flags)
         {
@@ -44,6 +44,8 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Results
         public bool Success { get; internal set; }
         public Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection Connection { get; internal set; }
         public List<string> ErrorMessages { get; } = new List<string>();
+        /// <summary>Why the sign-in failed (a ServerException with the server's code), null on success.</summary>
+        public Exception Exception { get; internal set; }
     }
 }
 
@@ -52,7 +54,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Autodesk.DataManagement.Client.Framework.Vault.Results;
 
-    public static class ConnectionManager
+    public static partial class ConnectionManager
     {
         /// <summary>
         /// Signs in to a vault of the in-memory server: succeeds for a user the vault holds, with that
@@ -65,18 +67,24 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
             if (store == null)
             {
                 result.ErrorMessages.Add("Unknown vault " + vault + " on " + server);
+                result.Exception = new global::Connectivity.Client.ServerException(1009, result.ErrorMessages[0]);
                 return result;
             }
             global::Connectivity.Client.StoredUser user = store.FindUser(userName);
             if (user == null || user.Password != (password ?? string.Empty) || !user.IsActive)
             {
                 result.ErrorMessages.Add("Wrong user name or password.");
+                result.Exception = new global::Connectivity.Client.ServerException(301, result.ErrorMessages[0]);
                 return result;
             }
             result.Connection = new Connection(store, server, vault, user.Id, user.Name, flags);
             result.Success = true;
+            OnLogIn(result.Connection);
             return result;
         }
+
+        /// <summary>Told of every sign-in (other front ends keep their sessions by it).</summary>
+        static partial void OnLogIn(Connection connection);
 
         public static LogInResult LogIn(string server, string vault, string userName, string password, AuthenticationFlags flags, Guid supergroupId, string clientId)
         {
@@ -111,7 +119,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
     }
 
     /// <summary>A category (item type) entities are sorted into: Part, Assembly, Document...</summary>
-    public class EntityCategory
+    public partial class EntityCategory
     {
         public EntityCategory(long id, string name, string systemName)
         {

@@ -39,7 +39,7 @@ namespace Connectivity.Services.Item
         public enum BOMType
         {
             None = 0, Default = 1, PRIMARY = 1, BOMTypePrimary = 1, Latest = 2, BOM_TYPE_TIP_REVISION = 2,
-            Released = 3, BOM_TYPE_EFFECTIVE_REVISION = 3, History = 4, All = 5, AllBoms = 5, ENGINEERING = 6
+            Released = 3, BOM_TYPE_EFFECTIVE_REVISION = 3, EBOM = Released, PBOM = Latest, History = 4, All = 5, AllBoms = 5, ENGINEERING = 6
         }
 
         [Flags]

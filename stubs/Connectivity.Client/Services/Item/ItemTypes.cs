@@ -42,7 +42,7 @@ namespace Connectivity.Services.Item
     /// <summary>A search criterion as the item service reads it.</summary>
     public class SearchCondition
     {
-        public enum PropertySearchType { SingleProperty, AllProperties }
+        public enum PropertySearchType { SingleProperty, SINGLE = SingleProperty, AllProperties }
 
         public long PropertyDefinitionID { get; set; }
         /// <summary>The comparison, numbered as Connectivity.Request.Foundation.Currency.SearchType.</summary>
