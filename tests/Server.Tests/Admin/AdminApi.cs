@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.Xml.Linq;
 
 namespace Server.Tests.Admin
@@ -42,6 +44,33 @@ namespace Server.Tests.Admin
         public static XElement Op(this Host host, Svc s, string op, string ticket, params object[] parameters)
         {
             return host.CallAction(s.Path, s.Ns, s.Ns + s.ActionPrefix + op, op, ticket, parameters);
+        }
+
+        /// <summary>Calls an operation of a library (its KnowledgeLibraryHeader names it) and returns the
+        /// response element; a fault throws.</summary>
+        public static XElement LibraryOp(this Host host, Svc s, string library, string op, string ticket, params object[] parameters)
+        {
+            XNamespace env = "http://schemas.xmlsoap.org/soap/envelope/", n = s.Ns;
+            XElement body = new XElement(n + op);
+            for (int i = 0; i < parameters.Length; i += 2)
+                body.Add(new XElement(n + (string)parameters[i], parameters[i + 1]));
+            XElement envelope = new XElement(env + "Envelope", new XElement(env + "Header",
+                new XElement(n + "SecurityHeader", new XElement(n + "Ticket", ticket)),
+                new XElement(n + "KnowledgeLibraryHeader", new XElement(n + "LibraryName", library))), new XElement(env + "Body", body));
+            using (WebClient client = new WebClient())
+            {
+                client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"" + s.Ns + s.ActionPrefix + op + "\"";
+                try
+                {
+                    return XDocument.Parse(client.UploadString(host.BaseUri + s.Path, envelope.ToString())).Root.Element(env + "Body").Elements().First();
+                }
+                catch (WebException e) when (e.Response != null)
+                {
+                    using (StreamReader r = new StreamReader(e.Response.GetResponseStream()))
+                        throw new SoapFault(XDocument.Parse(r.ReadToEnd()));
+                }
+            }
         }
 
         /// <summary>The error code of the fault an operation gives.</summary>

@@ -592,12 +592,15 @@ namespace Connectivity.Content.Services
             List<Guid> result = new List<Guid>();
             Queue<Guid> todo = new Queue<Guid>(new[] { parent });
             while (todo.Count > 0)
-                foreach (Category c in all.Where(c => c.Parent == todo.Dequeue()).ToList())
+            {
+                Guid next = todo.Dequeue();
+                foreach (Category c in all.Where(c => c.Parent == next).ToList())
                 {
                     result.Add(c.InternalName);
                     if (recursive)
                         todo.Enqueue(c.InternalName);
                 }
+            }
             return result;
         }
 

@@ -57,7 +57,7 @@ namespace Connectivity.Core.Services
                 throw new EncodableException(AdminErrCodes.InvalidName, libraryName ?? "");
             if (ByName(libraryName) != null || Accounts.FindVault(libraryName) != null)
                 throw new EncodableException(AdminErrCodes.NameExists, libraryName);
-            if (partitionId != null && Partition(partitionId) == null)
+            if (!string.IsNullOrEmpty(partitionId) && Partition(partitionId) == null)
                 throw new EncodableException(AdminErrCodes.LibraryNotFound, partitionId);
             return Libraries.Add(id => new KnowledgeLibrary
             {

@@ -52,13 +52,14 @@ namespace Connectivity.Server.Common.Extensions
 
         SoapHeaders(SoapHeaderAttribute[] headers) { this.headers = headers; }
 
-        /// <summary>Installs the behavior of the operation's SoapHeader attributes, if it has any.</summary>
+        /// <summary>Installs the behavior of the operation's SoapHeader attributes (an operation without any
+        /// runs without a session).</summary>
         public static void Apply(OperationDescription operation)
         {
             MethodInfo method = operation.SyncMethod ?? operation.BeginMethod;
             SoapHeaderAttribute[] headers = method == null ? new SoapHeaderAttribute[0]
                 : method.GetCustomAttributes(typeof(SoapHeaderAttribute), true).Cast<SoapHeaderAttribute>().ToArray();
-            if (headers.Length > 0 && operation.Behaviors.Find<SoapHeaders>() == null)
+            if (operation.Behaviors.Find<SoapHeaders>() == null)
                 operation.Behaviors.Add(new SoapHeaders(headers));
         }
 
@@ -68,8 +69,8 @@ namespace Connectivity.Server.Common.Extensions
 
         public void ApplyDispatchBehavior(OperationDescription operationDescription, DispatchOperation dispatchOperation)
         {
-            SoapHeaderAttribute header = headers.FirstOrDefault(h => h.MemberName == "SecurityHeader") ?? headers[0];
-            dispatchOperation.Invoker = new SoapHeaderInvoker(dispatchOperation.Invoker, header, header.Namespace ?? operationDescription.DeclaringContract.Namespace);
+            SoapHeaderAttribute header = headers.FirstOrDefault(h => h.MemberName == "SecurityHeader") ?? headers.FirstOrDefault();
+            dispatchOperation.Invoker = new SoapHeaderInvoker(dispatchOperation.Invoker, header, (header == null ? null : header.Namespace) ?? operationDescription.DeclaringContract.Namespace);
             SoapFaults.Install(dispatchOperation.Parent.ChannelDispatcher);
         }
 

@@ -37,11 +37,12 @@ namespace Connectivity.Server.Common.Extensions
 
         public bool IsSynchronous { get { return inner.IsSynchronous; } }
 
-        /// <summary>An incoming SecurityHeader (In, InOut) must carry a ticket the plugin accepts; an
-        /// outgoing one is written in the header's namespace.</summary>
+        /// <summary>The call runs without a session unless an incoming SecurityHeader (In, InOut) carries a
+        /// ticket the plugin accepts; an outgoing one is written in the header's namespace.</summary>
         void BeforeCall()
         {
-            if (header.MemberName != "SecurityHeader")
+            Connectivity.Core.Security.SystemPrincipal.Assign();
+            if (header == null || header.MemberName != "SecurityHeader")
                 return;
             SecurityExtension.CurrentHeaderNamespace = headerNamespace;
             ISecurityPlugin plugin = SecurityExtension.SecurityPlugin;
