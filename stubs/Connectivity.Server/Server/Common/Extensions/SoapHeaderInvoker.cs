@@ -42,6 +42,11 @@ namespace Connectivity.Server.Common.Extensions
         void BeforeCall()
         {
             Connectivity.Core.Security.SystemPrincipal.Assign();
+            // The binding carries no message security. .NET then gives OperationContext.ServiceSecurityContext
+            // as null; Mono's getter needs a security property to answer so.
+            System.ServiceModel.OperationContext context = System.ServiceModel.OperationContext.Current;
+            if (context != null && context.IncomingMessageProperties != null && context.IncomingMessageProperties.Security == null)
+                context.IncomingMessageProperties.Security = new System.ServiceModel.Security.SecurityMessageProperty { ServiceSecurityContext = null };
             if (header == null || header.MemberName != "SecurityHeader")
                 return;
             SecurityExtension.CurrentHeaderNamespace = headerNamespace;
