@@ -38,6 +38,7 @@ namespace Server.Tests.Admin
                 "roleIdArray", s.Longs(3), "vaultIdArray", s.Longs(1)).All("AddGroupResult")[0].Attribute("Id");
             host.Op(s, "AddUserToGroup", t, "userId", bobId, "parentGroupId", groupId);
             Assert.Equal(bob, host.Op(s, "GetMemberUsersByGroupId", t, "groupId", groupId).All("User").Single().Attr("Name"));
+            Assert.Equal(bob, host.Op(s, "GetGroupInfoByGroupId", t, "groupId", groupId).All("Users").Single().Attr("Name"));
             Assert.Equal(group, host.Op(s, "GetGroupByName", t, "groupName", group).All("GetGroupByNameResult")[0].Attr("Name"));
             // Bob's roles and permissions come from the group: Consumer, which reads.
             Assert.Equal("Consumer", host.Op(s, "GetRolesByUserId", t, "userId", bobId).All("Role").Single().Attr("Name"));
