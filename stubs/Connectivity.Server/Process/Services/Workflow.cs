@@ -82,11 +82,12 @@ namespace Connectivity.Process.Services
             return co;
         }
 
-        /// <summary>The activities of the change order's state that this user may do: by a role the user holds in
+        /// <summary>The activities of the change order's state that this user may do (the server itself, user 0, may do all): by a role the user holds in
         /// the change order's routing; the change administrators of the routing and the creator (for Submit)
         /// too.</summary>
         public static IEnumerable<WorkflowActivity> UserActivities(ChangeOrder co, long userId)
         {
+            if (userId == 0) return Activities.Where(a => a.FromStateId == co.CurrentStateId);
             HashSet<long> roles = new HashSet<long>(co.Members.Where(m => m[0] == userId).Select(m => m[1]));
             if (co.CreateUserId == userId) roles.Add(ChangeRequestor);
             return Activities.Where(a => a.FromStateId == co.CurrentStateId && (roles.Contains(a.RoleId) || roles.Contains(ChangeAdministrator)));

@@ -57,6 +57,16 @@ namespace Connectivity.Server.Common.Extensions
                     throw new TargetInvocationException(e);
                 }
             }
+            else
+            {
+                // An outgoing-only header (sign-in, and 015's v16 items, 016's v17 change orders): the call runs as
+                // the ticket the client sent when it is a good one, else as the server itself, never as the
+                // thread's previous call.
+                Connectivity.Core.Security.SystemPrincipal.Assign();
+                Extension.RawHeader sent = plugin == null ? null : Extension.GetHeaderRaw(header.MemberName);
+                if (sent != null && sent.Lookup("Ticket") != null)
+                    try { plugin.Authenticate(sent); } catch (Exception) { Connectivity.Core.Security.SystemPrincipal.Assign(); }
+            }
         }
     }
 }
