@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Connectivity.Core.Exceptions;
+using Connectivity.Document.Objects;
 using Connectivity.Product.Objects;
 using Connectivity.Server.Storage;
 
@@ -274,47 +275,31 @@ namespace Connectivity.Product.Services
         #endregion
     }
 
-    /// <summary>What the item services need to know of files (the document services' store): names, versions and uses.</summary>
+    /// <summary>What the item services need to know of files, from the document services' store: names,
+    /// versions (iterations of one file master) and uses (dependency associations).</summary>
     internal static partial class Files
     {
-        /// <summary>The file's name; null when the file is not known here.</summary>
-        public static string Name(long fileIterationId) { string n; return Lookup(fileIterationId, out n) ? n : "File " + fileIterationId; }
+        static FileIteration Find(long fileIterationId) { return Store.Table<FileIteration>("File").Find(fileIterationId); }
 
-        public static int Version(long fileIterationId) { int v; return VersionOf(fileIterationId, out v) ? v : 1; }
+        public static string Name(long fileIterationId) { FileIteration f = Find(fileIterationId); return f == null ? null : f.FileName; }
 
-        public static bool Exists(long fileIterationId) { string n; return Lookup(fileIterationId, out n) || AnyFile(fileIterationId); }
+        public static int Version(long fileIterationId) { FileIteration f = Find(fileIterationId); return f == null ? 0 : f.IterationNumber; }
 
-        static partial void LookupName(long fileIterationId, ref string name);
-
-        static partial void LookupVersion(long fileIterationId, ref int version);
-
-        static partial void LookupVersions(long fileIterationId, ref List<long> versions);
-
-        static partial void LookupChildren(long fileIterationId, ref List<long> children);
-
-        static bool Lookup(long id, out string name) { name = null; LookupName(id, ref name); return name != null; }
-
-        static bool VersionOf(long id, out int version) { version = 0; LookupVersion(id, ref version); return version > 0; }
-
-        /// <summary>Without the document store every positive id is taken for a file.</summary>
-        static bool AnyFile(long id) { return id > 0; }
+        public static bool Exists(long fileIterationId) { return Find(fileIterationId) != null; }
 
         /// <summary>Every version (iteration id) of the file this iteration belongs to.</summary>
         public static IEnumerable<long> Versions(long fileIterationId)
         {
-            List<long> versions = null;
-            LookupVersions(fileIterationId, ref versions);
-            return versions ?? new List<long> { fileIterationId };
+            FileIteration f = Find(fileIterationId);
+            return f == null ? new List<long> { fileIterationId } : Store.Table<FileIteration>("File").Where(x => x.MasterId == f.MasterId).Select(x => x.IterationId).ToList();
         }
 
         public static long Latest(long fileIterationId) { return Versions(fileIterationId).Max(); }
 
-        /// <summary>The files this file uses (its BOM / dependencies), once per use.</summary>
+        /// <summary>The files this file uses (its dependencies), once per use.</summary>
         public static List<long> Children(long fileIterationId)
         {
-            List<long> children = null;
-            LookupChildren(fileIterationId, ref children);
-            return children ?? new List<long>();
+            return Store.Table<FileAssociation>().Where(a => a.FromId == fileIterationId && a.AssociationType == AssociationTypeEnum.Dependency).Select(a => a.ToId).ToList();
         }
     }
 }
