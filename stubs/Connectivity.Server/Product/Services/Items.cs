@@ -187,7 +187,7 @@ namespace Connectivity.Product.Services
             return made;
         }
 
-        /// <summary>Copies the BOM rows, file links, attachments and property values of one iteration to another.</summary>
+        /// <summary>Copies the BOM rows (and their properties), file links, attachments and property values of one iteration to another.</summary>
         public static void CopyChildren(long fromIteration, long toIteration)
         {
             foreach (ItemIterationDependency l in Links.Where(l => l.ParentItemVersion == fromIteration))
@@ -199,6 +199,8 @@ namespace Connectivity.Product.Services
                 Attachments.Put(toIteration, new ItemIterationAttachment { Id = toIteration, ItemIterationId = toIteration, Attachments = a.Attachments });
             foreach (ItemPropertyValue v in PropertyValues.Where(v => v.ItemIterationId == fromIteration))
                 PropertyValues.Add(id => new ItemPropertyValue { Id = id, ItemIterationId = toIteration, PropertyDefId = v.PropertyDefId, Value = v.Value });
+            foreach (ItemBOMLinkPropertyValue v in ItemPropertyService.BomLinkValues.Where(v => v.ParentItemIterationId == fromIteration))
+                ItemPropertyService.BomLinkValues.Add(id => new ItemBOMLinkPropertyValue { Id = id, ParentItemIterationId = toIteration, ChildMasterId = v.ChildMasterId, PropertyDefId = v.PropertyDefId, Value = v.Value });
         }
 
         /// <summary>Removes an iteration and what hangs on it.</summary>
@@ -208,6 +210,7 @@ namespace Connectivity.Product.Services
             foreach (ItemFileLink f in FileLinks.Where(f => f.ParentItemIteration == iterationId)) FileLinks.Remove(f.Id);
             Attachments.Remove(iterationId);
             foreach (ItemPropertyValue v in PropertyValues.Where(v => v.ItemIterationId == iterationId)) PropertyValues.Remove(v.Id);
+            foreach (ItemBOMLinkPropertyValue v in ItemPropertyService.BomLinkValues.Where(v => v.ParentItemIterationId == iterationId)) ItemPropertyService.BomLinkValues.Remove(v.Id);
             Iterations.Remove(iterationId);
         }
 
