@@ -1,4 +1,4 @@
-// Stands in for the DevExpress WinForms suite (DevExpress.XtraEditors): value editors built on the standard
+// Stands in for the DevExpress WinForms suite (DevExpress.XtraEditors, .XtraEditors.ViewInfo): value editors built on the standard
 // WinForms controls (TextBox, ComboBox, CheckBox, PictureBox, MonthCalendar), each holding an EditValue.
 using System;
 using System.ComponentModel;
@@ -260,7 +260,6 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             Box.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard && !Properties.ReadOnly
                 ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            Box.MaxDropDownItems = Math.Max(1, Properties.DropDownRows);
         }
 
         protected virtual void OnInnerSelectedIndexChanged()
@@ -360,9 +359,8 @@ namespace DevExpress.XtraEditors
             var host = new ToolStripControlHost(calendar) { Margin = Padding.Empty, Padding = Padding.Empty };
             var drop = new ToolStripDropDown { Padding = Padding.Empty };
             drop.Items.Add(host);
-            PopupCloseMode mode = PopupCloseMode.Cancel;
-            calendar.DateSelected += (s, e) => { EditValue = e.Start.Date; mode = PopupCloseMode.Normal; drop.Close(); };
-            drop.Closed += (s, e) => { Properties.RaiseClosed(this, mode); drop.Dispose(); };
+            calendar.DateSelected += (s, e) => { EditValue = e.Start.Date; drop.Close(); };
+            drop.Closed += (s, e) => { Properties.RaiseClosed(this); drop.Dispose(); };
             drop.Show(this, new Point(0, Height));
         }
     }
@@ -460,5 +458,21 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDropDown { get; } = new AppearanceObject();
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    /// <summary>How an editor's cell is laid out for painting: its bounds and error icon (kept, not drawn).</summary>
+    public class BaseEditViewInfo
+    {
+        public Rectangle Bounds { get; private set; }
+        public string ErrorIconText { get; set; }
+        public bool ShowErrorIcon { get; set; }
+
+        public void ReCalcViewInfo(Graphics g, MouseButtons buttons, Point mousePosition, Rectangle bounds)
+        {
+            Bounds = bounds;
+        }
     }
 }
