@@ -195,7 +195,7 @@ namespace DevExpress.XtraGrid.Columns
 
         protected override void OnClear()
         {
-            foreach (GridColumn c in List) { c.View = null; c.SetVisibleIndex(-1); }
+            foreach (GridColumn c in List) { if (c.Visible) View.MoveColumn(c, -1); c.View = null; }
         }
 
         protected override void OnClearComplete() { View.OnColumnsChanged(); }

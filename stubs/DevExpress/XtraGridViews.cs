@@ -81,7 +81,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public abstract class BaseView : Component, ISupportInitialize
     {
         GridControl m_gridControl;
-        protected int m_updateLock;
+        protected int m_updateLock, m_dataLock;
 
         public string Name { get; set; }
         public string ViewCaption { get; set; }
@@ -98,6 +98,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
+        /// <summary>Holds back painting; the view still follows its data source (only BeginDataUpdate holds back the data).</summary>
         public void BeginUpdate() { m_updateLock++; }
 
         /// <summary>Ends a BeginUpdate; the last one shows the columns and the data source's rows anew.</summary>
@@ -110,8 +111,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public void BeginInit() { BeginUpdate(); }
         public void EndInit() { EndUpdate(); }
-        public void BeginDataUpdate() { BeginUpdate(); }
-        public void EndDataUpdate() { EndUpdate(); }
+        public void BeginDataUpdate() { m_dataLock++; BeginUpdate(); }
+        public void EndDataUpdate() { if (m_dataLock > 0) m_dataLock--; EndUpdate(); }
 
         /// <summary>Shows the columns and rows anew.</summary>
         internal abstract void LayoutChanged();
@@ -170,16 +171,18 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void OnDataSourceChanged()
         {
             HideEditor();
+            object focusedRow = GetFocusedRow();
             object source = GridControl == null ? null : GridControl.DataSource;
             if (source is IListSource) source = ((IListSource)source).GetList();
             m_list = source as IList ?? new object[0];
+            m_order = new List<int>();
             IXtraList xtra = m_list as IXtraList;
             if (xtra != null) m_props = xtra.GetColumns();
             else if (m_list is ITypedList) m_props = ((ITypedList)m_list).GetItemProperties(null);
             else m_props = TypeDescriptor.GetProperties(ItemType(m_list));
             m_unbound.Clear();
             if (m_columns.Count == 0 && m_props.Count > 0) PopulateColumns();
-            else RefreshData();
+            else Reorder(focusedRow);
         }
 
         static Type ItemType(IList list)
@@ -207,11 +210,12 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public override void RefreshData()
+        public override void RefreshData() { Reorder(GetFocusedRow()); }
+
+        /// <summary>Reads the rows' order anew (held back by BeginDataUpdate) and focuses the row that had the focus.</summary>
+        void Reorder(object focusedRow)
         {
-            if (m_updateLock > 0) return;
-            int focused = FocusedRowHandle;
-            object focusedRow = GetRow(focused);
+            if (m_dataLock > 0) return;
             m_order = new List<int>(m_list.Count);
             for (int i = 0; i < m_list.Count; i++) m_order.Add(i);
             Sort();

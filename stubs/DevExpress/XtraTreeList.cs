@@ -127,7 +127,7 @@ namespace DevExpress.XtraTreeList.Columns
 
         protected override void OnClear()
         {
-            foreach (TreeListColumn c in List) { c.TreeList = null; c.SetVisibleIndex(-1); }
+            foreach (TreeListColumn c in List) { if (c.Visible) m_treeList.MoveColumn(c, -1); c.TreeList = null; }
         }
 
         protected override void OnClearComplete() { m_treeList.OnColumnsChanged(); }
