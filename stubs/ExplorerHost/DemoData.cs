@@ -1,6 +1,7 @@
 // Part of the stand-in desktop client shell: puts a small product into the in-memory vault for a
 // demonstration run (--seed): a frame assembly whose BOM holds a bracket and bolts, its design file
-// linked to it, the bracket released, and an ERP data system for the ERP wizards.
+// linked to it, the bracket released, a gearbox design with no items yet, and an ERP data system for
+// the ERP wizards.
 using Connectivity.Client;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
@@ -24,6 +25,12 @@ namespace ExplorerHost
             store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(design.Id, part.Id));
             store.AddItemFileLink(frame.IterationID, design.Id, ItemFileLinkType.PRIMARY);
             store.AddItemFileLink(bracket.IterationID, part.Id, ItemFileLinkType.PRIMARY);
+            // A gearbox design no item is assigned to yet (its gear used twice, the bracket once).
+            FileVersion gearbox = store.AddFile("$/Designs/Gearbox", "Gearbox.iam", 64800);
+            FileVersion gear = store.AddFile("$/Designs/Gearbox", "Gear.ipt", 9600);
+            FileVersion shaft = store.AddFile("$/Designs/Gearbox", "Shaft.ipt", 7200);
+            foreach (FileVersion used in new[] { gear, gear, shaft, part })
+                store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(gearbox.Id, used.Id));
             bracket.LifecycleID = VaultStore.ReleasedStateId;
             bracket.EffectStartDate = bracket.CreateDate;
             store.AddDataSystem("ERP", Autodesk.Connectivity.WebServices.SystemTargetType.BOTH_IMPORT_EXPORT,

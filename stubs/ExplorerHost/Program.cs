@@ -111,6 +111,7 @@ namespace ExplorerHost
             // The services of the client's own document explorer, which the add-ins plug into.
             CommonApp.Instance.Services.Add(new ImportContentSourcePropDefService());
             CommonApp.Instance.Services.Add(new EntityToExplorerObjectService());
+            application.ExplorerTypeManager.Register(new FolderObjectType());
             foreach (string path in m_options.Addins)
             {
                 AddinLoader addin = new AddinLoader(path);

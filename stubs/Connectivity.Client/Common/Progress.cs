@@ -104,6 +104,17 @@ namespace Connectivity.Common
             ReportProgress(percent, text1);
         }
 
+        /// <summary>
+        /// A dialog disposed by its own completion handler while still shown is disposed once its
+        /// modal loop has ended (disposed at once, Mono's loop would never end).
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Modal && Visible)
+                return;
+            base.Dispose(disposing);
+        }
+
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);

@@ -25,11 +25,11 @@ namespace Connectivity.Explorer.Document
             }
         }
 
-        /// <summary>Whether the selection holds anything other than file versions.</summary>
+        /// <summary>Whether the selection holds anything other than files and file versions.</summary>
         public static bool HasInvalidObjsInSelectionList(ExplorerCommandContext context)
         {
             return context.CurrentSelectionSet == null
-                || context.CurrentSelectionSet.Objects.Any(o => !(o is FileVersionExplorerObject));
+                || context.CurrentSelectionSet.Objects.Any(o => !(o is FileVersionExplorerObject) && !(o is FileExplorerObject));
         }
     }
 

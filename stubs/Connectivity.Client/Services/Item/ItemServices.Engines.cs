@@ -1,6 +1,6 @@
 // Part of the client stand-in for the item service (Connectivity.Services.Item.ItemServices): the
-// calls that need a server engine the stand-in does not have yet (assigning items from CAD files,
-// promoting components, BOM compare, restore, pack and go). Each answers with the server error
+// calls that need a server engine the stand-in does not have yet (BOM compare, restore, pack and go;
+// promote and update from files are in ItemServices.Promote.cs). Each answers with the server error
 // 1000 so the add-in reports it; they are filled as the item jobs come in.
 using System;
 using System.Collections.Generic;
@@ -20,13 +20,6 @@ namespace Connectivity.Services.Item
             return new ServerException(1000, operation + " is not provided by the client stand-in.");
         }
 
-        public void AddPromoteComponents(Connection connection, List<long> fileVersionIds) { throw NoEngine("Assign items"); }
-        public void UpdatePromoteComponents(Connection connection, List<ItemRevision> itemRevisions) { throw NoEngine("Update items"); }
-        public long[] GetPromoteComponentOrder(Connection connection, out DateTime transactionLockDate) { throw NoEngine("Assign items"); }
-        public void PromoteComponents(Connection connection, DateTime transactionLockDate, long[] componentIds) { throw NoEngine("Assign items"); }
-        public ItemsAndFiles PromoteFileIterations(Connection connection, DateTime transactionLockDate) { throw NoEngine("Assign items"); }
-        public ItemsAndFiles UpdateItemsFromFiles(Connection connection, DateTime transactionLockDate) { throw NoEngine("Update items"); }
-        public List<ItemRevision> ReassignComponentToItem(Connection connection, List<long> fromIterationIds, List<long> toIterationIds) { throw NoEngine("Reassign components"); }
 
         public BOMCompareResults BOMCompare(Connection connection, long baseIterationId, long compareIterationId, DateTime baseDate,
             DateTime compareDate, BOMLinkAndRevisions.BOMType baseType, BOMLinkAndRevisions.BOMType compareType, List<long> propertyDefinitionIds,
