@@ -10,6 +10,7 @@ using Connectivity.Services.Utils;
 using Connectivity.Vault;
 using Connectivity.Vault.VDF;
 using Connectivity.Web.Services.Objects.v17;
+using SupportedBehaviorClass = Connectivity.Web.Services.Objects.v16.SupportedBehaviorClass;
 
 using BehObjects = Connectivity.Core.Behaviors.Objects;
 using DocServices = Connectivity.Document.Services;
@@ -50,12 +51,12 @@ namespace Connectivity.Web.Services.v17
         /// These services are static and shared by every request this class handles.
         /// </summary>
         protected static DocServices.FileService m_fileService = new DocServices.FileService();
-        protected static BehaviorService m_entClassBehService = new BehaviorService();
+        protected static Connectivity.Core.Services.BehaviorService m_entClassBehService = new Connectivity.Core.Services.BehaviorService();
         protected static FileLifecycleService m_fileLifecycleService = new FileLifecycleService();
         protected static FileRevisionService m_fileRevisionService = new FileRevisionService();
         protected static FileCategoryService m_fileCategoryService = new FileCategoryService();
         protected static FolderService m_folderService = new FolderService();
-        protected static PropertyService m_propertyService = new PropertyService();
+        protected static Connectivity.VaultPro.Document.Services.PropertyService m_propertyService = new Connectivity.VaultPro.Document.Services.PropertyService();
         #endregion Vars
 
         [OperationContract(Action = UriUID + "GetBehaviorConfigurationsByNames")]
@@ -350,7 +351,7 @@ namespace Connectivity.Web.Services.v17
             var source = m_fileService.GetLatestFileByMasterId(copyBehaviorsFromFileMasterId);
             // The upload ticket and the source file are both passed here; the new file takes its
             // content from the ticket and its behaviours from the source.
-            var f = m_folderService.AddUploadedFileWithBehaviors(folderId, fileName, comment, lastWrite, Connectivity.Web.Services.Objects.v17.FileAssociationParam.ToServerArray(associations), b, fileClassification, hidden, t, source);
+            var f = m_folderService.AddUploadedFileWithBehaviors(folderId, fileName, comment, lastWrite, Connectivity.Web.Services.Objects.v17.FileAssociationParam.ToServerArray(associations), b, (DocObjects.FileClassification)fileClassification, hidden, t, source);
             return new WebObjects.File(f);
         }
         [OperationContract(Action = UriUID + "AddUploadedFileWithBehaviors")]
@@ -389,7 +390,7 @@ namespace Connectivity.Web.Services.v17
             // A missing BOM stays null rather than becoming an empty BOM.
             var b = bom != null ? bom.ToServerBOM() : null;
             var source = m_fileService.GetLatestFileByMasterId(copyBehaviorsFromFileMasterId);
-            var f = m_folderService.AddUploadedFileWithBehaviors(folderId, fileName, comment, lastWrite, Connectivity.Web.Services.Objects.v17.FileAssociationParam.ToServerArray(associations), b, fileClass, hidden, t, source);
+            var f = m_folderService.AddUploadedFileWithBehaviors(folderId, fileName, comment, lastWrite, Connectivity.Web.Services.Objects.v17.FileAssociationParam.ToServerArray(associations), b, (DocObjects.FileClassification)fileClass, hidden, t, source);
             return new WebObjects.File(f);
         }
 

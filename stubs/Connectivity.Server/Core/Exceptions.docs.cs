@@ -10,6 +10,13 @@ namespace Connectivity.Core.Exceptions
         public const int ER_NULL_VAR = 133;
         public const int InvalidInput = 134;
         public const int ArrayContainsNull = 135;
+        public const int ERR_CORE_INVALID_ARGS = 136;
+        public const int NULL_INVALID_PARAM = 137;
+        /// <summary>An entity that should be in a folder (or under another entity) is in none.</summary>
+        public const int ERR_CORE_ENTITY_NO_PARENT = 138;
+        public const int ERR_FATAL = 139;
+        /// <summary>Entities refer to each other in a cycle, so they cannot be taken in order.</summary>
+        public const int EC_ASSOCIATION_EXIST = 140;
     }
 
     public static partial class CommonErrCodes
@@ -44,5 +51,6 @@ namespace Connectivity.Core.Exceptions
         public const int SchemeNotFound = 1119;
         public const int PropertyDefinitionInUse = 1120;
         public const int SchemeInUse = 1121;
+        public const int BulkFileThresholdExceeded = 1122;
     }
 }

@@ -26,3 +26,5 @@ namespace Connectivity.Core.EntSys { static partial class NamespaceMarker { } }
 namespace Connectivity.Core.FileStore { static partial class NamespaceMarker { } }
 namespace Connectivity.Platform { static partial class NamespaceMarker { } }
 namespace Connectivity.Services { static partial class NamespaceMarker { } }
+namespace Connectivity.Services.Utils { static partial class NamespaceMarker { } }
+namespace Connectivity.Vault.VDF { static partial class NamespaceMarker { } }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Connectivity.Core.Behaviors.BusinessLogic;
 using Connectivity.Core.Behaviors.Objects;
+using Connectivity.Core.Behaviors.Util;
 using Connectivity.Core.DataAccess;
 using Connectivity.Core.Objects;
 using Connectivity.VaultPro.Document.BusinessLogic;
@@ -140,6 +141,19 @@ namespace Connectivity.VaultPro.Document.Services
         public void UpdateLifeCycleStateTransitionJobTypes(long transitionId, string[] jobTypes)
         {
             m_lifecycleBL.UpdateLifeCycleStateTransitionJobTypes(transitionId, jobTypes);
+        }
+
+        /// <summary>
+        /// Moves file masters to other states of their lifecycle (toStateIds[i] for fileMasterIds[i]), by the
+        /// transitions' rules; each file gets a new version in its new state.
+        /// </summary>
+        public System.Collections.ArrayList UpdateFileLifeCycleStates(long[] fileMasterIds, long[] toStateIds, string comment)
+        {
+            var toStates = new Dictionary<long, long>();
+            for (int i = 0; i < fileMasterIds.Length; i++)
+                toStates[fileMasterIds[i]] = toStateIds[i];
+            return IEntityClassUtil.GetIEntityClass(EntityClass.FileMaster).EditEntities(fileMasterIds, null, comment, EditRequirement.Full,
+                new FileLifeCycleStateEditEntities(toStates));
         }
 
         /// <summary>

@@ -73,6 +73,24 @@ namespace Connectivity.VaultPro.Document.Services
             return folders;
         }
 
+        /// <summary>
+        /// For LWDTU.
+        /// Moves folders to other states of their life cycle (toStateIds[i] for folderIds[i]), by the transitions' rules.
+        /// </summary>
+        public ArrayList UpdateFolderLifeCycleStates(long[] folderIds, long[] toStateIds, string comment)
+        {
+            ArrayList folders;
+            var toStates = new System.Collections.Generic.Dictionary<long, long>();
+            for (int i = 0; i < folderIds.Length; i++)
+                toStates[folderIds[i]] = toStateIds[i];
+            using (DirectorExtentions.DeferredExtension())
+            {
+                folders = Connectivity.Core.Behaviors.Util.IEntityClassUtil.GetIEntityClass(Connectivity.Core.Objects.EntityClass.Folder).EditEntities(
+                    folderIds, null, comment, EditRequirement.Full, new LifeCycleStateEditEntities(toStates));
+            }
+            return folders;
+        }
+
         private Connectivity.VaultPro.Document.BusinessLogic.FolderBL m_folderBL = new Connectivity.VaultPro.Document.BusinessLogic.FolderBL();
         private LifeCycleBL m_lifecycleBL = new LifeCycleBL();
     }

@@ -16,7 +16,9 @@ namespace Connectivity.Core.Behaviors.Objects
         None = 0,
         Default = 1,
         Optional = 1,
-        Disabled = 2
+        Disabled = 2,
+        /// <summary>A property definition whose value comes from a content source (009 reads the Base category's).</summary>
+        Source = 3
     }
 
     public enum AllowNoBehavior

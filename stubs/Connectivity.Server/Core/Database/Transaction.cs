@@ -9,6 +9,7 @@ namespace Connectivity.Core.Database
     {
         Required = 0,
         RequiresNew = 1,
+        New = RequiresNew,
         Supported = 2,
         NestEquivelant = 3
     }

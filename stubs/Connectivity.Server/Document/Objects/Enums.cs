@@ -33,6 +33,7 @@ namespace Connectivity.Document.Objects
     {
         None = 0,
         eNone = None,
+        File = None,
         Dependency = 1,
         eDependency = Dependency,
         References = Dependency,
@@ -66,4 +67,10 @@ namespace Connectivity.Document.Objects
 namespace Connectivity.Document.Services
 {
     public enum FileCheckoutOption { LocalPath = 0, WorkingFolder = 1 }
+}
+
+namespace Connectivity.Document.Objects
+{
+    /// <summary>Which version a check-out reserves: the latest, or the one asked for.</summary>
+    public enum CheckoutFileOptions { None = 0, CheckedoutSpecificVersion = 1 }
 }

@@ -38,13 +38,14 @@ namespace Connectivity.Document.Objects
         public string ExpectedVaultPath { get; set; } = "";
         public bool VaultPathChanged { get; set; }
         public bool CorrectRevision { get; set; } = true;
+        public long ToFileMasterId { get; set; }
+        public string ParentVaultPath { get; set; } = "";
     }
 
     /// <summary>A stored association, handed out with its parent and child files.</summary>
     public partial class FileAssociation : FileAssociationBase
     {
-        public long ToFileMasterId { get; set; }
-        public string ParentVaultPath { get; set; } = "";
+        [Newtonsoft.Json.JsonIgnore] public long FromFileMasterId { get { return ParentFile == null ? 0 : ParentFile.MasterId; } }
         /// <summary>Filled when handed out.</summary>
         [Newtonsoft.Json.JsonIgnore] public File ParentFile { get; set; }
         [Newtonsoft.Json.JsonIgnore] public File ChildFile { get; set; }

@@ -25,6 +25,10 @@ namespace Connectivity.Document.Services
         public DateTime CheckoutDate { get; set; }
         public bool Hidden { get; set; }
         public bool TrackStatus { get; set; } = true;
+        /// <summary>Behaviors an edit gave the checked-out file; its next version takes them (null: the tip's).</summary>
+        public FileRevisionInfo PendingRevision { get; set; }
+        public FileLifeCycleInfo PendingLifeCycle { get; set; }
+        public FileCategoryInfo PendingCategory { get; set; }
     }
 
     /// <summary>The BOM stored with a file version.</summary>

@@ -39,16 +39,18 @@ namespace Connectivity.Document.Services
                 ResourceId = resource != null ? resource.Id : (previous == null ? 0 : previous.ResourceId),
                 FileSize = resource != null ? resource.Size : (previous == null ? 0 : previous.FileSize),
                 Checksum = resource != null ? resource.Checksum : (previous == null ? 0 : previous.Checksum),
-                FileRevisionInfo = previous == null ? new FileRevisionInfo() : previous.FileRevisionInfo,
-                FileLifeCycleInfo = previous == null ? new FileLifeCycleInfo() : previous.FileLifeCycleInfo,
-                FileCategoryInfo = previous == null ? new FileCategoryInfo() : previous.FileCategoryInfo
+                FileRevisionInfo = master.PendingRevision ?? (previous == null ? new FileRevisionInfo() : previous.FileRevisionInfo),
+                FileLifeCycleInfo = master.PendingLifeCycle ?? (previous == null ? new FileLifeCycleInfo() : previous.FileLifeCycleInfo),
+                FileCategoryInfo = master.PendingCategory ?? (previous == null ? new FileCategoryInfo() : previous.FileCategoryInfo)
             });
             if (resource != null)
                 Store.Table<Resource>().Update(resource.Id, r => r.MasterId = master.Id);
+            if (previous != null)
+                SetProperties(row.IterationId, PropertiesOf(previous.IterationId));
             Documents.AddAssociations(row.IterationId, associations);
             if (bom != null)
                 Documents.BOMs.Put(row.IterationId, new FileBOM { Id = row.IterationId, BOM = bom });
-            Documents.Masters.Update(master.Id, m => { m.TipIterationId = row.IterationId; m.CheckedOut = false; });
+            Documents.Masters.Update(master.Id, m => { m.TipIterationId = row.IterationId; m.CheckedOut = false; m.PendingRevision = null; m.PendingLifeCycle = null; m.PendingCategory = null; });
             return Documents.FindFile(row.IterationId);
         }
 
@@ -149,7 +151,8 @@ namespace Connectivity.Document.Services
 
         #region Check-out, check-in
 
-        public File CheckoutFile(long fileId, Enum option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
+        /// <summary>Checks out the latest version of a file (the extensions of the service are not run).</summary>
+        internal static File Checkout(long fileId, string machine, string localPath)
         {
             FileIteration file = Documents.GetFile(fileId);
             FileMaster m = Documents.GetMaster(file.MasterId);
@@ -158,8 +161,13 @@ namespace Connectivity.Document.Services
             if (m.TipIterationId != fileId)
                 throw new EncodableException(DocServiceErrCodes.NotTipVersion, file.FileName);
             Documents.Masters.Update(m.Id, x => { x.CheckedOut = true; x.CheckoutUserId = Documents.CurrentUserId; x.CheckoutMachine = machine ?? ""; x.CheckoutLocalSpec = localPath ?? ""; x.CheckoutDate = DateTime.UtcNow; });
-            DateTime tipCommittedCheckinDate = file.CheckinDate;
-            File result = Documents.FindFile(fileId);
+            return Documents.FindFile(fileId);
+        }
+
+        public File CheckoutFile(long fileId, Enum option, string machine, string localPath, string comment, ref DateTime modDate, out DownloadTicket downloadTicket)
+        {
+            File result = Checkout(fileId, machine, localPath);
+            DateTime tipCommittedCheckinDate = result.CheckinDate;
             downloadTicket = result.ToDownloadTicket();
             object[] args = { fileId, option, machine, localPath, comment, tipCommittedCheckinDate, downloadTicket };
             ServiceExtensionCache.GetCacheObject().Post(this, "CheckoutFile", result, args);
@@ -168,14 +176,21 @@ namespace Connectivity.Document.Services
             return Documents.FindFile(fileId);
         }
 
-        public File UndoCheckoutFile(long fileMasterId, out DownloadTicket downloadTicket)
+        /// <summary>Undoes a check-out, with what an edit gave the file since (the extensions of the service are not run).</summary>
+        internal static File UndoCheckout(long fileMasterId)
         {
             FileMaster m = Documents.GetMaster(fileMasterId);
             FileIteration tip = Documents.FindFile(m.TipIterationId);
             if (!m.CheckedOut)
                 throw new EncodableException(DocServiceErrCodes.FileNotCheckedOut, tip.FileName);
-            Documents.Masters.Update(fileMasterId, x => x.CheckedOut = false);
-            File result = Documents.FindFile(m.TipIterationId);
+            Documents.Masters.Update(fileMasterId, x => { x.CheckedOut = false; x.PendingRevision = null; x.PendingLifeCycle = null; x.PendingCategory = null; });
+            return Documents.FindFile(m.TipIterationId);
+        }
+
+        public File UndoCheckoutFile(long fileMasterId, out DownloadTicket downloadTicket)
+        {
+            File result = UndoCheckout(fileMasterId);
+            FileMaster m = Documents.GetMaster(fileMasterId);
             downloadTicket = result.ToDownloadTicket();
             object[] args = { fileMasterId, downloadTicket };
             ServiceExtensionCache.GetCacheObject().Post(this, "UndoCheckoutFile", result, args);

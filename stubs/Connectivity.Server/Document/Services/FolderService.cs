@@ -80,6 +80,14 @@ namespace Connectivity.Document.Services
 
         public Folder AddFolder(string name, long parentId, bool isLibrary)
         {
+            Folder folder = Add(name, parentId, isLibrary);
+            ServiceExtensionCache.GetCacheObject().Post(this, "AddFolder", ref folder, name, parentId, isLibrary);
+            return Documents.GetFolder(folder.FolderId);
+        }
+
+        /// <summary>Adds a folder (the extensions of the service are not run).</summary>
+        internal static Folder Add(string name, long parentId, bool isLibrary)
+        {
             Documents.CheckName(name);
             Folder parent = Documents.GetFolder(parentId);
             if (Documents.Folders.Where(f => f.ParentId == parentId && string.Equals(f.FolderName, name, StringComparison.OrdinalIgnoreCase)).Any())
@@ -90,7 +98,6 @@ namespace Connectivity.Document.Services
                 FolderId = id, FolderName = name, ParentId = parentId, FullName = parent.FullName + "/" + name, Library = isLibrary || parent.Library,
                 CreateDate = DateTime.UtcNow, CreateUserId = userId, CreateUserName = Documents.UserName(userId)
             });
-            ServiceExtensionCache.GetCacheObject().Post(this, "AddFolder", ref folder, name, parentId, isLibrary);
             return Documents.GetFolder(folder.FolderId);
         }
 
@@ -216,6 +223,15 @@ namespace Connectivity.Document.Services
         public File AddUploadedFile(long folderId, string filename, string comment, DateTime lastWrite, FileAssociationParam[] associations,
             BOM bom, Enum fileClass, bool hidden, UploadTicket uploadTicket)
         {
+            File file = AddFile(folderId, filename, comment, lastWrite, associations, bom, fileClass, hidden, uploadTicket);
+            ServiceExtensionCache.GetCacheObject().Post(this, "AddUploadedFile", ref file, folderId, filename, comment, lastWrite, associations, bom, fileClass, hidden, uploadTicket);
+            return Documents.FindFile(file.IterationId);
+        }
+
+        /// <summary>Adds a file from an upload (the extensions of the service are not run).</summary>
+        internal static File AddFile(long folderId, string filename, string comment, DateTime lastWrite, FileAssociationParam[] associations,
+            BOM bom, Enum fileClass, bool hidden, UploadTicket uploadTicket)
+        {
             Documents.CheckName(filename);
             Documents.GetFolder(folderId);
             if (Documents.LatestInFolder(folderId).Any(f => string.Equals(f.FileName, filename, StringComparison.OrdinalIgnoreCase)))
@@ -224,7 +240,6 @@ namespace Connectivity.Document.Services
                 throw new EncodableException(DocServiceErrCodes.FileExists, filename);
             FileMaster master = Documents.Masters.Add(id => new FileMaster { Id = id, FolderId = folderId, Hidden = hidden });
             File file = FileService.AddVersion(master, filename, comment, lastWrite, associations, bom, Documents.ByNumber<FileClassification>(fileClass), uploadTicket, null);
-            ServiceExtensionCache.GetCacheObject().Post(this, "AddUploadedFile", ref file, folderId, filename, comment, lastWrite, associations, bom, fileClass, hidden, uploadTicket);
             return Documents.FindFile(file.IterationId);
         }
 

@@ -1,0 +1,54 @@
+// Stand-in for the server core's vault options (Connectivity.Vault.BusinessLogic): the document settings 009 reads
+// (which commands break design-visualization links; the bulk file threshold, which limits how many files one
+// operation may touch), and the restrictions of VaultPro's file edits (a file that must be checked out by the user),
+// sent to the client as coded errors.
+using System.Linq;
+using Connectivity.Core.Exceptions;
+using Connectivity.Document.Objects;
+using Connectivity.Document.Services;
+using Connectivity.Core.Objects;
+
+namespace Connectivity.Vault.BusinessLogic
+{
+    public partial class KnowledgeOptionBL
+    {
+        public BreakDesignVisualizationLinkCommandList GetBreakDesignVisualizationLinkCommandList()
+        {
+            return new FileService().GetBreakDesignVisualizationLinkCommandList();
+        }
+
+        /// <summary>Refuses an operation on more files than the bulk file maximum (0: no maximum).</summary>
+        public void CheckBulkFileOperationWithThreshold(int entityTotal)
+        {
+            BulkFileThreshold threshold = new FileService().GetBulkFileThreshold();
+            if (threshold.MaximumThreshold > 0 && entityTotal > threshold.MaximumThreshold)
+                throw new EncodableException(DocServiceErrCodes.BulkFileThresholdExceeded, entityTotal.ToString(), threshold.MaximumThreshold.ToString());
+        }
+    }
+
+    public static partial class VaultProRestrictionCodes
+    {
+        public const int NOT_CHECKED_OUT = 3300;
+        public const int CHECKED_OUT_BY_OTHERS = 3301;
+    }
+
+    public partial class VaultProRestriction
+    {
+        public VaultProRestriction(int code, long entityId, object[] parameters)
+        {
+            Code = code;
+            EntityId = entityId;
+            Parameters = parameters ?? new object[0];
+        }
+
+        public int Code { get; private set; }
+        public long EntityId { get; private set; }
+        public object[] Parameters { get; private set; }
+    }
+
+    public partial class EncodableVaultProRestrictionsException : EncodableException
+    {
+        public EncodableVaultProRestrictionsException(VaultProRestriction restriction)
+            : base(restriction.Code, new[] { restriction.EntityId.ToString() }.Concat(restriction.Parameters.Select(p => System.Convert.ToString(p))).ToArray()) { }
+    }
+}
