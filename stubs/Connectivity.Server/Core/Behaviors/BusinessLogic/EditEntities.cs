@@ -98,7 +98,7 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
         public virtual long[] PreEdit(string entityClassName, long[] editEntities)
         {
             for (int i = 0; i < (editEntities ?? new long[0]).Length; i++)
-                Change(new EntityData(editEntities[i], entityClassName, 0, entityClassName), i, EntityBehaviorState.Read(entityClassName, editEntities[i]), new EntityBehaviorChanges());
+                Change(EntityData.Of(entityClassName, editEntities[i]), i, EntityBehaviorState.Read(entityClassName, editEntities[i]), new EntityBehaviorChanges());
             return editEntities;
         }
 
@@ -249,7 +249,7 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
         /// <summary>Checks the state changes by the transitions' rules (and runs their actions) before anything is reserved.</summary>
         public override long[] PreEdit(string entityClassName, long[] editEntities)
         {
-            m_jobs = LifeCycleBL.CheckTransitions((editEntities ?? new long[0]).Select(id => new EntityData(id, entityClassName, 0, entityClassName)).ToArray(),
+            m_jobs = LifeCycleBL.CheckTransitions((editEntities ?? new long[0]).Select(id => EntityData.Of(entityClassName, id)).ToArray(),
                 m_entityIdToToStateId);
             return base.PreEdit(entityClassName, editEntities);
         }

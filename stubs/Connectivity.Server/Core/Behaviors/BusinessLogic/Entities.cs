@@ -39,6 +39,13 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
             return new EntityData(folder.FolderId, EntityClass.Folder, folder.FolderId, EntityClass.Folder);
         }
 
+        /// <summary>An entity with the iteration an edit works on: a file master's latest version, or the folder.</summary>
+        public static EntityData Of(string entityClassName, long entityId)
+        {
+            return entityClassName == EntityClass.Folder ? CreateObject(Document.Services.Documents.GetFolder(entityId))
+                : CreateObject(Document.Services.Documents.Tip(entityId));
+        }
+
         public static List<long> GetEntityIdsList(IEnumerable<EntityData> entities) { return entities.Select(e => e.EntityID).ToList(); }
 
         public static List<long> GetIterationIdsList(IEnumerable<EntityData> entities) { return entities.Select(e => e.IterationID).ToList(); }
