@@ -1,7 +1,8 @@
 // Stand-in for the server core's Connectivity.Document.Services.PropertyService: searches of folders, files and
 // links by property conditions (computed from the store: names and the files' property values), sorted by a
 // property and paged by bookmark; property values of checked-out versions; the component (BOM) properties of a
-// file that design tracking writes back; component property definitions (kept with the other definitions).
+// file that design tracking writes back; component property definitions (kept with the other definitions). Folders'
+// property values are the core property service's.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,6 +74,13 @@ namespace Connectivity.Document.Services
 
         static IDictionary<long, string> FileValues(File f) { return FileService.PropertiesOf(f.IterationId); }
 
+        /// <summary>A folder's property values (the core property service's), as text.</summary>
+        static IDictionary<long, string> FolderValues(Folder f)
+        {
+            return Core.Services.PropertyService.ValuesOf(EntityClass.Folder, f.FolderId)
+                .ToDictionary(v => v.Key, v => Convert.ToString(v.Value, CultureInfo.InvariantCulture));
+        }
+
         static List<File> Files(long[] folderIds, bool recurse, bool latestOnly)
         {
             return Scope(folderIds, recurse).SelectMany(folder => Documents.Masters.Where(m => m.FolderId == folder.FolderId))
@@ -83,9 +91,8 @@ namespace Connectivity.Document.Services
         public ArrayList FindFoldersBySearchConditions(SearchCondition[] conditions, SortCondition[] sortConditions, long[] folderIds, bool recurseFolders,
             ref string bookmark, out SearchStatus searchStatus)
         {
-            Dictionary<long, string> none = new Dictionary<long, string>();
-            List<Folder> hits = Scope(folderIds, recurseFolders).Where(f => Meets(f.FolderName, none, conditions)).ToList();
-            return new ArrayList(Page(hits, sortConditions, f => none, ref bookmark, out searchStatus));
+            List<Folder> hits = Scope(folderIds, recurseFolders).Where(f => Meets(f.FolderName, FolderValues(f), conditions)).ToList();
+            return new ArrayList(Page(hits, sortConditions, FolderValues, ref bookmark, out searchStatus));
         }
 
         public ArrayList FindFilesBySearchConditions(SearchCondition[] conditions, SortCondition[] sortConditions, long[] folderIds, bool recurseFolders,
@@ -111,13 +118,14 @@ namespace Connectivity.Document.Services
         }
 
         /// <summary>Links of the parent folders (or of all folders) to the target classes whose target meets the
-        /// conditions (a file link: its latest version's name and values; a folder link: the folder's name).</summary>
+        /// conditions (a file link: its latest version's name and values; a folder link: the folder's).</summary>
         public ArrayList FindLinksBySearchConditions(SearchCondition[] conditions, SortCondition[] sortConditions, string[] parentEntityClassIds,
             long[] parentIds, bool recurseFolders, string[] targetEntityClassIds, ref string bookmark, out SearchStatus searchStatus)
         {
             HashSet<long> parents = new HashSet<long>(Scope(parentIds, recurseFolders).Select(f => f.FolderId));
             Func<Link, IDictionary<long, string>> valuesOf = l => l.ToEntityClassName == EntityClass.FileMaster && Documents.Masters.Find(l.ToEntityId) != null
-                ? FileValues(Documents.Tip(l.ToEntityId)) : new Dictionary<long, string>();
+                ? FileValues(Documents.Tip(l.ToEntityId)) : l.ToEntityClassName == EntityClass.Folder && Documents.FindFolder(l.ToEntityId) != null
+                ? FolderValues(Documents.FindFolder(l.ToEntityId)) : new Dictionary<long, string>();
             Func<Link, string> nameOf = l => l.ToEntityClassName == EntityClass.FileMaster && Documents.Masters.Find(l.ToEntityId) != null
                 ? Documents.Tip(l.ToEntityId).FileName : l.ToEntityClassName == EntityClass.Folder && Documents.FindFolder(l.ToEntityId) != null
                 ? Documents.FindFolder(l.ToEntityId).FolderName : "";
