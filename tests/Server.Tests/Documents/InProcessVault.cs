@@ -30,12 +30,12 @@ namespace Server.Tests.Documents
         public Folder AddFolder(string name) { return Folders.AddFolder(name, Folders.GetFolderRoot().FolderId, false); }
 
         /// <summary>Uploads the content through the file store and adds the file from its upload ticket.</summary>
-        public File AddFile(Folder folder, string name, string content)
+        public File AddFile(Folder folder, string name, string content, FileAssociationParam[] associations = null)
         {
             byte[] ticket = LocalFilestore.Instance.UploadFilePart(new ByteEncoder { Contents = new ByteEncoder.ArrayRepresentation(Encoding.UTF8.GetBytes(content)) },
                 SystemPrincipal.CurrentPrincipal.KnowledgeVault, Guid.Empty, Path.GetExtension(name), true);
             UploadTicket upload = TicketVendor<UploadTicket>.DeserializeTicket(SystemPrincipal.CurrentPrincipal.GetCryptoExchange(), ticket);
-            return Folders.AddUploadedFile(folder.FolderId, name, "", DateTime.Now, null, null, FileClassification.None, false, upload);
+            return Folders.AddUploadedFile(folder.FolderId, name, "", DateTime.Now, associations, null, FileClassification.None, false, upload);
         }
 
         /// <summary>Sets property values of a file version (as the property services do).</summary>
