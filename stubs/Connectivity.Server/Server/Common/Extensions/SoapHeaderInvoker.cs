@@ -37,11 +37,17 @@ namespace Connectivity.Server.Common.Extensions
 
         public bool IsSynchronous { get { return inner.IsSynchronous; } }
 
-        /// <summary>An incoming SecurityHeader (In, InOut) must carry a ticket the plugin accepts; an
-        /// outgoing one is written in the header's namespace.</summary>
+        /// <summary>The call runs without a session unless an incoming SecurityHeader (In, InOut) carries a
+        /// ticket the plugin accepts; an outgoing one is written in the header's namespace.</summary>
         void BeforeCall()
         {
-            if (header.MemberName != "SecurityHeader")
+            Connectivity.Core.Security.SystemPrincipal.Assign();
+            // The binding carries no message security. .NET then gives OperationContext.ServiceSecurityContext
+            // as null; Mono's getter needs a security property to answer so.
+            System.ServiceModel.OperationContext context = System.ServiceModel.OperationContext.Current;
+            if (context != null && context.IncomingMessageProperties != null && context.IncomingMessageProperties.Security == null)
+                context.IncomingMessageProperties.Security = new System.ServiceModel.Security.SecurityMessageProperty { ServiceSecurityContext = null };
+            if (header == null || header.MemberName != "SecurityHeader")
                 return;
             SecurityExtension.CurrentHeaderNamespace = headerNamespace;
             ISecurityPlugin plugin = SecurityExtension.SecurityPlugin;
@@ -56,6 +62,16 @@ namespace Connectivity.Server.Common.Extensions
                     // Mono's dispatcher turns only a TargetInvocationException from the invoker into a fault.
                     throw new TargetInvocationException(e);
                 }
+            }
+            else
+            {
+                // An outgoing-only header (sign-in, and 015's v16 items, 016's v17 change orders): the call runs as
+                // the ticket the client sent when it is a good one, else as the server itself, never as the
+                // thread's previous call.
+                Connectivity.Core.Security.SystemPrincipal.Assign();
+                Extension.RawHeader sent = plugin == null ? null : Extension.GetHeaderRaw(header.MemberName);
+                if (sent != null && sent.Lookup("Ticket") != null)
+                    try { plugin.Authenticate(sent); } catch (Exception) { Connectivity.Core.Security.SystemPrincipal.Assign(); }
             }
         }
     }
