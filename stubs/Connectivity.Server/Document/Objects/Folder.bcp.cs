@@ -13,7 +13,11 @@ namespace Connectivity.Document.Objects
         /// <summary>The folder as an entity (links, ACLs): its id.</summary>
         [Newtonsoft.Json.JsonIgnore] public long EntityId { get { return FolderId; } }
 
-        public Folder() { }
+        /// <summary>A folder starts without a life cycle (definition and state -1), as 035's export reads every folder's.</summary>
+        public Folder()
+        {
+            LifeCycleInfo = new EntityLifeCycleInfo { LifeCycleDefId = -1, LifeCycleStateId = -1 };
+        }
 
         public Folder(long folderId, long parentId)
         {
