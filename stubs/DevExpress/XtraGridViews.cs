@@ -682,7 +682,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Validates the editor's value, writes it to the row and closes the editor.</summary>
-        internal bool CloseEditor()
+        public bool CloseEditor()
         {
             BaseEdit editor = m_activeEditor;
             if (editor == null) return true;

@@ -3,9 +3,10 @@
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
 //                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
 //                    [--admin [PageType]] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
-// --answer answers the add-in's message boxes (printed) instead of showing them; --dialog OK|Cancel|...
-// closes the add-in's own dialogs (forms) with that result after printing their title and controls
-// (and saving a picture of each beside --screenshot: out-dialog1.png ...); --trace prints every
+// --answer answers the add-in's message boxes (printed) instead of showing them; --dialog STEPS
+// (repeatable: one a dialog, the last repeating) works in the add-in's own dialogs (forms) after
+// printing their title and controls (and saving a picture of each beside --screenshot: out-dialog1.png
+// ...): OK|Cancel|... closes a dialog with that result, NAME=VALUE types, TEXT clicks (Host.itemsa.cs); --trace prints every
 // exception thrown (also those the add-in catches and reports).
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
 // the window after the script (the exit code is 0 when every step ran).
@@ -37,7 +38,7 @@ namespace ExplorerHost
         public string Select;
         public string PreviewTab;
         public string Answer;
-        public string Dialog;
+        public List<string> Dialogs = new List<string>();
         public bool Trace;
         public List<string> Commands = new List<string>();
         public bool Menu;
@@ -45,6 +46,8 @@ namespace ExplorerHost
         public string AdminPage;
         public string Screenshot;
         public bool Exit;
+        /// <summary>The steps (location, select, tab, command, menu, admin) in the order they were given.</summary>
+        public List<KeyValuePair<string, string>> Steps = new List<KeyValuePair<string, string>>();
 
         public static Options Parse(string[] args)
         {
@@ -52,6 +55,7 @@ namespace ExplorerHost
             for (int i = 0; i < args.Length; i++)
             {
                 Func<string> next = () => ++i < args.Length ? args[i] : string.Empty;
+                string option = args[i];
                 switch (args[i])
                 {
                     case "--server": o.Server = next(); break;
@@ -60,18 +64,19 @@ namespace ExplorerHost
                     case "--password": o.Password = next(); break;
                     case "--addin": o.Addins.Add(next()); break;
                     case "--seed": o.Seed = true; break;
-                    case "--location": o.Location = next(); break;
-                    case "--select": o.Select = next(); break;
-                    case "--tab": o.PreviewTab = next(); break;
+                    case "--location": o.Location = next(); o.Steps.Add(new KeyValuePair<string, string>(option, o.Location)); break;
+                    case "--select": o.Select = next(); o.Steps.Add(new KeyValuePair<string, string>(option, o.Select)); break;
+                    case "--tab": o.PreviewTab = next(); o.Steps.Add(new KeyValuePair<string, string>(option, o.PreviewTab)); break;
                     case "--answer": o.Answer = next(); break;
-                    case "--dialog": o.Dialog = next(); break;
+                    case "--dialog": o.Dialogs.Add(next()); break;
                     case "--trace": o.Trace = true; break;
-                    case "--command": o.Commands.Add(next()); break;
-                    case "--menu": o.Menu = true; break;
+                    case "--command": o.Commands.Add(next()); o.Steps.Add(new KeyValuePair<string, string>(option, args[i])); break;
+                    case "--menu": o.Menu = true; o.Steps.Add(new KeyValuePair<string, string>(option, null)); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
                             o.AdminPage = next();
+                        o.Steps.Add(new KeyValuePair<string, string>(option, o.AdminPage));
                         break;
                     case "--screenshot": o.Screenshot = next(); break;
                     case "--exit": o.Exit = true; break;
@@ -85,7 +90,7 @@ namespace ExplorerHost
     }
 
     /// <summary>The shell: sign-in, add-ins, window, and the scripted steps.</summary>
-    public class Host : IDisposable
+    public partial class Host : IDisposable
     {
         readonly Options m_options;
         readonly List<AddinLoader> m_addins = new List<AddinLoader>();
@@ -126,7 +131,7 @@ namespace ExplorerHost
             Form.ShowVault(application.ActiveVault);
         }
 
-        /// <summary>The scripted steps, in order: location, selection, commands, menu, administration, screenshot.</summary>
+        /// <summary>The scripted steps: answers and dialog steps first, then location, selection, tab, commands, menu and administration in the order given, then the screenshot.</summary>
         public void RunScript()
         {
             if (m_options.Answer != null)
@@ -142,54 +147,27 @@ namespace ExplorerHost
                     return answer;
                 };
             }
-            if (m_options.Dialog != null)
-                CloseDialogs((DialogResult)Enum.Parse(typeof(DialogResult), m_options.Dialog, true));
-            if (m_options.Location != null && Form.FindLocation(m_options.Location) == null)
-                throw new InvalidOperationException("No location " + m_options.Location);
-            if (m_options.Select != null)
-                Select(m_options.Select);
-            if (m_options.PreviewTab != null)
-                SelectPreviewTab(m_options.PreviewTab);
-            foreach (string id in m_options.Commands)
-                Console.WriteLine("command " + id + ": " + (Form.RunCommand(id) ? "ran" : "not enabled"));
-            if (m_options.Menu)
-            {
-                ExplorerContextMenu menu = Form.ShowSelectionMenu();
-                Console.WriteLine("menu: " + (menu == null ? "none" : string.Join(", ",
-                    menu.Popup.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Caption).ToArray())));
-            }
-            if (m_options.Admin)
-                Form.ShowAdministration(m_options.AdminPage);
+            if (m_options.Dialogs.Count > 0)
+                HandleDialogs(m_options.Dialogs.ToArray());
+            foreach (KeyValuePair<string, string> step in m_options.Steps)
+                switch (step.Key)
+                {
+                    case "--location":
+                        if (Form.FindLocation(step.Value) == null)
+                            throw new InvalidOperationException("No location " + step.Value);
+                        break;
+                    case "--select": Select(step.Value); break;
+                    case "--tab": SelectPreviewTab(step.Value); break;
+                    case "--command": Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled")); break;
+                    case "--menu":
+                        ExplorerContextMenu menu = Form.ShowSelectionMenu();
+                        Console.WriteLine("menu: " + (menu == null ? "none" : string.Join(", ",
+                            menu.Popup.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Caption).ToArray())));
+                        break;
+                    case "--admin": Form.ShowAdministration(step.Value); break;
+                }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);
-        }
-
-        int m_dialogs;
-
-        /// <summary>
-        /// Watches for the add-in's dialogs (a timer ticks inside their modal loops too): prints each one,
-        /// saves its picture when a screenshot is asked for, and closes it with the result.
-        /// </summary>
-        void CloseDialogs(DialogResult result)
-        {
-            Timer timer = new Timer { Interval = 300 };
-            timer.Tick += delegate
-            {
-                foreach (Form dialog in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (dialog == Form || !dialog.Visible || !dialog.Modal)
-                        continue;
-                    m_dialogs++;
-                    Console.WriteLine("dialog: " + dialog.Text + " [" + dialog.GetType().FullName + "] -> " + result);
-                    foreach (string line in Describe(dialog, "  "))
-                        Console.WriteLine(line);
-                    if (m_options.Screenshot != null)
-                        Capture(dialog, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_options.Screenshot)),
-                            Path.GetFileNameWithoutExtension(m_options.Screenshot) + "-dialog" + m_dialogs + ".png"));
-                    dialog.DialogResult = result;
-                }
-            };
-            timer.Start();
         }
 
         /// <summary>The visible texts of a dialog's controls (labels, buttons, grids' rows), one a line.</summary>

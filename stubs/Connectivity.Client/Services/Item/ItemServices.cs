@@ -32,10 +32,15 @@ namespace Connectivity.Services.Item
             return Copies(Store(connection).TipIterations());
         }
 
-        /// <summary>The latest iteration of the item; the error 1300 for an unknown master id.</summary>
+        /// <summary>
+        /// The latest iteration of the item (for the user editing it, the iteration open for edit);
+        /// the error 1300 for an unknown master id.
+        /// </summary>
         public ItemRevision GetTipItemRevision(Connection connection, long masterId)
         {
-            ItemRevision tip = Store(connection).TipOf(masterId);
+            VaultStore store = Store(connection);
+            ItemRevision tip = store.PendingIterations.Values.FirstOrDefault(p => p.MasterID == masterId
+                && store.PendingOwners[p.IterationID] == connection.UserID) ?? store.TipOf(masterId);
             if (tip == null)
                 throw new ServerException(1300, "No item with master id " + masterId);
             return tip.Clone();

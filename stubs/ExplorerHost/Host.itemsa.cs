@@ -1,0 +1,204 @@
+// Part of the stand-in desktop client shell: works in the add-in's dialogs as a user would, for
+// scripted runs (--dialog) and tests. Each dialog that opens takes the next list of steps (the
+// last list repeats); a dialog still open after its steps counts as a new one at the next look.
+// Steps are separated by ';':
+//   NAME=VALUE  types the value into the control of that name (text box, combo box, check box,
+//               date picker, editor), else into the cell of the grid column of that caption or
+//               field on the grid's focused row (the first row when none is focused);
+//   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
+//   TEXT        clicks the button, toolbar or menu item whose text or name it is.
+// Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace ExplorerHost
+{
+    public partial class Host
+    {
+        readonly List<string> m_dialogSteps = new List<string>();
+        readonly HashSet<Form> m_busyDialogs = new HashSet<Form>();
+        Timer m_dialogTimer;
+
+        /// <summary>What went wrong in a dialog's steps (the dialog was then cancelled).</summary>
+        public readonly List<string> DialogErrors = new List<string>();
+
+        /// <summary>The dialogs worked on, in order (their types).</summary>
+        public readonly List<Type> DialogsSeen = new List<Type>();
+
+        /// <summary>Works through the dialogs that open from now on: one list of steps a dialog, the last repeating.</summary>
+        public void HandleDialogs(params string[] steps)
+        {
+            m_dialogSteps.Clear();
+            m_dialogSteps.AddRange(steps);
+            DialogsSeen.Clear();
+            if (m_dialogTimer != null)
+                return;
+            // A timer ticks inside the dialogs' modal loops too.
+            m_dialogTimer = new Timer { Interval = 200 };
+            m_dialogTimer.Tick += delegate { OnDialogTick(); };
+            m_dialogTimer.Start();
+        }
+
+        void OnDialogTick()
+        {
+            Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible
+                && f.Modal && f.DialogResult == DialogResult.None && !m_busyDialogs.Contains(f));
+            if (dialog == null || m_dialogSteps.Count == 0)
+                return;
+            string steps = m_dialogSteps[Math.Min(DialogsSeen.Count, m_dialogSteps.Count - 1)];
+            DialogsSeen.Add(dialog.GetType());
+            Console.WriteLine("dialog: " + dialog.Text + " [" + dialog.GetType().FullName + "] -> " + steps);
+            foreach (string line in Describe(dialog, "  "))
+                Console.WriteLine(line);
+            if (m_options.Screenshot != null)
+                Capture(dialog, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_options.Screenshot)),
+                    Path.GetFileNameWithoutExtension(m_options.Screenshot) + "-dialog" + DialogsSeen.Count + ".png"));
+            // The steps run after the tick (a dialog a step opens needs the timer again: Mono's timer does not tick inside its own handler).
+            m_busyDialogs.Add(dialog);
+            dialog.BeginInvoke(new Action(() => RunDialogSteps(dialog, steps)));
+        }
+
+        void RunDialogSteps(Form dialog, string steps)
+        {
+            try
+            {
+                foreach (string step in steps.Split(';').Select(s => s.Trim()).Where(s => s.Length > 0))
+                {
+                    if (dialog.IsDisposed || !dialog.Visible)
+                        break;
+                    RunDialogStep(dialog, step);
+                }
+            }
+            catch (Exception ex)
+            {
+                DialogErrors.Add(dialog.GetType().Name + ": " + ex.Message);
+                Console.Error.WriteLine("dialog step failed: " + ex.Message);
+                Environment.ExitCode = 1;
+                if (!dialog.IsDisposed)
+                    dialog.DialogResult = DialogResult.Cancel;
+            }
+            finally
+            {
+                m_busyDialogs.Remove(dialog);
+            }
+        }
+
+        static void RunDialogStep(Form dialog, string step)
+        {
+            int eq = step.IndexOf('=');
+            if (eq > 0)
+            {
+                TypeInto(dialog, step.Substring(0, eq).Trim(), step.Substring(eq + 1));
+                return;
+            }
+            string result = Enum.GetNames(typeof(DialogResult)).FirstOrDefault(n => string.Equals(n, step, StringComparison.OrdinalIgnoreCase));
+            if (result != null)
+            {
+                dialog.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), result);
+                return;
+            }
+            Button button = All<Button>(dialog).FirstOrDefault(b => Named(b.Name, b.Text, step));
+            if (button != null)
+            {
+                button.PerformClick();
+                return;
+            }
+            ToolStripItem item = All<ToolStrip>(dialog).SelectMany(s => ToolStripItems(s.Items)).FirstOrDefault(i => Named(i.Name, i.Text, step));
+            if (item == null)
+                throw new InvalidOperationException("No " + step + " to click in " + dialog.GetType().Name);
+            item.PerformClick();
+        }
+
+        static bool Named(string name, string text, string wanted)
+        {
+            return string.Equals(name, wanted, StringComparison.OrdinalIgnoreCase)
+                || string.Equals((text ?? string.Empty).Replace("&", string.Empty), wanted, StringComparison.OrdinalIgnoreCase);
+        }
+
+        static void TypeInto(Form dialog, string name, string value)
+        {
+            Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+            if (control == null)
+            {
+                TypeIntoGrid(dialog, name, value);
+                return;
+            }
+            if (control is CheckBox)
+                ((CheckBox)control).Checked = bool.Parse(value);
+            else if (control is DateTimePicker)
+                ((DateTimePicker)control).Value = DateTime.Parse(value, CultureInfo.InvariantCulture);
+            else if (control is NumericUpDown)
+                ((NumericUpDown)control).Value = decimal.Parse(value, CultureInfo.InvariantCulture);
+            else if (control is ComboBox)
+            {
+                ComboBox combo = (ComboBox)control;
+                object entry = combo.Items.Cast<object>().FirstOrDefault(o => string.Equals(combo.GetItemText(o), value, StringComparison.OrdinalIgnoreCase));
+                if (entry != null)
+                    combo.SelectedItem = entry;
+                else if (combo.DropDownStyle == ComboBoxStyle.DropDownList)
+                    throw new InvalidOperationException(name + " offers no " + value);
+                else
+                    combo.Text = value;
+            }
+            else if (control is DateEdit)
+                ((DateEdit)control).EditValue = DateTime.Parse(value, CultureInfo.InvariantCulture);
+            else if (control is CheckEdit)
+                ((CheckEdit)control).EditValue = bool.Parse(value);
+            else
+                control.Text = value;
+        }
+
+        /// <summary>Types into the cell of the focused row, in the column of that caption or field, through the column's editor.</summary>
+        static void TypeIntoGrid(Form dialog, string column, string value)
+        {
+            foreach (GridControl grid in All<GridControl>(dialog))
+            {
+                GridView view = grid.MainView as GridView;
+                GridColumn col = view == null ? null : view.Columns.Cast<GridColumn>().FirstOrDefault(c => Named(c.FieldName, c.Caption, column));
+                if (col == null)
+                    continue;
+                if (!view.IsValidRowHandle(view.FocusedRowHandle))
+                    view.FocusedRowHandle = 0;
+                view.FocusedColumn = col;
+                view.ShowEditor();
+                if (view.ActiveEditor == null)
+                    throw new InvalidOperationException("The cell " + column + " cannot be edited");
+                view.ActiveEditor.Text = value;
+                view.CloseEditor();
+                return;
+            }
+            throw new InvalidOperationException("No control or grid column " + column + " in " + dialog.GetType().Name);
+        }
+
+        static IEnumerable<ToolStripItem> ToolStripItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
+                    foreach (ToolStripItem child in ToolStripItems(dropDown.DropDownItems))
+                        yield return child;
+            }
+        }
+
+        static IEnumerable<T> All<T>(Control root) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child is T)
+                    yield return (T)child;
+                foreach (T c in All<T>(child))
+                    yield return c;
+            }
+        }
+    }
+}
