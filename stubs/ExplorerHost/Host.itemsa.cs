@@ -2,8 +2,8 @@
 // scripted runs (--dialog) and tests. Each dialog that opens takes the next list of steps (the
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
-//   NAME=VALUE  types the value into the control of that name (text box, combo box, check box,
-//               date picker, editor), else into the cell of the grid column of that caption or
+//   NAME=VALUE  types the value into the control of that name (text box, combo or list box, check
+//               box, date picker, editor), else into the cell of the grid column of that caption or
 //               field on the grid's focused row (the first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
 //   TEXT        clicks the button, toolbar or menu item whose text or name it is.
@@ -148,6 +148,14 @@ namespace ExplorerHost
                 else
                     combo.Text = value;
             }
+            else if (control is ListBox)
+            {
+                ListBox list = (ListBox)control;
+                object entry = list.Items.Cast<object>().FirstOrDefault(o => string.Equals(list.GetItemText(o), value, StringComparison.OrdinalIgnoreCase));
+                if (entry == null)
+                    throw new InvalidOperationException(name + " offers no " + value);
+                list.SelectedItem = entry;
+            }
             else if (control is DateEdit)
                 ((DateEdit)control).EditValue = DateTime.Parse(value, CultureInfo.InvariantCulture);
             else if (control is CheckEdit)
@@ -176,6 +184,27 @@ namespace ExplorerHost
                 return;
             }
             throw new InvalidOperationException("No control or grid column " + column + " in " + dialog.GetType().Name);
+        }
+
+        /// <summary>
+        /// Prints the rows of the first grid of the main view, else of the preview, that has columns
+        /// of those captions or fields (comma-separated): their values as shown.
+        /// </summary>
+        public void PrintRows(string columns)
+        {
+            string[] names = columns.Split(',').Select(c => c.Trim()).ToArray();
+            IEnumerable<GridControl> grids = new[] { Form.ViewControl, Form.PreviewControl }.Where(c => c != null).SelectMany(c => All<GridControl>(c.Control));
+            foreach (GridView view in grids.Select(g => g.MainView).OfType<GridView>())
+            {
+                List<GridColumn> shown = names.Select(n => view.Columns.Cast<GridColumn>().FirstOrDefault(k => Named(k.FieldName, k.Caption, n))).ToList();
+                if (shown.Contains(null))
+                    continue;
+                for (int i = 0; i < view.DataRowCount; i++)
+                    Console.WriteLine("row: " + string.Join(" | ", shown.Select(c => view.GetRowCellDisplayText(i, c)).ToArray()));
+                return;
+            }
+            throw new InvalidOperationException("No grid with the columns " + columns + "; the grids have: " + string.Join("; ",
+                grids.Select(g => g.MainView).OfType<GridView>().Select(v => string.Join(",", v.Columns.Cast<GridColumn>().Select(c => c.Caption).ToArray())).ToArray()));
         }
 
         static IEnumerable<ToolStripItem> ToolStripItems(ToolStripItemCollection items)

@@ -185,6 +185,7 @@ namespace ExplorerHost
             if (!state.Enabled)
                 return false;
             cmd.OnExecute(context);
+            context.ChangeList.Commit();
             return true;
         }
 

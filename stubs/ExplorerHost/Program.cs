@@ -2,7 +2,7 @@
 // stand-in's in-memory vault, loads the add-ins, opens the explorer window. A run can be scripted:
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
 //                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
-//                    [--admin [PageType]] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
+//                    [--admin [PageType]] [--rows "Number,State"] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
 // --answer answers the add-in's message boxes (printed) instead of showing them; --dialog STEPS
 // (repeatable: one a dialog, the last repeating) works in the add-in's own dialogs (forms) after
 // printing their title and controls (and saving a picture of each beside --screenshot: out-dialog1.png
@@ -72,6 +72,7 @@ namespace ExplorerHost
                     case "--trace": o.Trace = true; break;
                     case "--command": o.Commands.Add(next()); o.Steps.Add(new KeyValuePair<string, string>(option, args[i])); break;
                     case "--menu": o.Menu = true; o.Steps.Add(new KeyValuePair<string, string>(option, null)); break;
+                    case "--rows": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
@@ -165,6 +166,7 @@ namespace ExplorerHost
                             menu.Popup.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Caption).ToArray())));
                         break;
                     case "--admin": Form.ShowAdministration(step.Value); break;
+                    case "--rows": PrintRows(step.Value); break;
                 }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);

@@ -230,7 +230,10 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             cmd.OnUpdate(context, ref state);
             if (state.Enabled)
+            {
                 cmd.OnExecute(context);
+                context.ChangeList.Commit();
+            }
         }
     }
 

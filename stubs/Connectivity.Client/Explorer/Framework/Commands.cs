@@ -48,6 +48,7 @@ namespace Connectivity.Explorer.Framework
         public void Execute(ExplorerCommandContext context)
         {
             OnExecute(context);
+            context.ChangeList.Commit();
         }
 
         public CommandState Update(ExplorerCommandContext context)
@@ -77,7 +78,7 @@ namespace Connectivity.Explorer.Framework
         /// <summary>
         /// The explorer's current state: the navigation selection, the main view's selection and the
         /// active control (the main view unless a dialog registered one). Changes a command records
-        /// are sent to the application's DataChange listeners when it finishes.
+        /// are sent to the application's DataChange listeners when it finishes (ChangeList.Commit).
         /// </summary>
         public static ExplorerCommandContext FromApplication(CommandManager manager)
         {
@@ -108,7 +109,7 @@ namespace Connectivity.Explorer.Framework
         }
     }
 
-    /// <summary>The objects a command added, removed or changed; sent on to the views.</summary>
+    /// <summary>The objects a command added, removed or changed; sent on to the views when the command is done (Commit).</summary>
     public class ExplorerChangeList
     {
         public class AddContext
@@ -140,7 +141,6 @@ namespace Connectivity.Explorer.Framework
         public void OnAddition(IExplorerObject obj, IExplorerObject container)
         {
             Additions.Add(new AddContext { Object = obj, Container = container });
-            Commit();
         }
 
         /// <summary>The object was removed from the container (null for everywhere).</summary>
@@ -152,11 +152,10 @@ namespace Connectivity.Explorer.Framework
         public void OnRemoval(IExplorerObject obj)
         {
             Removals.Add(new RemoveContext { Object = obj });
-            Commit();
         }
 
-        /// <summary>The object changed into the new one (a new iteration of it...).</summary>
-        public void OnUpdate(IExplorerObject oldObject, IExplorerObject newObject, bool refresh)
+        /// <summary>The new object (a new iteration...) stands for the old one.</summary>
+        public void OnUpdate(IExplorerObject newObject, IExplorerObject oldObject, bool refresh)
         {
             Removals.Add(new RemoveContext { Object = oldObject });
             OnUpdate(newObject, refresh);
@@ -165,12 +164,12 @@ namespace Connectivity.Explorer.Framework
         public void OnUpdate(IExplorerObject obj, bool refresh)
         {
             Updates.Add(new UpdateContext { Object = obj, Refresh = refresh });
-            Commit();
         }
 
-        void Commit()
+        /// <summary>Sends the recorded changes on (the command runner calls it once the command is done).</summary>
+        public void Commit()
         {
-            if (Committed != null)
+            if (Committed != null && Additions.Count + Removals.Count + Updates.Count > 0)
                 Committed(this, EventArgs.Empty);
         }
     }

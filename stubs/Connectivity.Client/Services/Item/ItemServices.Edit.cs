@@ -401,7 +401,10 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Moves pending iterations to a lifecycle state (Released sets the effectivity start, now
-        /// or the given date); nothing is restricted by the stand-in.
+        /// or the given date). An item is released only with its children (through the BOM of
+        /// their tips): a child not released and not selected restricts the change
+        /// (ChildInPreventingLifecycleState), unless applyToChildren opens it and moves it along
+        /// (handed back as another dependency).
         /// </summary>
         public List<ItemRevision> UpdateItemLifeCycleStates(Connection connection, List<long> iterationIds, long lifecycleId,
             bool applyToChildren, bool skipRevBump, DateTime? effectivityStart, DateTime? effectivityEnd,
@@ -415,30 +418,71 @@ namespace Connectivity.Services.Item
             unitRestrictions = new List<ProductRestriction>();
             otherDependencyRestrictions = new List<ProductRestriction>();
             otherDependencyItemRevisions = new List<ItemRevision>();
-            List<ItemRevision> changed = new List<ItemRevision>();
-            foreach (long id in iterationIds)
+            List<ItemRevision> selected = iterationIds.Select(id => Pending(store, id)).ToList();
+            List<ItemRevision> dependents = new List<ItemRevision>();
+            if (lifecycleId == VaultStore.ReleasedStateId)
             {
-                ItemRevision pending = Pending(store, id);
+                HashSet<long> seen = new HashSet<long>(selected.Select(r => r.MasterID));
+                foreach (ItemRevision parent in selected)
+                    foreach (ItemRevision child in UnreleasedChildren(store, parent.MasterID, seen))
+                    {
+                        if (applyToChildren)
+                            dependents.Add(store.PendingIterations[EditItemRevision(connection, child).IterationID]);
+                        else
+                            unselectedRestrictions.Add(new ProductRestriction
+                            {
+                                Code = ProductRestriction.ProductRestrictionCode.ChildInPreventingLifecycleState,
+                                Params = new object[] { parent.ItemNumber, child.ItemNumber }
+                            });
+                    }
+                if (unselectedRestrictions.Count > 0)
+                    return Copies(selected);
+            }
+            foreach (ItemRevision pending in selected.Concat(dependents))
+            {
                 pending.LifecycleID = lifecycleId;
                 if (lifecycleId == VaultStore.ReleasedStateId)
                 {
                     pending.EffectStartDate = effectivityStart ?? DateTime.Now;
                     pending.EffectEndDate = effectivityEnd ?? DateTime.MinValue;
                 }
-                changed.Add(pending.Clone());
             }
-            return changed;
+            otherDependencyItemRevisions = Copies(dependents);
+            return Copies(selected);
         }
 
-        /// <summary>Sets the effectivity dates of pending iterations, then commits them when asked.</summary>
-        public List<ItemRevision> UpdateItemEffectivities(Connection connection, List<long> iterationIds, List<DateTime> starts,
+        /// <summary>The tips of the items in the BOM below an item (all levels) that are not released, each once.</summary>
+        static IEnumerable<ItemRevision> UnreleasedChildren(VaultStore store, long masterId, HashSet<long> seen)
+        {
+            ItemRevision tip = store.TipOf(masterId);
+            if (tip == null)
+                yield break;
+            foreach (ItemIterationDependency link in store.BomLinks.Where(l => l.ParentItemIterationID == tip.IterationID).ToList())
+            {
+                ItemRevision child = store.FindIteration(link.ChildItemIterationID);
+                ItemRevision childTip = child == null ? null : store.TipOf(child.MasterID);
+                if (childTip == null || !seen.Add(childTip.MasterID))
+                    continue;
+                if (childTip.LifecycleID != VaultStore.ReleasedStateId)
+                    yield return childTip;
+                foreach (ItemRevision below in UnreleasedChildren(store, childTip.MasterID, seen))
+                    yield return below;
+            }
+        }
+
+        /// <summary>
+        /// Sets the effectivity dates of revisions (their iterations open for edit), then commits them
+        /// when asked.
+        /// </summary>
+        public List<ItemRevision> UpdateItemEffectivities(Connection connection, List<long> revisionIds, List<DateTime> starts,
             List<DateTime> ends, bool commit)
         {
             VaultStore store = Store(connection);
             List<ItemRevision> changed = new List<ItemRevision>();
-            for (int i = 0; i < iterationIds.Count; i++)
+            for (int i = 0; i < revisionIds.Count; i++)
             {
-                ItemRevision pending = Pending(store, iterationIds[i]);
+                ItemRevision pending = store.PendingIterations.Values.FirstOrDefault(p => p.RevisionID == revisionIds[i])
+                    ?? Pending(store, revisionIds[i]);
                 pending.EffectStartDate = starts[i];
                 pending.EffectEndDate = ends[i];
                 changed.Add(pending.Clone());

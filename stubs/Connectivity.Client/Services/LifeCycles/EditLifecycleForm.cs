@@ -1,6 +1,6 @@
 // Stands in for the client's change-state dialog (EditLifecycleForm): picks the lifecycle state the
-// selected objects move to, whether their children follow, and whether effectivity is set by hand,
-// all through the add-in's controllers.
+// selected objects move to, whether their children follow, and whether effectivity is set by hand
+// (its start date, checked by the effectivity controller), all through the add-in's controllers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -16,6 +16,7 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
         readonly ListBox m_states = new ListBox();
         readonly CheckBox m_applyToChildren = new CheckBox();
         readonly CheckBox m_setEffectivity = new CheckBox();
+        readonly DateTimePicker m_effectivityStart = new DateTimePicker();
         readonly Button m_ok = new Button();
 
         public EditLifecycleForm(IEditLifeCycleController controller, ISetEffectivityController effectivity)
@@ -27,6 +28,13 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
             StartPosition = FormStartPosition.CenterParent;
             Label label = new Label { Text = controller.LifeCycleName, Dock = DockStyle.Top, Height = 24 };
             m_states.Dock = DockStyle.Fill;
+            m_states.Name = "m_states";
+            m_applyToChildren.Name = "m_applyToChildren";
+            m_setEffectivity.Name = "m_setEffectivity";
+            m_effectivityStart.Name = "m_effectivityStart";
+            m_effectivityStart.Dock = DockStyle.Bottom;
+            m_ok.Name = "m_ok";
+            m_setEffectivity.CheckedChanged += delegate { UpdateButtons(); };
             foreach (List<ILifeCycleState> states in controller.GetLifeCycleSchemeNameStatesPairs().Values)
                 foreach (ILifeCycleState state in states.Where(s => controller.IsValidLifeCycleId(s.Id)))
                     m_states.Items.Add(new StateItem(state));
@@ -45,6 +53,7 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
             Controls.Add(label);
             Controls.Add(m_applyToChildren);
             Controls.Add(m_setEffectivity);
+            Controls.Add(m_effectivityStart);
             Controls.Add(buttons);
             AcceptButton = m_ok;
             CancelButton = cancel;
@@ -56,6 +65,7 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
             StateItem item = m_states.SelectedItem as StateItem;
             m_ok.Enabled = item != null;
             m_setEffectivity.Enabled = item != null && m_controller.DoesEffectivityApplyToLifeCycleId(item.State.Id);
+            m_effectivityStart.Enabled = m_setEffectivity.Enabled && m_setEffectivity.Checked;
         }
 
         void OnOk(object sender, EventArgs e)
@@ -66,6 +76,20 @@ namespace Connectivity.Services.LifeCyclesAndRevisions
             m_controller.SelectedLifeCycleState = item.State;
             m_controller.ApplyToChildren = m_applyToChildren.Checked;
             m_effectivity.SetEffectivityExplicitly = m_setEffectivity.Enabled && m_setEffectivity.Checked;
+            if (m_effectivity.SetEffectivityExplicitly)
+            {
+                // The start date goes to every selection; a date the controller refuses keeps the dialog open.
+                string caption, text;
+                long[] ids;
+                DateTime[] starts, ends;
+                m_effectivity.InitializeEffectivity();
+                m_effectivity.SetAllSelectionsEffectivityStartDate(m_effectivityStart.Value.Date);
+                if (!m_effectivity.ValidateEffectivity(out caption, out text, out ids, out starts, out ends))
+                {
+                    Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(text, caption);
+                    return;
+                }
+            }
             DialogResult = DialogResult.OK;
         }
 
