@@ -251,6 +251,19 @@ namespace Connectivity.Explorer.Item.Admin
 
         private void m_okButton_Click(object sender, EventArgs e)
         {
+            // The settings as shown are saved, the password encrypted as the queue test sends it.
+            this.m_erp.MachineName = this.m_machineNameTextEdit.Text;
+            this.m_erp.User = this.m_userNameTextEdit.Text;
+            this.m_erp.Password = Security.Encrypt(this.m_passwordTextEdit.Text, Key, IV);
+            try
+            {
+                this.m_ERPMgr.SaveMSMQConfig(this.m_erp);
+            }
+            catch (Exception ex)
+            {
+                Library.ShowError(ex, null);
+                return;
+            }
             this.Close();
         }
 

@@ -32,13 +32,16 @@ namespace Connectivity.Common
 
 namespace Connectivity.Common.Utils
 {
-    /// <summary>Encrypts and decrypts text with DES under the caller's key and IV (base64 text out and in).</summary>
+    /// <summary>
+    /// Encrypts and decrypts text under the caller's key and IV (base64 text out and in): AES with
+    /// a key and IV made from the caller's bytes (SHA-256 and MD5 of them), so any key the callers
+    /// hold is accepted (DES refuses weak keys such as the ERP dialog's).
+    /// </summary>
     public static class Security
     {
         public static string Encrypt(string text, byte[] key, byte[] iv)
         {
-            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-            using (ICryptoTransform encryptor = des.CreateEncryptor(key, iv))
+            using (ICryptoTransform encryptor = Create(key, iv, true))
             {
                 byte[] plain = Encoding.UTF8.GetBytes(text ?? string.Empty);
                 return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
@@ -49,11 +52,21 @@ namespace Connectivity.Common.Utils
         {
             if (string.IsNullOrEmpty(text))
                 return string.Empty;
-            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-            using (ICryptoTransform decryptor = des.CreateDecryptor(key, iv))
+            using (ICryptoTransform decryptor = Create(key, iv, false))
             {
                 byte[] cipher = Convert.FromBase64String(text);
                 return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(cipher, 0, cipher.Length));
+            }
+        }
+
+        static ICryptoTransform Create(byte[] key, byte[] iv, bool encrypt)
+        {
+            using (Aes aes = Aes.Create())
+            using (SHA256 sha = SHA256.Create())
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] k = sha.ComputeHash(key), v = md5.ComputeHash(iv);
+                return encrypt ? aes.CreateEncryptor(k, v) : aes.CreateDecryptor(k, v);
             }
         }
     }

@@ -155,11 +155,13 @@ namespace Connectivity.Explorer.Document
         }
     }
 
-    /// <summary>The access control list editor of a security dialog.</summary>
+    /// <summary>
+    /// The access control list editor of a security dialog: every user of the vault, checked when
+    /// the list grants them access (a newly checked one gets read and write).
+    /// </summary>
     public class SecurityControl : UserControl
     {
         readonly ListView m_list = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, CheckBoxes = true };
-        Connectivity.Request.Foundation.Currency.Acl m_acl;
 
         public SecurityControl()
         {
@@ -170,22 +172,27 @@ namespace Connectivity.Explorer.Document
 
         public void Initialize(Connectivity.Request.Foundation.Currency.Acl acl)
         {
-            m_acl = acl ?? new Connectivity.Request.Foundation.Currency.Acl();
+            List<Connectivity.Request.Foundation.Currency.Ace> aces = acl == null ? new List<Connectivity.Request.Foundation.Currency.Ace>() : acl.Aces;
             m_list.Items.Clear();
-            foreach (Connectivity.Request.Foundation.Currency.Ace ace in m_acl.Aces)
-                m_list.Items.Add(new ListViewItem(new[] { ace.UserGroupName, ace.Permission.ToString() }) { Tag = ace });
+            foreach (Connectivity.Client.StoredUser user in Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection.Store.Users)
+            {
+                Connectivity.Request.Foundation.Currency.Ace ace = aces.FirstOrDefault(a => a.UserGroupId == user.Id)
+                    ?? new Connectivity.Request.Foundation.Currency.Ace(user.Id, user.Name, Connectivity.Request.Foundation.Currency.AccessPermission.ReadWrite);
+                m_list.Items.Add(new ListViewItem(new[] { user.Name, ace.Permission.ToString() }) { Tag = ace, Checked = aces.Contains(ace) });
+            }
         }
 
         public void SetACLControlEnable(bool enable) { m_list.Enabled = enable; }
 
         public void ShowHelp() { }
 
-        /// <summary>The list as edited.</summary>
+        /// <summary>The entries of the checked users.</summary>
         public Connectivity.Request.Foundation.Currency.Acl GetUpdatedAcl()
         {
             Connectivity.Request.Foundation.Currency.Acl acl = new Connectivity.Request.Foundation.Currency.Acl();
             foreach (ListViewItem i in m_list.Items)
-                acl.Aces.Add((Connectivity.Request.Foundation.Currency.Ace)i.Tag);
+                if (i.Checked)
+                    acl.Aces.Add((Connectivity.Request.Foundation.Currency.Ace)i.Tag);
             return acl;
         }
     }
