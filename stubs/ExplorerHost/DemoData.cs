@@ -1,6 +1,7 @@
 // Part of the stand-in desktop client shell: puts a small product into the in-memory vault for a
 // demonstration run (--seed): a frame assembly whose BOM holds a bracket and bolts, its design file
-// linked to it, the bracket released, and an ERP data system for the ERP wizards.
+// linked to it, the bracket released, and ERP data systems for the ERP wizards (a file-based one, one on a
+// message queue with an order waiting, one on a TCP/IP link).
 using Connectivity.Client;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
@@ -28,6 +29,16 @@ namespace ExplorerHost
             bracket.EffectStartDate = bracket.CreateDate;
             store.AddDataSystem("ERP", Autodesk.Connectivity.WebServices.SystemTargetType.BOTH_IMPORT_EXPORT,
                 Autodesk.Connectivity.WebServices.MessagingSystemType.FILE_BASED, true);
+            // An ERP system reached through a message queue, with an order waiting in it, and one on a link the wizards refuse.
+            store.MsmqSettings.MachName = ".";
+            store.MsmqSettings.OutQueue = @".\private$\vault_out";
+            store.MsmqSettings.InQueue = @".\private$\vault_in";
+            store.MsmqSettings.DeadQueue = @".\private$\vault_dead";
+            store.AddImportPackage(store.AddDataSystem("ERP Queue", Autodesk.Connectivity.WebServices.SystemTargetType.BOTH_IMPORT_EXPORT,
+                Autodesk.Connectivity.WebServices.MessagingSystemType.MSMQ, false), "PUMP-ORDER.XML", System.Text.Encoding.UTF8.GetBytes(
+                "<Package><Item Number=\"200001\" Title=\"Pump\" Units=\"Each\"><Item Number=\"200002\" Title=\"Impeller\" Quantity=\"1\"/></Item></Package>"));
+            store.AddDataSystem("ERP Link", Autodesk.Connectivity.WebServices.SystemTargetType.IMPORT,
+                Autodesk.Connectivity.WebServices.MessagingSystemType.TCP_IP, false);
         }
     }
 }

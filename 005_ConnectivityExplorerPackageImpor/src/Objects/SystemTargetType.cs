@@ -12,7 +12,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         IMPORT = 0,
         EXPORT = 1,
         BOTH_IMPORT_EXPORT = 2,
-        ExportImportSystem = 3
+        // The results page reads an ImportItemsWizard for this type, and the import results page is made with IMPORT.
+        ExportImportSystem = IMPORT
     }
 
 }

@@ -84,8 +84,8 @@ namespace Connectivity.Explorer.Framework
 
     /// <summary>
     /// A wizard: pages (user controls made with the wizard as argument) shown one after another.
-    /// Next asks the page (IPage.OnNextButtonPressed) and goes to the page it chose with SetNextPage,
-    /// else to the following one; Next on the last page finishes.
+    /// Next asks the page (IPage.OnNextButtonPressed) and goes to the page chosen for it with SetNextPage
+    /// (while it was shown), else to the following one; Next on the last page finishes.
     /// </summary>
     public class WizardDialog : ExplorerDialog
     {
@@ -110,6 +110,7 @@ namespace Connectivity.Explorer.Framework
             public string Title;
             public Type Type;
             public Control Control;
+            public Page Next;
         }
 
         readonly List<Page> m_pages = new List<Page>();
@@ -121,7 +122,6 @@ namespace Connectivity.Explorer.Framework
         readonly Button m_back = new Button { Text = "< Back" };
         readonly Button m_cancel = new Button { Text = "Cancel" };
         Page m_current;
-        Page m_nextPage;
 
         public WizardDialog()
         {
@@ -171,16 +171,16 @@ namespace Connectivity.Explorer.Framework
         /// <summary>Makes the page of that title come after the current one.</summary>
         public void SetNextPage(string title)
         {
-            m_nextPage = m_pages.Find(p => p.Title == title);
+            if (m_current != null)
+                m_current.Next = m_pages.Find(p => p.Title == title);
         }
 
         public void Next()
         {
             IPage page = CurrentPage as IPage;
-            m_nextPage = null;
             if (page != null && !page.OnNextButtonPressed(this))
                 return;
-            Page next = m_nextPage;
+            Page next = m_current.Next;
             if (next == null)
             {
                 int i = m_pages.IndexOf(m_current);
@@ -227,15 +227,16 @@ namespace Connectivity.Explorer.Framework
 
         void Show(Page page)
         {
+            m_body.Controls.Clear();
+            m_current = page;
             if (page.Control == null || ForceCreateNewPage)
             {
                 if (page.Control != null)
                     page.Control.Dispose();
+                page.Next = null;
                 page.Control = (Control)Activator.CreateInstance(page.Type, this);
                 page.Control.Dock = DockStyle.Fill;
             }
-            m_body.Controls.Clear();
-            m_current = page;
             m_title.Text = page.Title;
             BackButtonStyle.Enabled = m_history.Count > 0;
             m_body.Controls.Add(page.Control);
