@@ -22,7 +22,7 @@ namespace WebClient.Tests
         /// <summary>
         /// A vault on the in-memory server (made once per name): users bob (item permission, password
         /// "secret") and eve (no permission, "pw"); items ASM-100 (its BOM: PRT-200 x2, PRT-300 x4),
-        /// PRT-200 and PRT-300; ASM-100 released (a second iteration).
+        /// PRT-200 and PRT-300; ASM-100 released with its children (a second iteration).
         /// </summary>
         public static VaultStore Vault(string name)
         {
@@ -42,7 +42,7 @@ namespace WebClient.Tests
             List<ProductRestriction> r1, r2, r3;
             List<ItemRevision> others;
             ItemServices.Instance.UpdateItemLifeCycleStates(admin, new List<long> { edit.IterationID }, VaultStore.ReleasedStateId,
-                false, false, null, null, out r1, out r2, out r3, out others);
+                true, false, null, null, out r1, out r2, out r3, out others);
             ItemServices.Instance.UpdateAndCommitItems(admin, new List<ItemRevision> { ItemServices.Instance.GetItemRevisionByItemIterationId(admin, edit.IterationID) });
             ConnectionManager.LogOut(admin);
             return store;
