@@ -938,7 +938,7 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = UriUID + "FindChangeOrdersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         public Connectivity.Web.Services.Objects.v16.ChangeOrder[] FindChangeOrdersBySearchConditions(Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions,
-            Connectivity.Web.Services.Objects.v17.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
+            Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions, ref string bookmark, out Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             Connectivity.Core.Objects.SearchStatus coreStatus;
             // bookmark is passed by ref so the core search can advance it. The client sends the
@@ -946,7 +946,7 @@ namespace Connectivity.Web.Services.v17
             Connectivity.Web.Services.Objects.v16.ChangeOrder[] objectReturn =
                 Connectivity.Web.Services.Objects.v16.ChangeOrder.ToArray(changeOrderService.FindChangeOrdersBySearchConditions(
                     Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(searchConditions),
-                    Connectivity.Web.Services.Objects.v17.SortCondition.FromArray(sortConditions), ref bookmark, out coreStatus));
+                    Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions), ref bookmark, out coreStatus));
 
 
             // searchstatus is an out parameter, so it is assigned on every normal return, after

@@ -584,13 +584,13 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = ItemService.UriUID + "FindItemRevisionsBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
         public Connectivity.Web.Services.Objects.v16.ItemRevision[] FindItemRevisionsBySearchConditions(
-            Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions, Connectivity.Web.Services.Objects.v17.SortCondition[] sortConditions,
+            Connectivity.Web.Services.Objects.v17.SearchCondition[] searchConditions, Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions,
 			bool bRequestLatestOnly, ref string bookmark, out Connectivity.Web.Services.Objects.v17.SearchStatus searchstatus)
         {
             // The search and sort conditions are converted before the query runs. bookmark is
             // passed by ref so that paging can carry on from the position the server returns.
             Connectivity.Core.Objects.SearchCondition[] blarg = Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(searchConditions);
-            Connectivity.Core.Objects.SortCondition[] boom = Connectivity.Web.Services.Objects.v17.SortCondition.FromArray(sortConditions);
+            Connectivity.Core.Objects.SortCondition[] boom = Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             Connectivity.Core.Objects.SearchStatus status;
 
             ArrayList itemIterations = itemPropService.FindItemRevisionsByPropertySearchConditions(

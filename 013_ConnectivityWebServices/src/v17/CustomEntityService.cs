@@ -12,6 +12,7 @@ namespace Connectivity.Web.Services.v17
     using Connectivity.Core.Services;
     using Connectivity.Web.Services.Objects.v17;
     using ACE = Connectivity.Web.Services.Objects.v16.ACE;
+    using SortCondition = Connectivity.Web.Services.Objects.v16.SortCondition;
 
     /// <summary>
     /// The contract name, the ServiceBehavior namespace and every SOAP action all come from UriUID.

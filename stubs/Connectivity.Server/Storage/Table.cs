@@ -70,7 +70,7 @@ namespace Connectivity.Server.Storage
             lock (this)
             {
                 Content c = Data;
-                long id = c.NextId++;
+                long id = Store.EntityTables.Contains(name) ? Store.NextEntityId() : c.NextId++;
                 T row = create(id);
                 c.Rows[id] = row;
                 Save();
@@ -120,6 +120,7 @@ namespace Connectivity.Server.Storage
                 Content c = Data;
                 c.Rows[id] = row;
                 if (c.NextId <= id) c.NextId = id + 1;
+                if (Store.EntityTables.Contains(name)) Store.SeeEntityId(id);
                 Save();
             }
         }

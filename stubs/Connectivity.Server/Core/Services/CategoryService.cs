@@ -319,7 +319,7 @@ namespace Connectivity.Core.Services
             return result.ToArray();
         }
 
-        static bool Meets(Condition condition, Dictionary<long, object> values)
+        internal static bool Meets(Condition condition, Dictionary<long, object> values)
         {
             object value;
             string text = values.TryGetValue(condition.PropertyDefId, out value) && value != null ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : "";

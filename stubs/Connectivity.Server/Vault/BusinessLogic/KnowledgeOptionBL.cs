@@ -2,7 +2,6 @@
 // (which commands break design-visualization links; the bulk file threshold, which limits how many files one
 // operation may touch), and the restrictions of VaultPro's file edits (a file that must be checked out by the user),
 // sent to the client as coded errors.
-using System.Linq;
 using Connectivity.Core.Exceptions;
 using Connectivity.Document.Objects;
 using Connectivity.Document.Services;
@@ -32,23 +31,13 @@ namespace Connectivity.Vault.BusinessLogic
         public const int CHECKED_OUT_BY_OTHERS = 3301;
     }
 
-    public partial class VaultProRestriction
+    public partial class VaultProRestriction : EntityRestriction
     {
-        public VaultProRestriction(int code, long entityId, object[] parameters)
-        {
-            Code = code;
-            EntityId = entityId;
-            Parameters = parameters ?? new object[0];
-        }
-
-        public int Code { get; private set; }
-        public long EntityId { get; private set; }
-        public object[] Parameters { get; private set; }
+        public VaultProRestriction(int code, long entityId, object[] parameters) : base(code, entityId, parameters) { }
     }
 
     public partial class EncodableVaultProRestrictionsException : EncodableException
     {
-        public EncodableVaultProRestrictionsException(VaultProRestriction restriction)
-            : base(restriction.Code, new[] { restriction.EntityId.ToString() }.Concat(restriction.Parameters.Select(p => System.Convert.ToString(p))).ToArray()) { }
+        public EncodableVaultProRestrictionsException(VaultProRestriction restriction) : base(restriction.Code, restriction.Encoded()) { }
     }
 }

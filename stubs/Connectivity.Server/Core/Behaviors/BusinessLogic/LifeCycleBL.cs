@@ -10,7 +10,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Connectivity.Core.Behaviors.Objects;
 using Connectivity.Core.Behaviors.Util;
@@ -278,7 +277,7 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
                 if (!MayTake(t, userId))
                     throw new EncodableLifecycleRestrictionsException(new LifecycleRestriction(LifecycleRestrictionCodes.TRANSITION_NOT_ALLOWED, e.EntityID, t.Id, userId));
                 Dictionary<long, object> values = UserDefinedPropertyBL.ValuesOf(e);
-                if (t.RuleSet != null && !t.RuleSet.Conditions.Cast<Condition>().All(c => Meets(c, values)))
+                if (t.RuleSet != null && !t.RuleSet.Conditions.Cast<Condition>().All(c => CategoryService.Meets(c, values)))
                     throw new EncodableLifecycleRestrictionsException(new LifecycleRestriction(LifecycleRestrictionCodes.CONDITIONS_NOT_MET, e.EntityID, t.Id));
                 moves.Add(Tuple.Create(e, t, current.StateId));
             }
@@ -323,35 +322,6 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
             JobService service = new JobService();
             foreach (LifecycleJob job in jobs ?? new List<LifecycleJob>())
                 service.AddJob(job.Type, job.Description, job.Parameters.ToArray(), 10);
-        }
-
-        /// <summary>A condition on a property value (text compared as numbers when both are numbers).</summary>
-        static bool Meets(Condition condition, Dictionary<long, object> values)
-        {
-            object value;
-            string text = values.TryGetValue(condition.PropertyDefId, out value) && value != null ? Convert.ToString(value, CultureInfo.InvariantCulture) : "";
-            string expected = condition.Value ?? "";
-            double a, b;
-            int order = double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out a) && double.TryParse(expected, NumberStyles.Any, CultureInfo.InvariantCulture, out b)
-                ? a.CompareTo(b) : string.Compare(text, expected, StringComparison.OrdinalIgnoreCase);
-            switch (condition.Operator)
-            {
-                case ConditionOperators.EqualTo: return order == 0;
-                case ConditionOperators.NotEqualTo: return order != 0;
-                case ConditionOperators.GreaterThan: return order > 0;
-                case ConditionOperators.GreaterThanOrEqualTo: return order >= 0;
-                case ConditionOperators.LessThan: return order < 0;
-                case ConditionOperators.LessThanOrEqualTo: return order <= 0;
-                case ConditionOperators.Contains: return text.IndexOf(expected, StringComparison.OrdinalIgnoreCase) >= 0;
-                case ConditionOperators.DoesNotContain: return text.IndexOf(expected, StringComparison.OrdinalIgnoreCase) < 0;
-                case ConditionOperators.StartsWith: return text.StartsWith(expected, StringComparison.OrdinalIgnoreCase);
-                case ConditionOperators.EndsWith: return text.EndsWith(expected, StringComparison.OrdinalIgnoreCase);
-                case ConditionOperators.DoesNotStartWith: return !text.StartsWith(expected, StringComparison.OrdinalIgnoreCase);
-                case ConditionOperators.DoesNotEndWith: return !text.EndsWith(expected, StringComparison.OrdinalIgnoreCase);
-                case ConditionOperators.IsEmpty: return text.Length == 0;
-                case ConditionOperators.IsNotEmpty: return text.Length > 0;
-                default: return false;
-            }
         }
 
         /// <summary>The life cycle definition and state of an entity as an edit reads them.</summary>

@@ -6,6 +6,27 @@ using Connectivity.Core.Exceptions;
 
 namespace Connectivity.Core.Exceptions
 {
+    /// <summary>Why an edit of an entity is refused (the life cycle restrictions, VaultPro's): a code, the entity and
+    /// the restriction's own parameters, which go to the client as the entity's id followed by the parameters.</summary>
+    public abstract class EntityRestriction
+    {
+        protected EntityRestriction(int code, long entityId, object[] parameters)
+        {
+            Code = code;
+            EntityId = entityId;
+            Parameters = parameters ?? new object[0];
+        }
+
+        public int Code { get; private set; }
+        public long EntityId { get; private set; }
+        public object[] Parameters { get; private set; }
+
+        public string[] Encoded()
+        {
+            return new[] { EntityId.ToString() }.Concat(Parameters.Select(p => System.Convert.ToString(p))).ToArray();
+        }
+    }
+
     public static partial class LifecycleServiceErrCodes
     {
         public const int INVALID_LIFECYCLE_DEFINITION = 3100;
@@ -39,24 +60,15 @@ namespace Connectivity.Core.Behaviors.Util
         public const int CONDITIONS_NOT_MET = 3205;
     }
 
-    public partial class LifecycleRestriction
+    public partial class LifecycleRestriction : EntityRestriction
     {
-        public LifecycleRestriction(int code, long entityId, params object[] parameters)
-        {
-            Code = code;
-            EntityId = entityId;
-            Parameters = parameters ?? new object[0];
-        }
-
-        public int Code { get; private set; }
-        public long EntityId { get; private set; }
-        public object[] Parameters { get; private set; }
+        public LifecycleRestriction(int code, long entityId, params object[] parameters) : base(code, entityId, parameters) { }
     }
 
     public partial class EncodableLifecycleRestrictionsException : EncodableException
     {
         public EncodableLifecycleRestrictionsException(LifecycleRestriction restriction)
-            : base(restriction.Code, new[] { restriction.EntityId.ToString() }.Concat(restriction.Parameters.Select(p => System.Convert.ToString(p))).ToArray())
+            : base(restriction.Code, restriction.Encoded())
         {
             Restriction = restriction;
         }

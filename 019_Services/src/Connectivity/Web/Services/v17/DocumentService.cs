@@ -181,11 +181,11 @@ namespace Connectivity.Web.Services.v17
         /// </example>
         [OperationContract(Action = UriUID + "FindFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.Folder[] FindFoldersBySearchConditions(VS.SearchCondition[] conditions, VS.SortCondition[] sortConditions,
+        public VS.Folder[] FindFoldersBySearchConditions(VS.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions,
             long[] folderIds, bool recurseFolders, ref string bookmark, out VS.SearchStatus searchstatus)
         {
             SearchCondition[] cnds = VS.SearchCondition.FromArray(conditions);
-            SortCondition[] sCnds = VS.SortCondition.FromArray(sortConditions);
+            SortCondition[] sCnds = global::Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             SearchStatus sStatus;
             // The bookmark is passed by reference, so the service advances it for the next page of
             // results. The caller sends it back unchanged to continue the search.
@@ -1402,11 +1402,11 @@ namespace Connectivity.Web.Services.v17
         /// <returns>Array of file objects matching search or empty.</returns>
         [OperationContract(Action = UriUID + "FindFilesBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.File[] FindFilesBySearchConditions(VS.SearchCondition[] conditions, VS.SortCondition[] sortConditions,
+        public VS.File[] FindFilesBySearchConditions(VS.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions,
             long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out VS.SearchStatus searchstatus)
         {
             SearchCondition[] cnds = VS.SearchCondition.FromArray(conditions);
-            SortCondition[] sCnds = VS.SortCondition.FromArray(sortConditions);
+            SortCondition[] sCnds = global::Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             SearchStatus sStatus;
             // As with folders, the bookmark is updated in place for paging, and the search status
             // reports the match count.
@@ -1430,10 +1430,10 @@ namespace Connectivity.Web.Services.v17
         [OperationContract(Action = UriUID + "FindInFileSetBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public VS.File[] FindInFileSetBySearchConditions(
-            VS.SearchCondition[] conditions, VS.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out VS.SearchStatus searchStatus)
+            VS.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions, long[] fileIds, ref string bookmark, out VS.SearchStatus searchStatus)
         {
             SearchCondition[] cnds = VS.SearchCondition.FromArray(conditions);
-            SortCondition[] sCnds = VS.SortCondition.FromArray(sortConditions);
+            SortCondition[] sCnds = global::Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             SearchStatus sStatus;
             List<Document.Objects.File> files = m_propertyService.FindInFileSetBySearchConditions(cnds, sCnds, fileIds, ref bookmark, out sStatus);
             searchStatus = new VS.SearchStatus(sStatus);
@@ -1494,11 +1494,11 @@ namespace Connectivity.Web.Services.v17
         /// </remarks>
         [OperationContract(Action = UriUID + "FindFileFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.FileFolder[] FindFileFoldersBySearchConditions(VS.SearchCondition[] conditions, VS.SortCondition[] sortConditions,
+        public VS.FileFolder[] FindFileFoldersBySearchConditions(VS.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions,
             long[] folderIds, bool recurseFolders, bool latestOnly, ref string bookmark, out VS.SearchStatus searchstatus)
         {
             SearchCondition[] cnds = VS.SearchCondition.FromArray(conditions);
-            SortCondition[] sCnds = VS.SortCondition.FromArray(sortConditions);
+            SortCondition[] sCnds = global::Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             ArrayList files; ArrayList folders; SearchStatus sStatus;
             // The file and folder lists are built to match by position, with one folder for each
             // file, and SetArray pairs them that way.
@@ -2952,7 +2952,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>Returns information about the numbering scheme.</returns>
         [OperationContract(Action = UriUID + "AddNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.NumberingSchemeDescription AddNumberingScheme(string name, VS.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription AddNumberingScheme(string name, global::Connectivity.Web.Services.Objects.v16.NumberingSchemeField[] fields, bool toUpperCase)
         {
             // The name must be non-empty and at least one field is required. The same rule applies
             // in UpdateNumberingScheme.
@@ -2969,7 +2969,7 @@ namespace Connectivity.Web.Services.v17
                 // generated number.
                 fls[i] = fields[i].Convert();
             }
-            return new VS.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, fls, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, fls, toUpperCase));
         }
 
         /// <summary>
@@ -2982,7 +2982,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>The data about the numbering scheme that was changed.</returns>
         [OperationContract(Action = UriUID + "UpdateNumberingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, VS.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, global::Connectivity.Web.Services.Objects.v16.NumberingSchemeField[] fields, bool toUpperCase)
         {
             if (name == null || name.Length == 0 || fields == null || fields.Length == 0)
             {
@@ -2995,7 +2995,7 @@ namespace Connectivity.Web.Services.v17
             {
                 fls[i] = fields[i].Convert();
             }
-            return new VS.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, fls, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, fls, toUpperCase));
         }
 
         /// <summary>
@@ -3028,7 +3028,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>The newly activated numbering scheme descriptions.</returns>
         [OperationContract(Action = UriUID + "ActivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // Null and empty id lists are rejected before reaching the service.
             // DeactivateNumberingSchemes applies the same rule.
@@ -3040,7 +3040,7 @@ namespace Connectivity.Web.Services.v17
             Connectivity.Core.Objects.NumberingSchemeDescription[] retVal = m_fileService.ActivateNumberingSchemes(numberingSchemeIds);
             // The service returns the descriptions of the newly activated schemes, which are
             // wrapped for the wire.
-            return VS.NumberingSchemeDescription.ToArray(retVal);
+            return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(retVal);
         }
 
         /// <summary>
@@ -3050,7 +3050,7 @@ namespace Connectivity.Web.Services.v17
         /// <returns>The deactivated numbering scheme descriptions.</returns>
         [OperationContract(Action = UriUID + "DeactivateNumberingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
         {
             if (numberingSchemeIds == null || numberingSchemeIds.Length == 0)
             {
@@ -3058,7 +3058,7 @@ namespace Connectivity.Web.Services.v17
             }
 
             Connectivity.Core.Objects.NumberingSchemeDescription[] retVal = m_fileService.DeactivateNumberingSchemes(numberingSchemeIds);
-            return VS.NumberingSchemeDescription.ToArray(retVal);
+            return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(retVal);
         }
 
         /// <summary>
@@ -3079,11 +3079,11 @@ namespace Connectivity.Web.Services.v17
         /// <returns>An array of scheme objects.</returns>
         [OperationContract(Action = UriUID + "GetNumberingSchemesByType")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
         {
             Connectivity.Core.Objects.NumberingSchemeDescription[] retVal = m_fileService.GetNumberingSchemesByType(nst);
             // The scheme type is passed straight through to the service.
-            return VS.NumberingSchemeDescription.ToArray(retVal);
+            return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(retVal);
         }
 
         #endregion LifeCycle Management
@@ -3317,11 +3317,11 @@ namespace Connectivity.Web.Services.v17
         /// <param name="searchstatus">OUT Contains the number of matched items and a possible limit exceeded status.</param>
         [OperationContract(Action = UriUID + "FindLinksBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
-        public VS.Link[] FindLinksBySearchConditions(VS.SearchCondition[] conditions, VS.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders, string[] targetEntityClassIds, ref string bookmark, out VS.SearchStatus searchstatus)
+        public VS.Link[] FindLinksBySearchConditions(VS.SearchCondition[] conditions, global::Connectivity.Web.Services.Objects.v16.SortCondition[] sortConditions, string[] parentEntityClassIds, long[] parentIds, bool recurseFolders, string[] targetEntityClassIds, ref string bookmark, out VS.SearchStatus searchstatus)
         {
             SearchCondition[] cnds = VS.SearchCondition.FromArray(conditions);
 
-            SortCondition[] sCnds = VS.SortCondition.FromArray(sortConditions);
+            SortCondition[] sCnds = global::Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
 
             SearchStatus sStatus;
 

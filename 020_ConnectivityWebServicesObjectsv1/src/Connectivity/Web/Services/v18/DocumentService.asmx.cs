@@ -2608,7 +2608,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the scheme</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription AddNumberingScheme(string name, global::Connectivity.Web.Services.Objects.v17.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription AddNumberingScheme(string name, global::Connectivity.Web.Services.Objects.v16.NumberingSchemeField[] fields, bool toUpperCase)
         {
             // The name must be non-null and non-empty, but only its length is tested. A name of
             // one blank space (length 1) passes this check. fields must hold at least one element.
@@ -2623,7 +2623,7 @@ namespace Connectivity.Web.Services.v18
                 // Field order is kept: sFields[x] comes from fields[x].
                 sFields[x] = fields[x].Convert();
             }
-            return new global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, sFields, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription(m_fileService.AddNumberingScheme(name, sFields, toUpperCase));
         }
 
         /// <summary>
@@ -2636,7 +2636,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the scheme</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, global::Connectivity.Web.Services.Objects.v17.NumberingSchemeField[] fields, bool toUpperCase)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription UpdateNumberingScheme(long schemeId, string name, global::Connectivity.Web.Services.Objects.v16.NumberingSchemeField[] fields, bool toUpperCase)
         {
             // These are the same input rules as AddNumberingScheme. schemeId itself is not checked
             // here.
@@ -2651,7 +2651,7 @@ namespace Connectivity.Web.Services.v18
                 // sent them.
                 sFields[x] = fields[x].Convert();
             }
-            return new global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, sFields, toUpperCase));
+            return new global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription(m_fileService.UpdateNumberingScheme(schemeId, name, sFields, toUpperCase));
         }
 
         /// <summary>
@@ -2687,7 +2687,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the data for the schemes in description objects</returns>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] ActivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // A null or empty id array is rejected before the file service is called.
             if (numberingSchemeIds == null || numberingSchemeIds.Length == 0)
@@ -2696,7 +2696,7 @@ namespace Connectivity.Web.Services.v18
             }
             Connectivity.Core.Objects.NumberingSchemeDescription[] descrp = m_fileService.ActivateNumberingSchemes(numberingSchemeIds);
 
-            return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(descrp);
+            return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(descrp);
         }
 
         /// <summary>
@@ -2707,7 +2707,7 @@ namespace Connectivity.Web.Services.v18
         /// <returns>the data for the scheme in a description object</returns>
         [OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
-        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] DeactivateNumberingSchemes(long[] numberingSchemeIds)
         {
             // A null or empty id array is rejected before the file service is called, the same as
             // for activation.
@@ -2716,7 +2716,7 @@ namespace Connectivity.Web.Services.v18
                 throw new CoreException(CoreErrCodes.InvalidInput);
             }
             Connectivity.Core.Objects.NumberingSchemeDescription[] descrp = m_fileService.DeactivateNumberingSchemes(numberingSchemeIds);
-            return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(descrp);
+            return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(descrp);
         }
 
         /// <summary>
@@ -2737,12 +2737,12 @@ namespace Connectivity.Web.Services.v18
         /// <param name="nst">the numbering scheme type of the queried naming schemes</param>
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
         [OperationContract]
-        public global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
+        public global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription[] GetNumberingSchemesByType(Connectivity.Core.Objects.NumSchmType nst)
         {
              // The parameter is the core NumSchmType itself, so the wire shape of this argument is
              // the core enum, not a v18 type.
              Connectivity.Core.Objects.NumberingSchemeDescription[] numSchemes = m_fileService.GetNumberingSchemesByType(nst);
-             return global::Connectivity.Web.Services.Objects.v17.NumberingSchemeDescription.ToArray(numSchemes);
+             return global::Connectivity.Web.Services.Objects.v16.NumberingSchemeDescription.ToArray(numSchemes);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
-// v17 SearchCondition and SortCondition: 019's DocumentService, 013's CustomEntityService and 016's services take them
-// and no v17 file holds them. SortCondition is cloned from 012's v16 one; SearchCondition carries the members of
+// v17 SearchCondition: 019's DocumentService, 013's CustomEntityService and 015/016/017's services take it and no
+// version holds one (the v16 and v18 callers point at this one). It carries the members of
 // Connectivity.Core.Objects.SearchCondition (the client proxies of 005 send the same four plus the rule).
+// SortCondition: the v17 callers take 012's v16 one.
 using System.Xml.Serialization;
 
 namespace Connectivity.Web.Services.Objects.v17
@@ -50,29 +51,6 @@ namespace Connectivity.Web.Services.Objects.v17
                     array[i] = new Connectivity.Core.Objects.SearchCondition(c.m_propertyDefinitionId,
                         (Connectivity.Core.Objects.PropertySearchType)c.m_propertySearchType, c.m_searchOperator, c.m_searchText,
                         (Connectivity.Core.Objects.SearchRuleType)c.m_searchRule);
-            }
-            return array;
-        }
-    }
-
-    [XmlType(TypeName = "SrchSort")]
-    public class SortCondition
-    {
-        [XmlAttribute(AttributeName = "PropDefId")]
-        public long m_propertyDefId;
-
-        [XmlAttribute(AttributeName = "SortAsc")]
-        public bool m_ascending;
-
-        public static Connectivity.Core.Objects.SortCondition[] FromArray(SortCondition[] webObjs)
-        {
-            int length = (null != webObjs) ? webObjs.Length : 0;
-            Connectivity.Core.Objects.SortCondition[] array = new Connectivity.Core.Objects.SortCondition[length];
-
-            for (int i = 0; i < length; i++)
-            {
-                if (null != webObjs[i])
-                    array[i] = new Connectivity.Core.Objects.SortCondition(webObjs[i].m_propertyDefId, webObjs[i].m_ascending);
             }
             return array;
         }
