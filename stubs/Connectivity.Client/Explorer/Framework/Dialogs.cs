@@ -225,6 +225,16 @@ namespace Connectivity.Explorer.Framework
                 Show(m_pages[0]);
         }
 
+        /// <summary>Disposes the pages made (also those not shown now) with the wizard.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (Page page in m_pages)
+                    if (page.Control != null)
+                        page.Control.Dispose();
+            base.Dispose(disposing);
+        }
+
         void Show(Page page)
         {
             m_body.Controls.Clear();

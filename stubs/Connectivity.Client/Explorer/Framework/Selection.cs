@@ -159,7 +159,10 @@ namespace Connectivity.Explorer.Framework
         public ICustomizer Customizer { get { return ExplorerControl.Customizer; } }
     }
 
-    /// <summary>The controls (dialogs, grids) that made themselves the target of commands; the last added wins.</summary>
+    /// <summary>
+    /// The controls (dialogs, grids) that made themselves the target of commands; the last added wins,
+    /// as long as its control lives (a control that was disposed, e.g. a page of a closed wizard, is forgotten).
+    /// </summary>
     public class ActiveControlManager
     {
         readonly List<ActiveControlObject> m_controls = new List<ActiveControlObject>();
@@ -177,7 +180,11 @@ namespace Connectivity.Explorer.Framework
 
         public ActiveControlObject ActiveControl
         {
-            get { return m_controls.Count == 0 ? null : m_controls[m_controls.Count - 1]; }
+            get
+            {
+                m_controls.RemoveAll(c => c.Control != null && c.Control.IsDisposed);
+                return m_controls.Count == 0 ? null : m_controls[m_controls.Count - 1];
+            }
         }
     }
 

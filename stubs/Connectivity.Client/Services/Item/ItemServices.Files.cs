@@ -10,18 +10,18 @@ namespace Connectivity.Services.Item
 {
     public partial class ItemServices
     {
-        /// <summary>The kind of association an item view shows for a link type.</summary>
-        static FileAssociation.AssociationType AssociationOf(ItemFileLinkType type)
+        /// <summary>
+        /// The kind of association an item view shows for a link type: the design file (primary), its
+        /// sub-component (dependent), the visualization file, else a file attached to the item (secondary,
+        /// secondary sub-component, standard component...), whose link type the user may change.
+        /// </summary>
+        internal static FileAssociation.AssociationType AssociationOf(ItemFileLinkType type)
         {
             switch (type)
             {
                 case ItemFileLinkType.PRIMARY:
-                case ItemFileLinkType.STANDARD_COMPONENT:
                     return FileAssociation.AssociationType.Primary;
-                case ItemFileLinkType.SECONDARY:
-                    return FileAssociation.AssociationType.Composition;
                 case ItemFileLinkType.PRIMARY_SUBCOMP:
-                case ItemFileLinkType.SECONDARY_SUBCOMP:
                     return FileAssociation.AssociationType.Dependent;
                 case ItemFileLinkType.DESIGN_VISUALIZATION:
                     return FileAssociation.AssociationType.PRIMARYDESIGNVISUALIZATION;
@@ -36,7 +36,7 @@ namespace Connectivity.Services.Item
             return Store(connection).ItemFileLinks.Where(l => l.ItemIterationID == itemRevision.IterationID).ToList();
         }
 
-        /// <summary>The files linked to an iteration whose association is one of the given kinds.</summary>
+        /// <summary>The files linked to an iteration whose association is one of the given kinds (every file link is a file association: File, Attachment).</summary>
         public List<FileAssociation> GetFileAssociations(Connection connection, long iterationId, FileAssociation.AssociationType type)
         {
             VaultStore store = Store(connection);
@@ -44,31 +44,36 @@ namespace Connectivity.Services.Item
             foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == iterationId))
             {
                 FileAssociation.AssociationType kind = AssociationOf(link.Type);
-                if ((kind & type) == 0)
+                if (((kind | FileAssociation.AssociationType.File) & type) == 0)
                     continue;
                 FileVersion version = store.FileVersions.First(f => f.Id == link.FileIterationID).Clone();
-                result.Add(new FileAssociation(connection, version.Id, version.Name, version, kind, false, link.Type, version.Cloaked));
+                result.Add(new FileAssociation(connection, version.Id, version.Name, version, kind, link.Pinned, link.Type, version.Cloaked));
             }
             return result;
         }
     
-        /// <summary>The attachments of an item iteration: (file version id, pinned) per attached file.</summary>
+        /// <summary>The attachments of an item iteration (its attached files, whatever their link type): (file version id, pinned) per file.</summary>
         public List<KeyValuePair<long, bool>> GetItemAttachments(Connection connection, long iterationId)
         {
-            return Store(connection).ItemFileLinks.Where(l => l.ItemIterationID == iterationId && l.Type == ItemFileLinkType.TERTIARY)
+            return Store(connection).ItemFileLinks.Where(l => l.ItemIterationID == iterationId && AssociationOf(l.Type) == FileAssociation.AssociationType.Attachment)
                 .Select(l => new KeyValuePair<long, bool>(l.FileIterationID, l.Pinned)).ToList();
         }
 
-        /// <summary>Replaces the attachments of an iteration opened for edit.</summary>
+        /// <summary>
+        /// Replaces the attachments of an iteration opened for edit: a file attached before keeps its
+        /// link type, a newly attached file is a secondary file.
+        /// </summary>
         public void UpdateItemAttachments(Connection connection, long iterationId, long[] fileVersionIds, bool[] pinned)
         {
             VaultStore store = Store(connection);
             if (!store.PendingIterations.ContainsKey(iterationId))
                 throw new ServerException(1303, "Item iteration " + iterationId + " is not open for edit.");
-            store.ItemFileLinks.RemoveAll(l => l.ItemIterationID == iterationId && l.Type == ItemFileLinkType.TERTIARY);
+            List<ItemFileLink> before = store.ItemFileLinks.Where(l => l.ItemIterationID == iterationId && AssociationOf(l.Type) == FileAssociation.AssociationType.Attachment).ToList();
+            store.ItemFileLinks.RemoveAll(before.Contains);
             for (int i = 0; i < fileVersionIds.Length; i++)
             {
-                store.AddItemFileLink(iterationId, fileVersionIds[i], ItemFileLinkType.TERTIARY);
+                ItemFileLink kept = before.FirstOrDefault(l => l.FileIterationID == fileVersionIds[i]);
+                store.AddItemFileLink(iterationId, fileVersionIds[i], kept == null ? ItemFileLinkType.SECONDARY : kept.Type);
                 store.ItemFileLinks[store.ItemFileLinks.Count - 1].Pinned = pinned[i];
             }
         }

@@ -21,7 +21,7 @@ namespace Connectivity.Services.Item
         public void AddPromoteComponents(Connection connection, List<long> fileVersionIds)
         {
             VaultStore store = Store(connection);
-            PromoteSession session = store.StartPromote(connection.UserID);
+            PromoteSession session = StartPromote(connection);
             foreach (long id in fileVersionIds)
             {
                 FileVersion version = LatestFileVersion(store, id);
@@ -35,7 +35,7 @@ namespace Connectivity.Services.Item
         public void UpdatePromoteComponents(Connection connection, List<ItemRevision> itemRevisions)
         {
             VaultStore store = Store(connection);
-            PromoteSession session = store.StartPromote(connection.UserID);
+            PromoteSession session = StartPromote(connection);
             foreach (ItemRevision rev in itemRevisions)
             {
                 ItemFileLink primary = PrimaryLink(store, store.TipOf(rev.MasterID) ?? rev);
@@ -103,7 +103,7 @@ namespace Connectivity.Services.Item
                 if (!store.PendingIterations.ContainsKey(to.IterationID))
                     to = store.FindIteration(EditItemRevision(connection, to).IterationID);
                 long from = fromIterationIds[i];
-                store.ItemFileLinks.RemoveAll(l => l.ItemIterationID == to.IterationID && l.Type != ItemFileLinkType.TERTIARY);
+                store.ItemFileLinks.RemoveAll(l => l.ItemIterationID == to.IterationID && AssociationOf(l.Type) != FileAssociation.AssociationType.Attachment);
                 store.BomLinks.RemoveAll(l => l.ParentItemIterationID == to.IterationID);
                 foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == from))
                     link.ItemIterationID = to.IterationID;
@@ -125,6 +125,17 @@ namespace Connectivity.Services.Item
         }
 
         #region promote helpers
+
+        /// <summary>Starts the user's promote; what an earlier one left uncommitted (a promote the add-in stopped) is dropped.</summary>
+        PromoteSession StartPromote(Connection connection)
+        {
+            VaultStore store = Store(connection);
+            PromoteSession earlier;
+            if (store.PromoteSessions.TryGetValue(connection.UserID, out earlier))
+                DeleteUncommittedItemIterations(connection, earlier.ItemOfFile.Values.Distinct()
+                    .Where(store.PendingIterations.ContainsKey).Select(id => store.PendingIterations[id]).ToList());
+            return store.PromoteSessions[connection.UserID] = new PromoteSession();
+        }
 
         static PromoteSession Session(Connection connection)
         {
@@ -238,7 +249,7 @@ namespace Connectivity.Services.Item
                 ItemRevision rev = store.FindIteration(id);
                 result.ItemRevisions.Add(rev.Clone());
                 result.BOMLinks.AddRange(store.BomLinks.Where(l => l.ParentItemIterationID == id).Select(l => l.Clone()));
-                result.FileLinks.AddRange(store.ItemFileLinks.Where(l => l.ItemIterationID == id && l.Type != ItemFileLinkType.TERTIARY));
+                result.FileLinks.AddRange(store.ItemFileLinks.Where(l => l.ItemIterationID == id && AssociationOf(l.Type) != FileAssociation.AssociationType.Attachment));
             }
             foreach (long root in session.Roots)
                 if (session.ItemOfFile.ContainsKey(root) && !result.RootNodes.Contains(session.ItemOfFile[root]))
@@ -273,10 +284,5 @@ namespace Connectivity.Client
         /// <summary>The promote in progress of each user (by user id).</summary>
         public readonly Dictionary<long, PromoteSession> PromoteSessions = new Dictionary<long, PromoteSession>();
 
-        /// <summary>Starts a new promote for the user (one that was in progress is forgotten).</summary>
-        public PromoteSession StartPromote(long userId)
-        {
-            return PromoteSessions[userId] = new PromoteSession();
-        }
     }
 }

@@ -98,7 +98,7 @@ namespace Connectivity.Services.Item
         {
             None = 0, Primary = 1, PRIMARY = Primary, Composition = 2, Dependent = 4, Pinned = 8,
             Attachment = 16, ATTACH = Attachment, ATTACHMENT = Attachment, AttachedItem = 32, ThumbNail = 64,
-            PRIMARYDESIGNVISUALIZATION = 128, File = 256, Item = 512, Normal = 1024,
+            PRIMARYDESIGNVISUALIZATION = 128, File = Attachment, Item = 512, Normal = 1024,
             Actual = Primary | Composition | Dependent | Pinned, ACTIVE = Actual
         }
 

@@ -1,0 +1,125 @@
+// Runs the Items add-in under the client shell stand-in for the file, BOM and compare jobs: on the
+// window thread, signed in to a vault of the test's own (filled first); commands run from a view's
+// selection as the shell runs them, and the dialogs they open are worked by a handler the test gives
+// (one action a look; progress dialogs are left to finish by themselves).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Forms;
+using Connectivity.Client;
+using Connectivity.Common;
+using Connectivity.Explorer.Item;
+using ExplorerHost;
+using Xunit;
+
+namespace Client.Tests.ItemsB
+{
+    static class Shell
+    {
+        public static void Run(string vault, Action<VaultStore> fill, Action<Host, VaultStore> body)
+        {
+            VaultStore store = VaultStore.Open("localhost", vault);
+            fill(store);
+            Exception failure = null;
+            Thread thread = new Thread(() =>
+            {
+                Host host = new Host(Options.Parse(new[] { "--vault", vault }));
+                try
+                {
+                    host.Start();
+                    host.Form.Show();
+                    Application.DoEvents();
+                    body(host, store);
+                }
+                catch (Exception ex) { failure = ex; }
+                finally
+                {
+                    Library.Answer = null;
+                    host.Dispose();
+                    if (host.Form != null)
+                        host.Form.Dispose();
+                    ItemDataMgr.Instance = null;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>Goes to the location and selects the object of that name in its main view.</summary>
+        public static void Select(Host host, string location, string name)
+        {
+            Assert.NotNull(host.Form.FindLocation(location));
+            Application.DoEvents();
+            host.Select(name);
+        }
+
+        /// <summary>
+        /// Runs the command on the selection; while it runs, each dialog it shows (but progress dialogs)
+        /// is handed to the handler, once a look, until it closes. False when the command is not enabled.
+        /// </summary>
+        public static bool Command(Host host, string command, Action<Form> dialogs)
+        {
+            HashSet<Form> busy = new HashSet<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 150 };
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != host.Form && f.Visible && f.Modal
+                    && f.DialogResult == DialogResult.None && !(f is CommonProgressDlg) && !busy.Contains(f));
+                if (dialog == null)
+                    return;
+                busy.Add(dialog);
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    try { dialogs(dialog); }
+                    finally { busy.Remove(dialog); }
+                }));
+            };
+            timer.Start();
+            try
+            {
+                return host.Form.RunCommand(command);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>Clicks the first visible, enabled button with one of the texts (true when one was clicked).</summary>
+        public static bool Click(Control root, params string[] texts)
+        {
+            Button button = All<Button>(root).FirstOrDefault(b => b.Visible && b.Enabled && texts.Contains(b.Text));
+            if (button != null)
+                button.PerformClick();
+            return button != null;
+        }
+
+        /// <summary>Answers the add-in's message boxes; the list gets what they said.</summary>
+        public static List<string> Answer(DialogResult answer)
+        {
+            List<string> shown = new List<string>();
+            Library.Answer = (message, caption, buttons) =>
+            {
+                shown.Add(caption + ": " + message);
+                return answer;
+            };
+            return shown;
+        }
+
+        public static IEnumerable<T> All<T>(Control root) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child is T)
+                    yield return (T)child;
+                foreach (T c in All<T>(child))
+                    yield return c;
+            }
+        }
+    }
+}
