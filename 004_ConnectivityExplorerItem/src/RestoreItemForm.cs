@@ -27,6 +27,7 @@ namespace Connectivity.Explorer.Item
             ClientSize = new Size(420, 300);
 
             m_revisionListView = new ListView();
+            m_revisionListView.Name = "m_revisionListView";
             m_revisionListView.Dock = DockStyle.Fill;
             m_revisionListView.View = View.Details;
             m_revisionListView.FullRowSelect = true;
@@ -37,6 +38,7 @@ namespace Connectivity.Explorer.Item
             m_revisionListView.SelectedIndexChanged += delegate { m_okButton.Enabled = m_revisionListView.SelectedIndices.Count == 1; };
 
             m_restoreFileOnlyCheckBox = new CheckBox();
+            m_restoreFileOnlyCheckBox.Name = "m_restoreFileOnlyCheckBox";
             m_restoreFileOnlyCheckBox.Dock = DockStyle.Bottom;
             m_restoreFileOnlyCheckBox.Text = Resource.IDS_ITEM_RESTORE_BAR_LABEL;
 

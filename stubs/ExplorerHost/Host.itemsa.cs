@@ -2,9 +2,10 @@
 // scripted runs (--dialog) and tests. Each dialog that opens takes the next list of steps (the
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
-//   NAME=VALUE  types the value into the control of that name (text box, combo or list box, check
-//               box, date picker, editor), else into the cell of the grid column of that caption or
-//               field on the grid's focused row (the first row when none is focused);
+//   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
+//               view row, check box or radio button, date picker, editor), else into the cell of
+//               the grid column of that caption or field on the grid's focused row (the first row
+//               when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
 //   TEXT        clicks the button, toolbar or menu item whose text or name it is.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
@@ -133,6 +134,8 @@ namespace ExplorerHost
             }
             if (control is CheckBox)
                 ((CheckBox)control).Checked = bool.Parse(value);
+            else if (control is RadioButton)
+                ((RadioButton)control).Checked = bool.Parse(value);
             else if (control is DateTimePicker)
                 ((DateTimePicker)control).Value = DateTime.Parse(value, CultureInfo.InvariantCulture);
             else if (control is NumericUpDown)
@@ -155,6 +158,13 @@ namespace ExplorerHost
                 if (entry == null)
                     throw new InvalidOperationException(name + " offers no " + value);
                 list.SelectedItem = entry;
+            }
+            else if (control is ListView)
+            {
+                ListViewItem row = ((ListView)control).Items.Cast<ListViewItem>().FirstOrDefault(i => string.Equals(i.Text, value, StringComparison.OrdinalIgnoreCase));
+                if (row == null)
+                    throw new InvalidOperationException(name + " offers no " + value);
+                row.Selected = true;
             }
             else if (control is DateEdit)
                 ((DateEdit)control).EditValue = DateTime.Parse(value, CultureInfo.InvariantCulture);
@@ -188,11 +198,11 @@ namespace ExplorerHost
 
         /// <summary>
         /// Prints the rows of the first grid of the main view, else of the preview, that has columns
-        /// of those captions or fields (comma-separated): their values as shown.
+        /// of those captions or fields (';'-separated): their values as shown.
         /// </summary>
         public void PrintRows(string columns)
         {
-            string[] names = columns.Split(',').Select(c => c.Trim()).ToArray();
+            string[] names = columns.Split(';').Select(c => c.Trim()).ToArray();
             IEnumerable<GridControl> grids = new[] { Form.ViewControl, Form.PreviewControl }.Where(c => c != null).SelectMany(c => All<GridControl>(c.Control));
             foreach (GridView view in grids.Select(g => g.MainView).OfType<GridView>())
             {

@@ -2,7 +2,7 @@
 // stand-in's in-memory vault, loads the add-ins, opens the explorer window. A run can be scripted:
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
 //                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
-//                    [--admin [PageType]] [--rows "Number,State"] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
+//                    [--admin [PageType]] [--rows "Number;State"] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
 // --answer answers the add-in's message boxes (printed) instead of showing them; --dialog STEPS
 // (repeatable: one a dialog, the last repeating) works in the add-in's own dialogs (forms) after
 // printing their title and controls (and saving a picture of each beside --screenshot: out-dialog1.png
@@ -185,6 +185,10 @@ namespace ExplorerHost
                 if (grid != null)
                     foreach (DataGridViewRow row in grid.Rows)
                         yield return indent + "row: " + string.Join(" | ", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray());
+                ListBox listBox = child as ListBox;
+                if (listBox != null)
+                    foreach (object entry in listBox.Items)
+                        yield return indent + "entry: " + listBox.GetItemText(entry);
                 ListView list = child as ListView;
                 if (list != null)
                     foreach (ListViewItem item in list.Items)

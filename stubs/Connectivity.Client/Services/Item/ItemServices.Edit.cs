@@ -401,7 +401,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Moves pending iterations to a lifecycle state (Released sets the effectivity start, now
-        /// or the given date). An item is released only with its children (through the BOM of
+        /// or the given date); a transition whose action bumps the revision starts the next revision
+        /// unless skipRevBump. An item is released only with its children (through the BOM of
         /// their tips): a child not released and not selected restricts the change
         /// (ChildInPreventingLifecycleState), unless applyToChildren opens it and moves it along
         /// (handed back as another dependency).
@@ -440,6 +441,10 @@ namespace Connectivity.Services.Item
             }
             foreach (ItemRevision pending in selected.Concat(dependents))
             {
+                long action;
+                store.TransitionActions.TryGetValue(new KeyValuePair<long, long>(pending.LifecycleID, lifecycleId), out action);
+                if ((action & RevisionBumpActions) != 0 && !skipRevBump)
+                    BumpRevision(store, pending);
                 pending.LifecycleID = lifecycleId;
                 if (lifecycleId == VaultStore.ReleasedStateId)
                 {
@@ -449,6 +454,22 @@ namespace Connectivity.Services.Item
             }
             otherDependencyItemRevisions = Copies(dependents);
             return Copies(selected);
+        }
+
+        /// <summary>The bits of a transition action that bump the revision (primary, secondary, tertiary).</summary>
+        const long RevisionBumpActions = 56;
+
+        /// <summary>Moves an iteration open for edit to the next revision of its scheme (a new revision, its effectivity not set).</summary>
+        static void BumpRevision(VaultStore store, ItemRevision pending)
+        {
+            SchemeFormat scheme = store.RevisionSchemes.FirstOrDefault(f => f.Labels.Contains(pending.Revision)) ?? store.RevisionSchemes[0];
+            int next = scheme.Labels.IndexOf(pending.Revision) + 1;
+            if (next >= scheme.Labels.Count)
+                throw new ServerException(1401, "The revision scheme " + scheme.Name + " has no revision after " + pending.Revision + ".");
+            pending.RevisionID = store.NewId();
+            pending.Revision = scheme.Labels[next];
+            pending.EffectStartDate = DateTime.MinValue;
+            pending.EffectEndDate = DateTime.MinValue;
         }
 
         /// <summary>The tips of the items in the BOM below an item (all levels) that are not released, each once.</summary>
@@ -534,7 +555,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Purges the older iterations of items: all but the tip, or (AllButReleased) all but the tip
-        /// and the released ones; says how many went for each item.
+        /// and the released ones; an iteration another item's BOM uses stays. The purged go with
+        /// their links and values; says how many went for each item.
         /// </summary>
         public List<ItemDelStatus> DeleteItemVersionsByMasterItemIds(Connection connection, PurgeType purgeType, List<long> masterIds)
         {
@@ -542,15 +564,18 @@ namespace Connectivity.Services.Item
             List<ItemDelStatus> result = new List<ItemDelStatus>();
             foreach (long masterId in masterIds)
             {
-                HashSet<long> used = new HashSet<long>(store.BomLinks.Select(l => l.ParentItemIterationID)
-                    .Concat(store.BomLinks.Select(l => l.ChildItemIterationID)));
-                List<ItemRevision> purge = store.ItemIterations.Where(i => i.MasterID == masterId && !i.IsTip
-                    && !(purgeType == PurgeType.AllButReleased && i.LifecycleID == VaultStore.ReleasedStateId)
-                    && !used.Contains(i.IterationID)).ToList();
+                List<ItemRevision> candidates = store.ItemIterations.Where(i => i.MasterID == masterId && !i.IsTip
+                    && !(purgeType == PurgeType.AllButReleased && i.LifecycleID == VaultStore.ReleasedStateId)).ToList();
+                HashSet<long> candidateIds = new HashSet<long>(candidates.Select(i => i.IterationID));
+                HashSet<long> used = new HashSet<long>(store.BomLinks.Where(l => !candidateIds.Contains(l.ParentItemIterationID)).Select(l => l.ChildItemIterationID));
+                List<ItemRevision> purge = candidates.Where(i => !used.Contains(i.IterationID)).ToList();
                 foreach (ItemRevision rev in purge)
                 {
                     store.ItemIterations.Remove(rev);
                     store.ItemFileLinks.RemoveAll(l => l.ItemIterationID == rev.IterationID);
+                    store.BomLinks.RemoveAll(l => l.ParentItemIterationID == rev.IterationID);
+                    foreach (Tuple<long, long> key in store.PropertyValues.Keys.Where(k => k.Item1 == rev.IterationID).ToList())
+                        store.PropertyValues.Remove(key);
                 }
                 result.Add(new ItemDelStatus { ItemMasterId = masterId, DelCount = purge.Count });
             }
