@@ -24,7 +24,7 @@ namespace ExplorerHost
 {
     public partial class Host
     {
-        readonly List<string> m_dialogSteps = new List<string>();
+        readonly List<object> m_dialogSteps = new List<object>();
         readonly HashSet<Form> m_busyDialogs = new HashSet<Form>();
         Timer m_dialogTimer;
 
@@ -34,8 +34,11 @@ namespace ExplorerHost
         /// <summary>The dialogs worked on, in order (their types).</summary>
         public readonly List<Type> DialogsSeen = new List<Type>();
 
-        /// <summary>Works through the dialogs that open from now on: one list of steps a dialog, the last repeating.</summary>
-        public void HandleDialogs(params string[] steps)
+        /// <summary>
+        /// Works through the dialogs that open from now on: one list of steps a dialog (or an
+        /// Action&lt;Form&gt; that works in it), the last repeating.
+        /// </summary>
+        public void HandleDialogs(params object[] steps)
         {
             m_dialogSteps.Clear();
             m_dialogSteps.AddRange(steps);
@@ -54,7 +57,7 @@ namespace ExplorerHost
                 && f.Modal && f.DialogResult == DialogResult.None && !m_busyDialogs.Contains(f));
             if (dialog == null || m_dialogSteps.Count == 0)
                 return;
-            string steps = m_dialogSteps[Math.Min(DialogsSeen.Count, m_dialogSteps.Count - 1)];
+            object steps = m_dialogSteps[Math.Min(DialogsSeen.Count, m_dialogSteps.Count - 1)];
             DialogsSeen.Add(dialog.GetType());
             Console.WriteLine("dialog: " + dialog.Text + " [" + dialog.GetType().FullName + "] -> " + steps);
             foreach (string line in Describe(dialog, "  "))
@@ -67,22 +70,25 @@ namespace ExplorerHost
             dialog.BeginInvoke(new Action(() => RunDialogSteps(dialog, steps)));
         }
 
-        void RunDialogSteps(Form dialog, string steps)
+        void RunDialogSteps(Form dialog, object steps)
         {
             try
             {
-                foreach (string step in steps.Split(';').Select(s => s.Trim()).Where(s => s.Length > 0))
-                {
-                    if (dialog.IsDisposed || !dialog.Visible)
-                        break;
-                    RunDialogStep(dialog, step);
-                }
+                Action<Form> action = steps as Action<Form>;
+                if (action != null)
+                    action(dialog);
+                else
+                    foreach (string step in ((string)steps).Split(';').Select(s => s.Trim()).Where(s => s.Length > 0))
+                    {
+                        if (dialog.IsDisposed || !dialog.Visible)
+                            break;
+                        RunDialogStep(dialog, step);
+                    }
             }
             catch (Exception ex)
             {
                 DialogErrors.Add(dialog.GetType().Name + ": " + ex.Message);
                 Console.Error.WriteLine("dialog step failed: " + ex.Message);
-                Environment.ExitCode = 1;
                 if (!dialog.IsDisposed)
                     dialog.DialogResult = DialogResult.Cancel;
             }
@@ -186,7 +192,10 @@ namespace ExplorerHost
                 if (!view.IsValidRowHandle(view.FocusedRowHandle))
                     view.FocusedRowHandle = 0;
                 view.FocusedColumn = col;
+                // Asked twice, as a user clicks a cell twice: some grids open the editor only on the second request.
                 view.ShowEditor();
+                if (view.ActiveEditor == null)
+                    view.ShowEditor();
                 if (view.ActiveEditor == null)
                     throw new InvalidOperationException("The cell " + column + " cannot be edited");
                 view.ActiveEditor.Text = value;

@@ -314,6 +314,8 @@ namespace ExplorerHost
                         Application.ExitThread(); // the window is gone already (an exception while painting)
                 };
                 Application.Run(host.Form);
+                if (host.DialogErrors.Count > 0)
+                    Environment.ExitCode = 1;
             }
             return Environment.ExitCode;
         }
