@@ -204,6 +204,22 @@ namespace ExplorerHost
             return menus[0];
         }
 
+        /// <summary>
+        /// The views and previews belong to the add-ins' view providers, which show the same control
+        /// again (in the next window of the process): they are deactivated, as when another location
+        /// is shown, and taken out before the window goes.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                ShowView(null, null);
+                m_viewPanel.Controls.Clear();
+                m_previewPanel.Controls.Clear();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>The administration dialog: a tab per page the add-ins hand out (the named one selected).</summary>
         public Form ShowAdministration(string pageTypeName)
         {
