@@ -7,7 +7,7 @@
 //               the grid column of that caption or field on the grid's focused row (the first row
 //               when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
-//   TEXT        clicks the button, toolbar or menu item whose text or name it is.
+//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -116,6 +116,12 @@ namespace ExplorerHost
             if (button != null)
             {
                 button.PerformClick();
+                return;
+            }
+            TabPage tab = All<TabPage>(dialog).FirstOrDefault(t => Named(t.Name, t.Text, step));
+            if (tab != null)
+            {
+                ((TabControl)tab.Parent).SelectedTab = tab;
                 return;
             }
             ToolStripItem item = All<ToolStrip>(dialog).SelectMany(s => ToolStripItems(s.Items)).FirstOrDefault(i => Named(i.Name, i.Text, step));
