@@ -3,7 +3,7 @@
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
 //   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
-//               view row, check box or radio button, date picker, editor), else into the cell of
+//               view or tree row, check box or radio button, date picker, editor), else into the cell of
 //               the grid column of that caption or field on the grid's focused row (the first row
 //               when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
@@ -171,6 +171,14 @@ namespace ExplorerHost
                     throw new InvalidOperationException(name + " offers no " + value);
                 list.SelectedItem = entry;
             }
+            else if (control is TreeView)
+            {
+                // A row of a tree (a tree list shows its cells as "a | b | c"): the first whose text or a cell is the value.
+                TreeNode node = Nodes(((TreeView)control).Nodes).FirstOrDefault(n => n.Text.Split('|').Select(c => c.Trim()).Contains(value) || n.Text == value);
+                if (node == null)
+                    throw new InvalidOperationException(name + " has no row " + value);
+                ((TreeView)control).SelectedNode = node;
+            }
             else if (control is ListView)
             {
                 ListViewItem row = ((ListView)control).Items.Cast<ListViewItem>().FirstOrDefault(i => string.Equals(i.Text, value, StringComparison.OrdinalIgnoreCase));
@@ -230,6 +238,16 @@ namespace ExplorerHost
             }
             throw new InvalidOperationException("No grid with the columns " + columns + "; the grids have: " + string.Join("; ",
                 grids.Select(g => g.MainView).OfType<GridView>().Select(v => string.Join(",", v.Columns.Cast<GridColumn>().Select(c => c.Caption).ToArray())).ToArray()));
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
         }
 
         static IEnumerable<ToolStripItem> ToolStripItems(ToolStripItemCollection items)
