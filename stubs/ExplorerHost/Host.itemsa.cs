@@ -3,9 +3,9 @@
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
 //   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
-//               view or tree row, check box or radio button, date picker, editor), else into the cell of
-//               the grid column of that caption or field on the grid's focused row (the first row
-//               when none is focused);
+//               view or tree row, check box or radio button, date picker, editor), else into the
+//               cell of the grid column of that caption or field on the grid's focused row (the
+//               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.

@@ -279,6 +279,8 @@ namespace ExplorerHost
 
         public void Dispose()
         {
+            if (m_dialogTimer != null)
+                m_dialogTimer.Dispose();
             foreach (AddinLoader addin in m_addins)
                 addin.Unload();
             VaultExplorerAppBase.Instance.SignOut();
