@@ -163,7 +163,8 @@ namespace Client.Tests.ItemsA
                 store.FileDependencies.Add(new KeyValuePair<long, long>(assembly.Id, store.AddFile("$/Pump", "Seal.ipt", 100).Id));
             }, (host, store) =>
             {
-                Func<Form, string[]> files = dialog => Explorer.All<ListBox>(dialog).Single().Items.Cast<string>().ToArray();
+                // The add-in joins folder and name with Path.AltDirectorySeparatorChar ('\\' under MONO_IOMAP).
+                Func<Form, string[]> files = dialog => Explorer.All<ListBox>(dialog).Single().Items.Cast<string>().Select(f => f.Replace('\\', '/')).ToArray();
                 string[] linked = null, related = null;
                 Assert.True(Explorer.Command(host, "600001", "Item.PackAndGo",
                     new Action<Form>(pack =>
