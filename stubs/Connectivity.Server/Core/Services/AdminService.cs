@@ -21,6 +21,16 @@ namespace Connectivity.Core.Services
         static Table<Role> Roles { get { return Store.Table<Role>(); } }
         static Table<Permission> Permissions { get { return Store.Table<Permission>(); } }
 
+        /// <summary>Adds a user or group under the next id over both tables: users and groups share one id
+        /// space (an ACE's UserGroupId names either).</summary>
+        static T UGAdd<T>(Table<T> table, Func<long, T> make) where T : class
+        {
+            long id = Math.Max(Users.All().Select(u => u.Id).DefaultIfEmpty(0).Max(), Groups.All().Select(g => g.Id).DefaultIfEmpty(0).Max()) + 1;
+            T row = make(id);
+            table.Put(id, row);
+            return row;
+        }
+
         static AuthType ToAuthType(Enum authType)
         {
             return authType == null ? AuthType.Vault : (AuthType)Convert.ToInt32(authType);
@@ -94,7 +104,7 @@ namespace Connectivity.Core.Services
             userName = RequireName(userName);
             CheckUniqueName(userName, 0, 0);
             List<long> roles = CheckRoles(roleIds), vaults = CheckVaults(vaultIds);
-            User user = Users.Add(id => new User
+            User user = UGAdd(Users, id => new User
             {
                 Id = id, Name = userName, FirstName = firstName, LastName = lastName, Email = email, IsActive = isActive,
                 CreateUserId = CurrentUserId, CreateDate = DateTime.UtcNow, AuthenticationType = ToAuthType(authType),
@@ -214,7 +224,7 @@ namespace Connectivity.Core.Services
             groupName = RequireName(groupName);
             CheckUniqueName(groupName, 0, 0);
             List<long> roles = CheckRoles(roleIds), vaults = CheckVaults(vaultIds);
-            return Groups.Add(id => new Group
+            return UGAdd(Groups, id => new Group
             {
                 Id = id, Name = groupName, EmailDL = emailDL, IsActive = isActive, CreateUserId = CurrentUserId, CreateDate = DateTime.UtcNow,
                 AuthenticationType = ToAuthType(authType), RoleIds = roles, VaultIds = vaults,

@@ -419,7 +419,7 @@ namespace Connectivity.Core.Services
 
         public List<PropertyInstance> GetProperties(string entityClassId, long[] entityIds)
         {
-            entityClassId = EntityClasses.Check(entityClassId);
+            entityClassId = EntityClasses.Check(entityClassId == Connectivity.Core.Objects.EntityClass.FileIteration ? FileIteration : entityClassId);
             return (entityIds ?? new long[0]).SelectMany(e => ValuesOf(entityClassId, e).OrderBy(v => v.Key)
                 .Select(v => Instance(e, v.Key, v.Value))).Where(p => p != null).ToList();
         }
