@@ -246,5 +246,93 @@ namespace Client.Tests.Erp
                 Assert.Equal(2, messages.Count(m => m.Contains(R.Exception_UnSupportedMessagingSystemType)));
             });
         }
+
+        /// <summary>Drops an item of the attribute list below the rows of the export file's list, as its drag ends there.</summary>
+        static void DropAttribute(Control page, string attribute)
+        {
+            ListView attributes = WizardScript.Find<ListView>(page, "m_exportSpecifyAttributsListView");
+            ListView file = WizardScript.Find<ListView>(page, "m_exportSpecifyAttributsFileListView");
+            Point p = file.PointToScreen(new Point(4, file.ClientSize.Height - 2));
+            DragEventArgs e = new DragEventArgs(new DataObject(attributes.Items.Cast<ListViewItem>().First(i => i.Text == attribute)), 0, p.X, p.Y,
+                DragDropEffects.All, DragDropEffects.Move);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(file, new object[] { e });
+        }
+
+        /// <summary>On the export's first page once the revisions and their BOM are shown.</summary>
+        static bool ItemsShown()
+        {
+            return WizardScript.Wizard.CurrentPageTitle == R.ExportSpecifyItemsStep
+                && WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_exportSpecifyItemsTreeList").Nodes.Count > 0;
+        }
+
+        [Fact]
+        public void ExportOfARevisionAndItsBomToAFileAndToAQueueWithTheSummaryMailed()
+        {
+            string file = Path.Combine(s_folder, "frame-export.csv");
+            Directory.CreateDirectory(s_folder);
+            File.Delete(file);
+            WizardScript.OnUiThread(() =>
+            {
+                VaultStore store = null;
+                Host host = Start("ErpExport", s =>
+                {
+                    store = s;
+                    ItemRevision frame = s.AddItem("500001", "Frame", "Welded frame", "Assembly", "Each", null);
+                    ItemRevision rail = s.AddItem("500002", "Rail", "Steel rail", "Part", "Meter", null);
+                    ItemRevision bolt = s.AddItem("500003", "Bolt", "Hex bolt", "Part", "Each", null);
+                    s.AddBomLink(frame.IterationID, rail.IterationID, 4);
+                    s.AddBomLink(frame.IterationID, bolt.IterationID, 8);
+                    foreach (ItemRevision r in new[] { frame, rail, bolt })
+                        r.LifecycleID = VaultStore.ReleasedStateId;
+                    s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true);
+                    s.AddDataSystem("ERP Queue", SystemTargetType.EXPORT, MessagingSystemType.MSMQ, false);
+                    s.MsmqSettings.OutQueue = @".\private$\vault_out";
+                });
+                try
+                {
+                    host.Select("500001");
+                    new WizardScript()
+                        .When(ItemsShown, () => WizardScript.Wizard.Next())
+                        .Next(R.ExportSpecifyTargetStep)
+                        .On(R.ExportSpecifyFileStep, page => WizardScript.Find<TextBox>(page, "m_exportSpecifyFileFilePathTextBox").Text = file)
+                        .Next(R.ExportSpecifyFileStep)
+                        .On(R.ExportSpecifyAttributsStep, page =>
+                        {
+                            DropAttribute(page, "Number");
+                            DropAttribute(page, "Title(Item,CO)");
+                            DropAttribute(page, R.Attribute_DisplayName_Quantity);
+                        })
+                        .Next(R.ExportSpecifyAttributsStep)
+                        .On(R.ViewResultsStep, page => WizardScript.Find<Button>(page, "m_viewResultSendButton").PerformClick())
+                        .Dialog<SendEmail>(mail =>
+                        {
+                            WizardScript.Find<TextBox>(mail, "m_mailTotextBox").Text = "buyer@example.com";
+                            WizardScript.Find<Button>(mail, "m_okButton").PerformClick();
+                        })
+                        .On(R.ViewResultsStep, page => Finish())
+                        .Run(host, "Item.ExportToERP");
+                    new WizardScript()
+                        .When(ItemsShown, () => WizardScript.Wizard.Next())
+                        .On(R.ExportSpecifyTargetStep, page => WizardScript.Find<ListBox>(page, "m_exportSpecifyTargetSelesystemListBox").SelectedItem = "ERP Queue")
+                        .Next(R.ExportSpecifyTargetStep)
+                        .On(R.ViewResultsStep, page => Finish())
+                        .Run(host, "Item.ExportToERP");
+                }
+                finally
+                {
+                    Stop(host);
+                }
+                string[] lines = File.ReadAllLines(file);
+                // The mapped columns in the order dropped, after the BOM column; the type and unit the export adds when unmapped.
+                Assert.Equal("Item_BOMIndicator_Level,Number,\"Title(Item,CO)\",Attribute_DisplayName_Quantity,DataPSFriendName_4,DataPSFriendName_5", lines[0]);
+                Assert.Equal(new[] { "1,500001,Frame,1,General,Each", "1.1,500002,Rail,4,General,Meter", "1.2,500003,Bolt,8,General,Each" }, lines.Skip(1).ToArray());
+                SentEmail mail = store.SentEmails.Single();
+                Assert.Equal("buyer@example.com", mail.To);
+                Assert.Contains(mail.Attachments, a => a.StartsWith("frame-export.csv"));
+                ErpMessage sent = store.ErpMessages.Single();
+                Assert.Equal(@".\private$\vault_out", sent.Queue);
+                Assert.Contains("Number=\"500002\"", System.Text.Encoding.UTF8.GetString(store.Packages[sent.PackageName]));
+            });
+        }
     }
 }
