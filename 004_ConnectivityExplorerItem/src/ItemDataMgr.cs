@@ -123,10 +123,20 @@ namespace Connectivity.Explorer.Item
             return itemRevision;
         }
 
-        /// <summary>The latest revision of the item with that number, or null.</summary>
+        /// <summary>The latest revision of the item with that number, or null (the server's error 1300: no such item).</summary>
         public ItemRevision GetItemRevision(string itemNumber)
         {
-            ItemRevision itemRevision = ItemServices.Instance.GetLatestItemRevisionByItemNumber(Connection, itemNumber);
+            ItemRevision itemRevision;
+            try
+            {
+                itemRevision = ItemServices.Instance.GetLatestItemRevisionByItemNumber(Connection, itemNumber);
+            }
+            catch (Exception ex)
+            {
+                if (Autodesk.DataManagement.Client.Framework.Library.ExceptionParser.GetErrorCode(ex) != "1300")
+                    throw;
+                return null;
+            }
             AddItemRevisionToCache(itemRevision);
             return itemRevision;
         }

@@ -106,7 +106,7 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Utils
         {
             Dictionary<long, List<FileVersion>> result = new Dictionary<long, List<FileVersion>>();
             foreach (File file in files)
-                result[file.MasterId] = connection.Store.FileDependencies.Where(d => d.Key == file.Id)
+                result[file.MasterId] = connection.Store.FileDependencies.Where(d => d.Key == file.FileVersion.Id)
                     .Select(d => connection.Store.FileVersions.First(v => v.Id == d.Value))
                     .Where(v => v.FileClass == FileClassification.DesignVisualization).Select(v => v.Clone()).ToList();
             return result;

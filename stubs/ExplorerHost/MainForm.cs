@@ -184,7 +184,7 @@ namespace ExplorerHost
             cmd.OnUpdate(context, ref state);
             if (!state.Enabled)
                 return false;
-            cmd.OnExecute(context);
+            cmd.Execute(context);
             return true;
         }
 
@@ -201,6 +201,20 @@ namespace ExplorerHost
                 return null;
             menus[0].ShowPopup(PointToScreen(new Point(300, 200)), ViewControl == null ? null : ViewControl.SelectionSet, target);
             return menus[0];
+        }
+
+        /// <summary>
+        /// The views belong to the add-ins, which keep them for the process (the item previewer is
+        /// made once): they leave the window before it is disposed, so a later window can show them.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                m_viewPanel.Controls.Clear();
+                m_previewPanel.Controls.Clear();
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>The administration dialog: a tab per page the add-ins hand out (the named one selected).</summary>

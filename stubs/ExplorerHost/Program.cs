@@ -2,13 +2,14 @@
 // stand-in's in-memory vault, loads the add-ins, opens the explorer window. A run can be scripted:
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
 //                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
-//                    [--admin [PageType]] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
+//                    [--admin [PageType]] [--answer Yes|No|OK|Cancel] [--url LINK] [--screenshot out.png] [--exit]
 // --answer answers the add-in's message boxes (printed) instead of showing them; --dialog OK|Cancel|...
 // closes the add-in's own dialogs (forms) with that result after printing their title and controls
 // (and saving a picture of each beside --screenshot: out-dialog1.png ...); --trace prints every
 // exception thrown (also those the add-in catches and reports).
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
-// the window after the script (the exit code is 0 when every step ran).
+// the window after the script (the exit code is 0 when every step ran). --url opens a link to an
+// object (as the client does when started with one): the add-in that handles its ObjectType goes to it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -43,6 +44,7 @@ namespace ExplorerHost
         public bool Menu;
         public bool Admin;
         public string AdminPage;
+        public string Url;
         public string Screenshot;
         public bool Exit;
 
@@ -73,6 +75,7 @@ namespace ExplorerHost
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
                             o.AdminPage = next();
                         break;
+                    case "--url": o.Url = next(); break;
                     case "--screenshot": o.Screenshot = next(); break;
                     case "--exit": o.Exit = true; break;
                     default: throw new ArgumentException("Unknown option " + args[i]);
@@ -144,6 +147,8 @@ namespace ExplorerHost
             }
             if (m_options.Dialog != null)
                 CloseDialogs((DialogResult)Enum.Parse(typeof(DialogResult), m_options.Dialog, true));
+            if (m_options.Url != null)
+                OpenUrl(m_options.Url);
             if (m_options.Location != null && Form.FindLocation(m_options.Location) == null)
                 throw new InvalidOperationException("No location " + m_options.Location);
             if (m_options.Select != null)
@@ -216,6 +221,20 @@ namespace ExplorerHost
                 foreach (string line in Describe(child, indent))
                     yield return line;
             }
+        }
+
+        /// <summary>
+        /// Opens a link to an object (...?...&amp;ObjectId=ID&amp;ObjectType=TYPE...): hands the id to the
+        /// automation handler the add-ins registered for the type.
+        /// </summary>
+        public void OpenUrl(string url)
+        {
+            System.Collections.Specialized.NameValueCollection query = System.Web.HttpUtility.ParseQueryString(new Uri(url).Query);
+            IAutomationHandler handler = AutomationOperations.GetHandler(query["ObjectType"] ?? string.Empty);
+            if (handler == null)
+                throw new InvalidOperationException("No add-in opens " + query["ObjectType"] + " links");
+            handler.Execute(new AutomationOperation(query["ObjectId"]));
+            Application.DoEvents();
         }
 
         /// <summary>Selects the object of the main view whose name is the text.</summary>

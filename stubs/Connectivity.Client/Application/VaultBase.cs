@@ -28,7 +28,8 @@ namespace Connectivity.Application.VaultBase
         {
             ConnectionManager.Instance.Connection = connection;
             ActiveVault = new Vault(connection.Vault);
-            LocalWorkgroup = new Workgroup();
+            // The vault is replicated when it has another site (workgroup) than this one.
+            LocalWorkgroup = new Workgroup { ReplState = connection.Store.Workgroups.Count > 1 ? ReplicationState.Replicated : ReplicationState.None };
             if (AppSignin != null)
                 AppSignin(this, EventArgs.Empty);
         }

@@ -25,6 +25,10 @@ namespace Client.Tests.ItemsC
                 try
                 {
                     host.Start();
+                    // Work done in the background reports back to this window's thread (Mono's own
+                    // context posts to the first window thread of the process, gone with the first test).
+                    WindowsFormsSynchronizationContext.AutoInstall = false;
+                    SynchronizationContext.SetSynchronizationContext(new WindowThread(host.Form));
                     host.Form.Show();
                     Application.DoEvents();
                     body(host);
@@ -34,13 +38,16 @@ namespace Client.Tests.ItemsC
                 {
                     Autodesk.DataManagement.Client.Framework.Forms.Library.Answer = null;
                     host.Dispose();
+                    foreach (Form left in Application.OpenForms.Cast<Form>().Where(f => f != host.Form).ToArray())
+                        left.Dispose();
                     if (host.Form != null)
                         host.Form.Dispose();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            thread.Join();
+            if (!thread.Join(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("Still open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'").ToArray()));
             if (failure != null)
                 throw new Exception(failure.Message, failure);
         }
@@ -93,6 +100,16 @@ namespace Client.Tests.ItemsC
             };
             return shown;
         }
+    }
+
+    /// <summary>Runs posted work on the thread of the window.</summary>
+    sealed class WindowThread : SynchronizationContext
+    {
+        readonly Control m_window;
+        public WindowThread(Control window) { m_window = window; }
+        public override void Post(SendOrPostCallback d, object state) { m_window.BeginInvoke(d, state); }
+        public override void Send(SendOrPostCallback d, object state) { m_window.Invoke(d, state); }
+        public override SynchronizationContext CreateCopy() { return this; }
     }
 
     /// <summary>

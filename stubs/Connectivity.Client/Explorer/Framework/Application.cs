@@ -230,7 +230,7 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             cmd.OnUpdate(context, ref state);
             if (state.Enabled)
-                cmd.OnExecute(context);
+                cmd.Execute(context);
         }
     }
 

@@ -45,9 +45,18 @@ namespace Connectivity.Explorer.Framework
             Execute(ExplorerCommandContext.FromApplication(null));
         }
 
+        /// <summary>Runs the command; the changes it records reach the views when it is done.</summary>
         public void Execute(ExplorerCommandContext context)
         {
-            OnExecute(context);
+            context.ChangeList.Hold();
+            try
+            {
+                OnExecute(context);
+            }
+            finally
+            {
+                context.ChangeList.Release();
+            }
         }
 
         public CommandState Update(ExplorerCommandContext context)
@@ -136,6 +145,7 @@ namespace Connectivity.Explorer.Framework
         public readonly ArrayList Updates = new ArrayList();
 
         internal event EventHandler Committed;
+        bool m_holding;
 
         public void OnAddition(IExplorerObject obj, IExplorerObject container)
         {
@@ -168,9 +178,20 @@ namespace Connectivity.Explorer.Framework
             Commit();
         }
 
+        /// <summary>Keeps the changes back while the command runs (its views and selection stay as they are).</summary>
+        internal void Hold() { m_holding = true; }
+
+        /// <summary>The command is done: the changes recorded so far go to the views at once, later ones as they come.</summary>
+        internal void Release()
+        {
+            m_holding = false;
+            if (Additions.Count + Removals.Count + Updates.Count > 0)
+                Commit();
+        }
+
         void Commit()
         {
-            if (Committed != null)
+            if (!m_holding && Committed != null)
                 Committed(this, EventArgs.Empty);
         }
     }

@@ -80,7 +80,8 @@ namespace Connectivity.Services.Document
         }
 
         public FileVersion FileVersion { get; set; }
-        public long Id { get { return FileVersion.Id; } }
+        /// <summary>The file (master) id: a file is the same file whatever its version (ownership and file maps key files by it).</summary>
+        public long Id { get { return FileVersion.MasterId; } }
         public long MasterId { get { return FileVersion.MasterId; } }
         public string Name { get { return FileVersion.Name; } }
         public bool Cloaked { get { return FileVersion.Cloaked; } }

@@ -41,9 +41,11 @@ namespace Connectivity.Services.Item
         {
             VaultStore store = Store(connection);
             List<FileAssociation> result = new List<FileAssociation>();
+            // Asked for the item's files (File, Item), every link answers, marked as asked; else links of the kind asked.
+            FileAssociation.AssociationType files = type & (FileAssociation.AssociationType.File | FileAssociation.AssociationType.Item);
             foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == iterationId))
             {
-                FileAssociation.AssociationType kind = AssociationOf(link.Type);
+                FileAssociation.AssociationType kind = files != 0 ? files : AssociationOf(link.Type);
                 if ((kind & type) == 0)
                     continue;
                 FileVersion version = store.FileVersions.First(f => f.Id == link.FileIterationID).Clone();

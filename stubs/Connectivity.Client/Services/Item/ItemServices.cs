@@ -41,12 +41,14 @@ namespace Connectivity.Services.Item
             return tip.Clone();
         }
 
-        /// <summary>The latest iteration of the item with that number, or null.</summary>
+        /// <summary>The latest iteration of the item with that number; the error 1300 for an unknown number.</summary>
         public ItemRevision GetLatestItemRevisionByItemNumber(Connection connection, string itemNumber)
         {
             ItemRevision tip = Store(connection).TipIterations()
                 .FirstOrDefault(i => string.Equals(i.ItemNumber, itemNumber, StringComparison.OrdinalIgnoreCase));
-            return tip == null ? null : tip.Clone();
+            if (tip == null)
+                throw new ServerException(1300, "No item " + itemNumber);
+            return tip.Clone();
         }
 
         public ItemRevision GetItemRevisionByItemIterationId(Connection connection, long iterationId)
