@@ -184,7 +184,8 @@ namespace ExplorerHost
             cmd.OnUpdate(context, ref state);
             if (!state.Enabled)
                 return false;
-            cmd.Execute(context);
+            cmd.OnExecute(context);
+            context.ChangeList.Commit();
             return true;
         }
 
@@ -204,13 +205,15 @@ namespace ExplorerHost
         }
 
         /// <summary>
-        /// The views belong to the add-ins, which keep them for the process (the item previewer is
-        /// made once): they leave the window before it is disposed, so a later window can show them.
+        /// The views and previews belong to the add-ins' view providers, which show the same control
+        /// again (in the next window of the process): they are deactivated, as when another location
+        /// is shown, and taken out before the window goes.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
+                ShowView(null, null);
                 m_viewPanel.Controls.Clear();
                 m_previewPanel.Controls.Clear();
             }

@@ -45,18 +45,10 @@ namespace Connectivity.Explorer.Framework
             Execute(ExplorerCommandContext.FromApplication(null));
         }
 
-        /// <summary>Runs the command; the changes it records reach the views when it is done.</summary>
         public void Execute(ExplorerCommandContext context)
         {
-            context.ChangeList.Hold();
-            try
-            {
-                OnExecute(context);
-            }
-            finally
-            {
-                context.ChangeList.Release();
-            }
+            OnExecute(context);
+            context.ChangeList.Commit();
         }
 
         public CommandState Update(ExplorerCommandContext context)
@@ -86,7 +78,7 @@ namespace Connectivity.Explorer.Framework
         /// <summary>
         /// The explorer's current state: the navigation selection, the main view's selection and the
         /// active control (the main view unless a dialog registered one). Changes a command records
-        /// are sent to the application's DataChange listeners when it finishes.
+        /// are sent to the application's DataChange listeners when it finishes (ChangeList.Commit).
         /// </summary>
         public static ExplorerCommandContext FromApplication(CommandManager manager)
         {
@@ -117,7 +109,7 @@ namespace Connectivity.Explorer.Framework
         }
     }
 
-    /// <summary>The objects a command added, removed or changed; sent on to the views.</summary>
+    /// <summary>The objects a command added, removed or changed; sent on to the views when the command is done (Commit).</summary>
     public class ExplorerChangeList
     {
         public class AddContext
@@ -145,12 +137,10 @@ namespace Connectivity.Explorer.Framework
         public readonly ArrayList Updates = new ArrayList();
 
         internal event EventHandler Committed;
-        bool m_holding;
 
         public void OnAddition(IExplorerObject obj, IExplorerObject container)
         {
             Additions.Add(new AddContext { Object = obj, Container = container });
-            Commit();
         }
 
         /// <summary>The object was removed from the container (null for everywhere).</summary>
@@ -162,11 +152,10 @@ namespace Connectivity.Explorer.Framework
         public void OnRemoval(IExplorerObject obj)
         {
             Removals.Add(new RemoveContext { Object = obj });
-            Commit();
         }
 
-        /// <summary>The object changed into the new one (a new iteration of it...).</summary>
-        public void OnUpdate(IExplorerObject oldObject, IExplorerObject newObject, bool refresh)
+        /// <summary>The new object (a new iteration...) stands for the old one.</summary>
+        public void OnUpdate(IExplorerObject newObject, IExplorerObject oldObject, bool refresh)
         {
             Removals.Add(new RemoveContext { Object = oldObject });
             OnUpdate(newObject, refresh);
@@ -175,23 +164,12 @@ namespace Connectivity.Explorer.Framework
         public void OnUpdate(IExplorerObject obj, bool refresh)
         {
             Updates.Add(new UpdateContext { Object = obj, Refresh = refresh });
-            Commit();
         }
 
-        /// <summary>Keeps the changes back while the command runs (its views and selection stay as they are).</summary>
-        internal void Hold() { m_holding = true; }
-
-        /// <summary>The command is done: the changes recorded so far go to the views at once, later ones as they come.</summary>
-        internal void Release()
+        /// <summary>Sends the recorded changes on (the command runner calls it once the command is done).</summary>
+        public void Commit()
         {
-            m_holding = false;
-            if (Additions.Count + Removals.Count + Updates.Count > 0)
-                Commit();
-        }
-
-        void Commit()
-        {
-            if (!m_holding && Committed != null)
+            if (Committed != null && Additions.Count + Removals.Count + Updates.Count > 0)
                 Committed(this, EventArgs.Empty);
         }
     }
