@@ -110,5 +110,87 @@ namespace Client.Tests.ItemsC
                 Assert.True(owns.Single(o => o.EntId == valve.MasterID).ExpDate > DateTime.Now.AddMinutes(30));
             });
         }
+            /// <summary>
+        /// Picks the command from the menu of the file's row in the associated files of the previewed
+        /// item: right click, the command, then the menu closes (the files control stops being active).
+        /// </summary>
+        static bool RunOnFile(Host host, string fileName, string command)
+        {
+            ItemAssocFilesControl files = Ui.All(host.Form.PreviewControl.Control).OfType<ItemAssocFilesControl>().Single();
+            DevExpress.XtraGrid.GridControl grid = Ui.All(files).OfType<DevExpress.XtraGrid.GridControl>().Single();
+            DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+            Ui.RightClick(grid, Enumerable.Range(0, view.DataRowCount).Single(r => ((FileAssociationExplorerObject)view.GetRow(r)).FileAssociation.FileName == fileName));
+            try
+            {
+                return host.Form.RunCommand(command);
+            }
+            finally
+            {
+                ExplorerApp.Application.ActiveControlManager.RemoveControl(files);
+            }
+        }
+
+        [Fact]
+        public void GoToAssociatedItemFromAFileOfAnItemAndPickOfSeveral()
+        {
+            VaultStore store = VaultStore.Open("localhost", "GoToItem");
+            ItemRevision valve = store.AddItem("303001", "Valve", "Check valve", "Part", "Each", null);
+            ItemRevision kit = store.AddItem("303002", "Valve Kit", "Valve with seals", "Assembly", "Each", null);
+            store.AddItem("303003", "Gasket", "Flat gasket", "Part", "Each", null);
+            FileVersion valveModel = store.AddFile("$/Valves", "Valve.ipt", 2048);
+            FileVersion kitModel = store.AddFile("$/Valves", "Kit.iam", 4096);
+            store.AddItemFileLink(valve.IterationID, valveModel.Id, ItemFileLinkType.PRIMARY);
+            store.AddItemFileLink(kit.IterationID, kitModel.Id, ItemFileLinkType.PRIMARY);
+            store.AddItemFileLink(kit.IterationID, valveModel.Id, ItemFileLinkType.SECONDARY);
+            Ui.Run("GoToItem", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("303002");
+                List<string> shown = Ui.AnswerMessages(DialogResult.OK);
+                List<string> offered = null;
+                using (new Dialogs(links =>
+                {
+                    var view = Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(links, "m_gridView");
+                    offered = Enumerable.Range(0, view.DataRowCount).Select(r => ((IExplorerObject)view.GetRow(r)).Name).OrderBy(n => n).ToList();
+                    view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(r => ((IExplorerObject)view.GetRow(r)).Name == "303001");
+                    Ui.Click(links, "m_btnOK");
+                }))
+                {
+                    Assert.True(RunOnFile(host, "Valve.ipt", "Item.GoToAssociatedItem"));
+                }
+                Assert.Equal(new[] { "303001", "303002" }, offered);
+                Assert.Equal("303001", Selected(host).Name);
+
+                host.Select("303003");
+                host.Select("303002");
+                Assert.True(RunOnFile(host, "Kit.iam", "Item.GoToAssociatedItem"));
+                Assert.Empty(shown);
+                Assert.Equal("303002", Selected(host).Name);
+            });
+        }
+
+        [Fact]
+        public void FileOfAnItemIsViewedWithTheItemsWatermark()
+        {
+            VaultStore store = VaultStore.Open("localhost", "ViewFile");
+            ItemRevision bracket = store.AddItem("304001", "Bracket", "Wall bracket", "Part", "Each", null);
+            FileVersion drawing = store.AddFile("$/Brackets", "Bracket.dwf", 1024);
+            store.AddItemFileLink(bracket.IterationID, drawing.Id, ItemFileLinkType.PRIMARY);
+            store.DwfWatermarking = true;
+            WatermarkingParameter custom = store.Watermarks.Single(w => w.Type == 1);
+            custom.Active = true;
+            custom.FreeTextArray = new[] { "DRAFT" };
+            custom.Red = 200;
+            Ui.Run("ViewFile", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("304001");
+                Assert.True(RunOnFile(host, "Bracket.dwf", "Item.ViewInWindow"));
+                Form viewer = Application.OpenForms.Cast<Form>().Single(f => f.Text == "Bracket.dwf");
+                Label watermark = (Label)viewer.Controls["Watermark"];
+                Assert.Equal("DRAFT", watermark.Text);
+                Assert.Equal(200, watermark.ForeColor.R);
+            });
+        }
     }
 }

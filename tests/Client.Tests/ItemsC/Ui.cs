@@ -79,6 +79,15 @@ namespace Client.Tests.ItemsC
             Application.DoEvents();
         }
 
+        /// <summary>A right click on a grid row (the grid's own mouse handling, then the view's).</summary>
+        public static void RightClick(DevExpress.XtraGrid.GridControl grid, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Right, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+        }
+
         public static IEnumerable<Control> All(Control root)
         {
             foreach (Control child in root.Controls)

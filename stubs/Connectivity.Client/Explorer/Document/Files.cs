@@ -317,7 +317,10 @@ namespace Connectivity.Explorer.Document
         public ImageInfo GetImage() { return new ImageInfo(Name, DocumentImages.GetImage(DocumentImages.ImageIds16.Folder)); }
     }
 
-    /// <summary>Shows the selected file in a window of its own.</summary>
+    /// <summary>
+    /// Shows the selected file in a window of its own: its name and, for a file version, the
+    /// watermark the viewer stamps on it (what DWFUtils.WatermarkInfoDelegate answers; no drawing).
+    /// </summary>
     public class ViewInWindowCommand : ExplorerCommand
     {
         public ViewInWindowCommand(bool useLatest, bool allowMultiple)
@@ -341,6 +344,16 @@ namespace Connectivity.Explorer.Document
             {
                 Form form = new Form { Text = o.Name, Size = new Size(480, 360) };
                 form.Controls.Add(new Label { Text = o.Name, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+                FileVersionExplorerObject version = o as FileVersionExplorerObject;
+                if (version != null && Connectivity.Common.DWFUtils.WatermarkInfoDelegate != null)
+                {
+                    Connectivity.Common.WMParameters watermark = Connectivity.Common.DWFUtils.WatermarkInfoDelegate(version.FileVersion);
+                    form.Controls.Add(new Label
+                    {
+                        Name = "Watermark", Text = watermark.m_waterMarkText, Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter,
+                        ForeColor = Color.FromArgb(watermark.m_colorRed, watermark.m_colorGreen, watermark.m_colorBlue)
+                    });
+                }
                 form.Show();
                 if (!AllowMultiple)
                     break;

@@ -200,14 +200,21 @@ namespace Connectivity.Explorer.Framework
             m_customizer.Context = contextName;
         }
 
-        /// <summary>Shows objects of the provider's type: the provider gives the columns and values; a null context keeps the current one.</summary>
+        /// <summary>
+        /// Shows objects of the provider's type: the provider gives the columns and values; a null
+        /// context keeps the current one; a reset starts the grid over (no objects, as the views
+        /// that fill it again after it expect).
+        /// </summary>
         public void SetContext(PropertyProvider provider, string contextName, bool resetState)
         {
             m_customizer.PropertyProvider = provider;
             if (contextName != null)
                 m_customizer.Context = contextName;
             if (resetState)
+            {
                 m_customizer.ResetState();
+                ClearObjects();
+            }
         }
 
         public void EnableDragDrop(IExplorerObject container, IExplorerDropHandler handler)

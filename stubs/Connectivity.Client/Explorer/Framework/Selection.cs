@@ -85,10 +85,15 @@ namespace Connectivity.Explorer.Framework
 
         public ArrayList Selections { get { return new ArrayList(m_objects); } }
 
-        /// <summary>Adds the object to the selection, or makes it the whole selection (clearFirst).</summary>
-        public void Add(IExplorerObject obj, bool clearFirst)
+        /// <summary>
+        /// Makes the object the selection, or adds it to the selection (addToSelection). An object
+        /// equal to one selected already leaves that one in place (the callers remove a stale one first).
+        /// </summary>
+        public void Add(IExplorerObject obj, bool addToSelection)
         {
-            Add(obj, clearFirst ? SelectOption.Replace : SelectOption.Add);
+            if (m_objects.Contains(obj) && (addToSelection || m_objects.Count == 1))
+                return;
+            Add(obj, addToSelection ? SelectOption.Add : SelectOption.Replace);
         }
 
         public void Add(IExplorerObject obj, SelectOption option)

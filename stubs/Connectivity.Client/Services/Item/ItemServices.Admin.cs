@@ -233,7 +233,12 @@ namespace Connectivity.Services.Item
             {
                 Typ = def.Type == 0 ? WmarkType.ITEM_WMARK_TYPE_STATE : WmarkType.ITEM_WMARK_TYPE_TEXT,
                 State = (int)def.State,
-                Text = def.Text,
+                // A custom watermark's text is its free texts (in their rank order).
+                Text = string.IsNullOrEmpty(def.Text) && def.FreeTextArray != null
+                    ? string.Join(" ", def.FreeTextArray.Select((t, i) => new { t, rank = def.FreeTextRankArray != null && i < def.FreeTextRankArray.Length ? def.FreeTextRankArray[i] : i })
+                        .OrderBy(x => x.rank).Select(x => x.t).ToArray())
+                    : def.Text,
+                EntClassIdArray = def.EntClassIdArray,
                 PropDefIdArray = def.PropertyDefId,
                 Red = def.Red, Green = def.Green, Blue = def.Blue, Alpha = def.Alpha,
                 FontName = def.FontName,
