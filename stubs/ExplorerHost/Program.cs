@@ -2,14 +2,15 @@
 // stand-in's in-memory vault, loads the add-ins, opens the explorer window. A run can be scripted:
 //   ExplorerHost.exe [--server S] [--vault V] [--user U] [--password P] [--addin path.dll]... [--seed]
 //                    [--location "Item Master"] [--select 100003] [--tab "Bom Page"] [--command Item.Delete] [--menu]
-//                    [--admin [PageType]] [--rows "Number;State"] [--answer Yes|No|OK|Cancel] [--screenshot out.png] [--exit]
+//                    [--admin [PageType]] [--rows "Number;State"] [--answer Yes|No|OK|Cancel] [--url LINK] [--screenshot out.png] [--exit]
 // --answer answers the add-in's message boxes (printed) instead of showing them; --dialog STEPS
 // (repeatable: one a dialog, the last repeating) works in the add-in's own dialogs (forms) after
 // printing their title and controls (and saving a picture of each beside --screenshot: out-dialog1.png
 // ...): OK|Cancel|... closes a dialog with that result, NAME=VALUE types, TEXT clicks (Host.itemsa.cs); --trace prints every
 // exception thrown (also those the add-in catches and reports).
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
-// the window after the script (the exit code is 0 when every step ran).
+// the window after the script (the exit code is 0 when every step ran). --url opens a link to an
+// object (as the client does when started with one): the add-in that handles its ObjectType goes to it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -73,6 +74,7 @@ namespace ExplorerHost
                     case "--command": o.Commands.Add(next()); o.Steps.Add(new KeyValuePair<string, string>(option, args[i])); break;
                     case "--menu": o.Menu = true; o.Steps.Add(new KeyValuePair<string, string>(option, null)); break;
                     case "--rows": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--url": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
@@ -167,6 +169,7 @@ namespace ExplorerHost
                         break;
                     case "--admin": Form.ShowAdministration(step.Value); break;
                     case "--rows": PrintRows(step.Value); break;
+                    case "--url": OpenUrl(step.Value); break;
                 }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);
@@ -200,6 +203,20 @@ namespace ExplorerHost
                 foreach (string line in Describe(child, indent))
                     yield return line;
             }
+        }
+
+        /// <summary>
+        /// Opens a link to an object (...?...&amp;ObjectId=ID&amp;ObjectType=TYPE...): hands the id to the
+        /// automation handler the add-ins registered for the type.
+        /// </summary>
+        public void OpenUrl(string url)
+        {
+            System.Collections.Specialized.NameValueCollection query = System.Web.HttpUtility.ParseQueryString(new Uri(url).Query);
+            IAutomationHandler handler = AutomationOperations.GetHandler(query["ObjectType"] ?? string.Empty);
+            if (handler == null)
+                throw new InvalidOperationException("No add-in opens " + query["ObjectType"] + " links");
+            handler.Execute(new AutomationOperation(query["ObjectId"]));
+            Application.DoEvents();
         }
 
         /// <summary>Selects the object of the main view whose name is the text.</summary>
