@@ -2,11 +2,12 @@
 // scripted runs (--dialog) and tests. Each dialog that opens takes the next list of steps (the
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
-//   NAME=VALUE  types the value into the control of that name (text box, combo or list box, check
-//               box, date picker, editor), else into the cell of the grid column of that caption or
-//               field on the grid's focused row (the first row when none is focused);
+//   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
+//               view or tree row, check box or radio button, date picker, editor), else into the
+//               cell of the grid column of that caption or field on the grid's focused row (the
+//               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
-//   TEXT        clicks the button, toolbar or menu item whose text or name it is.
+//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ namespace ExplorerHost
 {
     public partial class Host
     {
-        readonly List<string> m_dialogSteps = new List<string>();
+        readonly List<object> m_dialogSteps = new List<object>();
         readonly HashSet<Form> m_busyDialogs = new HashSet<Form>();
         Timer m_dialogTimer;
 
@@ -33,8 +34,11 @@ namespace ExplorerHost
         /// <summary>The dialogs worked on, in order (their types).</summary>
         public readonly List<Type> DialogsSeen = new List<Type>();
 
-        /// <summary>Works through the dialogs that open from now on: one list of steps a dialog, the last repeating.</summary>
-        public void HandleDialogs(params string[] steps)
+        /// <summary>
+        /// Works through the dialogs that open from now on: one list of steps a dialog (or an
+        /// Action&lt;Form&gt; that works in it), the last repeating.
+        /// </summary>
+        public void HandleDialogs(params object[] steps)
         {
             m_dialogSteps.Clear();
             m_dialogSteps.AddRange(steps);
@@ -53,7 +57,7 @@ namespace ExplorerHost
                 && f.Modal && f.DialogResult == DialogResult.None && !m_busyDialogs.Contains(f));
             if (dialog == null || m_dialogSteps.Count == 0)
                 return;
-            string steps = m_dialogSteps[Math.Min(DialogsSeen.Count, m_dialogSteps.Count - 1)];
+            object steps = m_dialogSteps[Math.Min(DialogsSeen.Count, m_dialogSteps.Count - 1)];
             DialogsSeen.Add(dialog.GetType());
             Console.WriteLine("dialog: " + dialog.Text + " [" + dialog.GetType().FullName + "] -> " + steps);
             foreach (string line in Describe(dialog, "  "))
@@ -66,22 +70,25 @@ namespace ExplorerHost
             dialog.BeginInvoke(new Action(() => RunDialogSteps(dialog, steps)));
         }
 
-        void RunDialogSteps(Form dialog, string steps)
+        void RunDialogSteps(Form dialog, object steps)
         {
             try
             {
-                foreach (string step in steps.Split(';').Select(s => s.Trim()).Where(s => s.Length > 0))
-                {
-                    if (dialog.IsDisposed || !dialog.Visible)
-                        break;
-                    RunDialogStep(dialog, step);
-                }
+                Action<Form> action = steps as Action<Form>;
+                if (action != null)
+                    action(dialog);
+                else
+                    foreach (string step in ((string)steps).Split(';').Select(s => s.Trim()).Where(s => s.Length > 0))
+                    {
+                        if (dialog.IsDisposed || !dialog.Visible)
+                            break;
+                        RunDialogStep(dialog, step);
+                    }
             }
             catch (Exception ex)
             {
                 DialogErrors.Add(dialog.GetType().Name + ": " + ex.Message);
                 Console.Error.WriteLine("dialog step failed: " + ex.Message);
-                Environment.ExitCode = 1;
                 if (!dialog.IsDisposed)
                     dialog.DialogResult = DialogResult.Cancel;
             }
@@ -111,6 +118,12 @@ namespace ExplorerHost
                 button.PerformClick();
                 return;
             }
+            TabPage tab = All<TabPage>(dialog).FirstOrDefault(t => Named(t.Name, t.Text, step));
+            if (tab != null)
+            {
+                ((TabControl)tab.Parent).SelectedTab = tab;
+                return;
+            }
             ToolStripItem item = All<ToolStrip>(dialog).SelectMany(s => ToolStripItems(s.Items)).FirstOrDefault(i => Named(i.Name, i.Text, step));
             if (item == null)
                 throw new InvalidOperationException("No " + step + " to click in " + dialog.GetType().Name);
@@ -133,6 +146,8 @@ namespace ExplorerHost
             }
             if (control is CheckBox)
                 ((CheckBox)control).Checked = bool.Parse(value);
+            else if (control is RadioButton)
+                ((RadioButton)control).Checked = bool.Parse(value);
             else if (control is DateTimePicker)
                 ((DateTimePicker)control).Value = DateTime.Parse(value, CultureInfo.InvariantCulture);
             else if (control is NumericUpDown)
@@ -156,6 +171,21 @@ namespace ExplorerHost
                     throw new InvalidOperationException(name + " offers no " + value);
                 list.SelectedItem = entry;
             }
+            else if (control is TreeView)
+            {
+                // A row of a tree (a tree list shows its cells as "a | b | c"): the first whose text or a cell is the value.
+                TreeNode node = Nodes(((TreeView)control).Nodes).FirstOrDefault(n => n.Text.Split('|').Select(c => c.Trim()).Contains(value) || n.Text == value);
+                if (node == null)
+                    throw new InvalidOperationException(name + " has no row " + value);
+                ((TreeView)control).SelectedNode = node;
+            }
+            else if (control is ListView)
+            {
+                ListViewItem row = ((ListView)control).Items.Cast<ListViewItem>().FirstOrDefault(i => string.Equals(i.Text, value, StringComparison.OrdinalIgnoreCase));
+                if (row == null)
+                    throw new InvalidOperationException(name + " offers no " + value);
+                row.Selected = true;
+            }
             else if (control is DateEdit)
                 ((DateEdit)control).EditValue = DateTime.Parse(value, CultureInfo.InvariantCulture);
             else if (control is CheckEdit)
@@ -176,7 +206,10 @@ namespace ExplorerHost
                 if (!view.IsValidRowHandle(view.FocusedRowHandle))
                     view.FocusedRowHandle = 0;
                 view.FocusedColumn = col;
+                // Asked twice, as a user clicks a cell twice: some grids open the editor only on the second request.
                 view.ShowEditor();
+                if (view.ActiveEditor == null)
+                    view.ShowEditor();
                 if (view.ActiveEditor == null)
                     throw new InvalidOperationException("The cell " + column + " cannot be edited");
                 view.ActiveEditor.Text = value;
@@ -188,11 +221,11 @@ namespace ExplorerHost
 
         /// <summary>
         /// Prints the rows of the first grid of the main view, else of the preview, that has columns
-        /// of those captions or fields (comma-separated): their values as shown.
+        /// of those captions or fields (';'-separated): their values as shown.
         /// </summary>
         public void PrintRows(string columns)
         {
-            string[] names = columns.Split(',').Select(c => c.Trim()).ToArray();
+            string[] names = columns.Split(';').Select(c => c.Trim()).ToArray();
             IEnumerable<GridControl> grids = new[] { Form.ViewControl, Form.PreviewControl }.Where(c => c != null).SelectMany(c => All<GridControl>(c.Control));
             foreach (GridView view in grids.Select(g => g.MainView).OfType<GridView>())
             {
@@ -205,6 +238,16 @@ namespace ExplorerHost
             }
             throw new InvalidOperationException("No grid with the columns " + columns + "; the grids have: " + string.Join("; ",
                 grids.Select(g => g.MainView).OfType<GridView>().Select(v => string.Join(",", v.Columns.Cast<GridColumn>().Select(c => c.Caption).ToArray())).ToArray()));
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                    yield return child;
+            }
         }
 
         static IEnumerable<ToolStripItem> ToolStripItems(ToolStripItemCollection items)

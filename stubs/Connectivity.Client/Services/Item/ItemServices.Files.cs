@@ -43,7 +43,8 @@ namespace Connectivity.Services.Item
             List<FileAssociation> result = new List<FileAssociation>();
             foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == iterationId))
             {
-                FileAssociation.AssociationType kind = AssociationOf(link.Type);
+                // Asked for Item (the item's files), every link answers as such; else each its own kind (File = Attachment: every link).
+                FileAssociation.AssociationType kind = (type & FileAssociation.AssociationType.Item) != 0 ? FileAssociation.AssociationType.Item : AssociationOf(link.Type);
                 if (((kind | FileAssociation.AssociationType.File) & type) == 0)
                     continue;
                 FileVersion version = store.FileVersions.First(f => f.Id == link.FileIterationID).Clone();
