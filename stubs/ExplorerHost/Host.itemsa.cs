@@ -170,6 +170,8 @@ namespace ExplorerHost
                 if (entry == null)
                     throw new InvalidOperationException(name + " offers no " + value);
                 list.SelectedItem = entry;
+                if (list is CheckedListBox)
+                    ((CheckedListBox)list).SetItemChecked(list.SelectedIndex, true);
             }
             else if (control is TreeView)
             {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Connectivity.Client;
 using Connectivity.Explorer.Framework;
+using Connectivity.Explorer.Item;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Xunit;
@@ -79,6 +80,96 @@ namespace Client.Tests.ItemsB
                 Assert.Equal(new[] { "RestrictionsDialog: IDS_UPDATE_RESTRICTIONS_DIALOG_TITLE" }, others);
                 Assert.Equal(casing.IterationID, store.TipOf(casing.MasterID).IterationID);
             });
+        }
+
+        [Fact]
+        public void FilesAreAttachedToAnItemTheirLinkTypeChangedAndAPropertyAttachedInTheItemForm()
+        {
+            ItemRevision valve = null;
+            Shell.Run("ItemsB.Attach", store =>
+            {
+                valve = store.AddItem("710001", "Valve", "Ball valve", "Part", "Each", null);
+                store.AddItemFileLink(valve.IterationID, store.AddFile("$/Valve", "Valve.ipt", 500).Id, ItemFileLinkType.PRIMARY);
+                store.AddFile("$/Valve", "Valve.dwg", 200);
+                store.AddFile("$/Valve", "Datasheet.pdf", 90);
+                store.AddPropertyDefinition("ITEM", "Material", "Material", Connectivity.Request.Foundation.Currency.PropertyDefinition.EDataType.String, false, true);
+            }, (host, store) =>
+            {
+                Shell.Select(host, "IDS_ITEM_MASTER", "710001");
+                bool attached = false;
+                Assert.True(Shell.Command(host, "Item.Attachments", dialog =>
+                {
+                    CheckedListBox files = Shell.All<CheckedListBox>(dialog).FirstOrDefault();
+                    if (files != null)
+                    {
+                        files.SetItemChecked(files.Items.IndexOf("$/Valve/Valve.dwg"), true);
+                        files.SetItemChecked(files.Items.IndexOf("$/Valve/Datasheet.pdf"), true);
+                        dialog.DialogResult = DialogResult.OK;
+                        attached = true;
+                    }
+                    else
+                        Shell.Click(dialog, attached ? "OK" : "Attach");
+                }));
+                ItemRevision tip = store.TipOf(valve.MasterID);
+                Assert.Equal(new[] { "Datasheet.pdf", "Valve.dwg" }, store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID && l.Type == ItemFileLinkType.SECONDARY)
+                    .Select(l => store.FileVersions.First(f => f.Id == l.FileIterationID).Name).OrderBy(n => n).ToArray());
+
+                string[] attachable = null;
+                bool edited = false;
+                Assert.True(Shell.Command(host, "Item.Edit", dialog =>
+                {
+                    if (dialog is ModifyAttachedPropsForm)
+                    {
+                        // Material is offered, not attached yet; Add attaches it.
+                        DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)Shell.All<DevExpress.XtraGrid.GridControl>(dialog).Single().MainView;
+                        int row = Enumerable.Range(0, view.DataRowCount).First(r => (string)view.GetRowCellValue(r, "PropertyName") == "Material");
+                        view.FocusedRowHandle = row;
+                        attachable = new[] { view.GetRowCellValue(row, "IsAttached").ToString() };
+                        Shell.Click(dialog, "Add Button");
+                        attachable = attachable.Concat(new[] { view.GetRowCellValue(row, "IsAttached").ToString() }).ToArray();
+                        dialog.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                    if (!(dialog is EditCreateForm))
+                        Shell.Click(dialog, "Yes");
+                    if (edited || !(dialog is EditCreateForm))
+                        return;
+                    edited = true;
+                    Assert.True(host.Form.RunCommand("Item.ModifyAttachedProperties"));
+                    // The shell updates the form's toolbar while the form is the active control (Save and Close keeps that state for the file grid).
+                    ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+                    ExplorerApp.Application.CommandConfiguration.FindCommand("ItemEdit.SaveAndClose").GetInstance().OnUpdate(ExplorerCommandContext.FromApplication(null), ref state);
+                    ItemAssocFilesControl files = Shell.All<ItemAssocFilesControl>(dialog).Single();
+                    RightClick(files, "Valve.dwg");
+                    Assert.True(host.Form.RunCommand("Item.StandardComponentFile"));
+                    RightClick(files, "Datasheet.pdf");
+                    Assert.True(host.Form.RunCommand("Item.DeleteFileLink"));
+                    RightClick(files, "Valve.ipt");
+                    Assert.False(host.Form.RunCommand("Item.SecondaryFile"));
+                    Assert.True(files.IsDirty());
+                    Shell.All<ToolStrip>(dialog).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Save and Close").PerformClick();
+                }));
+                tip = store.TipOf(valve.MasterID);
+                Assert.Equal(new Dictionary<string, ItemFileLinkType> { { "Valve.ipt", ItemFileLinkType.PRIMARY }, { "Valve.dwg", ItemFileLinkType.STANDARD_COMPONENT } },
+                    store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID).ToDictionary(l => store.FileVersions.First(f => f.Id == l.FileIterationID).Name, l => l.Type));
+                Assert.Equal(new[] { "False", "True" }, attachable);
+            });
+        }
+
+        static IEnumerable<object> Rows(DevExpress.XtraGrid.GridControl grid)
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+            return Enumerable.Range(0, view.DataRowCount).Select(view.GetRow);
+        }
+
+        /// <summary>Right-clicks the row of the file in the item form's file grid (the grid shows its context menu and becomes the command target).</summary>
+        static void RightClick(ItemAssocFilesControl files, string fileName)
+        {
+            DevExpress.XtraGrid.GridControl grid = files.View.GridControl;
+            int row = Rows(grid).Cast<FileAssociationExplorerObject>().ToList().FindIndex(f => f.FileAssociation.FileName == fileName);
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
         }
     }
 }

@@ -65,6 +65,7 @@ namespace Client.Tests.ItemsB
         public static bool Command(Host host, string command, Action<Form> dialogs)
         {
             HashSet<Form> busy = new HashSet<Form>();
+            Exception failed = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 150 };
             timer.Tick += delegate
             {
@@ -76,13 +77,23 @@ namespace Client.Tests.ItemsB
                 dialog.BeginInvoke(new Action(() =>
                 {
                     try { dialogs(dialog); }
+                    catch (Exception ex)
+                    {
+                        // A failed look closes its dialog; the command's end throws it.
+                        failed = failed ?? ex;
+                        if (!dialog.IsDisposed)
+                            dialog.DialogResult = DialogResult.Cancel;
+                    }
                     finally { busy.Remove(dialog); }
                 }));
             };
             timer.Start();
             try
             {
-                return host.Form.RunCommand(command);
+                bool ran = host.Form.RunCommand(command);
+                if (failed != null)
+                    throw new Exception(failed.Message, failed);
+                return ran;
             }
             finally
             {

@@ -46,7 +46,7 @@ namespace Connectivity.Explorer.Document
             List<FileVersion> latest = store.FileVersions.GroupBy(f => f.MasterId).Select(g => g.OrderBy(f => f.VersionNumber).Last()).ToList();
             using (Form form = new Form { Text = settings.Title, ClientSize = new Size(420, 320), StartPosition = FormStartPosition.CenterParent })
             {
-                CheckedListBox list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+                CheckedListBox list = new CheckedListBox { Name = "m_files", Dock = DockStyle.Fill, CheckOnClick = true };
                 foreach (FileVersion v in latest)
                     list.Items.Add(store.PathOf(v));
                 FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };

@@ -3,6 +3,7 @@
 // changes reach the server only through ItemServices).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Services.Item
@@ -89,12 +90,23 @@ namespace Connectivity.Services.Item
         /// <summary>The state the server keeps for this iteration (the stand-in hands out that state itself).</summary>
         public ItemRevision ServerState { get { return this; } }
 
-        /// <summary>The files linked to this iteration whose association is of the given kind(s).</summary>
+        /// <summary>
+        /// The files linked to this iteration whose association is of the given kind(s). The revision
+        /// keeps those it handed out with their link types: a link type the caller changes on them
+        /// (the item form's file grid: another type, Deleted) goes to the server with the revision's commit.
+        /// </summary>
         public List<FileAssociation> GetFileAssociations(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection,
             FileAssociation.AssociationType type)
         {
-            return ItemServices.Instance.GetFileAssociations(connection, IterationID, type);
+            List<FileAssociation> files = ItemServices.Instance.GetFileAssociations(connection, IterationID, type);
+            if (HandedOutFiles == null)
+                HandedOutFiles = new List<KeyValuePair<FileAssociation, ItemFileLinkType>>();
+            HandedOutFiles.RemoveAll(h => files.Any(f => f.FileIterationID == h.Key.FileIterationID));
+            HandedOutFiles.AddRange(files.Select(f => new KeyValuePair<FileAssociation, ItemFileLinkType>(f, f.FileLinkType)));
+            return files;
         }
+
+        internal List<KeyValuePair<FileAssociation, ItemFileLinkType>> HandedOutFiles;
 
         public ItemRevision Clone()
         {

@@ -340,6 +340,7 @@ namespace Connectivity.Services.Item
                 if (store.ItemIterations.Any(i => i.MasterID != changed.MasterID
                     && string.Equals(i.ItemNumber, changed.ItemNumber, StringComparison.OrdinalIgnoreCase)))
                     throw new ServerException(1302, "Item number " + changed.ItemNumber + " is already used.");
+                CommitFileLinkTypes(store, changed);
                 ItemRevision tip = store.TipOf(changed.MasterID);
                 ItemRevision rev = changed.Clone();
                 rev.Status = ItemRevision.RevisionStatus.Commited;
@@ -359,6 +360,28 @@ namespace Connectivity.Services.Item
                 committed.Add(rev.Clone());
             }
             return committed;
+        }
+
+        /// <summary>
+        /// The link types changed on the file associations the revision handed out: Deleted drops the
+        /// link, a primary the server is to demote (another file became primary) becomes secondary.
+        /// </summary>
+        static void CommitFileLinkTypes(VaultStore store, ItemRevision changed)
+        {
+            if (changed.HandedOutFiles == null)
+                return;
+            foreach (KeyValuePair<FileAssociation, ItemFileLinkType> file in changed.HandedOutFiles.Where(f => f.Key.FileLinkType != f.Value))
+            {
+                ItemFileLink link = store.ItemFileLinks.FirstOrDefault(l => l.ItemIterationID == changed.IterationID && l.FileIterationID == file.Key.FileIterationID);
+                if (link == null)
+                    continue;
+                ItemFileLinkType type = file.Key.FileLinkType;
+                if (type == ItemFileLinkType.Deleted)
+                    store.ItemFileLinks.Remove(link);
+                else
+                    link.Type = type == ItemFileLinkType.PrimaryByServer || type == ItemFileLinkType.TertiaryByServer ? ItemFileLinkType.SECONDARY : type;
+            }
+            changed.HandedOutFiles = null;
         }
 
         /// <summary>Drops pending iterations (their items are unlocked; new items vanish).</summary>
