@@ -36,6 +36,16 @@ namespace Connectivity.Explorer.Item
         }
 
 
+        /// <summary>Exports the BOM of the item form whose toolbar runs the command.</summary>
+        public override void OnExecute(ExplorerCommandContext context)
+        {
+            EditCreateForm.EditCreateFormControlObject form = context.ActiveControl as EditCreateForm.EditCreateFormControlObject;
+            if (form != null)
+            {
+                Execute(((EditCreateForm)form.Control).TabControl.BomControl);
+            }
+        }
+
         /// <summary>
         /// Executes exporting to excel
         /// </summary>

@@ -605,8 +605,10 @@ namespace DevExpress.XtraTreeList
         public TreeListNode MoveNext()
         {
             if (FocusedNode == null) return MoveFirst();
-            TreeNode next = FocusedNode.NextVisibleNode;
-            if (next != null) SelectedNode = next;
+            // The shown nodes in order (Mono's NextVisibleNode needs the tree on screen).
+            List<TreeListNode> shown = new List<TreeListNode>(AllNodes()).FindAll(IsShown);
+            int at = shown.IndexOf(FocusedNode);
+            if (at >= 0 && at + 1 < shown.Count) FocusedNode = shown[at + 1];
             return FocusedNode;
         }
 

@@ -706,6 +706,9 @@ namespace Connectivity.Application.VaultBase
                             node.SetValue(v.Key, v.Value);
                     m_nodes[entry.Key] = node;
                 }
+                // The roots show their children (a caller collapses one where it wants it closed).
+                foreach (TreeListNode root in m_treeList.Nodes)
+                    root.Expanded = true;
             }
             finally
             {

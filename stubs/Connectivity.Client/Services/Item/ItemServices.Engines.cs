@@ -1,6 +1,6 @@
 // Part of the client stand-in for the item service (Connectivity.Services.Item.ItemServices): the
 // calls of the server's engines (BOM compare, restore, pack and go; promote and update from files are in
-// ItemServices.Promote.cs). Restore and pack and go work on the in-memory vault; the others not done yet
+// ItemServices.Promote.cs). BOM compare, restore and pack and go work on the in-memory vault; the others not done yet
 // answer with the server error 1000 so the add-in reports it; they are filled as the item jobs come in.
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,92 @@ namespace Connectivity.Services.Item
             DateTime compareDate, BOMLinkAndRevisions.BOMType baseType, BOMLinkAndRevisions.BOMType compareType, List<long> propertyDefinitionIds,
             BOMLinkAndRevisions.BOMViewEditOptions options)
         {
-            throw NoEngine("BOM compare");
+            VaultStore store = Store(connection);
+            BOMLinkAndRevisions bases = GetAllBOMLinksAndRevisionsByDate(connection, baseIterationId, baseDate, baseType, options);
+            BOMLinkAndRevisions compares = GetAllBOMLinksAndRevisionsByDate(connection, compareIterationId, compareDate, compareType, options);
+            List<PropertyDefinition> definitions = store.PropertyDefinitions.Where(d => propertyDefinitionIds != null && propertyDefinitionIds.Contains(d.Id)).ToList();
+            BOMCompareResults results = new BOMCompareResults
+            {
+                BOMLinkAndRevisions = bases,
+                ResultTree = new Dictionary<string, List<BOMDifference>>(),
+                ResultFlat = new Dictionary<string, List<BOMDifference>>()
+            };
+            // Tree: each parent of the base BOM against the parent of the same item in the other BOM (the roots
+            // against each other), child by child item: only in the base = added, only in the other = deleted,
+            // in both with another quantity or other property values = changed.
+            Dictionary<long, ItemRevision> compareParents = compares.GetItemRevisions().Skip(1).GroupBy(r => r.MasterID).ToDictionary(g => g.Key, g => g.First());
+            foreach (ItemRevision parent in bases.GetItemRevisions())
+            {
+                ItemRevision other = parent.IterationID == baseIterationId ? compares.GetItemRevisions()[0] : null;
+                if (other == null && !compareParents.TryGetValue(parent.MasterID, out other))
+                    continue;
+                List<BOMDifference> differences = CompareChildren(store, definitions, Children(bases, parent.IterationID), Children(compares, other.IterationID));
+                if (differences.Count > 0)
+                    results.ResultTree[parent.Id.ToString()] = differences;
+            }
+            // Flat: every item of the whole BOM with its total quantity, keyed by row (iteration id and reference designator 0).
+            foreach (BOMDifference difference in CompareChildren(store, definitions, AllRows(bases, baseIterationId), AllRows(compares, compareIterationId)))
+            {
+                ItemRevision item = difference is BOMStructureDifference ? ((BOMStructureDifference)difference).Item : ((BOMDataDifference)difference).Item;
+                results.ResultFlat[item.Id.ToString() + "0"] = new List<BOMDifference> { difference };
+            }
+            return results;
+        }
+
+        /// <summary>The children of a parent in a BOM (by item: its iteration there and the summed quantity).</summary>
+        static Dictionary<long, KeyValuePair<ItemRevision, double>> Children(BOMLinkAndRevisions bom, long parentIterationId)
+        {
+            List<ItemRevision> revisions = bom.GetItemRevisions();
+            return bom.GetItemIterationDependencies().Where(l => l.ParentItemIterationID == parentIterationId)
+                .Select(l => new KeyValuePair<ItemRevision, double>(revisions.First(r => r.IterationID == l.ChildItemIterationID), l.Usage))
+                .GroupBy(c => c.Key.MasterID).ToDictionary(g => g.Key, g => new KeyValuePair<ItemRevision, double>(g.First().Key, g.Sum(c => c.Value)));
+        }
+
+        /// <summary>Every item below the root, with its quantity in the whole BOM (a parent's quantity times the child's).</summary>
+        static Dictionary<long, KeyValuePair<ItemRevision, double>> AllRows(BOMLinkAndRevisions bom, long rootIterationId)
+        {
+            Dictionary<long, KeyValuePair<ItemRevision, double>> rows = new Dictionary<long, KeyValuePair<ItemRevision, double>>();
+            Stack<KeyValuePair<long, double>> parents = new Stack<KeyValuePair<long, double>>();
+            parents.Push(new KeyValuePair<long, double>(rootIterationId, 1));
+            while (parents.Count > 0)
+            {
+                KeyValuePair<long, double> parent = parents.Pop();
+                foreach (KeyValuePair<ItemRevision, double> child in Children(bom, parent.Key).Values)
+                {
+                    KeyValuePair<ItemRevision, double> row;
+                    double quantity = parent.Value * child.Value;
+                    rows[child.Key.MasterID] = new KeyValuePair<ItemRevision, double>(child.Key, quantity + (rows.TryGetValue(child.Key.MasterID, out row) ? row.Value : 0));
+                    parents.Push(new KeyValuePair<long, double>(child.Key.IterationID, quantity));
+                }
+            }
+            return rows;
+        }
+
+        static List<BOMDifference> CompareChildren(VaultStore store, List<PropertyDefinition> definitions,
+            Dictionary<long, KeyValuePair<ItemRevision, double>> bases, Dictionary<long, KeyValuePair<ItemRevision, double>> compares)
+        {
+            List<BOMDifference> differences = new List<BOMDifference>();
+            foreach (KeyValuePair<ItemRevision, double> child in bases.Values)
+            {
+                KeyValuePair<ItemRevision, double> other;
+                if (!compares.TryGetValue(child.Key.MasterID, out other))
+                {
+                    differences.Add(new BOMStructureDifference { Type = BOMStructureDifference.StructureDifferenceType.ADDED, Item = child.Key.Clone(), Quantity = child.Value });
+                    continue;
+                }
+                BOMDataDifference changed = new BOMDataDifference { Item = child.Key.Clone() };
+                foreach (PropertyDefinition definition in definitions)
+                {
+                    object value = store.GetItemValue(child.Key, definition), otherValue = store.GetItemValue(other.Key, definition);
+                    if (!Equals(value, otherValue))
+                        changed.GetDifferences()[definition.Id] = new DataDifference(definition.Id, value, otherValue);
+                }
+                if (changed.GetDifferences().Count > 0 || child.Value != other.Value)
+                    differences.Add(changed);
+            }
+            foreach (KeyValuePair<ItemRevision, double> other in compares.Values.Where(c => !bases.ContainsKey(c.Key.MasterID)))
+                differences.Add(new BOMStructureDifference { Type = BOMStructureDifference.StructureDifferenceType.DELETED, Item = other.Key.Clone(), Quantity = other.Value });
+            return differences;
         }
 
         /// <summary>
