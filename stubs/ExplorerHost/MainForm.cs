@@ -56,6 +56,9 @@ namespace ExplorerHost
                 string id = command.Id;
                 m_commandsMenu.DropDownItems.Add(id + "  (" + command.Text + ")", null, delegate { RunCommand(id); });
             }
+            // Commands go to the preview while it has the focus (a click in it), else to the main view.
+            m_previewPanel.Enter += delegate { PreviewHasFocus = true; };
+            m_previewPanel.Leave += delegate { PreviewHasFocus = false; };
             m_tree.AfterSelect += delegate (object sender, TreeViewEventArgs e) { Navigate(e.Node.Tag as IExplorerObject, null); };
             m_tree.BeforeExpand += delegate (object sender, TreeViewCancelEventArgs e) { FillChildren(e.Node); };
         }

@@ -110,7 +110,8 @@ namespace Client.Tests.ItemsC
                 Assert.True(owns.Single(o => o.EntId == valve.MasterID).ExpDate > DateTime.Now.AddMinutes(30));
             });
         }
-            /// <summary>
+
+        /// <summary>
         /// Picks the command from the menu of the file's row in the associated files of the previewed
         /// item: right click, the command, then the menu closes (the files control stops being active).
         /// </summary>
@@ -190,6 +191,48 @@ namespace Client.Tests.ItemsC
                 Label watermark = (Label)viewer.Controls["Watermark"];
                 Assert.Equal("DRAFT", watermark.Text);
                 Assert.Equal(200, watermark.ForeColor.R);
+            });
+        }
+
+        [Fact]
+        public void GoToFolderListsTheFoldersOfABomRowsAttachments()
+        {
+            VaultStore store = VaultStore.Open("localhost", "GoToFolder");
+            store.AddPropertyDefinition("ITEMRDES", "RefDes", "Reference Designator", Connectivity.Request.Foundation.Currency.PropertyDefinition.EDataType.String, false, true);
+            ItemRevision pump = store.AddItem("305001", "Pump", "Pump unit", "Assembly", "Each", null);
+            ItemRevision motor = store.AddItem("305002", "Motor", "Drive motor", "Part", "Each", null);
+            store.AddBomLink(pump.IterationID, motor.IterationID, 1);
+            store.AddItemFileLink(motor.IterationID, store.AddFile("$/Specs/Motors", "Motor.pdf", 100).Id, ItemFileLinkType.TERTIARY);
+            Ui.Run("GoToFolder", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("305001");
+                host.SelectPreviewTab("Bom Page");
+                ItemRevBomControl bom = Ui.All(host.Form.PreviewControl.Control).OfType<ItemRevBomControl>().Single();
+                // The rows of the reference designator view are the BOM's item instances (the command's objects).
+                DevExpress.XtraEditors.ImageComboBoxEdit structure = Ui.Get<DevExpress.XtraEditors.ImageComboBoxEdit>(bom, "m_structureComboBox");
+                CheckBox refDes = Ui.Get<CheckBox>(bom, "m_showRefDesCheckBox");
+                structure.SelectedIndex = 1;
+                refDes.Checked = true;
+                Assert.True(bom.ShowRefDesChecked);
+                DevExpress.XtraGrid.GridControl grid = Ui.Get<DevExpress.XtraGrid.GridControl>(bom, "m_ItemRevBomGridControl");
+                grid.Focus();
+                ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 0;
+                Ui.RightClick(grid, 0);
+                List<string> folders = null;
+                using (new Dialogs(shown =>
+                {
+                    folders = Ui.All(shown).OfType<ListBox>().Single().Items.Cast<string>().ToList();
+                    shown.Close();
+                }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.GoToFolder"));
+                }
+                Assert.Equal(new[] { "Motor.pdf  $/Specs/Motors" }, folders);
+                // The add-in keeps its preview for the next window of the process: back to the plain view.
+                refDes.Checked = false;
+                structure.SelectedIndex = 0;
+                host.SelectPreviewTab("0");
             });
         }
     }
