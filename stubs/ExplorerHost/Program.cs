@@ -107,6 +107,9 @@ namespace ExplorerHost
         /// <summary>Signs in, loads the add-ins, makes the window and tells the add-ins (shell loaded, signed in, load complete).</summary>
         public void Start()
         {
+            // Mono: System.Web's first encode (the add-in's links) reads the web configuration and puts it in
+            // place of the application's (appSettings such as enableERP are gone); the plain encoder keeps it.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             if (m_options.Seed)
                 DemoData.Seed(VaultStore.Open(m_options.Server, m_options.Vault));
             var login = Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn(

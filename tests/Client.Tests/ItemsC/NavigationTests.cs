@@ -84,6 +84,14 @@ namespace Client.Tests.ItemsC
                 ExplorerSelectionContainer selection = (ExplorerSelectionContainer)host.Form.ViewControl.SelectionSet;
                 selection.Add(new ItemRevisionExplorerObject(ItemServices.Instance.GetTipItemRevision(host.Connection, seal.MasterID)), ExplorerSelectionContainer.SelectOption.Add);
                 DataTable report = null;
+                // The progress dialog may be gone before it is seen: the status dialog is known by its type.
+                Action<Form> status = shown =>
+                {
+                    if (!(shown is Connectivity.ClientShared.Doc.Presentation.API.Dialogs.ManageOwnershipStatusDialog))
+                        return;
+                    report = (DataTable)Ui.All(shown).OfType<DataGridView>().Single().DataSource;
+                    shown.Close();
+                };
                 using (new Dialogs(
                     assign =>
                     {
@@ -93,12 +101,7 @@ namespace Client.Tests.ItemsC
                         Ui.All(assign).OfType<ComboBox>().Single().SelectedIndex = 1;
                         assign.DialogResult = DialogResult.OK;
                     },
-                    progress => { },
-                    status =>
-                    {
-                        report = (DataTable)Ui.All(status).OfType<DataGridView>().Single().DataSource;
-                        status.Close();
-                    }))
+                    status, status))
                 {
                     Assert.True(host.Form.RunCommand("Item.ManageOwnership"));
                 }
