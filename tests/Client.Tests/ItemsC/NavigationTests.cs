@@ -238,5 +238,75 @@ namespace Client.Tests.ItemsC
                 host.SelectPreviewTab("0");
             });
         }
+    
+        [Fact]
+        public void FindInTheItemFormPicksTheItemToCompareTheBomWith()
+        {
+            VaultStore store = VaultStore.Open("localhost", "Find");
+            ItemRevision pump = store.AddItem("306001", "Pump", "Pump unit", "Assembly", "Each", null);
+            store.AddBomLink(pump.IterationID, store.AddItem("306002", "Motor", "Drive motor", "Part", "Each", null).IterationID, 1);
+            store.AddItem("306003", "Pump, old", "Earlier pump unit", "Assembly", "Each", null);
+            Ui.Run("Find", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("306001");
+                List<string> found = null;
+                object compareWith = null;
+                using (new Dialogs(
+                    edit =>
+                    {
+                        TabPage bomPage = Ui.All(edit).OfType<TabPage>().Single(p => p.Text == "Bom Page");
+                        ((TabControl)bomPage.Parent).SelectedTab = bomPage;
+                        Ui.ClickBar(edit, "Find");
+                        CommandManager commands = Ui.Get<CommandManager>(edit, "m_commandManager");
+                        compareWith = ((DevExpress.XtraBars.BarEditItem)commands.FindBarItem("ItemEdit.BomCompareEditor")).EditValue;
+                        edit.DialogResult = DialogResult.Cancel;
+                    },
+                    search =>
+                    {
+                        Ui.Type(search, "m_searchText", "Pump");
+                        Ui.All(search).OfType<Button>().Single(b => b.Text == "Find Now").PerformClick();
+                        ListView results = Ui.Get<ListView>(search, "m_results");
+                        found = results.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToList();
+                        results.Items.Cast<ListViewItem>().Single(i => i.Text == "306003").Selected = true;
+                        search.DialogResult = DialogResult.OK;
+                    }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.Equal(new[] { "306001", "306003" }, found);
+                Assert.Equal("306003", compareWith);
+            });
+        }
+
+        [Fact]
+        public void PasteGoesIntoTheItemFormsTextBoxButNotIntoAReadOnlyOne()
+        {
+            VaultStore store = VaultStore.Open("localhost", "Paste");
+            ItemRevision valve = store.AddItem("307001", "Valve", "Check valve", "Part", "Each", null);
+            Ui.Run("Paste", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("307001");
+                bool pastedIntoNumber = true;
+                using (new Dialogs(edit =>
+                {
+                    Clipboard.SetText("Check valve, brass");
+                    GeneralControl general = Ui.All(edit).OfType<GeneralControl>().Single();
+                    general.ActiveControl = Ui.Get<TextBox>(general, "m_txtItemNumber");
+                    pastedIntoNumber = host.Form.RunCommand("ItemEdit.Paste");
+                    TextBox title = Ui.Get<TextBox>(general, "m_txtItemTitle");
+                    general.ActiveControl = title;
+                    title.SelectAll();
+                    Assert.True(host.Form.RunCommand("ItemEdit.Paste"));
+                    Ui.ClickBar(edit, "Save and Close");
+                }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.False(pastedIntoNumber);
+                Assert.Equal("Check valve, brass", ItemServices.Instance.GetTipItemRevision(host.Connection, valve.MasterID).Title);
+            });
+        }
     }
 }

@@ -66,6 +66,12 @@ namespace Client.Tests.ItemsC
 
         public static void Click(object owner, string button) { Get<Button>(owner, button).PerformClick(); }
 
+        /// <summary>Clicks the toolbar or menu item of that text (a bar item of the add-in's form).</summary>
+        public static void ClickBar(Control form, string text)
+        {
+            All(form).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Text == text).PerformClick();
+        }
+
         public static void Type(object owner, string box, string text) { Get<Control>(owner, box).Text = text; }
 
         /// <summary>Edits a grid cell in its editor and leaves it (focus to the control), as a user types a value.</summary>

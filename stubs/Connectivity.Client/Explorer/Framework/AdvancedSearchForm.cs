@@ -14,8 +14,8 @@ namespace Connectivity.Explorer.Framework
     {
         public delegate void SearchResultDblClickHandler(object sender, IExplorerObject explorerObject);
 
-        readonly TextBox m_searchText = new TextBox { Dock = DockStyle.Fill };
-        readonly ListView m_results = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.List, FullRowSelect = true, HideSelection = false };
+        readonly TextBox m_searchText = new TextBox { Name = "m_searchText", Dock = DockStyle.Fill };
+        readonly ListView m_results = new ListView { Name = "m_results", Dock = DockStyle.Fill, View = System.Windows.Forms.View.List, FullRowSelect = true, HideSelection = false };
         readonly ExplorerSelectionContainer m_selectionSet = new ExplorerSelectionContainer();
         readonly List<IExplorerObject> m_found = new List<IExplorerObject>();
         PropertyProvider m_provider;
@@ -86,7 +86,7 @@ namespace Connectivity.Explorer.Framework
                 Text = "Find " + provider.SearchProvider.SearchTypeName;
         }
 
-        /// <summary>Searches the provider's type for the text (everything for no text) in its default locations.</summary>
+        /// <summary>Searches the provider's type for the text (everything for no text) in its default locations: a condition on any property, the text also the search's key word.</summary>
         public void Find()
         {
             m_found.Clear();
@@ -100,7 +100,7 @@ namespace Connectivity.Explorer.Framework
             string bookmark;
             int total, restricted;
             IndexingStatus status;
-            IList<IExplorerObject> found = m_provider.SearchProvider.Search(new SearchData(parameters, null),
+            IList<IExplorerObject> found = m_provider.SearchProvider.Search(new SearchData(parameters, new SearchRegisterData { RegisterKeyWord = m_searchText.Text }),
                 new GridPageController.PageContext { Bookmark = string.Empty, PropertyProvider = m_provider },
                 out bookmark, out total, out status, out restricted);
             foreach (IExplorerObject o in found ?? new List<IExplorerObject>())
