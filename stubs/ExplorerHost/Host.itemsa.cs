@@ -136,7 +136,7 @@ namespace ExplorerHost
                 || string.Equals((text ?? string.Empty).Replace("&", string.Empty), wanted, StringComparison.OrdinalIgnoreCase);
         }
 
-        static void TypeInto(Form dialog, string name, string value)
+        static void TypeInto(Control dialog, string name, string value)
         {
             Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
             if (control == null)
@@ -195,7 +195,7 @@ namespace ExplorerHost
         }
 
         /// <summary>Types into the cell of the focused row, in the column of that caption or field, through the column's editor.</summary>
-        static void TypeIntoGrid(Form dialog, string column, string value)
+        static void TypeIntoGrid(Control dialog, string column, string value)
         {
             foreach (GridControl grid in All<GridControl>(dialog))
             {

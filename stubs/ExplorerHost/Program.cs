@@ -11,6 +11,8 @@
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
 // the window after the script (the exit code is 0 when every step ran). --url opens a link to an
 // object (as the client does when started with one): the add-in that handles its ObjectType goes to it.
+// --preview NAME=VALUE;... sets the preview's controls; --row TEXT right-clicks the preview's row showing
+// TEXT (the next --command runs on it); each --command prints the main view's selection after it (Host.itemsc.cs).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -75,6 +77,8 @@ namespace ExplorerHost
                     case "--menu": o.Menu = true; o.Steps.Add(new KeyValuePair<string, string>(option, null)); break;
                     case "--rows": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--url": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--preview": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--row": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
@@ -164,7 +168,11 @@ namespace ExplorerHost
                         break;
                     case "--select": Select(step.Value); break;
                     case "--tab": SelectPreviewTab(step.Value); break;
-                    case "--command": Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled")); break;
+                    case "--command":
+                        Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled"));
+                        IExplorerObject selected = Form.ViewControl == null ? null : Form.ViewControl.SelectionSet.GetSingleSelection();
+                        Console.WriteLine("selected: " + (selected == null ? "none" : selected.Name));
+                        break;
                     case "--menu":
                         ExplorerContextMenu menu = Form.ShowSelectionMenu();
                         Console.WriteLine("menu: " + (menu == null ? "none" : string.Join(", ",
@@ -173,6 +181,8 @@ namespace ExplorerHost
                     case "--admin": Form.ShowAdministration(step.Value); break;
                     case "--rows": PrintRows(step.Value); break;
                     case "--url": OpenUrl(step.Value); break;
+                    case "--preview": SetPreview(step.Value); break;
+                    case "--row": RightClickPreviewRow(step.Value); break;
                 }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);
