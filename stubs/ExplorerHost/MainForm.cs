@@ -183,11 +183,12 @@ namespace ExplorerHost
                 throw new ArgumentException("No command " + id);
             ExplorerCommand cmd = command.GetInstance();
             ExplorerCommandContext context = ExplorerCommandContext.FromApplication(null);
-            ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+            ExplorerCommand.CommandState state = cmd.InitialState(context);
             cmd.OnUpdate(context, ref state);
             if (!state.Enabled)
                 return false;
             cmd.OnExecute(context);
+            cmd.RunProvider(context);
             context.ChangeList.Commit();
             return true;
         }

@@ -308,5 +308,36 @@ namespace Client.Tests.ItemsC
                 Assert.Equal("Check valve, brass", ItemServices.Instance.GetTipItemRevision(host.Connection, valve.MasterID).Title);
             });
         }
+    
+        [Fact]
+        public void PrintRunsWhereTheItemFormsPagePrintsAndAsksForThePrinter()
+        {
+            VaultStore.Open("localhost", "Print").AddItem("308001", "Impeller", "Closed impeller", "Part", "Each", null);
+            Ui.Run("Print", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("308001");
+                Ui.AnswerMessages(DialogResult.OK);
+                bool printedHistory = true;
+                Dialogs dialogs;
+                using (dialogs = new Dialogs(
+                    edit =>
+                    {
+                        TabControl tabs = Ui.All(edit).OfType<TabPage>().First().Parent as TabControl;
+                        tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Rev History Page");
+                        printedHistory = host.Form.RunCommand("ItemEdit.Print");
+                        tabs.SelectedIndex = 0;
+                        Assert.True(host.Form.RunCommand("ItemEdit.Print"));
+                        edit.DialogResult = DialogResult.Cancel;
+                    },
+                    printer => printer.DialogResult = DialogResult.OK))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.False(printedHistory);
+                // The General page prints the item: the printer is asked for (this machine has none to print on).
+                Assert.Equal(new[] { "EditCreateForm", "DialogForm" }, dialogs.Opened);
+            });
+        }
     }
 }

@@ -176,7 +176,7 @@ namespace Connectivity.Explorer.Framework
                 ExplorerCommand cmd;
                 if (!m_commands.TryGetValue(pair.Key, out cmd))
                     continue;
-                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+                ExplorerCommand.CommandState state = cmd.InitialState(context);
                 try
                 {
                     cmd.OnUpdate(context, ref state);
@@ -227,11 +227,12 @@ namespace Connectivity.Explorer.Framework
         internal void Run(ExplorerCommand cmd)
         {
             ExplorerCommandContext context = ExplorerCommandContext.FromApplication(this);
-            ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+            ExplorerCommand.CommandState state = cmd.InitialState(context);
             cmd.OnUpdate(context, ref state);
             if (state.Enabled)
             {
                 cmd.OnExecute(context);
+                cmd.RunProvider(context);
                 context.ChangeList.Commit();
             }
         }

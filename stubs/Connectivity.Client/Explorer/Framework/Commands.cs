@@ -31,6 +31,42 @@ namespace Connectivity.Explorer.Framework
         /// <summary>The id the command was bound under in the command configuration.</summary>
         public string Id { get; set; }
 
+        /// <summary>The command provider of the active view it runs (configuration attribute provider="Print"), or null.</summary>
+        public string Provider { get; set; }
+
+        /// <summary>
+        /// The state OnUpdate starts from: a provider command is enabled where the active view's provider
+        /// is (the command's OnUpdate may keep that and set only its visibility).
+        /// </summary>
+        public CommandState InitialState(ExplorerCommandContext context)
+        {
+            IPrintProvider printer = PrintProvider(context);
+            return new CommandState { Enabled = printer != null && printer.IsEnabled(CommandProviderSet.ProviderType.Print) };
+        }
+
+        /// <summary>After OnExecute: the active view prints (asking for the printer first); a failure is reported.</summary>
+        public void RunProvider(ExplorerCommandContext context)
+        {
+            IPrintProvider printer = PrintProvider(context);
+            if (printer == null)
+                return;
+            try
+            {
+                printer.Print(true);
+            }
+            catch (Exception ex)
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex);
+            }
+        }
+
+        IPrintProvider PrintProvider(ExplorerCommandContext context)
+        {
+            if (Provider != "Print" || context.ActiveControl == null || context.ActiveControl.CommandProviders == null)
+                return null;
+            return context.ActiveControl.CommandProviders.PrintProvider;
+        }
+
         public virtual void OnExecute(ExplorerCommandContext context) { }
 
         public virtual void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
@@ -48,12 +84,13 @@ namespace Connectivity.Explorer.Framework
         public void Execute(ExplorerCommandContext context)
         {
             OnExecute(context);
+            RunProvider(context);
             context.ChangeList.Commit();
         }
 
         public CommandState Update(ExplorerCommandContext context)
         {
-            CommandState state = new CommandState();
+            CommandState state = InitialState(context);
             OnUpdate(context, ref state);
             return state;
         }
@@ -192,6 +229,8 @@ namespace Connectivity.Explorer.Framework
             public bool IsEditor { get { return !string.IsNullOrEmpty(Editor); } }
             /// <summary>The kind of that editor: the name of a repository item without "RepositoryItem" (ComboBox, TextEdit...).</summary>
             public string Editor { get; internal set; }
+            /// <summary>The active view's command provider the command runs (Print): the framework's part of such a command.</summary>
+            public string Provider { get; internal set; }
 
             /// <summary>A new repository item of the command's editor kind (null for a button).</summary>
             public DevExpress.XtraEditors.Repository.RepositoryItem CreateEditor()
@@ -213,6 +252,7 @@ namespace Connectivity.Explorer.Framework
                 {
                     m_instance = (ExplorerCommand)Activator.CreateInstance(CommandType);
                     m_instance.Id = Id;
+                    m_instance.Provider = Provider;
                 }
                 return m_instance;
             }
@@ -293,7 +333,8 @@ namespace Connectivity.Explorer.Framework
                     throw new InvalidOperationException("Command " + e.GetAttribute("id") + ": no type " + typeName);
                 m_commands[e.GetAttribute("id")] = new Command
                 {
-                    Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type, Editor = e.GetAttribute("editor")
+                    Id = e.GetAttribute("id"), Text = e.GetAttribute("text"), CommandType = type, Editor = e.GetAttribute("editor"),
+                    Provider = e.GetAttribute("provider")
                 };
             }
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("menu"))

@@ -148,6 +148,7 @@ namespace Connectivity.Explorer.Framework
         ExplorerSelectionSet SelectionSet { get; }
         Control Control { get; }
         ICustomizer Customizer { get; }
+        CommandProviderSet CommandProviders { get; }
     }
 
     /// <summary>A view (main or preview) seen as the active control.</summary>
@@ -162,6 +163,7 @@ namespace Connectivity.Explorer.Framework
         public ExplorerSelectionSet SelectionSet { get { return ExplorerControl.SelectionSet; } }
         public Control Control { get { return ExplorerControl.Control; } }
         public ICustomizer Customizer { get { return ExplorerControl.Customizer; } }
+        public CommandProviderSet CommandProviders { get { return ExplorerControl.CommandProviders; } }
     }
 
     /// <summary>The controls (dialogs, grids) that made themselves the target of commands; the last added wins.</summary>
