@@ -27,6 +27,9 @@ namespace ExplorerHost
             store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(design.Id, part.Id));
             store.AddItemFileLink(frame.IterationID, design.Id, ItemFileLinkType.PRIMARY);
             store.AddItemFileLink(bracket.IterationID, part.Id, ItemFileLinkType.PRIMARY);
+            // The bracket's drawing attached to it; reference designators on BOM rows (go to folder of a BOM row's attachments).
+            store.AddItemFileLink(bracket.IterationID, store.AddFile("$/Drawings", "Bracket.pdf", 2300).Id, ItemFileLinkType.TERTIARY);
+            store.AddPropertyDefinition("ITEMRDES", "RefDes", "Reference Designator", Connectivity.Request.Foundation.Currency.PropertyDefinition.EDataType.String, false, true);
             bracket.LifecycleID = VaultStore.ReleasedStateId;
             bracket.EffectStartDate = bracket.CreateDate;
             store.TransitionActions[new System.Collections.Generic.KeyValuePair<long, long>(VaultStore.ReleasedStateId, VaultStore.WorkInProgressStateId)] = 8;
