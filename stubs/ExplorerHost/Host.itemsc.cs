@@ -1,6 +1,7 @@
 // Part of the stand-in desktop client shell: works in the preview as a user does, for scripted runs
 // (--preview NAME=VALUE;... sets the preview's controls as --dialog steps do; --row TEXT right-clicks
-// the row of the preview's visible grid that shows the text, so the next --command runs on that row).
+// the row of the preview's visible grid that shows the text, so the next --command runs on that row;
+// --click PATH clicks a button of an open window such as the settings window of --admin).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +19,28 @@ namespace ExplorerHost
             foreach (string step in steps.Split(';').Where(s => s.Contains("=")))
                 TypeInto(Form.PreviewControl.Control, step.Substring(0, step.IndexOf('=')).Trim(), step.Substring(step.IndexOf('=') + 1));
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks a button of the open windows (the settings window...), found by its path of control names or
+        /// texts, outer first ("m_unitSettingsControl/m_settingsButton"); its dialogs take the --dialog steps.
+        /// </summary>
+        public void Click(string path)
+        {
+            foreach (Form window in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+            {
+                Control found = window;
+                foreach (string part in path.Split('/'))
+                    found = found == null ? null : All<Control>(found).FirstOrDefault(c => Named(c.Name, c.Text, part));
+                if (found is Button)
+                {
+                    ((Button)found).PerformClick();
+                    Application.DoEvents();
+                    return;
+                }
+            }
+            throw new InvalidOperationException("No button " + path + " to click; buttons: " + string.Join(", ", Application.OpenForms.Cast<Form>()
+                .SelectMany(f => All<Button>(f)).Select(b => (b.Parent == null ? "" : b.Parent.Name + "/") + (string.IsNullOrEmpty(b.Name) ? b.Text : b.Name)).ToArray()));
         }
 
         /// <summary>Right-clicks the row of the preview's visible grid that shows the text (in a cell or as its object's name).</summary>

@@ -12,7 +12,8 @@
 // the window after the script (the exit code is 0 when every step ran). --url opens a link to an
 // object (as the client does when started with one): the add-in that handles its ObjectType goes to it.
 // --preview NAME=VALUE;... sets the preview's controls; --row TEXT right-clicks the preview's row showing
-// TEXT (the next --command runs on it); each --command prints the main view's selection after it (Host.itemsc.cs).
+// TEXT (the next --command runs on it); --click PATH clicks a button of an open window (names/texts "outer/inner",
+// e.g. a button of the --admin settings window); each --command prints the main view's selection after it (Host.itemsc.cs).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -79,6 +80,7 @@ namespace ExplorerHost
                     case "--url": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--preview": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--row": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--click": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
@@ -183,6 +185,7 @@ namespace ExplorerHost
                     case "--url": OpenUrl(step.Value); break;
                     case "--preview": SetPreview(step.Value); break;
                     case "--row": RightClickPreviewRow(step.Value); break;
+                    case "--click": Click(step.Value); break;
                 }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);
