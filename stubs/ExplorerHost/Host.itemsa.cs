@@ -7,7 +7,8 @@
 //               cell of the grid column of that caption or field on the grid's focused row (the
 //               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
-//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is.
+//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is;
+//   doubleclick=NAME  double-clicks the selected row of that tree or list.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,9 @@ namespace ExplorerHost
 
         void OnDialogTick()
         {
+            // A progress dialog closes by itself when its work is done: the steps wait for what comes after it.
+            if (System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible && f.Modal) is Connectivity.Common.CommonProgressDlg)
+                return;
             Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible
                 && f.Modal && f.DialogResult == DialogResult.None && !m_busyDialogs.Contains(f));
             if (dialog == null || m_dialogSteps.Count == 0)
@@ -101,6 +105,11 @@ namespace ExplorerHost
         static void RunDialogStep(Form dialog, string step)
         {
             int eq = step.IndexOf('=');
+            if (eq > 0 && step.StartsWith("doubleclick=", StringComparison.OrdinalIgnoreCase))
+            {
+                DoubleClick(All<Control>(dialog).First(c => string.Equals(c.Name, step.Substring(eq + 1).Trim(), StringComparison.OrdinalIgnoreCase)));
+                return;
+            }
             if (eq > 0)
             {
                 TypeInto(dialog, step.Substring(0, eq).Trim(), step.Substring(eq + 1));
@@ -192,6 +201,17 @@ namespace ExplorerHost
                 ((CheckEdit)control).EditValue = bool.Parse(value);
             else
                 control.Text = value;
+        }
+
+        /// <summary>Double-clicks the selected row of a tree or list (a row is selected by NAME=ROW first).</summary>
+        static void DoubleClick(Control control)
+        {
+            TreeView tree = control as TreeView;
+            ListView list = control as ListView;
+            System.Drawing.Rectangle row = tree != null && tree.SelectedNode != null ? tree.SelectedNode.Bounds
+                : list != null && list.SelectedItems.Count > 0 ? list.SelectedItems[0].Bounds : control.ClientRectangle;
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 2, row.Left + 4, row.Top + row.Height / 2, 0) });
         }
 
         /// <summary>Types into the cell of the focused row, in the column of that caption or field, through the column's editor.</summary>

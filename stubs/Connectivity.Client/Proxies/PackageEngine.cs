@@ -260,7 +260,8 @@ namespace Connectivity.Client
                 else
                     continue;
                 edit.Title = item.ItemTitle;
-                edit.Description = item.Descr;
+                // A file without a description column keeps the item's (an item always has one: the BOM view reads it).
+                edit.Description = item.Descr ?? edit.Description ?? string.Empty;
                 edit.UnitId = item.UoMID;
                 edit.Unit = item.UoM;
                 edit.CategoryId = (int)item.ItemTypId;
