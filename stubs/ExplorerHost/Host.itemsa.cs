@@ -8,7 +8,8 @@
 //               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is;
-//   doubleclick=NAME  double-clicks the selected row of that tree or list.
+//   doubleclick=NAME  double-clicks the selected row of that tree or list;
+//   drag=LIST:ROW>LIST:ROW  drags a list's row onto another list's row (LIST alone: below its rows).
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -105,6 +106,12 @@ namespace ExplorerHost
         static void RunDialogStep(Form dialog, string step)
         {
             int eq = step.IndexOf('=');
+            if (eq > 0 && step.StartsWith("drag=", StringComparison.OrdinalIgnoreCase))
+            {
+                string[] ends = step.Substring(eq + 1).Split('>');
+                Drag(dialog, ends[0].Trim(), ends[1].Trim());
+                return;
+            }
             if (eq > 0 && step.StartsWith("doubleclick=", StringComparison.OrdinalIgnoreCase))
             {
                 DoubleClick(All<Control>(dialog).First(c => string.Equals(c.Name, step.Substring(eq + 1).Trim(), StringComparison.OrdinalIgnoreCase)));
@@ -201,6 +208,39 @@ namespace ExplorerHost
                 ((CheckEdit)control).EditValue = bool.Parse(value);
             else
                 control.Text = value;
+        }
+
+        /// <summary>
+        /// Drags a row of a list (LIST:ROW) onto a row of another (LIST:ROW; LIST alone: below its rows):
+        /// the source list's own ItemDrag handler starts the drag; inside the drag's loop the data it
+        /// carries is taken (Mono's X11 drag, there is no pointer to move here) and dropped on the target.
+        /// </summary>
+        static void Drag(Form dialog, string from, string to)
+        {
+            Func<string, ListView> list = end => All<ListView>(dialog).First(l => string.Equals(l.Name, end.Split(':')[0], StringComparison.OrdinalIgnoreCase));
+            Func<ListView, string, ListViewItem> row = (l, end) => end.IndexOf(':') < 0 ? null
+                : l.Items.Cast<ListViewItem>().First(i => string.Equals(i.Text, end.Substring(end.IndexOf(':') + 1), StringComparison.OrdinalIgnoreCase));
+            ListView source = list(from), target = list(to);
+            ListViewItem dragged = row(source, from), over = row(target, to);
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public;
+            object data = null;
+            Timer taker = new Timer { Interval = 50 };
+            taker.Tick += delegate
+            {
+                taker.Stop();
+                object dnd = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Dnd", flags).GetValue(null);
+                object dragData = dnd.GetType().GetField("drag_data", flags).GetValue(dnd);
+                data = dragData.GetType().GetField("Data", flags).GetValue(dragData);
+                dnd.GetType().GetField("tracking", flags).SetValue(dnd, false);
+            };
+            taker.Start();
+            typeof(ListView).GetMethod("OnItemDrag", flags).Invoke(source, new object[] { new ItemDragEventArgs(MouseButtons.Left, dragged) });
+            taker.Dispose();
+            if (data == null)
+                throw new InvalidOperationException(source.Name + " started no drag");
+            System.Drawing.Rectangle b = over == null ? new System.Drawing.Rectangle(0, target.ClientSize.Height - 4, 8, 4) : over.Bounds;
+            System.Drawing.Point p = target.PointToScreen(new System.Drawing.Point(b.Left + Math.Min(4, b.Width / 2), b.Top + b.Height / 2));
+            typeof(Control).GetMethod("OnDragDrop", flags).Invoke(target, new object[] { new DragEventArgs(data as IDataObject ?? new DataObject(data), 1, p.X, p.Y, DragDropEffects.All, DragDropEffects.Move) });
         }
 
         /// <summary>Double-clicks the selected row of a tree or list (a row is selected by NAME=ROW first).</summary>
