@@ -9,7 +9,8 @@
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is;
 //   doubleclick=NAME  double-clicks the selected row of that tree or list;
-//   drag=LIST:ROW>LIST:ROW  drags a list's row onto another list's row (LIST alone: below its rows).
+//   drag=LIST:ROW>LIST:ROW  drags a list's row onto another list's row (LIST alone: below its rows);
+//   wait=MS     lets the dialog work that long (messages handled) before the next step.
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -106,6 +107,17 @@ namespace ExplorerHost
         static void RunDialogStep(Form dialog, string step)
         {
             int eq = step.IndexOf('=');
+            if (eq > 0 && step.StartsWith("wait=", StringComparison.OrdinalIgnoreCase))
+            {
+                // Work the dialog does in the background reports back meanwhile.
+                DateTime until = DateTime.Now.AddMilliseconds(int.Parse(step.Substring(eq + 1), CultureInfo.InvariantCulture));
+                while (DateTime.Now < until)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                return;
+            }
             if (eq > 0 && step.StartsWith("drag=", StringComparison.OrdinalIgnoreCase))
             {
                 string[] ends = step.Substring(eq + 1).Split('>');
