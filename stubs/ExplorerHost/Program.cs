@@ -211,11 +211,16 @@ namespace ExplorerHost
         /// </summary>
         public void OpenUrl(string url)
         {
-            System.Collections.Specialized.NameValueCollection query = System.Web.HttpUtility.ParseQueryString(new Uri(url).Query);
-            IAutomationHandler handler = AutomationOperations.GetHandler(query["ObjectType"] ?? string.Empty);
+            // Not System.Web's HttpUtility: under Mono it puts the web configuration in place of the
+            // application's (the add-in's ERP commands then read no enableERP).
+            Dictionary<string, string> query = new Uri(url).Query.TrimStart('?').Split('&').Select(p => p.Split(new[] { '=' }, 2))
+                .GroupBy(p => Uri.UnescapeDataString(p[0].Replace('+', ' ')), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : string.Empty)
+                .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
+            Func<string, string> value = key => query.ContainsKey(key) ? query[key] : null;
+            IAutomationHandler handler = AutomationOperations.GetHandler(value("ObjectType") ?? string.Empty);
             if (handler == null)
-                throw new InvalidOperationException("No add-in opens " + query["ObjectType"] + " links");
-            handler.Execute(new AutomationOperation(query["ObjectId"]));
+                throw new InvalidOperationException("No add-in opens " + value("ObjectType") + " links");
+            handler.Execute(new AutomationOperation(value("ObjectId")));
             Application.DoEvents();
         }
 
