@@ -70,7 +70,8 @@ namespace Client.Tests.ItemsC
                 Assert.Equal("kg", kilogram.Abbreviation);
             });
         }
-            [Fact]
+
+        [Fact]
         public void RevisionSequenceIsAddedFromAFileAndANameIsRequired()
         {
             Ui.Run("AdminRevisions", host =>
