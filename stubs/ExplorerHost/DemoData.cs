@@ -33,6 +33,9 @@ namespace ExplorerHost
             FileVersion shaft = store.AddFile("$/Designs/Gearbox", "Shaft.ipt", 7200);
             foreach (FileVersion used in new[] { gear, gear, shaft, part })
                 store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(gearbox.Id, used.Id));
+            // The bracket's drawing attached to it; reference designators on BOM rows (go to folder of a BOM row's attachments).
+            store.AddItemFileLink(bracket.IterationID, store.AddFile("$/Drawings", "Bracket.pdf", 2300).Id, ItemFileLinkType.TERTIARY);
+            store.AddPropertyDefinition("ITEMRDES", "RefDes", "Reference Designator", Connectivity.Request.Foundation.Currency.PropertyDefinition.EDataType.String, false, true);
             bracket.LifecycleID = VaultStore.ReleasedStateId;
             bracket.EffectStartDate = bracket.CreateDate;
             store.TransitionActions[new System.Collections.Generic.KeyValuePair<long, long>(VaultStore.ReleasedStateId, VaultStore.WorkInProgressStateId)] = 8;

@@ -11,6 +11,9 @@
 // --command runs a configured command by id on the selection (as its menu item would); --exit closes
 // the window after the script (the exit code is 0 when every step ran). --url opens a link to an
 // object (as the client does when started with one): the add-in that handles its ObjectType goes to it.
+// --preview NAME=VALUE;... sets the preview's controls; --row TEXT right-clicks the preview's row showing
+// TEXT (the next --command runs on it); --click PATH clicks a button of an open window (names/texts "outer/inner",
+// e.g. a button of the --admin settings window); each --command prints the main view's selection after it (Host.itemsc.cs).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -75,6 +78,9 @@ namespace ExplorerHost
                     case "--menu": o.Menu = true; o.Steps.Add(new KeyValuePair<string, string>(option, null)); break;
                     case "--rows": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--url": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--preview": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--row": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
+                    case "--click": o.Steps.Add(new KeyValuePair<string, string>(option, next())); break;
                     case "--admin":
                         o.Admin = true;
                         if (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
@@ -107,6 +113,9 @@ namespace ExplorerHost
         /// <summary>Signs in, loads the add-ins, makes the window and tells the add-ins (shell loaded, signed in, load complete).</summary>
         public void Start()
         {
+            // Mono: System.Web's first encode (the add-in's links) reads the web configuration and puts it in
+            // place of the application's (appSettings such as enableERP are gone); the plain encoder keeps it.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
             if (m_options.Seed)
                 DemoData.Seed(VaultStore.Open(m_options.Server, m_options.Vault));
             var login = Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn(
@@ -162,7 +171,11 @@ namespace ExplorerHost
                         break;
                     case "--select": Select(step.Value); break;
                     case "--tab": SelectPreviewTab(step.Value); break;
-                    case "--command": Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled")); break;
+                    case "--command":
+                        Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled"));
+                        IExplorerObject selected = Form.ViewControl == null ? null : Form.ViewControl.SelectionSet.GetSingleSelection();
+                        Console.WriteLine("selected: " + (selected == null ? "none" : selected.Name));
+                        break;
                     case "--menu":
                         ExplorerContextMenu menu = Form.ShowSelectionMenu();
                         Console.WriteLine("menu: " + (menu == null ? "none" : string.Join(", ",
@@ -171,6 +184,9 @@ namespace ExplorerHost
                     case "--admin": Form.ShowAdministration(step.Value); break;
                     case "--rows": PrintRows(step.Value); break;
                     case "--url": OpenUrl(step.Value); break;
+                    case "--preview": SetPreview(step.Value); break;
+                    case "--row": RightClickPreviewRow(step.Value); break;
+                    case "--click": Click(step.Value); break;
                 }
             if (m_options.Screenshot != null)
                 Screenshot(m_options.Screenshot);
@@ -199,8 +215,8 @@ namespace ExplorerHost
                         yield return indent + "item: " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray());
                 TreeView tree = child as TreeView;
                 if (tree != null)
-                    foreach (TreeNode node in tree.Nodes)
-                        yield return indent + "node: " + node.Text;
+                    foreach (TreeNode node in Nodes(tree.Nodes))
+                        yield return indent + "node: " + new string(' ', 2 * node.Level) + node.Text;
                 foreach (string line in Describe(child, indent))
                     yield return line;
             }
@@ -212,11 +228,16 @@ namespace ExplorerHost
         /// </summary>
         public void OpenUrl(string url)
         {
-            System.Collections.Specialized.NameValueCollection query = System.Web.HttpUtility.ParseQueryString(new Uri(url).Query);
-            IAutomationHandler handler = AutomationOperations.GetHandler(query["ObjectType"] ?? string.Empty);
+            // Not System.Web's HttpUtility: under Mono it puts the web configuration in place of the
+            // application's (the add-in's ERP commands then read no enableERP).
+            Dictionary<string, string> query = new Uri(url).Query.TrimStart('?').Split('&').Select(p => p.Split(new[] { '=' }, 2))
+                .GroupBy(p => Uri.UnescapeDataString(p[0].Replace('+', ' ')), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : string.Empty)
+                .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
+            Func<string, string> value = key => query.ContainsKey(key) ? query[key] : null;
+            IAutomationHandler handler = AutomationOperations.GetHandler(value("ObjectType") ?? string.Empty);
             if (handler == null)
-                throw new InvalidOperationException("No add-in opens " + query["ObjectType"] + " links");
-            handler.Execute(new AutomationOperation(query["ObjectId"]));
+                throw new InvalidOperationException("No add-in opens " + value("ObjectType") + " links");
+            handler.Execute(new AutomationOperation(value("ObjectId")));
             Application.DoEvents();
         }
 

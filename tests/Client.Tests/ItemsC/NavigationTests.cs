@@ -84,6 +84,14 @@ namespace Client.Tests.ItemsC
                 ExplorerSelectionContainer selection = (ExplorerSelectionContainer)host.Form.ViewControl.SelectionSet;
                 selection.Add(new ItemRevisionExplorerObject(ItemServices.Instance.GetTipItemRevision(host.Connection, seal.MasterID)), ExplorerSelectionContainer.SelectOption.Add);
                 DataTable report = null;
+                // The progress dialog may be gone before it is seen: the status dialog is known by its type.
+                Action<Form> status = shown =>
+                {
+                    if (!(shown is Connectivity.ClientShared.Doc.Presentation.API.Dialogs.ManageOwnershipStatusDialog))
+                        return;
+                    report = (DataTable)Ui.All(shown).OfType<DataGridView>().Single().DataSource;
+                    shown.Close();
+                };
                 using (new Dialogs(
                     assign =>
                     {
@@ -93,12 +101,7 @@ namespace Client.Tests.ItemsC
                         Ui.All(assign).OfType<ComboBox>().Single().SelectedIndex = 1;
                         assign.DialogResult = DialogResult.OK;
                     },
-                    progress => { },
-                    status =>
-                    {
-                        report = (DataTable)Ui.All(status).OfType<DataGridView>().Single().DataSource;
-                        status.Close();
-                    }))
+                    status, status))
                 {
                     Assert.True(host.Form.RunCommand("Item.ManageOwnership"));
                 }
@@ -110,7 +113,8 @@ namespace Client.Tests.ItemsC
                 Assert.True(owns.Single(o => o.EntId == valve.MasterID).ExpDate > DateTime.Now.AddMinutes(30));
             });
         }
-            /// <summary>
+
+        /// <summary>
         /// Picks the command from the menu of the file's row in the associated files of the previewed
         /// item: right click, the command, then the menu closes (the files control stops being active).
         /// </summary>
@@ -190,6 +194,149 @@ namespace Client.Tests.ItemsC
                 Label watermark = (Label)viewer.Controls["Watermark"];
                 Assert.Equal("DRAFT", watermark.Text);
                 Assert.Equal(200, watermark.ForeColor.R);
+            });
+        }
+
+        [Fact]
+        public void GoToFolderListsTheFoldersOfABomRowsAttachments()
+        {
+            VaultStore store = VaultStore.Open("localhost", "GoToFolder");
+            store.AddPropertyDefinition("ITEMRDES", "RefDes", "Reference Designator", Connectivity.Request.Foundation.Currency.PropertyDefinition.EDataType.String, false, true);
+            ItemRevision pump = store.AddItem("305001", "Pump", "Pump unit", "Assembly", "Each", null);
+            ItemRevision motor = store.AddItem("305002", "Motor", "Drive motor", "Part", "Each", null);
+            store.AddBomLink(pump.IterationID, motor.IterationID, 1);
+            store.AddItemFileLink(motor.IterationID, store.AddFile("$/Specs/Motors", "Motor.pdf", 100).Id, ItemFileLinkType.TERTIARY);
+            Ui.Run("GoToFolder", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("305001");
+                host.SelectPreviewTab("Bom Page");
+                ItemRevBomControl bom = Ui.All(host.Form.PreviewControl.Control).OfType<ItemRevBomControl>().Single();
+                // The rows of the reference designator view are the BOM's item instances (the command's objects).
+                DevExpress.XtraEditors.ImageComboBoxEdit structure = Ui.Get<DevExpress.XtraEditors.ImageComboBoxEdit>(bom, "m_structureComboBox");
+                CheckBox refDes = Ui.Get<CheckBox>(bom, "m_showRefDesCheckBox");
+                structure.SelectedIndex = 1;
+                refDes.Checked = true;
+                Assert.True(bom.ShowRefDesChecked);
+                DevExpress.XtraGrid.GridControl grid = Ui.Get<DevExpress.XtraGrid.GridControl>(bom, "m_ItemRevBomGridControl");
+                grid.Focus();
+                ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 0;
+                Ui.RightClick(grid, 0);
+                List<string> folders = null;
+                using (new Dialogs(shown =>
+                {
+                    folders = Ui.All(shown).OfType<ListBox>().Single().Items.Cast<string>().ToList();
+                    shown.Close();
+                }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.GoToFolder"));
+                }
+                Assert.Equal(new[] { "Motor.pdf  $/Specs/Motors" }, folders);
+                // The add-in keeps its preview for the next window of the process: back to the plain view.
+                refDes.Checked = false;
+                structure.SelectedIndex = 0;
+                host.SelectPreviewTab("0");
+            });
+        }
+    
+        [Fact]
+        public void FindInTheItemFormPicksTheItemToCompareTheBomWith()
+        {
+            VaultStore store = VaultStore.Open("localhost", "Find");
+            ItemRevision pump = store.AddItem("306001", "Pump", "Pump unit", "Assembly", "Each", null);
+            store.AddBomLink(pump.IterationID, store.AddItem("306002", "Motor", "Drive motor", "Part", "Each", null).IterationID, 1);
+            store.AddItem("306003", "Pump, old", "Earlier pump unit", "Assembly", "Each", null);
+            Ui.Run("Find", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("306001");
+                List<string> found = null;
+                object compareWith = null;
+                using (new Dialogs(
+                    edit =>
+                    {
+                        TabPage bomPage = Ui.All(edit).OfType<TabPage>().Single(p => p.Text == "Bom Page");
+                        ((TabControl)bomPage.Parent).SelectedTab = bomPage;
+                        Ui.ClickBar(edit, "Find");
+                        CommandManager commands = Ui.Get<CommandManager>(edit, "m_commandManager");
+                        compareWith = ((DevExpress.XtraBars.BarEditItem)commands.FindBarItem("ItemEdit.BomCompareEditor")).EditValue;
+                        edit.DialogResult = DialogResult.Cancel;
+                    },
+                    search =>
+                    {
+                        Ui.Type(search, "m_searchText", "Pump");
+                        Ui.All(search).OfType<Button>().Single(b => b.Text == "Find Now").PerformClick();
+                        ListView results = Ui.Get<ListView>(search, "m_results");
+                        found = results.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToList();
+                        results.Items.Cast<ListViewItem>().Single(i => i.Text == "306003").Selected = true;
+                        search.DialogResult = DialogResult.OK;
+                    }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.Equal(new[] { "306001", "306003" }, found);
+                Assert.Equal("306003", compareWith);
+            });
+        }
+
+        [Fact]
+        public void PasteGoesIntoTheItemFormsTextBoxButNotIntoAReadOnlyOne()
+        {
+            VaultStore store = VaultStore.Open("localhost", "Paste");
+            ItemRevision valve = store.AddItem("307001", "Valve", "Check valve", "Part", "Each", null);
+            Ui.Run("Paste", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("307001");
+                bool pastedIntoNumber = true;
+                using (new Dialogs(edit =>
+                {
+                    Clipboard.SetText("Check valve, brass");
+                    GeneralControl general = Ui.All(edit).OfType<GeneralControl>().Single();
+                    general.ActiveControl = Ui.Get<TextBox>(general, "m_txtItemNumber");
+                    pastedIntoNumber = host.Form.RunCommand("ItemEdit.Paste");
+                    TextBox title = Ui.Get<TextBox>(general, "m_txtItemTitle");
+                    general.ActiveControl = title;
+                    title.SelectAll();
+                    Assert.True(host.Form.RunCommand("ItemEdit.Paste"));
+                    Ui.ClickBar(edit, "Save and Close");
+                }))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.False(pastedIntoNumber);
+                Assert.Equal("Check valve, brass", ItemServices.Instance.GetTipItemRevision(host.Connection, valve.MasterID).Title);
+            });
+        }
+    
+        [Fact]
+        public void PrintRunsWhereTheItemFormsPagePrintsAndAsksForThePrinter()
+        {
+            VaultStore.Open("localhost", "Print").AddItem("308001", "Impeller", "Closed impeller", "Part", "Each", null);
+            Ui.Run("Print", host =>
+            {
+                host.Form.FindLocation("IDS_ITEM_MASTER");
+                host.Select("308001");
+                Ui.AnswerMessages(DialogResult.OK);
+                bool printedHistory = true;
+                Dialogs dialogs;
+                using (dialogs = new Dialogs(
+                    edit =>
+                    {
+                        TabControl tabs = Ui.All(edit).OfType<TabPage>().First().Parent as TabControl;
+                        tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Rev History Page");
+                        printedHistory = host.Form.RunCommand("ItemEdit.Print");
+                        tabs.SelectedIndex = 0;
+                        Assert.True(host.Form.RunCommand("ItemEdit.Print"));
+                        edit.DialogResult = DialogResult.Cancel;
+                    },
+                    printer => printer.DialogResult = DialogResult.OK))
+                {
+                    Assert.True(host.Form.RunCommand("Item.Edit"));
+                }
+                Assert.False(printedHistory);
+                // The General page prints the item: the printer is asked for (this machine has none to print on).
+                Assert.Equal(new[] { "EditCreateForm", "DialogForm" }, dialogs.Opened);
             });
         }
     }
