@@ -172,7 +172,12 @@ namespace ExplorerHost
                 TypeIntoGrid(dialog, name, value);
                 return;
             }
-            if (control is CheckBox)
+            // A DevExpress combo box edit takes the value through its drop-down; a tab control shows the page of that name.
+            if (control is ComboBoxEdit)
+                control = All<ComboBox>(control).First();
+            if (control is TabControl)
+                ((TabControl)control).SelectedTab = ((TabControl)control).TabPages.Cast<TabPage>().First(p => Named(p.Name, p.Text, value));
+            else if (control is CheckBox)
                 ((CheckBox)control).Checked = bool.Parse(value);
             else if (control is RadioButton)
                 ((RadioButton)control).Checked = bool.Parse(value);
