@@ -81,10 +81,13 @@ namespace Client.Tests.ItemsB
                     button("m_btnNext").PerformClick();
                     button("m_btnNext").PerformClick();
                     navigation.Add(button("m_btnPrev").Enabled + " " + button("m_btnNext").Enabled + " " + (Shell.All<Label>(navigator).Single(l => l.Name == "m_lblDiffType").Text.Length > 0));
+                    // A second click ends the compare: the navigator goes, the rows are plain again.
+                    Shell.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
+                    navigation.Add(navigator.Visible + " " + string.Join(",", Shell.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).Select(o => o.DiffState.ToString()).Distinct()));
                     form.DialogResult = DialogResult.Cancel;
                 }));
                 Assert.Equal(new Dictionary<string, string> { { "Pump", "NORMAL" }, { "Impeller", "PROPCHANGED" }, { "Bolt", "NORMAL" }, { "Gasket", "ADDED" }, { "Seal", "DELETED" } }, states);
-                Assert.Equal(new[] { "True False True", "True False True" }, navigation);
+                Assert.Equal(new[] { "True False True", "True False True", "False NORMAL" }, navigation);
             });
         }
 
