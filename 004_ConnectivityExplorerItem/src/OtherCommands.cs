@@ -234,6 +234,8 @@ namespace Connectivity.Explorer.Item
                     // Call the bom editor
                     bomEditor.SetQuantity(bomSelectContext, newQty);
                 }
+                // Disposing releases the dialog's icon handle (see BOMChangeQtyForm).
+                bomQtyForm.Dispose();
             }
             catch (Exception ex)
             {

@@ -7,7 +7,8 @@
 //               cell of the grid column of that caption or field on the grid's focused row (the
 //               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
-//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is.
+//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is, else runs
+//               the configured command of that id as its menu entry would (Host.bom.cs).
 // Each dialog is printed with its controls' texts (and saved as <screenshot>-dialogN.png) first.
 using System;
 using System.Collections.Generic;
@@ -125,6 +126,8 @@ namespace ExplorerHost
                 return;
             }
             ToolStripItem item = All<ToolStrip>(dialog).SelectMany(s => ToolStripItems(s.Items)).FirstOrDefault(i => Named(i.Name, i.Text, step));
+            if (item == null && RunMenuCommand(step))
+                return;
             if (item == null)
                 throw new InvalidOperationException("No " + step + " to click in " + dialog.GetType().Name);
             item.PerformClick();
@@ -144,6 +147,8 @@ namespace ExplorerHost
                 TypeIntoGrid(dialog, name, value);
                 return;
             }
+            if (control is ComboBoxEdit && control.Controls.OfType<ComboBox>().Any())
+                control = control.Controls.OfType<ComboBox>().First(); // the editor's drop-down list (Host.bom.cs)
             if (control is CheckBox)
                 ((CheckBox)control).Checked = bool.Parse(value);
             else if (control is RadioButton)

@@ -198,8 +198,8 @@ namespace ExplorerHost
                         yield return indent + "item: " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray());
                 TreeView tree = child as TreeView;
                 if (tree != null)
-                    foreach (TreeNode node in tree.Nodes)
-                        yield return indent + "node: " + node.Text;
+                    foreach (TreeNode node in Nodes(tree.Nodes))
+                        yield return indent + new string(' ', 2 * node.Level) + "node: " + node.Text;
                 foreach (string line in Describe(child, indent))
                     yield return line;
             }

@@ -14,8 +14,8 @@ namespace Connectivity.Explorer.Framework
     {
         public delegate void SearchResultDblClickHandler(object sender, IExplorerObject explorerObject);
 
-        readonly TextBox m_searchText = new TextBox { Dock = DockStyle.Fill };
-        readonly ListView m_results = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.List, FullRowSelect = true, HideSelection = false };
+        readonly TextBox m_searchText = new TextBox { Name = "m_searchText", Dock = DockStyle.Fill };
+        readonly ListView m_results = new ListView { Name = "m_results", Dock = DockStyle.Fill, View = System.Windows.Forms.View.List, FullRowSelect = true, HideSelection = false };
         readonly ExplorerSelectionContainer m_selectionSet = new ExplorerSelectionContainer();
         readonly List<IExplorerObject> m_found = new List<IExplorerObject>();
         PropertyProvider m_provider;

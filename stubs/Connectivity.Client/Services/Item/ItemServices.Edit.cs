@@ -272,7 +272,8 @@ namespace Connectivity.Services.Item
         }
 
         /// <summary>
-        /// Opens the tip of the item for edit: a pending iteration with the tip's values; the item is
+        /// Opens the tip of the item for edit: a pending iteration with the tip's values, BOM rows and
+        /// file links; the item is
         /// locked until the edit is committed or dropped (the error 1312 when someone else has it open).
         /// </summary>
         public ItemRevision EditItemRevision(Connection connection, ItemRevision itemRevision)
@@ -295,6 +296,15 @@ namespace Connectivity.Services.Item
             edit.VersionNumber = tip.VersionNumber + 1;
             foreach (KeyValuePair<Tuple<long, long>, object> value in store.PropertyValues.Where(v => v.Key.Item1 == tip.IterationID).ToList())
                 store.PropertyValues[Tuple.Create(edit.IterationID, value.Key.Item2)] = value.Value;
+            foreach (ItemIterationDependency link in store.BomLinks.Where(l => l.ParentItemIterationID == tip.IterationID).ToList())
+            {
+                ItemIterationDependency copy = link.Clone();
+                copy.Id = store.NewId();
+                copy.ParentItemIterationID = edit.IterationID;
+                store.BomLinks.Add(copy);
+            }
+            foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID).ToList())
+                store.ItemFileLinks.Add(new ItemFileLink { ItemIterationID = edit.IterationID, FileIterationID = link.FileIterationID, Type = link.Type, FileCloaked = link.FileCloaked, Pinned = link.Pinned });
             tip.Locked = true;
             store.PendingIterations[edit.IterationID] = edit;
             store.PendingOwners[edit.IterationID] = connection.UserID;
@@ -315,7 +325,7 @@ namespace Connectivity.Services.Item
         }
 
         /// <summary>
-        /// Commits pending iterations with the values they carry: each becomes the tip of its item
+        /// Commits pending iterations with the values, BOM rows and file links they carry: each becomes the tip of its item
         /// (a new item is added); the committed iterations are returned.
         /// </summary>
         public List<ItemRevision> UpdateAndCommitItems(Connection connection, List<ItemRevision> itemRevisions)
@@ -342,15 +352,6 @@ namespace Connectivity.Services.Item
                 {
                     tip.IsTip = false;
                     tip.Locked = false;
-                    foreach (ItemIterationDependency link in store.BomLinks.Where(l => l.ParentItemIterationID == tip.IterationID).ToList())
-                    {
-                        ItemIterationDependency copy = link.Clone();
-                        copy.Id = store.NewId();
-                        copy.ParentItemIterationID = rev.IterationID;
-                        store.BomLinks.Add(copy);
-                    }
-                    foreach (ItemFileLink link in store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID).ToList())
-                        store.ItemFileLinks.Add(new ItemFileLink { ItemIterationID = rev.IterationID, FileIterationID = link.FileIterationID, Type = link.Type, FileCloaked = link.FileCloaked });
                 }
                 store.ItemIterations.Add(rev);
                 store.PendingIterations.Remove(changed.IterationID);
@@ -371,6 +372,8 @@ namespace Connectivity.Services.Item
                 store.PendingOwners.Remove(rev.IterationID);
                 foreach (Tuple<long, long> key in store.PropertyValues.Keys.Where(k => k.Item1 == rev.IterationID).ToList())
                     store.PropertyValues.Remove(key);
+                store.BomLinks.RemoveAll(l => l.ParentItemIterationID == rev.IterationID || l.ChildItemIterationID == rev.IterationID);
+                store.ItemFileLinks.RemoveAll(l => l.ItemIterationID == rev.IterationID);
                 ItemRevision tip = store.TipOf(rev.MasterID);
                 if (tip != null)
                     tip.Locked = false;
@@ -588,7 +591,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Sets the BOM rows of a pending parent iteration: one link per child with its quantity,
-        /// static flag and order; answers the BOM as it stands.
+        /// static flag and order (quantity 0, static and order -1 together remove the child's row);
+        /// answers the BOM as it stands.
         /// </summary>
         public BOMLinkAndRevisions UpdateItemIterationBOMLinks(Connection connection, long parentIterationId, List<long> childIterationIds,
             List<double> quantities, List<bool> isStatic, List<int> bomOrder, BOMLinkAndRevisions.BOMViewEditOptions options)
@@ -600,6 +604,8 @@ namespace Connectivity.Services.Item
             {
                 if (store.FindIteration(childIterationIds[i]) == null)
                     throw new ServerException(1300, "No item iteration " + childIterationIds[i]);
+                if (quantities[i] == 0 && isStatic[i] && bomOrder[i] == -1)
+                    continue;
                 store.BomLinks.Add(new ItemIterationDependency
                 {
                     Id = store.NewId(),
