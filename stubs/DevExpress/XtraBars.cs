@@ -108,6 +108,7 @@ namespace DevExpress.XtraBars
         {
             if (Edit == null) return base.CreateToolStripItem(link, inMenu);
             BaseEdit editor = Edit.CreateEditor();
+            editor.Name = Name;
             editor.Width = Width;
             editor.EditValue = m_editValue;
             editor.ValueTaken += (s, e) => EditValue = editor.EditValue;
