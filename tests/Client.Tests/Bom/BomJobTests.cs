@@ -24,7 +24,7 @@ namespace Client.Tests.Bom
         }
 
         /// <summary>The rows of the item's BOM as committed: number, quantity, static, order.</summary>
-        static List<string> Rows(VaultStore store, string number)
+        internal static List<string> Rows(VaultStore store, string number)
         {
             ItemRevision tip = store.TipIterations().Single(t => t.ItemNumber == number);
             return store.BomLinks.Where(l => l.ParentItemIterationID == tip.IterationID).OrderBy(l => l.BOMOrder)

@@ -179,6 +179,14 @@ namespace Connectivity.Explorer.Framework
                 View.Columns.Clear();
         }
 
+        /// <summary>The layout's columns, and its group-by box shown or not.</summary>
+        protected override void DoApply(UpdateType updateType)
+        {
+            if (View != null)
+                View.OptionsView.ShowGroupPanel = State.GroupByBox;
+            base.DoApply(updateType);
+        }
+
         protected override void ApplyIndividualColumn(GridState.GridColumnData colData, ArrayList addedColumns)
         {
             PropertyDefinition def = FindDefinition(colData.PropertyKey);

@@ -24,8 +24,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// The BOM of an iteration: its links and the revisions they reach, every level down (one with
-        /// SingleLevel); a child is shown at its iteration for the BOM type and date. The root is the
-        /// first revision; an unknown iteration is the error 1300.
+        /// SingleLevel); a child is shown at its iteration for the BOM type and date; all BOMs (AllBoms)
+        /// add where the item is used. The root is the first revision; an unknown iteration is the error 1300.
         /// </summary>
         public BOMLinkAndRevisions GetAllBOMLinksAndRevisionsByDate(Connection connection, long iterationId, DateTime date,
             BOMLinkAndRevisions.BOMType type, BOMLinkAndRevisions.BOMViewEditOptions options)
@@ -55,6 +55,15 @@ namespace Connectivity.Services.Item
                             parents.Enqueue(child.IterationID);
                     }
                 }
+            }
+            // All BOMs: the BOMs the item is used in too (the links from its parents, every level up).
+            if (type == BOMLinkAndRevisions.BOMType.AllBoms)
+            {
+                BOMLinkAndRevisions whereUsed = GetItemBOMWhereUsed(connection, iterationId, date, type);
+                foreach (ItemIterationDependency link in whereUsed.GetItemIterationDependencies())
+                    result.Add(link);
+                foreach (ItemRevision parent in whereUsed.GetItemRevisions().Where(r => seen.Add(r.IterationID)))
+                    result.Add(parent);
             }
             return result;
         }
