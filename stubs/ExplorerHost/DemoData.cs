@@ -1,8 +1,8 @@
 // Part of the stand-in desktop client shell: puts a small product into the in-memory vault for a
 // demonstration run (--seed): a frame assembly whose BOM holds a bracket and bolts, its design file
-// linked to it, the bracket released, and ERP data systems for the ERP wizards (a file-based one, one on a
-// message queue with an order waiting, one on a TCP/IP link); going back from released to work in
-// progress starts a new revision, and a second item numbering scheme takes a typed part code.
+// linked to it, the bracket released, a gearbox design with no items yet, and ERP data systems for the ERP
+// wizards (a file-based one, one on a message queue with an order waiting, one on a TCP/IP link); going back
+// from released to work in progress starts a new revision, and a second item numbering scheme takes a typed part code.
 using Connectivity.Client;
 using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Services.Document;
@@ -27,6 +27,12 @@ namespace ExplorerHost
             store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(design.Id, part.Id));
             store.AddItemFileLink(frame.IterationID, design.Id, ItemFileLinkType.PRIMARY);
             store.AddItemFileLink(bracket.IterationID, part.Id, ItemFileLinkType.PRIMARY);
+            // A gearbox design no item is assigned to yet (its gear used twice, the bracket once).
+            FileVersion gearbox = store.AddFile("$/Designs/Gearbox", "Gearbox.iam", 64800);
+            FileVersion gear = store.AddFile("$/Designs/Gearbox", "Gear.ipt", 9600);
+            FileVersion shaft = store.AddFile("$/Designs/Gearbox", "Shaft.ipt", 7200);
+            foreach (FileVersion used in new[] { gear, gear, shaft, part })
+                store.FileDependencies.Add(new System.Collections.Generic.KeyValuePair<long, long>(gearbox.Id, used.Id));
             bracket.LifecycleID = VaultStore.ReleasedStateId;
             bracket.EffectStartDate = bracket.CreateDate;
             store.TransitionActions[new System.Collections.Generic.KeyValuePair<long, long>(VaultStore.ReleasedStateId, VaultStore.WorkInProgressStateId)] = 8;
