@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Connectivity.Client;
 using Connectivity.Explorer.Framework;
+using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Xunit;
 using static Client.Tests.ItemsA.Explorer;
@@ -18,9 +19,16 @@ namespace Client.Tests.Bom
             ItemRevision pump = store.AddItem("300001", "Pump", "Pump assembly", "Assembly", "Each", null);
             ItemRevision impeller = store.AddItem("300002", "Impeller", "", "Part", "Each", null);
             ItemRevision shaft = store.AddItem("300003", "Shaft", "", "Part", "Each", null);
-            store.AddItem("300004", "Seal", "", "Part", "Each", null);
+            ItemRevision seal = store.AddItem("300004", "Seal", "", "Part", "Each", null);
             store.AddBomLink(pump.IterationID, impeller.IterationID, 1);
             store.AddBomLink(pump.IterationID, shaft.IterationID, 2);
+            // the pump's design uses the seal's three times: its calculated quantity
+            FileVersion pumpFile = store.AddFile("$/Pump", "Pump.iam", 1000);
+            FileVersion sealFile = store.AddFile("$/Pump", "Seal.ipt", 100);
+            for (int i = 0; i < 3; i++)
+                store.FileDependencies.Add(new KeyValuePair<long, long>(pumpFile.Id, sealFile.Id));
+            store.AddItemFileLink(pump.IterationID, pumpFile.Id, ItemFileLinkType.PRIMARY);
+            store.AddItemFileLink(seal.IterationID, sealFile.Id, ItemFileLinkType.PRIMARY);
         }
 
         /// <summary>The rows of the item's BOM as committed: number, quantity, static, order.</summary>
@@ -53,7 +61,7 @@ namespace Client.Tests.Bom
                     "m_textBoxQty=4;m_btnOK",
                     "m_ItemRevBomTreeList=300004;Bom.CalculatedQuantity;Save and Close"));
                 Assert.Contains(typeof(RestrictionsDialog), host.DialogsSeen);
-                Assert.Equal(new[] { "300003 x4 static #1", "300004 x1 calculated #2" }, Rows(store, "300001"));
+                Assert.Equal(new[] { "300003 x4 static #1", "300004 x3 calculated #2" }, Rows(store, "300001"));
             });
         }
     }

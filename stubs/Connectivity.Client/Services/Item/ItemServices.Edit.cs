@@ -614,8 +614,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Sets the BOM rows of a pending parent iteration: one link per child with its quantity,
-        /// static flag and order (quantity 0, static and order -1 together remove the child's row);
-        /// answers the BOM as it stands.
+        /// static flag and order (quantity 0, static and order -1 together remove the child's row; a
+        /// calculated row takes its quantity from the design files); answers the BOM as it stands.
         /// </summary>
         public BOMLinkAndRevisions UpdateItemIterationBOMLinks(Connection connection, long parentIterationId, List<long> childIterationIds,
             List<double> quantities, List<bool> isStatic, List<int> bomOrder, BOMLinkAndRevisions.BOMViewEditOptions options)
@@ -634,7 +634,7 @@ namespace Connectivity.Services.Item
                     Id = store.NewId(),
                     ParentItemIterationID = parentIterationId,
                     ChildItemIterationID = childIterationIds[i],
-                    Usage = quantities[i],
+                    Usage = isStatic[i] ? quantities[i] : CalculatedQuantity(store, parentIterationId, childIterationIds[i], quantities[i]),
                     IsStatic = isStatic[i],
                     BOMOrder = bomOrder[i]
                 });
