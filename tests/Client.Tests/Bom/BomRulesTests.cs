@@ -77,13 +77,16 @@ namespace Client.Tests.Bom
             {
                 ItemRevision frame = store.AddItem("410001", "Frame", "", "Assembly", "Each", null);
                 ItemRevision wheel = store.AddItem("410002", "Wheel", "", "Assembly", "Each", null);
+                ItemRevision hub = store.AddItem("410003", "Hub", "", "Part", "Each", null);
                 store.AddBomLink(frame.IterationID, wheel.IterationID, 2);
+                store.AddBomLink(wheel.IterationID, hub.IterationID, 1);
             }, (host, store) =>
             {
                 List<string> seen = new List<string>();
                 Func<Form, bool> groupPanel = form => All<DevExpress.XtraGrid.GridControl>(form).Select(g => g.MainView).OfType<GridView>().Any(v => v.OptionsView.ShowGroupPanel);
                 Assert.True(Command(host, "410001", "Item.Edit",
                     "Bom Page;m_ItemRevBomTreeList=410001", Expect(seen, f => "root: " + QuantityStates()),
+                    "m_ItemRevBomTreeList=410003", Expect(seen, f => "second level: " + QuantityStates()),
                     "m_ItemRevBomTreeList=410002", Expect(seen, f => "first level: " + QuantityStates()),
                     "Bom.StaticQuantity", Expect(seen, f => "made static: " + QuantityStates()),
                     Expect(seen, f => "tree: group by box " + (State(new GroupByBoxCommand()).Enabled ? "on" : "off")),
@@ -93,6 +96,7 @@ namespace Client.Tests.Bom
                 Assert.Equal(new[]
                 {
                     "root: static off, calculated off+checked",
+                    "second level: static off, calculated off+checked",
                     "first level: static on, calculated off+checked",
                     "made static: static off+checked, calculated on",
                     "tree: group by box off",

@@ -29,6 +29,9 @@ namespace Client.Tests.ItemsB
                 try
                 {
                     host.Start();
+                    // The progress dialogs' background work reports back to this window's thread (as ItemsC's Ui does).
+                    WindowsFormsSynchronizationContext.AutoInstall = false;
+                    SynchronizationContext.SetSynchronizationContext(new Client.Tests.ItemsC.WindowThread(host.Form));
                     host.Form.Show();
                     Application.DoEvents();
                     body(host, store);

@@ -71,16 +71,26 @@ namespace Connectivity.Services.Item
         public List<ItemIterationDependency> GetItemIterationDependencies() { return new List<ItemIterationDependency>(m_links); }
         public List<ItemRevision> GetItemRevisions() { return new List<ItemRevision>(m_revisions); }
 
-        /// <summary>Adds the links under a parent iteration to the list, in BOM order.</summary>
+        /// <summary>Adds the links under a parent iteration to the list, every level down (each parent's in BOM order).</summary>
         public void GetAllChildLinks(long parentIterationId, List<ItemIterationDependency> links)
         {
-            links.AddRange(GetAllChildLinks(parentIterationId));
+            foreach (ItemIterationDependency link in GetAllChildLinks(parentIterationId))
+                if (!links.Contains(link))
+                {
+                    links.Add(link);
+                    GetAllChildLinks(link.ChildItemIterationID, links);
+                }
         }
 
-        /// <summary>Adds the links that use a child iteration to the list.</summary>
+        /// <summary>Adds the links that use a child iteration to the list, every level up.</summary>
         public void GetAllParentLinks(long childIterationId, List<ItemIterationDependency> links)
         {
-            links.AddRange(GetAllParentLinks(childIterationId));
+            foreach (ItemIterationDependency link in GetAllParentLinks(childIterationId))
+                if (!links.Contains(link))
+                {
+                    links.Add(link);
+                    GetAllParentLinks(link.ParentItemIterationID, links);
+                }
         }
 
         /// <summary>
