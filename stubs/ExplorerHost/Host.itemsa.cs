@@ -7,7 +7,8 @@
 //               cell of the grid column of that caption or field on the grid's focused row (the
 //               first row when none is focused);
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
-//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is;
+//   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is, else runs
+//               the configured command of that id as its menu entry would (Host.bom.cs);
 //   doubleclick=NAME  double-clicks the selected row of that tree or list;
 //   drag=LIST:ROW>LIST:ROW  drags a list's row onto another list's row (LIST alone: below its rows);
 //   wait=MS     lets the dialog work that long (messages handled) before the next step.
@@ -153,6 +154,8 @@ namespace ExplorerHost
                 return;
             }
             ToolStripItem item = All<ToolStrip>(dialog).SelectMany(s => ToolStripItems(s.Items)).FirstOrDefault(i => Named(i.Name, i.Text, step));
+            if (item == null && RunMenuCommand(step))
+                return;
             if (item == null)
                 throw new InvalidOperationException("No " + step + " to click in " + dialog.GetType().Name);
             item.PerformClick();

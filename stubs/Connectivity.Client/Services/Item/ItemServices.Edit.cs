@@ -614,7 +614,8 @@ namespace Connectivity.Services.Item
 
         /// <summary>
         /// Sets the BOM rows of a pending parent iteration: one link per child with its quantity,
-        /// static flag and order; answers the BOM as it stands.
+        /// static flag and order (quantity 0, static and order -1 together remove the child's row; a
+        /// calculated row takes its quantity from the design files); answers the BOM as it stands.
         /// </summary>
         public BOMLinkAndRevisions UpdateItemIterationBOMLinks(Connection connection, long parentIterationId, List<long> childIterationIds,
             List<double> quantities, List<bool> isStatic, List<int> bomOrder, BOMLinkAndRevisions.BOMViewEditOptions options)
@@ -626,12 +627,14 @@ namespace Connectivity.Services.Item
             {
                 if (store.FindIteration(childIterationIds[i]) == null)
                     throw new ServerException(1300, "No item iteration " + childIterationIds[i]);
+                if (quantities[i] == 0 && isStatic[i] && bomOrder[i] == -1)
+                    continue;
                 store.BomLinks.Add(new ItemIterationDependency
                 {
                     Id = store.NewId(),
                     ParentItemIterationID = parentIterationId,
                     ChildItemIterationID = childIterationIds[i],
-                    Usage = quantities[i],
+                    Usage = isStatic[i] ? quantities[i] : CalculatedQuantity(store, parentIterationId, childIterationIds[i], quantities[i]),
                     IsStatic = isStatic[i],
                     BOMOrder = bomOrder[i]
                 });
