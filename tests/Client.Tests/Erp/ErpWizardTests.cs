@@ -37,7 +37,7 @@ namespace Client.Tests.Erp
             host.Start();
             // Background work reports back to this test's window thread (Mono's own context posts to the process's first one).
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowThread(host.Form));
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new Client.Tests.ItemsC.WindowThread(host.Form));
             host.Form.Show();
             Application.DoEvents();
             Assert.NotNull(host.Form.FindLocation("IDS_ITEM_MASTER"));

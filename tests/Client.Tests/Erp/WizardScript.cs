@@ -136,14 +136,4 @@ namespace Client.Tests.Erp
                 throw new Exception(failure.Message, failure);
         }
     }
-
-    /// <summary>Runs posted work on the thread of the window.</summary>
-    sealed class WindowThread : SynchronizationContext
-    {
-        readonly Control m_window;
-        public WindowThread(Control window) { m_window = window; }
-        public override void Post(SendOrPostCallback d, object state) { m_window.BeginInvoke(d, state); }
-        public override void Send(SendOrPostCallback d, object state) { m_window.Invoke(d, state); }
-        public override SynchronizationContext CreateCopy() { return this; }
-    }
 }

@@ -64,26 +64,26 @@ namespace Client.Tests.ItemsB
                         return;
                     }
                     EditCreateForm form = (EditCreateForm)dialog;
-                    TabControl tabs = Shell.All<TabControl>(form).First();
-                    tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => Shell.All<ItemRevBomControl>(p).Any());
+                    TabControl tabs = ItemsA.Explorer.All<TabControl>(form).First();
+                    tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(p => ItemsA.Explorer.All<ItemRevBomControl>(p).Any());
                     Application.DoEvents();
                     Connectivity.Explorer.Framework.CommandManager commands = (Connectivity.Explorer.Framework.CommandManager)typeof(EditCreateForm)
                         .GetField("m_commandManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                     ((BarEditItem)commands.FindBarItem("ItemEdit.BomCompareRevisionsEditor")).EditValue = "IDS_REVISION A";
-                    Shell.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
-                    ItemRevBomControl bom = Shell.All<ItemRevBomControl>(form).Single();
-                    states = Shell.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).GroupBy(o => o.ItemRevision.ItemRevision.Title).ToDictionary(g => g.Key, g => string.Join(",", g.Select(o => o.DiffState.ToString())));
+                    ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
+                    ItemRevBomControl bom = ItemsA.Explorer.All<ItemRevBomControl>(form).Single();
+                    states = ItemsA.Explorer.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).GroupBy(o => o.ItemRevision.ItemRevision.Title).ToDictionary(g => g.Key, g => string.Join(",", g.Select(o => o.DiffState.ToString())));
                     // The navigator walks the differences: from none shown to the last one (three: impeller, gasket, seal).
-                    BomDiffNavigator navigator = Shell.All<BomDiffNavigator>(form).Single();
-                    Func<string, Button> button = name => Shell.All<Button>(navigator).Single(b => b.Name == name);
+                    BomDiffNavigator navigator = ItemsA.Explorer.All<BomDiffNavigator>(form).Single();
+                    Func<string, Button> button = name => ItemsA.Explorer.All<Button>(navigator).Single(b => b.Name == name);
                     navigation.Add(navigator.Visible + " " + button("m_btnPrev").Enabled + " " + button("m_btnNext").Enabled);
                     button("m_btnNext").PerformClick();
                     button("m_btnNext").PerformClick();
                     button("m_btnNext").PerformClick();
-                    navigation.Add(button("m_btnPrev").Enabled + " " + button("m_btnNext").Enabled + " " + (Shell.All<Label>(navigator).Single(l => l.Name == "m_lblDiffType").Text.Length > 0));
+                    navigation.Add(button("m_btnPrev").Enabled + " " + button("m_btnNext").Enabled + " " + (ItemsA.Explorer.All<Label>(navigator).Single(l => l.Name == "m_lblDiffType").Text.Length > 0));
                     // A second click ends the compare: the navigator goes, the rows are plain again.
-                    Shell.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
-                    navigation.Add(navigator.Visible + " " + string.Join(",", Shell.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).Select(o => o.DiffState.ToString()).Distinct()));
+                    ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
+                    navigation.Add(navigator.Visible + " " + string.Join(",", ItemsA.Explorer.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).Select(o => o.DiffState.ToString()).Distinct()));
                     form.DialogResult = DialogResult.Cancel;
                 }));
                 Assert.Equal(new Dictionary<string, string> { { "Pump", "NORMAL" }, { "Impeller", "PROPCHANGED" }, { "Bolt", "NORMAL" }, { "Gasket", "ADDED" }, { "Seal", "DELETED" } }, states);

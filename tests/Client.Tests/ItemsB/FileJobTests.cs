@@ -99,7 +99,7 @@ namespace Client.Tests.ItemsB
                 bool attached = false;
                 Assert.True(Shell.Command(host, "Item.Attachments", dialog =>
                 {
-                    CheckedListBox files = Shell.All<CheckedListBox>(dialog).FirstOrDefault();
+                    CheckedListBox files = ItemsA.Explorer.All<CheckedListBox>(dialog).FirstOrDefault();
                     if (files != null)
                     {
                         files.SetItemChecked(files.Items.IndexOf("$/Valve/Valve.dwg"), true);
@@ -121,7 +121,7 @@ namespace Client.Tests.ItemsB
                     if (dialog is ModifyAttachedPropsForm)
                     {
                         // Material is offered, not attached yet; Add attaches it.
-                        DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)Shell.All<DevExpress.XtraGrid.GridControl>(dialog).Single().MainView;
+                        DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)ItemsA.Explorer.All<DevExpress.XtraGrid.GridControl>(dialog).Single().MainView;
                         int row = Enumerable.Range(0, view.DataRowCount).First(r => (string)view.GetRowCellValue(r, "PropertyName") == "Material");
                         view.FocusedRowHandle = row;
                         attachable = new[] { view.GetRowCellValue(row, "IsAttached").ToString() };
@@ -139,7 +139,7 @@ namespace Client.Tests.ItemsB
                     // The shell updates the form's toolbar while the form is the active control (Save and Close keeps that state for the file grid).
                     ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
                     ExplorerApp.Application.CommandConfiguration.FindCommand("ItemEdit.SaveAndClose").GetInstance().OnUpdate(ExplorerCommandContext.FromApplication(null), ref state);
-                    ItemAssocFilesControl files = Shell.All<ItemAssocFilesControl>(dialog).Single();
+                    ItemAssocFilesControl files = ItemsA.Explorer.All<ItemAssocFilesControl>(dialog).Single();
                     RightClick(files, "Valve.dwg");
                     Assert.True(host.Form.RunCommand("Item.StandardComponentFile"));
                     RightClick(files, "Datasheet.pdf");
@@ -147,7 +147,7 @@ namespace Client.Tests.ItemsB
                     RightClick(files, "Valve.ipt");
                     Assert.False(host.Form.RunCommand("Item.SecondaryFile"));
                     Assert.True(files.IsDirty());
-                    Shell.All<ToolStrip>(dialog).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Save and Close").PerformClick();
+                    ItemsA.Explorer.All<ToolStrip>(dialog).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Save and Close").PerformClick();
                 }));
                 tip = store.TipOf(valve.MasterID);
                 Assert.Equal(new Dictionary<string, ItemFileLinkType> { { "Valve.ipt", ItemFileLinkType.PRIMARY }, { "Valve.dwg", ItemFileLinkType.STANDARD_COMPONENT } },

@@ -107,33 +107,10 @@ namespace Client.Tests.ItemsB
         /// <summary>Clicks the first visible, enabled button with one of the texts (true when one was clicked).</summary>
         public static bool Click(Control root, params string[] texts)
         {
-            Button button = All<Button>(root).FirstOrDefault(b => b.Visible && b.Enabled && texts.Contains(b.Text));
+            Button button = ItemsA.Explorer.All<Button>(root).FirstOrDefault(b => b.Visible && b.Enabled && texts.Contains(b.Text));
             if (button != null)
                 button.PerformClick();
             return button != null;
-        }
-
-        /// <summary>Answers the add-in's message boxes; the list gets what they said.</summary>
-        public static List<string> Answer(DialogResult answer)
-        {
-            List<string> shown = new List<string>();
-            Library.Answer = (message, caption, buttons) =>
-            {
-                shown.Add(caption + ": " + message);
-                return answer;
-            };
-            return shown;
-        }
-
-        public static IEnumerable<T> All<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T)
-                    yield return (T)child;
-                foreach (T c in All<T>(child))
-                    yield return c;
-            }
         }
     }
 }
