@@ -3,8 +3,8 @@ namespace Connectivity.WebClient.Framework
     /// <summary>
     /// The file side's counterpart of <see cref="ItemGateway"/>'s property ids: the ids of the file
     /// property definitions that the framework looks up by id (the grid's default sort column, the
-    /// compliance properties a watermark may show). The file pages set them when they load the file
-    /// property definitions; until then they are 0.
+    /// compliance properties a watermark may show). Nothing in this tree loads the file property
+    /// definitions, so they stay 0 until a file page sets them.
     /// </summary>
     public class FileGateway
     {

@@ -11,7 +11,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         public LogEntry()
         {
             Message = string.Empty;
-            Title = string.Empty;
             Categories = new List<string>();
             Priority = -1;
             Severity = TraceEventType.Information;
@@ -27,7 +26,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             Priority = priority;
             EventId = eventId;
             Severity = severity;
-            Title = title;
             if (properties != null)
             {
                 ExtendedProperties = properties;
@@ -39,7 +37,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         public int Priority { get; set; }
         public int EventId { get; set; }
         public TraceEventType Severity { get; set; }
-        public string Title { get; set; }
         public DateTime TimeStamp { get; set; }
         public IDictionary<string, object> ExtendedProperties { get; set; }
 
