@@ -16,7 +16,6 @@ namespace DataManagement.Common.Messaging
         private MessageViewer(string executableName, bool acceptLocalMessagesOnly, int port)
         {
             ExecutableName = executableName;
-            AcceptLocalMessagesOnly = acceptLocalMessagesOnly;
             Port = port;
         }
 
@@ -31,7 +30,6 @@ namespace DataManagement.Common.Messaging
         }
 
         public string ExecutableName { get; private set; }
-        public bool AcceptLocalMessagesOnly { get; private set; }
         public int Port { get; private set; }
 
         public class LaunchResult
