@@ -48,7 +48,6 @@ namespace Connectivity.Services.ChangeOrder
 
     public class AssociationPropertyItem
     {
-        public long AssociationId { get; set; }
         public long PropertyDefinitionId { get; set; }
         public object Value { get; set; }
     }

@@ -230,15 +230,6 @@ namespace Connectivity.Client
             }
         }
 
-        /// <summary>Sets a stored property of an item iteration by the property's system name.</summary>
-        public void SetPropertyValue(long iterationId, string systemName, object value)
-        {
-            PropertyDefinition def = GetPropertyDefinitions("ITEM").FirstOrDefault(d => d.SystemName == systemName);
-            if (def == null || def.IsInternal)
-                throw new ServerException(1315, "No stored item property " + systemName);
-            PropertyValues[Tuple.Create(iterationId, def.Id)] = value;
-        }
-
         /// <summary>
         /// The value of a stored property of an iteration: what was set for it, else what the server
         /// computes for the system properties.

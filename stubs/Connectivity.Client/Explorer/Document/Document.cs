@@ -163,7 +163,6 @@ namespace Connectivity.Explorer.Document
         }
 
         public string EntityClass { get; private set; }
-        public IEnumerable<string> Exclusions { get { return m_exclusions; } }
         public void AddEntityClassExclusion(string entityClass) { m_exclusions.Add(entityClass); }
         public void RemoveEntityClassExclusion(string entityClass) { m_exclusions.Remove(entityClass); }
         public string SearchTypeName { get { return m_inner == null ? EntityClass : m_inner.SearchTypeName; } }
@@ -247,12 +246,6 @@ namespace Connectivity.Explorer.Document
         {
             return s_hotCellHandlers.Remove(entityClass + "/" + propertyName);
         }
-
-        public static IHotCellHandler GetHotCellHandler(string entityClass, string propertyName)
-        {
-            IHotCellHandler h;
-            return s_hotCellHandlers.TryGetValue(entityClass + "/" + propertyName, out h) ? h : null;
-        }
     }
 
     /// <summary>The advanced search's grid layout; add-ins add their columns' metadata to it.</summary>
@@ -261,7 +254,6 @@ namespace Connectivity.Explorer.Document
         static readonly Hashtable s_stockMetaData = new Hashtable();
 
         public static void AddStockMetaData(object key, ColumnMetaData metaData) { s_stockMetaData[key] = metaData; }
-        public static ColumnMetaData GetStockMetaData(object key) { return s_stockMetaData[key] as ColumnMetaData; }
     }
 
     /// <summary>Turns server entities into explorer objects, by entity class.</summary>
@@ -305,12 +297,6 @@ namespace Connectivity.Explorer.Document
         public bool UnregisterProviders(string entityClassId)
         {
             return m_providers.Remove(entityClassId);
-        }
-
-        public List<IImportContentSourcePropDefProvider> GetProviders(string entityClassId)
-        {
-            List<IImportContentSourcePropDefProvider> p;
-            return m_providers.TryGetValue(entityClassId, out p) ? p : new List<IImportContentSourcePropDefProvider>();
         }
     }
 

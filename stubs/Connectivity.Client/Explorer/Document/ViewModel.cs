@@ -20,8 +20,6 @@ namespace Connectivity.Explorer.Document.ViewModel
     public class RelationshipConfiguration
     {
         public bool IncludeChildren { get; set; }
-        public bool IncludeParents { get; set; }
-        public bool IncludeAttachments { get; set; }
     }
 
     public delegate DialogResult SettingsButtonClickedDelegate();

@@ -305,15 +305,6 @@ namespace Connectivity.Explorer.Framework
             return null;
         }
 
-        public IList<Type> MultiCommandHandlerTypes(string commandId)
-        {
-            List<Type> types = new List<Type>();
-            foreach (var p in m_multiHandlers)
-                if (p.Key == commandId)
-                    types.Add(p.Value.Key);
-            return types;
-        }
-
         /// <summary>
         /// Reads &lt;command id="" type="" text="" editor="true|false"/&gt; and &lt;menu id=""&gt;&lt;item command=""/&gt;&lt;separator/&gt;&lt;/menu&gt;;
         /// command types are looked up in the given assemblies.

@@ -111,14 +111,6 @@ namespace Connectivity.Explorer.Framework
             m_state = null;
         }
 
-        public void SetServerFilters(IEnumerable<SearchCondition> filters)
-        {
-            State.ServerFilters.Clear();
-            State.ServerFilters.AddRange(filters);
-            if (ServerFilterChanged != null)
-                ServerFilterChanged(State);
-        }
-
         public void Apply()
         {
             DoApply(UpdateType.Full);

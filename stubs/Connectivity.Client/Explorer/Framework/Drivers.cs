@@ -313,13 +313,6 @@ namespace Connectivity.Explorer.Framework
             return new ExplorerObjectRows(objects, fields, values);
         }
 
-        public object GetCellValue(IExplorerObject obj, string propertyKey)
-        {
-            Dictionary<string, object> row;
-            object v;
-            return m_values.TryGetValue(obj, out row) && row.TryGetValue(propertyKey, out v) ? v : null;
-        }
-
         public virtual IExplorerObject GetRowExplorerObject(int rowHandle)
         {
             return View.GetRow(rowHandle) as IExplorerObject;

@@ -475,7 +475,6 @@ namespace Connectivity.Explorer.Framework
         static readonly Dictionary<string, IAutomationHandler> s_handlers = new Dictionary<string, IAutomationHandler>();
 
         public static void RegisterHandler(string name, IAutomationHandler handler) { s_handlers[name] = handler; }
-        public static bool UnregisterHandler(string name) { return s_handlers.Remove(name); }
 
         public static IAutomationHandler GetHandler(string name)
         {
@@ -545,11 +544,6 @@ namespace Connectivity.Explorer.Framework
 
         public static bool RemoveHost(ICommandExtensionTabHost host) { return s_hosts.Remove(host); }
 
-        public static ICommandExtensionTabHost FindHost(string hostName)
-        {
-            return s_hosts.FirstOrDefault(h => h.HostName == hostName);
-        }
-
         public static void AddPage(Type objectType, TabPageDescription page)
         {
             List<TabPageDescription> pages;
@@ -574,8 +568,6 @@ namespace Connectivity.Explorer.Framework
             List<TabPageDescription> pages;
             return s_pages.TryGetValue(objectType, out pages) ? new List<TabPageDescription>(pages) : null;
         }
-
-        public static void RemovePages(Type objectType) { s_pages.Remove(objectType); }
     }
 
     /// <summary>Edits the properties of several entities at once (an add-in supplies one per entity class).</summary>
