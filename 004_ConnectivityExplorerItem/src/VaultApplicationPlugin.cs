@@ -310,8 +310,7 @@ namespace Connectivity.Explorer.Item
         }
 
         /// <summary>
-        /// Undoes Initialize, the shell-window and sign-in registrations: the object types and their
-        /// providers, command handlers, context menus, services, view styles and the tab host.
+        /// Uninitialize.
         /// </summary>
         public void Uninitialize()
         {
