@@ -29,7 +29,6 @@ namespace Connectivity.Explorer.Framework
         }
 
         readonly Dictionary<string, ViewStyleGroup> m_groups = new Dictionary<string, ViewStyleGroup>();
-        readonly Dictionary<string, ViewStyleDefinition> m_locationStyles = new Dictionary<string, ViewStyleDefinition>();
 
         public ViewStyleGroup ActiveGroup { get; set; }
 
@@ -47,16 +46,10 @@ namespace Connectivity.Explorer.Framework
             return m_groups.Remove(type.FullName);
         }
 
-        /// <summary>The style the user chose for a location (a URI), or null.</summary>
+        /// <summary>The style the user chose for a location (a URI); this shell lets no location choose one, so null.</summary>
         public ViewStyleDefinition GetLocationStyle(string uri)
         {
-            ViewStyleDefinition style;
-            return uri != null && m_locationStyles.TryGetValue(uri, out style) ? style : null;
-        }
-
-        public void SetLocationStyle(string uri, ViewStyleDefinition style)
-        {
-            m_locationStyles[uri] = style;
+            return null;
         }
     }
 
