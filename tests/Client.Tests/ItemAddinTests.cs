@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Connectivity.Client;
 using Connectivity.Common;
@@ -18,22 +17,6 @@ namespace Client.Tests
 {
     public class ItemAddinTests
     {
-        /// <summary>Runs the body on a single-threaded apartment, as the client's window thread is.</summary>
-        static void OnUiThread(Action body)
-        {
-            Exception failure = null;
-            Thread thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { failure = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception(failure.Message, failure);
-        }
-
         static Host StartHost(string vault)
         {
             Host host = new Host(Options.Parse(new[] { "--vault", vault }));
@@ -44,7 +27,7 @@ namespace Client.Tests
         [Fact]
         public void AddinRegistersUnderTheHostAndUninitializeUndoesIt()
         {
-            OnUiThread(() =>
+            Erp.WizardScript.OnUiThread(() =>
             {
                 Host host = StartHost("Registration");
                 Assert.Equal(typeof(Factory), host.Addins.Single().Factory);
@@ -76,7 +59,7 @@ namespace Client.Tests
         [Fact]
         public void ItemMasterGridShowsTheVaultsItemsAndSelectionFillsThePreview()
         {
-            OnUiThread(() =>
+            Erp.WizardScript.OnUiThread(() =>
             {
                 VaultStore store = VaultStore.Open("localhost", "Grid");
                 ItemRevision pump = store.AddItem("200001", "Pump", "Centrifugal pump", "Assembly", "Each", null);

@@ -18,6 +18,20 @@ namespace Client.Tests.ItemsA
     {
         public static void Run(string vault, Action<VaultStore> fill, Action<Host, VaultStore> body)
         {
+            OnWindowThread(vault, fill, (host, store) =>
+            {
+                host.Form.Show();
+                Application.DoEvents();
+                Assert.NotNull(host.Form.FindLocation("IDS_ITEM_MASTER"));
+                Application.DoEvents();
+                body(host, store);
+                Assert.Empty(host.DialogErrors);
+            });
+        }
+
+        /// <summary>Fills the vault, then starts the shell on a window thread of its own and runs the body there; the shell is closed after.</summary>
+        public static void OnWindowThread(string vault, Action<VaultStore> fill, Action<Host, VaultStore> body)
+        {
             VaultStore store = VaultStore.Open("localhost", vault);
             fill(store);
             Exception failure = null;
@@ -27,12 +41,7 @@ namespace Client.Tests.ItemsA
                 try
                 {
                     host.Start();
-                    host.Form.Show();
-                    Application.DoEvents();
-                    Assert.NotNull(host.Form.FindLocation("IDS_ITEM_MASTER"));
-                    Application.DoEvents();
                     body(host, store);
-                    Assert.Empty(host.DialogErrors);
                 }
                 catch (Exception ex) { failure = ex; }
                 finally

@@ -7,10 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Client;
 using Connectivity.Common;
-using Connectivity.Explorer.Item;
 using ExplorerHost;
 using Xunit;
 
@@ -20,37 +18,15 @@ namespace Client.Tests.ItemsB
     {
         public static void Run(string vault, Action<VaultStore> fill, Action<Host, VaultStore> body)
         {
-            VaultStore store = VaultStore.Open("localhost", vault);
-            fill(store);
-            Exception failure = null;
-            Thread thread = new Thread(() =>
+            ItemsA.Explorer.OnWindowThread(vault, fill, (host, store) =>
             {
-                Host host = new Host(Options.Parse(new[] { "--vault", vault }));
-                try
-                {
-                    host.Start();
-                    // The progress dialogs' background work reports back to this window's thread (as ItemsC's Ui does).
-                    WindowsFormsSynchronizationContext.AutoInstall = false;
-                    SynchronizationContext.SetSynchronizationContext(new Client.Tests.ItemsC.WindowThread(host.Form));
-                    host.Form.Show();
-                    Application.DoEvents();
-                    body(host, store);
-                }
-                catch (Exception ex) { failure = ex; }
-                finally
-                {
-                    Library.Answer = null;
-                    host.Dispose();
-                    if (host.Form != null)
-                        host.Form.Dispose();
-                    ItemDataMgr.Instance = null;
-                }
+                // The progress dialogs' background work reports back to this window's thread (as ItemsC's Ui does).
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new Client.Tests.ItemsC.WindowThread(host.Form));
+                host.Form.Show();
+                Application.DoEvents();
+                body(host, store);
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception(failure.Message, failure);
         }
 
         /// <summary>Goes to the location and selects the object of that name in its main view.</summary>
