@@ -154,8 +154,6 @@ namespace Connectivity.Explorer.Framework
 
         public class PageLoadedEventArgs : EventArgs
         {
-            public int TotalRowCount { get; set; }
-            public int PageRowCount { get; set; }
         }
 
         GridDriver m_driver;
@@ -217,7 +215,7 @@ namespace Connectivity.Explorer.Framework
             m_driver.AddObjects(page);
             m_driver.Apply();
             if (first && FirstPageLoaded != null)
-                FirstPageLoaded(this, new PageLoadedEventArgs { TotalRowCount = TotalRowCount, PageRowCount = page.Count });
+                FirstPageLoaded(this, new PageLoadedEventArgs());
         }
     }
 }
