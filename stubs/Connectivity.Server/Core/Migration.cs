@@ -1,6 +1,6 @@
 // Stand-in for what the server core offers the handlers of its operation events (009's migration handler): the events
 // and handler interface (Connectivity.Core.Operations; handlers are registered as operationEventHandler in
-// *.serviceextensions.xml and run by OperationEvents.Raise), progress reports (Connectivity.Core.Util), knowledge
+// *.serviceextensions.xml), progress reports (Connectivity.Core.Util), knowledge
 // options (Connectivity.Core.DataAccess.KnowledgeMasters, table KnowledgeOption), the system sign-in to a vault
 // (SecurityService.SignIntoVault, run under SystemPrincipal.Assign), the database access of the core
 // (Connectivity.Core.Database.SqlAccess: the stand-in has no SQL database, so a stored procedure cannot run) and the
@@ -12,7 +12,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using Connectivity.Core.Objects;
-using Connectivity.Server.Common.Extensions;
 using Connectivity.Server.Storage;
 
 namespace Connectivity.Core.Operations
@@ -27,20 +26,6 @@ namespace Connectivity.Core.Operations
         OperationEventIdentifier TargetOperationEvent { get; }
         bool CanExecute { get; }
         void Execute(params object[] args);
-    }
-
-    public static partial class OperationEvents
-    {
-        /// <summary>Runs the registered handlers of an event that can run.</summary>
-        public static void Raise(OperationEventIdentifier operationEvent, params object[] args)
-        {
-            foreach (Type type in ServiceExtensionCache.GetCacheObject().Registered("operationEventHandler"))
-            {
-                IOperationEventHandlder handler = (IOperationEventHandlder)Activator.CreateInstance(type);
-                if (handler.TargetOperationEvent == operationEvent && handler.CanExecute)
-                    handler.Execute(args);
-            }
-        }
     }
 }
 

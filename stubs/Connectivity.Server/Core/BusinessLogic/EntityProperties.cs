@@ -31,14 +31,12 @@ namespace Connectivity.Core.BusinessLogic
         {
             EntityClassName = entityClassName;
             EntityId = entityId;
-            IsDefaultPropertyGroup = isDefaultPropertyGroup;
             this.contentSourceProperties = contentSourceProperties;
             UseContentSourceTable = useContentSourceTable;
         }
 
         public string EntityClassName { get; private set; }
         public long EntityId { get; private set; }
-        public bool IsDefaultPropertyGroup { get; private set; }
         public bool UseContentSourceTable { get; private set; }
 
         public Connectivity.Server.Common.Currency.ContentSourceProperties GetContentSourceProperties() { return contentSourceProperties; }

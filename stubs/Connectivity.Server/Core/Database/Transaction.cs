@@ -1,6 +1,6 @@
 // Stand-in for the server core's Connectivity.Core.Database: database transactions and settings. The
-// stand-in's store writes each change at once and has no rollback, so a transaction is a scope that is
-// either completed (SetComplete) or not; scopes nest, and the outermost one ends the transaction.
+// stand-in's store writes each change at once and has no rollback, so a transaction is only a scope
+// (Transaction.Current); scopes nest, and the outermost one ends the transaction.
 using System;
 
 namespace Connectivity.Core.Database
@@ -8,24 +8,20 @@ namespace Connectivity.Core.Database
     public enum TransactionReqs
     {
         Required = 0,
-        RequiresNew = 1,
-        New = RequiresNew,
-        Supported = 2,
+        New = 1,
         NestEquivelant = 3
     }
 
     public enum DatabaseReqs
     {
         KnowledgeVault = 0,
-        KnowledgeMaster = 1,
-        KM = KnowledgeMaster
+        KM = 1
     }
 
     public enum DatabaseUser
     {
         Admin = 0,
-        KMAdmin = 1,
-        User = 2
+        KMAdmin = 1
     }
 
     public partial class Transaction : IDisposable
@@ -37,9 +33,6 @@ namespace Connectivity.Core.Database
 
         public Transaction(TransactionReqs requirements, DatabaseReqs database, DatabaseUser user)
         {
-            Requirements = requirements;
-            Database = database;
-            User = user;
             outer = current;
             current = this;
         }
@@ -47,16 +40,9 @@ namespace Connectivity.Core.Database
         /// <summary>The innermost open transaction of this thread, or null.</summary>
         public static Transaction Current { get { return current; } }
 
-        public TransactionReqs Requirements { get; private set; }
-        public DatabaseReqs Database { get; private set; }
-        public DatabaseUser User { get; private set; }
-
-        /// <summary>True once the work of the scope is done and may be kept.</summary>
-        public bool Completed { get; private set; }
-
+        /// <summary>The work of the scope is done: the store has kept it already.</summary>
         public void SetComplete()
         {
-            Completed = true;
         }
 
         public void Dispose()
@@ -80,7 +66,6 @@ namespace Connectivity.Core.Database
     /// <summary>Command timeouts, in seconds.</summary>
     public partial class DatabaseTimeouts
     {
-        public int Command { get; set; } = 30;
         public int LongCommand { get; set; } = 3600;
     }
 }

@@ -148,12 +148,10 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
         {
             EntityClassName = entityClassName;
             m_categoryIds = categoryIds;
-            AreNewEntities = areNewEntities;
             AdhereToBehaviorCfg = adhereToBehCfg;
         }
 
         public string EntityClassName { get; private set; }
-        public bool AreNewEntities { get; private set; }
         public bool AdhereToBehaviorCfg { get; set; }
 
         public static CategoryEditEntities Create(string entityClassName, long[] categoryIds, bool areNewEntities, bool adhereToBehCfg)

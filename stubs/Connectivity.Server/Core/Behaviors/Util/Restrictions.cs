@@ -68,12 +68,7 @@ namespace Connectivity.Core.Behaviors.Util
     public partial class EncodableLifecycleRestrictionsException : EncodableException
     {
         public EncodableLifecycleRestrictionsException(LifecycleRestriction restriction)
-            : base(restriction.Code, restriction.Encoded())
-        {
-            Restriction = restriction;
-        }
-
-        public LifecycleRestriction Restriction { get; private set; }
+            : base(restriction.Code, restriction.Encoded()) { }
     }
 
     public partial class LifecycleServiceException : EncodableException
