@@ -58,8 +58,8 @@ namespace Connectivity.Web.Services.Objects.v18
             }
 
             IndexableSearchClause searchClauseSrv = new IndexableSearchClause();
-            // The rule is cast across without any mapping, so this enum and the server's rule
-            // type have to stay compatible in values.
+            // The rule is assigned across without any mapping, so this enum and the server's rule
+            // type have to stay compatible in member names or values.
             searchClauseSrv.Rule = (IndexableSearchClause.SearchRule)searchClause.Rule;
             // A null condition array passes through as null rather than as an empty array, so the
             // server object can tell "no conditions sent" apart from "zero conditions".
@@ -116,7 +116,7 @@ namespace Connectivity.Web.Services.Objects.v18
 
             IndexableSearchCondition searchConditionSrv = new IndexableSearchCondition();
             searchConditionSrv.PropertyDefId = searchCondition.PropertyDefId;
-            // The operator is cast straight across with no switch, unlike the BOM enums in this
+            // The operator is copied straight across with no switch, unlike the BOM enums in this
             // file, so the two operator types have to stay aligned.
             searchConditionSrv.Operator = (IndexableSearchCondition.SearchOperator)searchCondition.Operator;
             // The value stays an untyped object as the serializer produced it, and it reaches the
@@ -819,8 +819,8 @@ namespace Connectivity.Web.Services.Objects.v18
             FileElementPropertyDef propDefWeb = new FileElementPropertyDef();
             propDefWeb.Id = propDef.Id;
             propDefWeb.DisplayName = propDef.DisplayName;
-            // The type is cast directly, so the server's property definition type has to
-            // keep the values of this enum.
+            // The type is assigned directly, so the server's property definition type has to
+            // expose this same enum or a compatible one.
             propDefWeb.Type = (FileElementPropertyDef.DataType)propDef.Type;
             propDefWeb.IsFacet = propDef.IsFacet;
             propDefWeb.IsSystem = propDef.IsSystem;
