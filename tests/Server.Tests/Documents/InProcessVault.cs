@@ -16,7 +16,7 @@ using File = Connectivity.Document.Objects.File;
 namespace Server.Tests.Documents
 {
     /// <summary>The server core in this process, on an empty data folder of its own, signed in as the
-    /// administrator: for the rules that the document jobs rest on (tickets, 008's search).</summary>
+    /// administrator: for the rules that the document jobs rest on (life cycles, 008's search).</summary>
     public class InProcessVault
     {
         public readonly FolderService Folders = new FolderService();
