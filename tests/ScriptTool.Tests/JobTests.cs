@@ -68,14 +68,14 @@ namespace ScriptTool.Tests
 
         [Theory]
         [InlineData("INSTALL_CMD={ok}\nINSTALL_CMD_ARGS=TARGET=/opt/tools", ErrorCodes.SUCCESSFUL, "Success")]
-        [InlineData("INSTALL_CMD={bad}\nINSTALL_CMD_ARGS=TARGET=/opt/tools", ErrorCodes.FAILURE, "Failure")]
+        [InlineData("INSTALL_CMD={ok}\nINSTALL_CMD_ARGS=TARGET=/opt/tools\n[IGNORED]\nINSTALL_CMD={bad}\nINSTALL_IGNORE_FAILURE=yes\n[STOPS]\nINSTALL_CMD={stop}\n[NOTRUN]\nINSTALL_CMD={ok}", ErrorCodes.FAILURE, "Success Failure Failure")]
         [InlineData("INSTALL_CMD={ok}\nINSTALL_CMD_ARGS=TARGET=/opt/tools\nEDM_FORCE_REBOOT=yes", ErrorCodes.REBOOT_REQUIRED, "Restart required")]
         [InlineData("INSTALL_CMD={dir}/server.msi\nINSTALL_PRODUCT_CODE={00000000-0000-0000-0000-000000000001}", ErrorCodes.FAILURE, null)]
         public void Setup_WritesTheXmlLog_AndEndsWithTheInstallerExitCode(string component, ErrorCodes expected, string logged)
         {
             using (ScriptToolRun run = new ScriptToolRun())
             {
-                component = component.Replace("{ok}", run.Script("ok.sh", 0)).Replace("{bad}", run.Script("bad.sh", 1));
+                component = component.Replace("{ok}", run.Script("ok.sh", 0)).Replace("{bad}", run.Script("bad.sh", 5)).Replace("{stop}", run.Script("stop.sh", 7));
                 run.Write("setup.ini", "[SETUP]\nSETUP_LOG={dir}/setup.xml\n[BOOTSTRAP]\nEDM_PRODUCTS=Server\n[SERVER]\nPRODUCT_NAME=Server\n" + component + "\n");
 
                 int exit = run.Start("QUIET=yes", "PASSIVE=yes", "SETUP_FOLDER={dir}", "EDM_ROOTDIR={dir}");
@@ -85,10 +85,12 @@ namespace ScriptTool.Tests
                 Assert.Equal("LogFile", log.Root.Name.LocalName);
                 if (logged != null)
                 {
-                    XElement item = log.Root.Elements("InstallLogItem").Single();
+                    XElement item = log.Root.Elements("InstallLogItem").First();
                     Assert.Equal("Server", (string)item.Element("Name"));
-                    Assert.Equal(logged, (string)item.Element("Result"));
+                    Assert.Equal(logged, string.Join(" ", log.Root.Elements("InstallLogItem").Select(e => (string)e.Element("Result"))));
                     Assert.Contains("TARGET=/opt/tools", File.ReadAllText(run.PathOf("ran.txt")));
+                    // An ignored failure goes on; the next failure stops the run, logging its exit code.
+                    Assert.Equal(expected == ErrorCodes.FAILURE ? new[] { "7" } : new string[0], log.Root.Elements("ErrorLogItem").Select(e => (string)e.Element("Message")));
                 }
                 else
                 {

@@ -233,6 +233,14 @@ namespace TalnoVel
                             else if (p.HasExited && p.ExitCode != 0)
                             {
                                 // GENERAL INSTALLATION FAILED
+                                component.ExitCode = p.ExitCode;
+                                if (component.IgnoreFailure)
+                                {
+                                    // As the installs form: logged as a failure, the run goes on.
+                                    component.Log.Result = Utility.ConvertObjectToResString(ErrorCodes.FAILURE);
+                                    LogUtil.Instance.WriteMessage(component.Log);
+                                    continue;
+                                }
                                 retStatus = ErrorCodes.FAILURE;
 
                                 // Complete the log item
