@@ -312,7 +312,10 @@ namespace Client.Tests.ItemsC
         [Fact]
         public void PrintRunsWhereTheItemFormsPagePrintsAndAsksForThePrinter()
         {
-            VaultStore.Open("localhost", "Print").AddItem("308001", "Impeller", "Closed impeller", "Part", "Each", null);
+            VaultStore store = VaultStore.Open("localhost", "Print");
+            ItemRevision impeller = store.AddItem("308001", "Impeller", "Closed impeller", "Part", "Each", null);
+            store.AddItemFileLink(impeller.IterationID, store.AddFile("$/Pump", "Impeller.ipt", 400).Id, ItemFileLinkType.PRIMARY);
+            store.AddItemFileLink(impeller.IterationID, store.AddFile("$/Pump", "Impeller.pdf", 90).Id, ItemFileLinkType.TERTIARY);
             Ui.Run("Print", host =>
             {
                 host.Form.FindLocation("IDS_ITEM_MASTER");
@@ -323,6 +326,10 @@ namespace Client.Tests.ItemsC
                 using (dialogs = new Dialogs(
                     edit =>
                     {
+                        // The General page's file grid (which it prints): kind, link type, icon, name and version of each file.
+                        DevExpress.XtraGrid.Views.Grid.GridView files = Ui.All(edit).OfType<ItemAssocFilesControl>().Single().View;
+                        Assert.Equal(new[] { "AssocFileTypeComposition|AssocFileLinkTypePrimary|.ipt|Impeller.ipt|1", "AssocFileTypeAttachment|AssocFileLinkTypeBlank|.pdf|Impeller.pdf|1" },
+                            Enumerable.Range(0, files.RowCount).Select(r => string.Join("|", files.VisibleColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => files.GetRowCellValue(r, c)))));
                         TabControl tabs = Ui.All(edit).OfType<TabPage>().First().Parent as TabControl;
                         tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Rev History Page");
                         printedHistory = host.Form.RunCommand("ItemEdit.Print");

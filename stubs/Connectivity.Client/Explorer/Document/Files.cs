@@ -376,7 +376,17 @@ namespace Connectivity.Explorer.Document
         public bool ReadOnly { get; set; }
         public IPropertyEditor PropertyEditor { get; set; }
 
-        /// <summary>The file properties of the vault (the FILE entity class).</summary>
+        /// <summary>The file grids' columns the client reads from the file version itself (system name, caption, type).</summary>
+        static readonly Tuple<string, string, PropertyDefinition.EDataType>[] s_versionProperties =
+        {
+            Tuple.Create("EntityIcon", "", PropertyDefinition.EDataType.String),
+            Tuple.Create(File.PROP_CLIENT_FILE_NAME, "Name", PropertyDefinition.EDataType.String),
+            Tuple.Create(File.PROP_VERSION_NUMBER, "Version", PropertyDefinition.EDataType.Numeric),
+            Tuple.Create("CheckInDate", "Checked In", PropertyDefinition.EDataType.Timestamp),
+            Tuple.Create("Comment", "Comment", PropertyDefinition.EDataType.String)
+        };
+
+        /// <summary>The file properties of the vault (the FILE entity class), and the columns read from the file version that it does not define.</summary>
         public virtual PropertyDefinitionDictionary InitPropertyList()
         {
             m_propertyList = new PropertyDefinitionDictionary();
@@ -385,6 +395,9 @@ namespace Connectivity.Explorer.Document
             RequestRuntimeManager.Instance.RequestExecutor.Execute(request);
             foreach (PropertyDefinition def in request.Result)
                 m_propertyList.Add(def);
+            foreach (Tuple<string, string, PropertyDefinition.EDataType> p in s_versionProperties)
+                if (!m_propertyList.ContainsKey(p.Item1))
+                    m_propertyList.Add(new PropertyDefinition(0, null, p.Item1, p.Item2, p.Item3));
             return m_propertyList;
         }
 
@@ -398,13 +411,24 @@ namespace Connectivity.Explorer.Document
             {
                 Hashtable row = new Hashtable();
                 foreach (PropertyDefinition def in args.Definitions)
-                    if (def.SystemName == "Name" || def.SystemName == File.PROP_CLIENT_FILE_NAME)
-                        row[def.SystemName] = pair.Key.Name;
-                    else if (def.SystemName == File.PROP_VERSION_NUMBER)
-                        row[def.SystemName] = pair.Key.VersionNumber;
+                    row[def.SystemName] = ValueOf(pair.Key, def.SystemName);
                 results[pair.Value] = row;
             }
             return PropertyRetrievalValues.FromHashtable(results);
+        }
+
+        /// <summary>The value of a property of a file version (null for one not read here).</summary>
+        protected virtual object ValueOf(FileVersion version, string systemName)
+        {
+            if (systemName == "Name" || systemName == File.PROP_CLIENT_FILE_NAME)
+                return version.Name;
+            if (systemName == File.PROP_VERSION_NUMBER)
+                return version.VersionNumber;
+            if (systemName == "EntityIcon")
+                return System.IO.Path.GetExtension(version.Name).ToLowerInvariant();
+            if (systemName == "CheckInDate")
+                return version.CreateDate;
+            return systemName == "Comment" ? version.Comment : null;
         }
 
         public PropertyRetrievalValues GetPropertyValues(PropertyRetrievalArguments args)
@@ -444,6 +468,22 @@ namespace Connectivity.Explorer.Document
 
         public Dictionary<File, bool> PinnedFilesHashtable { get; private set; }
         public bool SupportPinning { get; private set; }
+
+        /// <summary>The file columns and, where pinning is supported, whether each file is pinned.</summary>
+        public override PropertyDefinitionDictionary InitPropertyList()
+        {
+            base.InitPropertyList();
+            if (SupportPinning)
+                m_propertyList.Add(new PropertyDefinition(0, null, "Pinned{Internal}", "Pinned", PropertyDefinition.EDataType.Boolean));
+            return m_propertyList;
+        }
+
+        protected override object ValueOf(FileVersion version, string systemName)
+        {
+            if (systemName != "Pinned{Internal}")
+                return base.ValueOf(version, systemName);
+            return PinnedFilesHashtable.Any(p => p.Key.Id == version.MasterId && p.Value);
+        }
     }
 
     /// <summary>Shows the properties of a file version in the properties grid.</summary>

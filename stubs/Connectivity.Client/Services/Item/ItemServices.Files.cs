@@ -11,7 +11,7 @@ namespace Connectivity.Services.Item
     public partial class ItemServices
     {
         /// <summary>
-        /// The kind of association an item view shows for a link type: the design file (primary), its
+        /// The kind of association an item view asks for by a link type: the design file (primary), its
         /// sub-component (dependent), the visualization file, else a file attached to the item (secondary,
         /// secondary sub-component, standard component...), whose link type the user may change.
         /// </summary>
@@ -47,8 +47,11 @@ namespace Connectivity.Services.Item
                 FileAssociation.AssociationType kind = (type & FileAssociation.AssociationType.Item) != 0 ? FileAssociation.AssociationType.Item : AssociationOf(link.Type);
                 if (((kind | FileAssociation.AssociationType.File) & type) == 0)
                     continue;
-                FileVersion version = store.FileVersions.First(f => f.Id == link.FileIterationID).Clone();
-                result.Add(new FileAssociation(connection, version.Id, version.Name, version, kind, link.Pinned, link.Type, version.Cloaked));
+                FileVersion version = store.FileVersions.First(f => f.Id == link.FileIterationID);
+                // Answered as the views read it: a design link is a composition carrying its link type, an attached file is pinned (with its flag).
+                if ((kind & (FileAssociation.AssociationType.Primary | FileAssociation.AssociationType.Dependent | FileAssociation.AssociationType.PRIMARYDESIGNVISUALIZATION)) != 0)
+                    kind = FileAssociation.AssociationType.Composition;
+                result.Add(new FileAssociation(connection, version.Id, version.Name, version.VersionNumber, kind, link.Pinned, link.Type, version.Cloaked));
             }
             return result;
         }

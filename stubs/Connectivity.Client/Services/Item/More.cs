@@ -96,8 +96,9 @@ namespace Connectivity.Services.Item
         [Flags]
         public enum AssociationType
         {
+            // An attached file is a pinned association (its IsPinned tells whether it stays at its version).
             None = 0, Primary = 1, PRIMARY = Primary, Composition = 2, Dependent = 4, Pinned = 8,
-            Attachment = 16, ATTACH = Attachment, ATTACHMENT = Attachment, AttachedItem = 32, ThumbNail = 64,
+            Attachment = Pinned, ATTACH = Attachment, ATTACHMENT = Attachment, AttachedItem = 32, ThumbNail = 64,
             PRIMARYDESIGNVISUALIZATION = 128, File = Attachment, Item = 512, Normal = 1024,
             Actual = Primary | Composition | Dependent | Pinned, ACTIVE = Actual
         }
@@ -105,7 +106,7 @@ namespace Connectivity.Services.Item
         public FileAssociation() { }
 
         public FileAssociation(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection,
-            long fileIterationId, string fileName, FileVersion fileVersion, AssociationType type, bool isPinned,
+            long fileIterationId, string fileName, int fileVersion, AssociationType type, bool isPinned,
             ItemFileLinkType fileLinkType, bool fileCloaked)
         {
             FileIterationID = fileIterationId;
@@ -119,7 +120,8 @@ namespace Connectivity.Services.Item
 
         public long FileIterationID { get; set; }
         public string FileName { get; set; }
-        public FileVersion FileVersion { get; set; }
+        /// <summary>The version number of the file version.</summary>
+        public int FileVersion { get; set; }
         public AssociationType Type { get; set; }
         public bool IsPinned { get; set; }
         public ItemFileLinkType FileLinkType { get; set; }
