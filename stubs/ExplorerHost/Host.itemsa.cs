@@ -6,7 +6,8 @@
 //               view or tree row, check box or radio button, date picker, editor), else into the
 //               cell of the grid column of that caption or field on the grid's focused row (the
 //               first row when none is focused);
-//   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
+//   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name), but a visible
+//               button of that text with no DialogResult of its own is clicked;
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is, else runs
 //               the configured command of that id as its menu entry would (Host.bom.cs);
 //   doubleclick=NAME  double-clicks the selected row of that tree or list;
@@ -136,12 +137,14 @@ namespace ExplorerHost
                 return;
             }
             string result = Enum.GetNames(typeof(DialogResult)).FirstOrDefault(n => string.Equals(n, step, StringComparison.OrdinalIgnoreCase));
-            if (result != null)
+            // A button of that text that closes nothing by itself does its own work (e.g. an OK that saves).
+            Button own = All<Button>(dialog).FirstOrDefault(b => b.Visible && b.DialogResult == DialogResult.None && Named(null, b.Text, step));
+            if (result != null && own == null)
             {
                 dialog.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), result);
                 return;
             }
-            Button button = All<Button>(dialog).FirstOrDefault(b => Named(b.Name, b.Text, step));
+            Button button = own ?? All<Button>(dialog).FirstOrDefault(b => Named(b.Name, b.Text, step));
             if (button != null)
             {
                 button.PerformClick();

@@ -96,20 +96,10 @@ namespace Client.Tests.ItemsB
             }, (host, store) =>
             {
                 Shell.Select(host, "IDS_ITEM_MASTER", "710001");
-                bool attached = false;
-                Assert.True(Shell.Command(host, "Item.Attachments", dialog =>
-                {
-                    CheckedListBox files = ItemsA.Explorer.All<CheckedListBox>(dialog).FirstOrDefault();
-                    if (files != null)
-                    {
-                        files.SetItemChecked(files.Items.IndexOf("$/Valve/Valve.dwg"), true);
-                        files.SetItemChecked(files.Items.IndexOf("$/Valve/Datasheet.pdf"), true);
-                        dialog.DialogResult = DialogResult.OK;
-                        attached = true;
-                    }
-                    else
-                        Shell.Click(dialog, attached ? "OK" : "Attach");
-                }));
+                // The shell's dialog steps (README job 4): the attachment form's OK, with no DialogResult of its own, saves.
+                Assert.True(ItemsA.Explorer.Command(host, "710001", "Item.Attachments", "Attach", "m_files=$/Valve/Valve.dwg;m_files=$/Valve/Datasheet.pdf;OK", "OK"));
+                host.HandleDialogs();
+                Assert.Empty(host.DialogErrors);
                 ItemRevision tip = store.TipOf(valve.MasterID);
                 Assert.Equal(new[] { "Datasheet.pdf", "Valve.dwg" }, store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID && l.Type == ItemFileLinkType.SECONDARY)
                     .Select(l => store.FileVersions.First(f => f.Id == l.FileIterationID).Name).OrderBy(n => n).ToArray());
