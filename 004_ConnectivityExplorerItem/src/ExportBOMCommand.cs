@@ -62,7 +62,7 @@ namespace Connectivity.Explorer.Item
                 // confirmation.
                 saveDialog.OverwritePrompt = false;
                 // check, whether Excel is installed
-                Type excel = Type.GetTypeFromProgID(m_strExcelAppName);
+                Type excel; try { excel = Type.GetTypeFromProgID(m_strExcelAppName); } catch (Exception) { excel = null; }
                 // Without Excel only the CSV filter is offered, and it becomes filter index 1.
                 if (excel == null)
                 {

@@ -5,7 +5,7 @@
 //   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
 //               view or tree row, check box or radio button, date picker, editor), else into the
 //               cell of the grid column of that caption or field on the grid's focused row (the
-//               first row when none is focused);
+//               first row when none is focused); FileName=PATH fills a file dialog's file name;
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name), but a visible
 //               button of that text with no DialogResult of its own is clicked;
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is, else runs
@@ -173,6 +173,10 @@ namespace ExplorerHost
         static void TypeInto(Control dialog, string name, string value)
         {
             Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+            // Mono shows a file dialog as a form of its own, whose file name box has no name.
+            System.Reflection.FieldInfo owner = dialog.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (control == null && name == "FileName" && owner != null && owner.GetValue(dialog) is FileDialog)
+                control = (Control)typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner.GetValue(dialog));
             if (control == null)
             {
                 TypeIntoGrid(dialog, name, value);

@@ -54,6 +54,8 @@ namespace Client.Tests.ItemsB
             Shell.Run("ItemsB.Compare", store => Pump(store, "73000"), (host, store) =>
             {
                 Shell.Select(host, "IDS_ITEM_MASTER", "730001");
+                string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ItemsB.Compare.csv");
+                System.IO.File.Delete(csv);
                 Dictionary<string, string> states = null;
                 List<string> navigation = new List<string>();
                 Assert.True(Shell.Command(host, "Item.Edit", dialog =>
@@ -84,10 +86,16 @@ namespace Client.Tests.ItemsB
                     // A second click ends the compare: the navigator goes, the rows are plain again.
                     ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
                     navigation.Add(navigator.Visible + " " + string.Join(",", ItemsA.Explorer.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).Select(o => o.DiffState.ToString()).Distinct()));
+                    // Export BOM on the toolbar writes the BOM's rows to the CSV named in the save dialog (the shell's steps, README job 6).
+                    host.HandleDialogs("FileName=" + csv + ";Save");
+                    ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Export BOM").PerformClick();
+                    host.HandleDialogs();
                     form.DialogResult = DialogResult.Cancel;
                 }));
                 Assert.Equal(new Dictionary<string, string> { { "Pump", "NORMAL" }, { "Impeller", "PROPCHANGED" }, { "Bolt", "NORMAL" }, { "Gasket", "ADDED" }, { "Seal", "DELETED" } }, states);
                 Assert.Equal(new[] { "True False True", "True False True", "False NORMAL" }, navigation);
+                Assert.Equal(new[] { "730001,-", "730002,3", "730004,4", "730005,1" }, System.IO.File.ReadAllLines(csv).Skip(1).Select(l => l.Split(',')[1] + "," + l.Split(',')[3]));
+                Assert.Empty(host.DialogErrors);
             });
         }
 
