@@ -2,7 +2,8 @@
 // demonstration run (--seed): a frame assembly whose BOM holds a bracket and bolts, its design file
 // linked to it, the bracket released, a gearbox design with no items yet, and ERP data systems for the ERP
 // wizards (a file-based one, one on a message queue with an order waiting, one on a TCP/IP link); going back
-// from released to work in progress starts a new revision, and a second item numbering scheme takes a typed part code.
+// from released to work in progress starts a new revision, a second item numbering scheme takes a typed part code,
+// and a second site (workgroup) can be given the ownership of items and files.
 using Connectivity.Client;
 using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Services.Document;
@@ -56,6 +57,7 @@ namespace ExplorerHost
                 "<Package><Item Number=\"200001\" Title=\"Pump\" Units=\"Each\"><Item Number=\"200002\" Title=\"Impeller\" Quantity=\"1\"/></Item></Package>"));
             store.AddDataSystem("ERP Link", Autodesk.Connectivity.WebServices.SystemTargetType.IMPORT,
                 Autodesk.Connectivity.WebServices.MessagingSystemType.TCP_IP, false);
+            store.Workgroups.Add(new Autodesk.Connectivity.WebServices.Wkgrp { Id = store.NewId(), Name = "Remote" });
         }
     }
 }

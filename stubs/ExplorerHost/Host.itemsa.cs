@@ -3,7 +3,8 @@
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
 //   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
-//               view or tree row, check box or radio button, date picker, editor), else into the
+//               view or tree row, check box or radio button, date picker, editor; a control with no
+//               name by its type, e.g. ComboBox), else into the
 //               cell of the grid column of that caption or field on the grid's focused row (the
 //               first row when none is focused); FileName=PATH fills a file dialog's file name;
 //   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name), but a visible
@@ -172,7 +173,8 @@ namespace ExplorerHost
 
         static void TypeInto(Control dialog, string name, string value)
         {
-            Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+            Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase))
+                ?? All<Control>(dialog).FirstOrDefault(c => c.Name.Length == 0 && c.GetType().Name == name);
             // Mono shows a file dialog as a form of its own, whose file name box has no name.
             System.Reflection.FieldInfo owner = dialog.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             if (control == null && name == "FileName" && owner != null && owner.GetValue(dialog) is FileDialog)
