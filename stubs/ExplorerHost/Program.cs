@@ -172,7 +172,11 @@ namespace ExplorerHost
                     case "--select": Select(step.Value); break;
                     case "--tab": SelectPreviewTab(step.Value); break;
                     case "--command":
+                        int shortcuts = ExplorerApp.ShortcutMgr.Shortcuts.Count;
                         Console.WriteLine("command " + step.Value + ": " + (Form.RunCommand(step.Value) ? "ran" : "not enabled"));
+                        // The shortcut a command hands to the shell (its shortcut list), one a line.
+                        foreach (Connectivity.Explorer.Framework.ShortcutMgr.Shortcut shortcut in ExplorerApp.ShortcutMgr.Shortcuts.Skip(shortcuts))
+                            Console.WriteLine("shortcut: " + (shortcut.NavigationContext == null ? "" : shortcut.NavigationContext.URI) + (shortcut.ViewContext == null ? "" : " -> " + shortcut.ViewContext.URI));
                         IExplorerObject selected = Form.ViewControl == null ? null : Form.ViewControl.SelectionSet.GetSingleSelection();
                         Console.WriteLine("selected: " + (selected == null ? "none" : selected.Name));
                         break;
