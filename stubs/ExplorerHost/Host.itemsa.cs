@@ -3,10 +3,12 @@
 // last list repeats); a dialog still open after its steps counts as a new one at the next look.
 // Steps are separated by ';':
 //   NAME=VALUE  types the value into the control of that name (text box, combo or list box, list
-//               view or tree row, check box or radio button, date picker, editor), else into the
+//               view or tree row, check box or radio button, date picker, editor; a control with no
+//               name by its type, e.g. ComboBox), else into the
 //               cell of the grid column of that caption or field on the grid's focused row (the
-//               first row when none is focused);
-//   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name);
+//               first row when none is focused); FileName=PATH fills a file dialog's file name;
+//   OK, Cancel, Yes, No ...  closes the dialog with that result (a DialogResult name), but a visible
+//               button of that text with no DialogResult of its own is clicked;
 //   TEXT        clicks the button, tab, toolbar or menu item whose text or name it is, else runs
 //               the configured command of that id as its menu entry would (Host.bom.cs);
 //   doubleclick=NAME  double-clicks the selected row of that tree or list;
@@ -136,12 +138,14 @@ namespace ExplorerHost
                 return;
             }
             string result = Enum.GetNames(typeof(DialogResult)).FirstOrDefault(n => string.Equals(n, step, StringComparison.OrdinalIgnoreCase));
-            if (result != null)
+            // A button of that text that closes nothing by itself does its own work (e.g. an OK that saves).
+            Button own = All<Button>(dialog).FirstOrDefault(b => b.Visible && b.DialogResult == DialogResult.None && Named(null, b.Text, step));
+            if (result != null && own == null)
             {
                 dialog.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), result);
                 return;
             }
-            Button button = All<Button>(dialog).FirstOrDefault(b => Named(b.Name, b.Text, step));
+            Button button = own ?? All<Button>(dialog).FirstOrDefault(b => Named(b.Name, b.Text, step));
             if (button != null)
             {
                 button.PerformClick();
@@ -169,7 +173,12 @@ namespace ExplorerHost
 
         static void TypeInto(Control dialog, string name, string value)
         {
-            Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+            Control control = All<Control>(dialog).FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase))
+                ?? All<Control>(dialog).FirstOrDefault(c => c.Name.Length == 0 && c.GetType().Name == name);
+            // Mono shows a file dialog as a form of its own, whose file name box has no name.
+            System.Reflection.FieldInfo owner = dialog.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (control == null && name == "FileName" && owner != null && owner.GetValue(dialog) is FileDialog)
+                control = (Control)typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner.GetValue(dialog));
             if (control == null)
             {
                 TypeIntoGrid(dialog, name, value);
