@@ -313,7 +313,8 @@ namespace Connectivity.Client
         /// <summary>
         /// The package of vault items: each item's tip and every item below it (once each), and the BOM: a
         /// root whose rows are the items asked for, each with its BOM rows. Only released items can be
-        /// exported: others are restricted (export pending while in review, else work in progress).
+        /// exported: others are restricted (export pending while in review, else work in progress), and so
+        /// is every row below a restricted row (its parent is not exported).
         /// </summary>
         public static PkgItemsAndBOM ItemsOf(VaultStore store, long[] iterationIds)
         {
@@ -325,7 +326,7 @@ namespace Connectivity.Client
                 ItemRevision rev = store.FindIteration(id);
                 if (rev == null)
                     throw new ServerException(1300, "No item iteration " + id);
-                top.Add(ExportNode(store, store.TipOf(rev.MasterID), 1, "1", items, index, new HashSet<long>()));
+                top.Add(ExportNode(store, store.TipOf(rev.MasterID), 1, "1", items, index, new HashSet<long>(), false));
             }
             return new PkgItemsAndBOM
             {
@@ -334,7 +335,7 @@ namespace Connectivity.Client
             };
         }
 
-        static PkgBOM ExportNode(VaultStore store, ItemRevision tip, double quantity, string level, List<PkgItem> items, Dictionary<long, int> index, HashSet<long> path)
+        static PkgBOM ExportNode(VaultStore store, ItemRevision tip, double quantity, string level, List<PkgItem> items, Dictionary<long, int> index, HashSet<long> path, bool parentRestricted)
         {
             int i;
             if (!index.TryGetValue(tip.MasterID, out i))
@@ -343,13 +344,15 @@ namespace Connectivity.Client
                 items.Add(ItemOf(store, tip));
             }
             RestrictionStatus s = tip.LifecycleID == VaultStore.ReleasedStateId ? RestrictionStatus.None : tip.LifecycleID == 1 ? RestrictionStatus.ExportPending : RestrictionStatus.ExportWIP;
+            if (s == RestrictionStatus.None && parentRestricted)
+                s = RestrictionStatus.ExportParentNotExported;
             List<PkgBOM> rows = new List<PkgBOM>();
             PkgBOM node = new PkgBOM { ItemIdx = i, Quant = quantity, Level = level, DetailID = string.Empty };
             if (path.Add(tip.MasterID))
             {
                 int n = 0;
                 foreach (ItemIterationDependency link in store.BomLinks.Where(l => l.ParentItemIterationID == tip.IterationID).OrderBy(l => l.BOMOrder))
-                    rows.Add(ExportNode(store, store.TipOf(store.FindIteration(link.ChildItemIterationID).MasterID), link.Usage, level + "." + (++n), items, index, path));
+                    rows.Add(ExportNode(store, store.TipOf(store.FindIteration(link.ChildItemIterationID).MasterID), link.Usage, level + "." + (++n), items, index, path, s != RestrictionStatus.None));
                 path.Remove(tip.MasterID);
             }
             else

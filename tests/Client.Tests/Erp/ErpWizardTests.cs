@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Client;
 using Connectivity.Explorer.Package.ImportExport.Forms;
+using BOMItemInfo = Connectivity.Explorer.Package.ImportExport.Objects.BOMItemInfo;
 using Connectivity.Services.Item;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
@@ -274,6 +275,8 @@ namespace Client.Tests.Erp
             WizardScript.OnUiThread(() =>
             {
                 VaultStore store = null;
+                string[] rows = null;
+                System.Collections.Generic.List<string> refused = null;
                 Host host = Start("ErpExport", s =>
                 {
                     store = s;
@@ -317,11 +320,24 @@ namespace Client.Tests.Erp
                         .Next(R.ExportSpecifyTargetStep)
                         .On(R.ViewResultsStep, page => Finish())
                         .Run(host, "Item.ExportToERP");
+                    // The frame back in work: its released rows are refused too (their parent is not exported), so nothing can be exported.
+                    Tip(store, "500001").LifecycleID = VaultStore.WorkInProgressStateId;
+                    refused = new WizardScript()
+                        .When(ItemsShown, () =>
+                        {
+                            TreeListNode top = WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_exportSpecifyItemsTreeList").Nodes[0];
+                            rows = new[] { top }.Concat(top.Nodes.Cast<TreeListNode>()).Select(n => n.GetValue("status") + " " + ((BOMItemInfo)n.Tag).RestrictionStatus).ToArray();
+                            WizardScript.Wizard.Next();
+                        })
+                        .When(ItemsShown, () => WizardScript.Wizard.Close())
+                        .Run(host, "Item.ExportToERP");
                 }
                 finally
                 {
                     Stop(host);
                 }
+                Assert.Equal(new[] { "DISABLE ExportWIP", "DISABLE ExportParentNotExported", "DISABLE ExportParentNotExported" }, rows);
+                Assert.Equal(new[] { R.Message_ExportItemSelectNodeItem }, refused);
                 string[] lines = File.ReadAllLines(file);
                 // The mapped columns in the order dropped, after the BOM column; the type and unit the export adds when unmapped.
                 Assert.Equal("Item_BOMIndicator_Level,Number,\"Title(Item,CO)\",Attribute_DisplayName_Quantity,DataPSFriendName_4,DataPSFriendName_5", lines[0]);

@@ -63,7 +63,12 @@ namespace Server.Tests.Items
             Assert.Equal(new[] { "0", "1", "2", "2" }, table.Descendants().Where(e => e.Name.LocalName == "PkgBOM" || e.Name.LocalName == "bom").Select(e => A(e, "Level")));
             Assert.Equal("true", A(table.Descendants().Single(e => e.Name.LocalName == "PkgItem" && A(e, "ItemNum") == p + "100").Element(XName.Get("ItemConflict", pkg.Ns)), "IsItemNumDup"));
 
+            // A released child under the frame in work is not exported either: its parent is not.
+            XElement tube = First(items.Call("GetLatestItemByItemNumber", "itemNumber", p + "110"), "GetLatestItemByItemNumberResult");
+            items.Call("UpdateLifeCycleStatesAndEffectivity", "itemIds", items.Longs(L(tube, "Id")), "lifeCycleState", 2, "applyToChildren", false, "effectiveStart", "0001-01-01T00:00:00", "effectiveEnd", "0001-01-01T00:00:00");
             XElement export = pkg.Call("GetItemsAndBOMsFromItemIds", "itemIDs", pkg.Longs(L(frame, "Id")));
+            Assert.Equal(new[] { "ExportWIP false", "ExportParentNotExported false", "ExportWIP false", "ExportWIP false" },
+                export.Descendants().Where(e => e.Name.LocalName == "bom").Select(e => A(e, "RestricStatus") + " " + A(e, "Succeed")));
             XElement added = pkg.Call("AddPackageFromItemsAndBOM", Content(export, "items", "bom").Concat(new object[] { "fileFormat", "CSV_PARENT" }).ToArray());
             string url = A(added.Descendants().Concat(new[] { added }).First(e => e.Attribute("URL") != null), "URL");
             string contentType, disposition;

@@ -468,7 +468,8 @@ namespace Connectivity.Package.Services
 
         /// <summary>The package of vault items: each item's tip and every item below it (once each), and the
         /// BOM: a root whose rows are the items asked for, each with its BOM rows below it. Items not released
-        /// are restricted (ExportWIP: export pending, in review or work in progress).</summary>
+        /// are restricted (ExportWIP: export pending, in review or work in progress), and so is every row below
+        /// a restricted row (ExportParentNotExported); only unrestricted rows can be exported.</summary>
         public PkgItemsAndBOM GetItemsAndBOMsFromItemIds(long[] itemIDs)
         {
             CheckExportPermissions();
@@ -478,11 +479,11 @@ namespace Connectivity.Package.Services
             Dictionary<long, int> index = new Dictionary<long, int>();
             BOMItemInfo root = new BOMItemInfo(new BOMItemInfo[0], -1, 1.0, "0", true, RestrictionStatus.None, string.Empty);
             foreach (long id in itemIDs)
-                root.BOM.Add(ExportNode(Items.TipOrThrow(Items.Iteration(id).ItemId), 1.0, "1", infos, index, new HashSet<long>()));
+                root.BOM.Add(ExportNode(Items.TipOrThrow(Items.Iteration(id).ItemId), 1.0, "1", infos, index, new HashSet<long>(), false));
             return new PkgItemsAndBOM { ItemInfos = infos.ToArray(), BOMItemInfo = root };
         }
 
-        static BOMItemInfo ExportNode(ItemRevision tip, double quantity, string level, List<ItemInfo> infos, Dictionary<long, int> index, HashSet<long> path)
+        static BOMItemInfo ExportNode(ItemRevision tip, double quantity, string level, List<ItemInfo> infos, Dictionary<long, int> index, HashSet<long> path, bool parentRestricted)
         {
             int i;
             if (!index.TryGetValue(tip.ItemId, out i))
@@ -492,11 +493,12 @@ namespace Connectivity.Package.Services
                 infos.Add(InfoOf(tip));
             }
             RestrictionStatus s = tip.LifeCycleState == Items.Released ? RestrictionStatus.None : tip.LifeCycleState == Items.InReview ? RestrictionStatus.ExportPending : RestrictionStatus.ExportWIP;
-            BOMItemInfo node = new BOMItemInfo(new BOMItemInfo[0], i, quantity, level, true, s, string.Empty);
+            if (s == RestrictionStatus.None && parentRestricted) s = RestrictionStatus.ExportParentNotExported;
+            BOMItemInfo node = new BOMItemInfo(new BOMItemInfo[0], i, quantity, level, s == RestrictionStatus.None, s, string.Empty);
             if (!path.Add(tip.ItemId)) { node.RestrictionStatus = RestrictionStatus.LoopReference; return node; }
             int n = 0;
             foreach (ItemIterationDependency row in Items.Links.Where(l => l.ParentItemVersion == tip.ItemIterationId).OrderBy(l => l.BOMOrder))
-                node.BOM.Add(ExportNode(Items.TipOrThrow(row.ChildItemMaster), row.Usage, level + "." + (++n), infos, index, path));
+                node.BOM.Add(ExportNode(Items.TipOrThrow(row.ChildItemMaster), row.Usage, level + "." + (++n), infos, index, path, s != RestrictionStatus.None));
             path.Remove(tip.ItemId);
             return node;
         }
