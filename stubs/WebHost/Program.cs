@@ -28,6 +28,9 @@ namespace WebHost
             // The web site is the folder above bin/, as IIS would have it.
             string siteDir = Path.GetFullPath(Path.Combine(binDir, ".."));
 
+            // Each service's listener parks a pool thread, and past its minimum Mono's pool grows slowly (without
+            // this the first request waited about 100 s for a free thread).
+            ThreadPool.SetMinThreads(200, 200);
             SiteHost site = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), virtualDir, siteDir);
             foreach (string line in site.Start(address, port, virtualDir, dataFolder))
                 Console.WriteLine(line);

@@ -60,10 +60,20 @@ namespace WebHost
                     foreach (OperationDescription operation in endpoint.Contract.Operations)
                         Connectivity.Server.Common.Extensions.SoapHeaders.Apply(operation);
                 }
+                // Mono's HTTP listener gives out one channel at a time; a second accept would only park a pool thread.
+                host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = 1 });
                 host.Open();
                 hosts.Add(host);
                 opened.Add("service " + type.FullName + " " + uri);
             }
+            // Each listener waits for requests on a pool thread, and Mono's pool adds at most 10 threads a second:
+            // ask every service once, so that the first call after "WebHost ready" does not wait for them.
+            using (WebClient client = new WebClient())
+                foreach (ServiceHost host in hosts)
+                {
+                    try { client.DownloadString(host.BaseAddresses[0]); }
+                    catch (WebException) { }
+                }
             foreach (string page in Directory.GetFiles(HttpRuntime.AppDomainAppPath, "*.aspx", SearchOption.AllDirectories))
                 opened.Add("page " + prefix + page.Substring(HttpRuntime.AppDomainAppPath.Length).TrimStart('/').Replace('\\', '/'));
             return opened.ToArray();
