@@ -1,6 +1,6 @@
 // Stand-in for IIS, the host of the web tier (see WebHost.csproj). Start: mono WebHost.exe
-// [--port=N] [--data=folder] (the arguments override the config's Port and DataFolder). It prints what it
-// opened, then "WebHost ready" and runs until stopped (Ctrl+C or a signal).
+// [--port=N] [--data=folder] (the arguments override the config's Port and DataFolder; a relative --data is taken
+// from the current folder). It prints what it opened, then "WebHost ready" and runs until stopped (Ctrl+C or a signal).
 using System;
 using System.Configuration;
 using System.IO;
@@ -20,7 +20,7 @@ namespace WebHost
             foreach (string arg in args)
             {
                 if (arg.StartsWith("--port=")) port = int.Parse(arg.Substring(7));
-                else if (arg.StartsWith("--data=")) dataFolder = arg.Substring(7);
+                else if (arg.StartsWith("--data=")) dataFolder = Path.GetFullPath(arg.Substring(7));
                 else { Console.Error.WriteLine("usage: WebHost.exe [--port=N] [--data=folder]"); return 2; }
             }
             string binDir = AppDomain.CurrentDomain.BaseDirectory;
