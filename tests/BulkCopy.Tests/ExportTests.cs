@@ -101,7 +101,7 @@ namespace BulkCopy.Tests
             XElement behaviors = vault.Element(V + "Behaviors");
             Assert.Equal("File", (string)behaviors.Elements(V + "CategoryDefinition").Single(c => (string)c.Attribute("Name") == "Drawing").Attribute("Class"));
             Assert.NotNull(behaviors.Elements(V + "PropertyDefinition").SingleOrDefault(p => (string)p.Attribute("Name") == "Customer"));
-            Assert.Equal("Work", (string)behaviors.Element(V + "LifecycleDefinition").Element(V + "State").Attribute("Name"));
+            Assert.Equal("Work", (string)behaviors.Elements(V + "LifecycleDefinition").Single(d => (string)d.Attribute("Name") == "Release").Element(V + "State").Attribute("Name"));
 
             XElement root = vault.Element(V + "Root");
             Assert.Equal(new[] { "Archive", "Projects" }, root.Elements(V + "Folder").Select(f => (string)f.Attribute("Name")).OrderBy(n => n).ToArray());

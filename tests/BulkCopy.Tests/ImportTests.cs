@@ -51,7 +51,7 @@ namespace BulkCopy.Tests
             Assert.Equal(new[] { "Drawing" }, new CategoryService().GetCategories(EntityClass.Base.File, false).Select(c => c.DisplayName).ToArray());
             PropertyDefinition weight = new PropertyService().GetAllPropertyDefinitions(null).Single(p => p.DisplayName == "Weight");
             Assert.Equal(Connectivity.Core.Enums.DataType.Numeric, weight.DataType);
-            LifeCycleDefinition release = new LifeCycleService().GetAllLifeCycleDefinitions().Single();
+            LifeCycleDefinition release = new LifeCycleService().GetAllLifeCycleDefinitions().Single(d => d.DisplayName == "Release Process");
             Assert.Equal(new[] { "Work in Progress", "Released" }, release.States.Select(s => s.DisplayName).ToArray());
             StateACL releasedAcl = new LifeCycleService().GetStateACLByLifeCycleStateId(release.States[1].Id);
             Assert.Equal("Reviewers", releasedAcl.ACLEntries.Single().UserName);

@@ -1,12 +1,15 @@
 // Stand-in for the server core's database: what an empty data folder starts with (one knowledge vault,
-// named "Vault", the administrator "Administrator" with an empty password, and the local site) and the
-// users' passwords (kept as salted SHA-256 hashes in the table "Password", by user id).
+// named "Vault", the administrator "Administrator" with an empty password, the local site, and one plain
+// life cycle definition) and the users' passwords (kept as salted SHA-256 hashes in the table "Password",
+// by user id).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Connectivity.Core.Behaviors.Objects;
 using Connectivity.Core.Objects;
+using Connectivity.Core.Services;
 using Connectivity.Server.Common.Currency;
 
 namespace Connectivity.Server.Storage
@@ -43,6 +46,22 @@ namespace Connectivity.Server.Storage
                     Id = id, Name = Environment.MachineName, Port = 80, SslRequired = false, IsLocal = true,
                     CryptoExchange = Convert.ToBase64String(Guid.NewGuid().ToByteArray())
                 });
+            if (!Store.Table<LifeCycleDefinition>().Exists)
+                SeedLifeCycle();
+        }
+
+        /// <summary>The life cycle of a new vault: Work in Progress (default), In Review, Released; a transition from
+        /// each state to each other, except that Released leads only back to Work in Progress, with a new primary revision.</summary>
+        static void SeedLifeCycle()
+        {
+            LifeCycleService service = new LifeCycleService();
+            long def = service.AddLifeCycleDefinition(null, "Simple Release", "Work, review and release").Id;
+            long wip = service.AddLifeCycleState(def, null, "Work in Progress", "", true, false, null, null, false, RestrictPurgeOptionEnum.NoRestrictions).Id;
+            long review = service.AddLifeCycleState(def, null, "In Review", "", false, false, null, null, false, RestrictPurgeOptionEnum.NoRestrictions).Id;
+            long released = service.AddLifeCycleState(def, null, "Released", "", false, false, null, null, true, RestrictPurgeOptionEnum.NoRestrictions).Id;
+            foreach (long[] t in new[] { new[] { wip, review }, new[] { wip, released }, new[] { review, wip }, new[] { review, released }, new[] { released, wip } })
+                service.AddLifeCycleStateTransition(t[0], t[1], EnforceChildStateEnum.None, EnforceContentStateEnum.None,
+                    t[0] == released ? BumpRevisionEnum.Primary : BumpRevisionEnum.None, JobSyncPropEnum.None, false, null, null, null);
         }
 
         /// <summary>The permissions and roles of an empty vault; the administrator gets the Administrator role
