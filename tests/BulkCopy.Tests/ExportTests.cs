@@ -21,7 +21,7 @@ using DocFile = Connectivity.Document.Objects.File;
 
 namespace BulkCopy.Tests
 {
-    /// <summary>EXPORT of a knowledge vault made through the server's services (as the web host makes one).</summary>
+    /// <summary>EXPORT of a knowledge vault made through the server's services with 009's plug-ins (as the web host makes one).</summary>
     [Collection("vault")]
     public class ExportTests
     {

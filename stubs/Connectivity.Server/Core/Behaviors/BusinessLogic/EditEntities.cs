@@ -64,7 +64,7 @@ namespace Connectivity.Core.Behaviors.BusinessLogic
                 {
                     f.CategoryDefId = state.Category.CategoryId;
                     f.CategoryDefName = state.Category.CategoryName;
-                    f.LifeCycleInfo = state.LifeCycle.LifeCycleDefId <= 0 ? null : new EntityLifeCycleInfo
+                    f.LifeCycleInfo = state.LifeCycle.LifeCycleDefId <= 0 ? new EntityLifeCycleInfo { LifeCycleDefId = -1, LifeCycleStateId = -1 } : new EntityLifeCycleInfo
                         { LifeCycleDefId = state.LifeCycle.LifeCycleDefId, LifeCycleStateId = state.LifeCycle.LifeCycleStateId, Consumable = state.LifeCycle.Consumable };
                 });
                 return;
