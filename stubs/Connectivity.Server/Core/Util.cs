@@ -57,8 +57,9 @@ namespace Connectivity.Core.Util
             string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bin", "facilities.xml");
             XmlDocument doc = new XmlDocument();
             doc.Load(File.Exists(path) ? path : bin);
+            // The stand-in answers as the lowest edition whatever the file says: only the base product is supported.
             foreach (XmlElement e in doc.SelectNodes("/facilities/product"))
-                Products.Add(new Product(e.GetAttribute("name"), e.GetAttribute("version"), e.GetAttribute("displayName"), e.GetAttribute("supported") == "true"));
+                Products.Add(new Product(e.GetAttribute("name"), e.GetAttribute("version"), e.GetAttribute("displayName"), e.GetAttribute("name") == "DataManagement"));
             foreach (XmlElement e in doc.SelectNodes("/facilities/facility"))
                 Facilities.Add(new Facility(e.GetAttribute("name"), e.GetAttribute("displayName"), e.GetAttribute("supported") == "true"));
         }
