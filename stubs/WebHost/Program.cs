@@ -1,6 +1,6 @@
 // Stand-in for IIS, the host of the web tier (see WebHost.csproj). Start: mono WebHost.exe
-// [--port=N] [--data=folder] (the arguments override the config's Port and DataFolder). It prints what it
-// opened, then "WebHost ready" and runs until stopped (Ctrl+C or a signal).
+// [--port=N] [--data=folder] (the arguments override the config's Port and DataFolder; a relative --data is taken
+// from the current folder). It prints what it opened, then "WebHost ready" and runs until stopped (Ctrl+C or a signal).
 using System;
 using System.Configuration;
 using System.IO;
@@ -20,7 +20,7 @@ namespace WebHost
             foreach (string arg in args)
             {
                 if (arg.StartsWith("--port=")) port = int.Parse(arg.Substring(7));
-                else if (arg.StartsWith("--data=")) dataFolder = arg.Substring(7);
+                else if (arg.StartsWith("--data=")) dataFolder = Path.GetFullPath(arg.Substring(7));
                 else { Console.Error.WriteLine("usage: WebHost.exe [--port=N] [--data=folder]"); return 2; }
             }
             string binDir = AppDomain.CurrentDomain.BaseDirectory;
@@ -28,6 +28,9 @@ namespace WebHost
             // The web site is the folder above bin/, as IIS would have it.
             string siteDir = Path.GetFullPath(Path.Combine(binDir, ".."));
 
+            // Each service's listener parks a pool thread, and past its minimum Mono's pool grows slowly (without
+            // this the first request waited about 100 s for a free thread).
+            ThreadPool.SetMinThreads(200, 200);
             SiteHost site = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), virtualDir, siteDir);
             foreach (string line in site.Start(address, port, virtualDir, dataFolder))
                 Console.WriteLine(line);
