@@ -9,12 +9,12 @@ using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Client;
 using Connectivity.Explorer.Package.ImportExport.Forms;
-using BOMItemInfo = Connectivity.Explorer.Package.ImportExport.Objects.BOMItemInfo;
 using Connectivity.Services.Item;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ExplorerHost;
 using Xunit;
+using BOMItemInfo = Connectivity.Explorer.Package.ImportExport.Objects.BOMItemInfo;
 using R = Connectivity.Explorer.Package.ImportExport.Resource;
 
 namespace Client.Tests.Erp
