@@ -496,11 +496,12 @@ namespace TalnoVel
 			{
 				FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(native);	
 				int[] nativeVersion = GetVersion(fileInfo.FileVersion);	
-				// Worked example: required 2.0.50727.42 against installed 2.0.50700.100 gives true
-				// from the build part. The revision test is OR'ed outside the major/minor match,
-				// so a lower revision alone also returns true.
-				need = ( nativeVersion[0] == vresion[0] && nativeVersion[1] == vresion[1] &&
-							nativeVersion[2] < vresion[2]) || (nativeVersion[3] < vresion[3]);
+				// The parts are compared in order, as a version. Required 4.0.30319.1 against
+				// installed 4.8.4084.0 gives false, because minor 8 > 0.
+				need = nativeVersion[0] < vresion[0] ||
+					(nativeVersion[0] == vresion[0] && (nativeVersion[1] < vresion[1] ||
+					(nativeVersion[1] == vresion[1] && (nativeVersion[2] < vresion[2] ||
+					(nativeVersion[2] == vresion[2] && nativeVersion[3] < vresion[3])))));
 			}
 			catch
 			{}
@@ -518,9 +519,11 @@ namespace TalnoVel
 
 			FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(buffer.ToString());
 			
-			// Each part is compared on its own, not as a version in order. Required 3.1.4000
-			// against installed 4.0.6000 gives true, because minor 0 < 1.
-			return fileInfo.FileMajorPart < vresion[0] || fileInfo.FileMinorPart < vresion[1] || fileInfo.FileBuildPart < vresion[2];
+			// The parts are compared in order, as a version. Required 3.1.4000 against installed
+			// 4.0.6000 gives false, because major 4 > 3.
+			return fileInfo.FileMajorPart < vresion[0] ||
+				(fileInfo.FileMajorPart == vresion[0] && (fileInfo.FileMinorPart < vresion[1] ||
+				(fileInfo.FileMinorPart == vresion[1] && fileInfo.FileBuildPart < vresion[2])));
 			
 		}
 
@@ -538,12 +541,12 @@ namespace TalnoVel
 
             FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(exefile);
 
-            // The last part uses <=, so an exe whose revision equals the required one still counts
-            // as needing an update.
+            // The parts are compared in order, so an exe whose version equals the required one
+            // does not need an update.
             return fileInfo.FileMajorPart < vresion[0] ||
-                   fileInfo.FileMinorPart < vresion[1] ||
-                   fileInfo.FileBuildPart < vresion[2] ||
-                   fileInfo.FilePrivatePart <= vresion[3];
+                   (fileInfo.FileMajorPart == vresion[0] && (fileInfo.FileMinorPart < vresion[1] ||
+                   (fileInfo.FileMinorPart == vresion[1] && (fileInfo.FileBuildPart < vresion[2] ||
+                   (fileInfo.FileBuildPart == vresion[2] && fileInfo.FilePrivatePart < vresion[3])))));
         }
 
 		private void p_Exited(object sender, EventArgs e)
@@ -632,9 +635,10 @@ namespace TalnoVel
 				return excode; // do not do nothing
 			}
 			
-			// If the command does not exist, do not launch it
+			// If the command does not exist, do not launch it; the bare installer engine name is
+			// found on the search path.
 			FileInfo fi = new FileInfo(Command.Trim("\"".ToCharArray()));
-			if (!fi.Exists)
+			if (!fi.Exists && Command != "msiexec.exe")
 				return excode;
 
 			Process installProcess = null ;
@@ -658,11 +662,9 @@ namespace TalnoVel
 
 				while ( m_testloop  )
 				{
-					// The loop keeps going while the process has not exited, or while it has more
-					// than one thread and still responds. The Exited handler can also clear the
-					// flag, but the next pass reassigns it from the process state.
-					m_testloop = installProcess.Threads.Count > 1
-						&& installProcess.Responding || !installProcess.HasExited;
+					// The loop keeps going while the process has not exited. The Exited handler can
+					// also clear the flag, but the next pass reassigns it from the process state.
+					m_testloop = !installProcess.HasExited;
 					
 					// Pumps Windows Forms messages so the calling UI keeps repainting while the
 					// installer runs; this makes the wait a busy loop on the UI thread.
@@ -742,9 +744,9 @@ namespace TalnoVel
     #endregion
 
             // The extension comes from the cmd as given, before any lookup in the setup folder,
-            // and the comparison is case-sensitive, so ".MSI" falls to the exe branch.
-            bool isMSI = (extensionName == ".msi");
-            bool isMSP = (extensionName == ".msp");
+            // and the comparison ignores case, so ".MSI" is treated as a package.
+            bool isMSI = (extensionName.ToLower() == ".msi");
+            bool isMSP = (extensionName.ToLower() == ".msp");
 
             if (!isMSI && !isMSP)
             {
