@@ -199,7 +199,7 @@ namespace TalnoVel
                 try
                 {
                     // The check log is filled in only after Initialize and Result have run. A
-                    // check that throws is logged as an exception and left out of checkLogs.
+                    // check that throws is logged as an exception, marked as failed and left out of checkLogs.
                     check.Log.Name = check.Action;
                     check.Initialize();
                     ErrorCodes retval = check.Result;
@@ -212,6 +212,7 @@ namespace TalnoVel
                 catch (Exception ex)
                 {
                     ErrorLogItem logItem = new ErrorLogItem();
+                    check.Log.Result = Utility.ConvertObjectToResString(ErrorCodes.FAILURE);
                     logItem.Title = Utility.ResourceFile.GetString("Exception");
                     logItem.Message = ex.Message;
                     LogUtil.Instance.WriteMessage(logItem);
