@@ -278,19 +278,25 @@ namespace TalnoVel
             Cursor = Cursor.Current = Cursors.WaitCursor;
             Refresh();
 
-            // Initialize runs only on the first pass; a retest reuses initialized checks. The try
-            // wraps the whole loop, so one throwing check skips initialization of every check
-            // after it.
+            // Initialize runs only on the first pass; a retest reuses initialized checks. Each
+            // check has its own try, so one throwing check does not stop the others from
+            // initializing.
             if (binit)
             {
-                try
+                foreach (BSCheck aCheck in Checks)
                 {
-                    foreach (BSCheck aCheck in Checks)
+                    try
                     {
                         aCheck.Initialize();
                     }
+                    catch (Exception ex)
+                    {
+                        ErrorLogItem errorLogItem = new ErrorLogItem();
+                        errorLogItem.Title = Utility.ResourceFile.GetString("Exception");
+                        errorLogItem.Message = ex.Message;
+                        LogUtil.Instance.WriteMessage(errorLogItem);
+                    }
                 }
-                catch (Exception) { }
             }
 
             // Only FAILURE overwrites this status. Warnings leave it at CHECKING, which still
