@@ -23,7 +23,7 @@ namespace TalnoVel.Controls
 
         /// <summary>
         /// As a struct, copies taken in foreach can still write to the control but Refresh updates
-        /// only the copy, never the cached value.
+        /// only the copy, so OnResize stores each refreshed copy back.
         /// </summary>
         struct SizeAndLocation
         {
@@ -84,14 +84,15 @@ namespace TalnoVel.Controls
         }
 
         /// <summary>
-        /// Refresh works on foreach copies, so the stored sizes and locations stay those captured
-        /// at construction.
+        /// Refresh works on copies, so each refreshed copy is stored back into the cache.
         /// </summary>
         public void OnResize(object sender, EventArgs e)
         {
-            foreach(SizeAndLocation sizeAndLocation in m_cache)
+            for(int i = 0; i < m_cache.Count; i++)
             {
+                SizeAndLocation sizeAndLocation = (SizeAndLocation)m_cache[i];
                 sizeAndLocation.Refresh();
+                m_cache[i] = sizeAndLocation;
             }
         }
     }
