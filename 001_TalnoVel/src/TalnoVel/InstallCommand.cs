@@ -185,7 +185,16 @@ namespace TalnoVel
                             // starts other processes and then exits without
                             // monitoring the process first. So we need to check
                             // to see if we have other processes running also.
-                            m_testloop = ((p.Threads.Count > 1) && (p.Responding)) || (!p.HasExited);                            
+                            p.Refresh();
+                            try
+                            {
+                                m_testloop = ((p.Threads.Count > 1) && (p.Responding)) || (!p.HasExited);
+                            }
+                            catch (InvalidOperationException)
+                            {
+                                // Thread information is not available once the process has exited.
+                                m_testloop = !p.HasExited;
+                            }
 
                             // Tell the system to pay attention to other events.
                             // We should do this to ensure that the event knows
