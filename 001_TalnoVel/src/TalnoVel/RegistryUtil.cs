@@ -153,9 +153,9 @@ namespace TalnoVel
         {
             System.Array registryArray = (System.Array)GetValue(registryRoot, subKeyPath, keyName);
             byte[] value = null;
-            // Throws on a missing value because the cast result is null; an empty array returns
+            // A missing value returns null; an empty array also returns
             // null, not a zero-length array.
-            if(registryArray.Length > 0)
+            if(registryArray != null && registryArray.Length > 0)
             {
                 value = new byte[registryArray.Length];
                 registryArray.CopyTo(value, 0);
