@@ -331,6 +331,7 @@ namespace Connectivity.Explorer.Item.Admin
             catch (Exception exp)
             {
                 Library.ShowError(exp, null);
+                bDataValid = false;
             }
             return bDataValid;
         }
