@@ -220,10 +220,11 @@ namespace Connectivity.Explorer.Item.Admin
         private bool ProcessTextFile(string fullFileName)
         {
             // Encoding.Default reads the file in the system ANSI code page.
-            StreamReader sReader = new StreamReader(fullFileName, Encoding.Default);
+            StreamReader sReader = null;
             string lineInfo = string.Empty;
             try
             {
+                sReader = new StreamReader(fullFileName, Encoding.Default);
                 while ((lineInfo = sReader.ReadLine()) != null)
                 {
                  
