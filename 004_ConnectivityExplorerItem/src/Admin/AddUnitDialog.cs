@@ -516,9 +516,12 @@ namespace Connectivity.Explorer.Item.Admin
         {
             try
             {
-                // Runs on every activation, refreshing both lists and resetting the base unit
-                // choice to the first entry.
+                // Runs on every activation, refreshing both lists and keeping the base unit
+                // choice when it is still in the list.
+                string selectedBaseUnit = m_addUintSelectBaseUnitComboBox.Text;
                 LoadUnits();
+                if (m_addUintSelectBaseUnitComboBox.Items.Contains(selectedBaseUnit))
+                    m_addUintSelectBaseUnitComboBox.SelectedItem = selectedBaseUnit;
                 Unit uomDetail = ( Unit )( ( AddUnitDialog )sender ).Tag;
             }
             catch( Exception ex )
