@@ -391,7 +391,7 @@ namespace Connectivity.Explorer.Item.Admin
             }
             else
             {
-                if ((this.m_freeTextTextBox.Text == string.Empty))
+                if ((this.m_freeTextTextBox.Text == string.Empty) || this.m_freeTextTextBox.Text.Length > this.m_maxLength)
                 {
                     this.m_addButton.Enabled = false;
                 }
