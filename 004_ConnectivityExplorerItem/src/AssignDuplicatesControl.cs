@@ -979,7 +979,6 @@ namespace Connectivity.Explorer.Item
                 {
                     _list = new List<Services.Item.ItemRevision>();
                 }
-                else
                 {
                     foreach (Services.Item.ItemRevision itemRev in this.m_assignUpdateItemsDataModel.GetUpdatedItemRevisions())
                     {
