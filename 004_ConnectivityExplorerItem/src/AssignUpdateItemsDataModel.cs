@@ -417,11 +417,14 @@ namespace Connectivity.Explorer.Item
                     m_itemdataMgr.DeleteItemIterations(replacedItems);
 
                     // The same list instance as tempItemList, so assigned items already added
-                    // above appear twice in m_allItemList.
+                    // above are not added again.
                     List<ItemRevision> tempAllItems = tempItemList;
                     foreach (ItemRevision itemRevision in assignedItems)
                     {
-                        tempAllItems.Add(itemRevision);
+                        if (!tempAllItems.Contains(itemRevision))
+                        {
+                            tempAllItems.Add(itemRevision);
+                        }
                         itemIterationIds.Add(itemRevision.IterationID);
                     }
                     m_allItemList = tempAllItems;
