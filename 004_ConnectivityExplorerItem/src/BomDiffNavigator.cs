@@ -86,9 +86,9 @@ namespace Connectivity.Explorer.Item
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void m_btnFirst_Click(object sender, EventArgs e)
         {
-            // Position 0 is the no-selection state described in UpdateUI, not the first
-            // difference.
-            m_currDiff = 0;
+            // Position 1 is the first difference; 0 is the no-selection state described in
+            // UpdateUI.
+            m_currDiff = 1;
             m_parent.SetDiffIndex(m_currDiff);
             UpdateUI();
         }
