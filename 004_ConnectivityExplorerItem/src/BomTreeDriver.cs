@@ -678,7 +678,7 @@ namespace Connectivity.Explorer.Item
             TreeListNode firstNode = (TreeListNode)data.GetData(typeof(TreeListNode));
             TreeListNode secondNode = tli.Node;
             // Dropping a row on itself does nothing, so the tree order is left unchanged.
-            if (firstNode.Equals(secondNode))
+            if (firstNode == null || firstNode.Equals(secondNode))
             {
                 return;
 
