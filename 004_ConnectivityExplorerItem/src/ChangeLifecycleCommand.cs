@@ -747,14 +747,27 @@ namespace Connectivity.Explorer.Item
 					}
 				}
 
+				List<long> successorIDs = new List<long>();
+				if (tmpLifeCycleDefinitionList != null)
+				{
+					successorIDs.AddRange(tmpLifeCycleDefinitionList.SuccessorStateIDs);
+				}
+				else if (currentStateID == -1)
+				{
+					foreach (LifeCycleDefinition lcd in lifecycleDefinitionList)
+					{
+						successorIDs.Add(lcd.Id);
+					}
+				}
+
                 if (i == 0)
 				{
-					validStates = new List<long>(tmpLifeCycleDefinitionList.SuccessorStateIDs);
+					validStates = new List<long>(successorIDs);
 				}
 				else
 				{
 					newStates = new List<long>();
-					foreach (long s in tmpLifeCycleDefinitionList.SuccessorStateIDs)
+					foreach (long s in successorIDs)
 					{
 						if (validStates.Contains(s))
 						{
