@@ -46,7 +46,8 @@ namespace Connectivity.Explorer.Document
         }
         private void FileDetailTabHost_Resize(object sender, EventArgs e)
         {
-            mUserControlInstance.Size = this.Size;
+            if (mUserControlInstance != null)
+                mUserControlInstance.Size = this.Size;
         }
         /// <summary>
         /// Selection is not applied directly; the dispatcher receives the tab id and the hosted
