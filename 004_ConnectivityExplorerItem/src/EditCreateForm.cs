@@ -384,12 +384,15 @@ namespace Connectivity.Explorer.Item
 
                 // Handlers attached in Load are detached here. m_itemComboBox is assigned only
                 // when the compare editor bar item exists.
-                m_itemComboBox.Enter -= new EventHandler(this.m_itemComboBox_Enter);
-                m_itemComboBox.Leave -= new EventHandler(this.m_itemComboBox_Leave);
-                m_itemComboBox.EditValueChanged -= new EventHandler(this.m_itemComboBox_EditValueChanged);
-                m_itemComboBox.CloseUp -= new CloseUpEventHandler(this.m_itemComboBox_CloseUp);
-                m_itemComboBox.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.m_itemComboBox_KeyDown);
-                m_itemComboBox.ParseEditValue -= new ConvertEditValueEventHandler(this.m_itemComboBox_ParseEditValue);
+                if (m_itemComboBox != null)
+                {
+                    m_itemComboBox.Enter -= new EventHandler(this.m_itemComboBox_Enter);
+                    m_itemComboBox.Leave -= new EventHandler(this.m_itemComboBox_Leave);
+                    m_itemComboBox.EditValueChanged -= new EventHandler(this.m_itemComboBox_EditValueChanged);
+                    m_itemComboBox.CloseUp -= new CloseUpEventHandler(this.m_itemComboBox_CloseUp);
+                    m_itemComboBox.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.m_itemComboBox_KeyDown);
+                    m_itemComboBox.ParseEditValue -= new ConvertEditValueEventHandler(this.m_itemComboBox_ParseEditValue);
+                }
 
                 if (components != null)
                 {
@@ -619,6 +622,10 @@ namespace Connectivity.Explorer.Item
         public void SaveAndClose()
         {
             SaveEdit();
+            if (m_ItemPreviewTabControl.BomControl.EditError)
+            {
+                return;
+            }
 
             bool isPropertyCompliant = true;
             string reason = string.Empty;
@@ -735,7 +742,7 @@ namespace Connectivity.Explorer.Item
                 m_dates.Add(Resource.IDS_BOM_REVISION_LATEST, DateTime.Now);
             }
 
-            if (m_compareEffectiveRevListBarItem != null)
+            if (m_compareEffectiveRevListBarItem != null && m_itemRevisionsComboBox.Items.Count > 0)
             {
                 // Detach the change handler while the value is reset to the first entry. Otherwise
                 // this assignment would fire CompareItem in the middle of repopulating the list.
@@ -868,6 +875,11 @@ namespace Connectivity.Explorer.Item
                 else if (result == DialogResult.Yes)
                 {
                     SaveAndClose();
+                    if (this.DialogResult != System.Windows.Forms.DialogResult.OK)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
             }
             // Cancel bypasses the normal save path, so view settings are saved here to keep the
