@@ -93,8 +93,8 @@ namespace Connectivity.Explorer.Item
             get {
                 ArrayList items = m_sliderControl.Revisions;
                 if (items != null && items.Count > 0) {
-                    Connectivity.Services.Item.ItemRevision currItemRev = (Connectivity.Services.Item.ItemRevision)items[0];
-                    // The first entry of the slider's revision list is treated as the latest
+                    Connectivity.Services.Item.ItemRevision currItemRev = (Connectivity.Services.Item.ItemRevision)items[items.Count - 1];
+                    // The last entry of the slider's revision list is treated as the latest
                     // revision.
                     if (currItemRev.Revision.Equals(m_sliderControl.CurrentRevision.Revision))
                         return true;
@@ -331,12 +331,12 @@ namespace Connectivity.Explorer.Item
                         }
                     }
                     File attachedFile = version.File;
-                    // The file is skipped only when some attached file already shows this version
+                    // The file is skipped only when this attached file already shows this version
                     // number. The same file at another version is replaced below.
                     if (m_attachmentsPinnedHashtable.ContainsKey(attachedFile)) {
                         bool alreadyAttached = false;
                         foreach (File existing in m_attachmentsPinnedHashtable.Keys) {
-                            if (existing.FileVersion.VersionNumber == version.VersionNumber) {
+                            if (existing.Equals(attachedFile) && existing.FileVersion.VersionNumber == version.VersionNumber) {
                                 alreadyAttached = true;
                                 break;
                             }
