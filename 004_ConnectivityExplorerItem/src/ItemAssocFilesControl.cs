@@ -203,9 +203,9 @@ namespace Connectivity.Explorer.Item
             {
                 List<FileAssociation> fileList = new List<FileAssociation>();
 
-                foreach (FileAssociation fileAssoc in this.m_itemAssocFileGridDriver.GetObjects())
+                foreach (FileAssociationExplorerObject fileAssocObj in this.m_itemAssocFileGridDriver.GetObjects())
                 {
-                    fileList.Add(fileAssoc);
+                    fileList.Add(fileAssocObj.FileAssociation);
                 }
                 return fileList;
             }
@@ -477,8 +477,9 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         private void Populate()
         {
-            // m_cloakedCompFiles is not cleared here, so its entries pile up when the same control
-            // is populated again.
+            // m_cloakedCompFiles is cleared here, so entries from an earlier population do not
+            // remain.
+            m_cloakedCompFiles.Clear();
             m_selectionSet.Clear();
             List<FileAssociationExplorerObject> fileAssocGridList = new List<FileAssociationExplorerObject>();
             FileAssociationExplorerObject primaryFile = null;
