@@ -151,14 +151,21 @@ namespace Connectivity.Explorer.Item
 						generalSliderItem.Value = effectiveRevision;
 						m_revSlider.Items.Add(generalSliderItem);
 
-						// Reverses the collection's own list in place, so the caller sees the
-						// reversed order afterwards and every later Populate flips it again.
+						// Reverses the collection's own list in place for display, then
+						// restores its original order once the items have been added.
 						EffectiveRevCollection.EffectiveRevisions.Reverse();
-						foreach (Services.Item.BOMEffectiveRevision eRev in EffectiveRevCollection.EffectiveRevisions)
+						try
 						{
-							generalSliderItem = new GeneralSliderItem (eRev.RevisionDisplay);
-							generalSliderItem.Value = eRev;
-							m_revSlider.Items.Add(generalSliderItem);
+							foreach (Services.Item.BOMEffectiveRevision eRev in EffectiveRevCollection.EffectiveRevisions)
+							{
+								generalSliderItem = new GeneralSliderItem (eRev.RevisionDisplay);
+								generalSliderItem.Value = eRev;
+								m_revSlider.Items.Add(generalSliderItem);
+							}
+						}
+						finally
+						{
+							EffectiveRevCollection.EffectiveRevisions.Reverse();
 						}
 					}
 					else
