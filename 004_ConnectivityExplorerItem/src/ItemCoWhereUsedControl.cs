@@ -62,7 +62,8 @@ namespace Connectivity.Explorer.Item
 
         /// <summary>
         /// Cached change orders, keyed by item IterationID. The ItemRevision setter replaces the
-        /// dictionary, so entries last only until the next revision is assigned. A failed fetch is
+        /// dictionary and Refresh clears it, so entries last only until the next revision is
+        /// assigned or the control is refreshed. A failed fetch is
         /// never cached, because Add runs only after the fetch returns.
         /// </summary>
         private Dictionary<Int64, List<ChangeOrder>> m_hashChangeOrder = new Dictionary<Int64, List<ChangeOrder>>();
@@ -455,6 +456,7 @@ namespace Connectivity.Explorer.Item
         {
             using (new ControlCursorChanger(Cursors.WaitCursor, ExplorerApp.Application.ExplorerForm))
             {
+                this.m_hashChangeOrder.Clear();
                 // Before Load there is no grid driver, so Refresh skips Populate.
                 if (this.m_changeOrdersGridOptions != null)
                     this.Populate();
