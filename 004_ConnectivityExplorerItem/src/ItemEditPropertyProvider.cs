@@ -278,7 +278,7 @@ namespace Connectivity.Explorer.Item
                 // To avoid not updating the list view count if just syncing.
                 results.Add(new Connectivity.ClientShared.Doc.Presentation.API.Dialogs.Result(itemRevision_original.Name, null, true, null, null, Resource.IDS_EDIT_PROPERTY_NO_CHANGES));
             }
-            if (itemRevision_edited == null)
+            if (itemRevision_edited == null || !string.IsNullOrEmpty(message))
             {
                 return null;
             }
