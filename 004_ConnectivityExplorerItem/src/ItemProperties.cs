@@ -239,8 +239,8 @@ namespace Connectivity.Explorer.Item
         }
 
         /// <summary>
-        /// Keyed by SystemName; two selected definitions with the same SystemName leave only the
-        /// last one.
+        /// Keyed by SystemName, or DisplayName when there is no SystemName; two selected definitions
+        /// with the same key leave only the last one.
         /// </summary>
         public Dictionary<String, PropertyItem> GetPropertyItemDictionary()
         {
@@ -251,7 +251,7 @@ namespace Connectivity.Explorer.Item
                     {
                         ItemProperty ip = m_itemProperties.ValueAt(pd);
                         if (!ip.Deleted)
-                            ps[pd.SystemName] = m_itemProperties.ValueAt(pd).PropertyItem;
+                            ps[pd.SystemName ?? pd.DisplayName] = m_itemProperties.ValueAt(pd).PropertyItem;
                     }
 
             return ps;
