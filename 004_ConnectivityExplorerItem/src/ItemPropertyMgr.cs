@@ -240,10 +240,9 @@ namespace Connectivity.Explorer.Item
                 PopulateAsNeeded(itemRevList, propDefList, refDesIds);
                 foreach (ItemUIObject itemUIObj in explorerObjList)
                 {
-                    // The key is the iteration id followed directly by the reference designator id
-                    // with no separator, so iteration 12 with ref-des 34 and iteration 123 with
-                    // ref-des 4 both give "1234" and share one combined entry.
-                    string combinedKey = itemUIObj.ItemRevision.ItemRevision.IterationID.ToString() + itemUIObj.RefDesId.ToString();
+                    // The key is the iteration id and the reference designator id joined by a
+                    // separator, so each pair of ids gets its own combined entry.
+                    string combinedKey = itemUIObj.ItemRevision.ItemRevision.IterationID.ToString() + "_" + itemUIObj.RefDesId.ToString();
                     _ItemProperties combinedItemProps = AcquireCombinedItemProperties(combinedKey, itemUIObj.ItemRevision.ItemRevision.IterationID);
                     _ItemProperties itemProps = AcquireItemProperties(itemUIObj.ItemRevision.ItemRevision.IterationID);
                     _ItemProperties bomProps = AcquireBomProperties(itemUIObj.RefDesId);
