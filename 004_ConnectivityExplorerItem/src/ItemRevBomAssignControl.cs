@@ -235,7 +235,7 @@ namespace Connectivity.Explorer.Item
 			if (e.Column.FieldName == "Title(Item,CO)")
 			{
 				Dictionary<string, string> changeValue = new Dictionary<string, string>();
-				changeValue.Add(item.ItemRevision.ItemRevision.ItemNumber,e.Value.ToString());
+				changeValue.Add(item.ItemRevision.ItemRevision.ItemNumber,Convert.ToString(e.Value));
 				if(OnItemPropertyValueChanged!= null )
 				OnItemPropertyValueChanged(changeValue, ChangedDataType.ItemTitle);
 				
@@ -276,7 +276,7 @@ namespace Connectivity.Explorer.Item
 			{
 				
 				Dictionary<string, string> changeValue = new Dictionary<string, string>();
-				changeValue.Add(itemNode.ItemRevision.ItemRevision.ItemNumber, value.ToString());
+				changeValue.Add(itemNode.ItemRevision.ItemRevision.ItemNumber, Convert.ToString(value));
 				if (OnItemPropertyValueChanged != null)
 					OnItemPropertyValueChanged(changeValue, ChangedDataType.ItemTitle);
 			}
