@@ -2158,7 +2158,7 @@ namespace Connectivity.Explorer.Item
                     TreeListColumn column = hitInfo.Column;
                     if ( hitInfo.HitInfoType == HitInfoType.RowIndicator &&
                             ( m_mode == ComponentMode.EDIT_MODE || m_mode == ComponentMode.NEW_MODE ) &&
-                            column.FieldName.Equals( "ItemQty{Internal}" ) &&
+                            column != null && column.FieldName.Equals( "ItemQty{Internal}" ) &&
                             m_contextMenuProvider != null &&
                             ( m_contextMenuProvider is EditCreateForm ) &&
                             m_bIsLatestRev )
@@ -3559,7 +3559,7 @@ namespace Connectivity.Explorer.Item
 			indentionList[0] = 0;
 
 			dataArr[0,0] = Resource.IDS_BOM_LEVEL_COLUMN_HEADER;
-            int columnCounter=0;
+            int columnCounter=1;
 
             PropertyDefinition propDef;
 			//create headers
@@ -3608,7 +3608,7 @@ namespace Connectivity.Explorer.Item
                 // the first node gets "1.2".
                 objData[ iNodesTraversed, 0] = strCounter + counter.ToString();
                 counter++;
-                int columnCounter=0;
+                int columnCounter=1;
                 PropertyDefinition propDef;
 				
 				foreach ( TreeListColumn current in treeList.Columns )//each column in node
