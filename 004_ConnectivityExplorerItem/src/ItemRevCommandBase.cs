@@ -182,8 +182,8 @@ namespace Connectivity.Explorer.Item
                 }
             }
             // EnforceLatestRev replaces an older revision with a freshly fetched tip of the same
-            // master; returnObj must be non-null by this point.
-            if (EnforceLatestRev && !GetItemDataMgr().IsLatestVersion(returnObj.ItemRevision, true))
+            // master; a null returnObj is left as it is.
+            if (EnforceLatestRev && returnObj != null && !GetItemDataMgr().IsLatestVersion(returnObj.ItemRevision, true))
             {
                 returnObj = new ItemRevisionExplorerObject(ItemService.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, returnObj.ItemRevision.MasterID));
             }
