@@ -89,6 +89,7 @@ namespace Connectivity.Explorer.Item
                     if (this.m_comboBoxVersionNum.Items.Count != 0)
                         this.m_comboBoxVersionNum.SelectedIndex = revindx;
                     this.m_trackBarVersion.Value = m_ItemRevs.Count - revindx;
+                    this.m_selecting = false;
                 }
             }
         }
@@ -166,7 +167,7 @@ namespace Connectivity.Explorer.Item
             {
                 m_selecting = true;
                 int val = this.m_trackBarVersion.Value;
-                this.m_comboBoxVersionNum.SelectedIndex = m_ItemRevs.Count - val;
+                this.m_comboBoxVersionNum.SelectedIndex = this.m_comboBoxVersionNum.Items.Count - val;
                 NotifySelectionChange();
                 m_selecting = false;
             }
@@ -174,7 +175,7 @@ namespace Connectivity.Explorer.Item
         private void NotifySelectionChange()
         {
             // Notify any event handlers
-            if (this.SelectedRevChanged != null)
+            if (this.SelectedRevChanged != null && this.m_comboBoxVersionNum.SelectedIndex < this.m_ItemRevs.Count)
             {
                 Connectivity.Services.Item.ItemRevision revision = this.m_ItemRevs[this.m_comboBoxVersionNum.SelectedIndex] as Connectivity.Services.Item.ItemRevision;
 
