@@ -13,6 +13,7 @@ namespace Connectivity.Explorer.Item
         private Dictionary<long, ItemRevision> m_itemRevisionList = new Dictionary<long, ItemRevision>();
         private Dictionary<long, ItemRevision> m_tipItemRevisionList = new Dictionary<long, ItemRevision>();
         private Dictionary<long, List<ItemRevision>> m_itemRevisionHistoryList = new Dictionary<long, List<ItemRevision>>();
+        private bool m_tipItemRevisionListLoaded = false;
 
         public ItemRevisionMgr() { }
 
@@ -21,6 +22,7 @@ namespace Connectivity.Explorer.Item
             m_itemRevisionList.Clear();
             m_tipItemRevisionList.Clear();
             m_itemRevisionHistoryList.Clear();
+            m_tipItemRevisionListLoaded = false;
         }
 
         internal bool Exists(long itemIterationId)
@@ -78,9 +80,9 @@ namespace Connectivity.Explorer.Item
 
         internal List<ItemRevision> GetTipItemRevisionList()
         {
-            // An empty tip cache triggers one server fetch of all tips, which also enter the
-            // iteration cache.
-            if (m_tipItemRevisionList.Count == 0)
+            // Until the full tip list has been fetched, a request triggers one server fetch of all
+            // tips, which also enter the iteration cache.
+            if (!m_tipItemRevisionListLoaded)
             {   
                 // List is empty, so go out and fetch the items
                 List<ItemRevision> tipIterations
@@ -90,8 +92,9 @@ namespace Connectivity.Explorer.Item
                 foreach (ItemRevision iteration in tipIterations)
                 {
                     // Add the iteration to the dictionary
-                    m_tipItemRevisionList.Add(iteration.MasterID, iteration);
+                    m_tipItemRevisionList[iteration.MasterID] = iteration;
                 }
+                m_tipItemRevisionListLoaded = true;
             }
 
             // Return values from dictionary
