@@ -306,13 +306,14 @@ namespace Connectivity.Explorer.Item
                     foreach (FileAssociation fileAssociation in fileAssociations)
                     {
                         // PSM links and cloaked files are skipped. Files are stored under their
-                        // own id so that GetEntityName can find them.
-                        if (!completeFileList.ContainsKey(fileAssociation.FileIterationID) && fileAssociation.FileLinkType != ItemFileLinkType.PSM && !fileAssociation.FileCloaked)
+                        // master id, known once the file is fetched, so that GetEntityName can
+                        // find them; a file met again takes the same entry.
+                        if (fileAssociation.FileLinkType != ItemFileLinkType.PSM && !fileAssociation.FileCloaked)
                         {
                             File file = FileServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, fileAssociation.FileIterationID);
                             if (file != null)
                             {
-                                completeFileList[file.Id] = file;
+                                completeFileList[file.MasterId] = file;
                             }
                         }
                     }
