@@ -113,7 +113,7 @@ namespace Connectivity.Explorer.Item
                 IDataObject myIData = Clipboard.GetDataObject();
 
                 // determine if the data in the clip board is text
-                if (!myIData.GetDataPresent(DataFormats.Text))
+                if (myIData == null || !myIData.GetDataPresent(DataFormats.Text))
                 {
                     return;
                 }
