@@ -47,8 +47,8 @@ namespace Connectivity.Explorer.Item
         #region Command Lifecycle Overrides
 
         /// <summary>
-        /// Flags the data manager as editing before anything else; the flag is cleared only in the
-        /// completion handler's finally, so the early returns below leave it set.
+        /// Flags the data manager as editing before anything else; the early returns below clear it,
+        /// otherwise the completion handler's finally clears it.
         /// </summary>
         public override void OnExecute(ExplorerCommandContext context)
         {
@@ -58,6 +58,7 @@ namespace Connectivity.Explorer.Item
 
             if (null == m_currSelSet)
             {
+                ItemDataMgr.Instance.IsCurrentlyEditing = false;
                 return;  // currently, command should not be enabled in this case anyway
             }
 
@@ -103,6 +104,7 @@ namespace Connectivity.Explorer.Item
             catch (Exception ex)
             {
                 ItemRestrictionUtility.HandleException(ex, 4);
+                ItemDataMgr.Instance.IsCurrentlyEditing = false;
                 return;
             }
             
