@@ -84,7 +84,7 @@ namespace Connectivity.Explorer.Item
                         dlg.FileLinks = false;
                     }
                     //Check if any of the files is cloaked and show error
-                    foreach (ItemFileLink link in fileLinks)
+                    foreach (ItemFileLink link in fileLinks ?? new List<ItemFileLink>())
                     {
                         if (link.FileCloaked)
                         {
