@@ -93,6 +93,7 @@ namespace Connectivity.Explorer.Item
             m_fileCount = filePathList.Count;
 
             m_progressCounter = 0;
+            m_restoreItemException = null;
 
             using (CommonProgressDlg cpd = new CommonProgressDlg())
             {
@@ -115,8 +116,8 @@ namespace Connectivity.Explorer.Item
             }
 
             // This runs after the dialog is disposed, so the caller sees the restore failure on
-            // the calling thread. The field is never cleared, so a later Restore on the same
-            // instance rethrows it again.
+            // the calling thread. The field is cleared at the start of each Restore, so only
+            // this call's failure is rethrown.
             if (m_restoreItemException != null)
             {
                 throw m_restoreItemException;
