@@ -64,12 +64,17 @@ namespace Connectivity.Explorer.Item
             List<int> bomOrderList = new List<int>();
 
             int i = 1; // BOM order numbering begins at 1
-            foreach (long childIID in childIIDs)
+            foreach (long childIID in childIIDs.ToArray())
             {
                 Connectivity.Services.Item.ItemRevision childRev = itemDataMgr.GetItemRevisionByIterationID(childIID);
                 // Looks up each child by revision id under the parent to keep its current quantity
-                // and static flag. If a saved IID no longer has a child node, this lookup fails.
+                // and static flag. If a saved IID no longer has a child node, it is left out.
                 ItemUIObject childItemUIObject = ((ItemUIObject)parentNode.Tag).GetChildForID(childRev.Id);
+                if (childItemUIObject == null)
+                {
+                    childIIDs.Remove(childIID);
+                    continue;
+                }
                 qtyList.Add(childItemUIObject.BaseQty);
                 isStaticList.Add(childItemUIObject.IsStatic);
                 bomOrderList.Add(i++);
