@@ -399,6 +399,11 @@ namespace Connectivity.Explorer.Item
                     this.Close();
                 }
             }
+            catch (FormatException formatErr)
+            {
+                // Text in a date editor that is not a date keeps the dialog open with a message.
+                MessageBox.Show(this, formatErr.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             catch (Exception err)
             {
                 // Rethrowing with throw err resets the exception's stack trace to this line.
