@@ -395,7 +395,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                                     else
                                     {
                                         Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode opNode = new Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode(vaultPath.FileVersion, vaultPath.VirtualPath);
-                                        removeProjectList.Add(opNode);
+                                        unfilteredList.Add(opNode);
                                         addedList[vaultPath.File.MasterId] = opNode;
                                     }
                                 }
