@@ -26,6 +26,8 @@ namespace Connectivity.Explorer.Item
 
         public WatermarkingParameterExplorerObject()
         {
+            propertyErrors = new Dictionary<string, string>();
+            propertyErrors.Add("Text", "");
         }
 
         /// <summary>
@@ -139,7 +141,7 @@ namespace Connectivity.Explorer.Item
                 // not changed.
                 WatermarkingParameter proxy = new WatermarkingParameter();
                 WatermarkingParameterExplorerObject watermark = watermarks[i];
-                WatermarkingParameter source = watermark.GetProxy();
+                WatermarkingParameter source = watermark.GetProxy() ?? new WatermarkingParameter();
 
                 proxy.ID = source.ID;
                 proxy.Type = source.Type;
@@ -150,6 +152,7 @@ namespace Connectivity.Explorer.Item
                 proxy.Green = watermark.Color.G;
                 proxy.Blue = watermark.Color.B;
                 proxy.FontName = watermark.FontName;
+                proxy.Text = watermark.Text;
                 proxy.Active = active;
                 proxy.FreeTextRankArray = source.FreeTextRankArray;
                 proxy.FreeTextArray = source.FreeTextArray;
