@@ -1407,18 +1407,17 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 OldValuesToBeOverwrited ovtbow = m_htbNumberToOldValues[ii.Number];
 
-                // Resolution must be non-null for any item that has a snapshot. Each field is
-                // restored only when its changed flag is false. The method is always restored from
-                // the snapshot.
-                if (ii.Resolution.IsItemTypeChanged == false)
+                // The type, unit and method are all restored from the snapshot, whatever the
+                // changed flags say: SetAllTypes changes the type of an item already in the
+                // number table without setting its flag. An item without a resolution gets a new
+                // one.
+                ii.Type = ovtbow.m_typeName;
+                ii.TypeID = ovtbow.m_typeId;
+                ii.UoM = ovtbow.m_unitName;
+                ii.UoMID = ovtbow.m_unitId;
+                if (ii.Resolution == null)
                 {
-                    ii.Type = ovtbow.m_typeName;
-                    ii.TypeID = ovtbow.m_typeId;
-                }
-                if (ii.Resolution.IsUoMChanged == false)
-                {
-                    ii.UoM = ovtbow.m_unitName;
-                    ii.UoMID = ovtbow.m_unitId;
+                    ii.Resolution = new ResolutionInfo();
                 }
                 ii.Resolution.ResolutionMethod = ovtbow.m_resolutionMethod;
             }
