@@ -603,7 +603,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             if (this.m_exportDataModel.ExportFileFormat == DataFileFormat.CSV_PARENT ||
                 this.m_exportDataModel.ExportFileFormat == DataFileFormat.TDL_PARENT)//文件导出时
             {
-                this.DragDropFromAttributesToFileEvent("Parent", "-1000", "Parent", "0");//指定Parent为行标
+                this.DragDropFromAttributesToFileEvent("Parent", m_parentId.ToString(), "Parent", "0");//指定Parent为行标
             }
 
             if (exportAttributeRowCount > 0)//属性映射文件对应行数大于0时
@@ -957,6 +957,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             if (this.m_productStreamCount < this.m_exportDataModel.ItemsListExported.Count)//允许显示下一个Item的导出属性
             {
                 ItemInfo itemInfo = this.m_exportDataModel.ItemExpDetList[this.m_productStreamCount].itemBasicInfo;
+                this.m_productStreamCount++;//渐进下一个Item
                 if (this.m_exportDataModel.ExportFileFormat == DataFileFormat.XML ||
                     this.m_messageSystemType == MessagingSystemType.NONE ||
                         this.m_exportDataModel.ExportFileFormat == DataFileFormat.CSV_PROP)
@@ -967,7 +968,6 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 {
                     this.ShowPSAttributeInLeftViewList(itemInfo);//默认显示当前Item的ERP属性
                 }
-                this.m_productStreamCount++;//渐进下一个Item
             }
             if(this.m_productStreamCount == this.m_exportDataModel.ItemsListExported.Count)    
             {
@@ -1422,10 +1422,10 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                         break;
 
                     case "Quantity"://数量
-                        // Quantity is read from the detail entry at m_productStreamCount, not from
-                        // _itemInfo. Next calls this before incrementing, so on that path both
-                        // refer to the same entry.
-                        this.m_exportSpecifyAttributsListView.Items[i].Text = this.m_exportDataModel.ItemExpDetList[this.m_productStreamCount].itemQuantity.ToString();
+                        // Quantity is read from the detail entry at m_productStreamCount - 1, not
+                        // from _itemInfo. Next and Preview both set the counter before calling
+                        // this, so both refer to the same entry.
+                        this.m_exportSpecifyAttributsListView.Items[i].Text = this.m_exportDataModel.ItemExpDetList[this.m_productStreamCount - 1].itemQuantity.ToString();
                         break;
 
                     default:
