@@ -440,6 +440,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     fileFolderPath = fullFileName.Substring(0, (fullFileName.Length - ExportFileInfo.Name.Length));
                     ExportFileName = ExportFileInfo.Name;
                     ExportFileName = GetFileName(ExportFileName);
+                    // The extension is rewritten below, so the save dialog never saw this name.
+                    m_bGiveRepMessage = true;
                 }
 
                 int i = this.exportSpecifyFileListBox.SelectedIndex;
