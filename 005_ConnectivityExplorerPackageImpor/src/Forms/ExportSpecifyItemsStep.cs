@@ -763,20 +763,23 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // Retry clears m_hasPopulate so ShowStep starts a new load. Cancel shows the error
                 // text and disables Next; ItemsList then stays null, so FinishGetData leaves the
                 // page unloaded.
-                DialogResult dialogResult = Library.ShowMessage(
-                        ex.Message, null,
-                        Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.RetryCancel);
-                if (dialogResult == DialogResult.Retry)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    m_hasPopulate = false;
-                    ShowStep();
-                }
-                else
-                {
-                    SetWaitMessage(Resource.Message_Export_GetDataError);
-                    m_wizard.NextButtonStyle.Enabled = false;
-                    return;
-                }
+                    DialogResult dialogResult = Library.ShowMessage(
+                            ex.Message, null,
+                            Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.RetryCancel);
+                    if (dialogResult == DialogResult.Retry)
+                    {
+                        m_hasPopulate = false;
+                        ShowStep();
+                    }
+                    else
+                    {
+                        SetWaitMessage(Resource.Message_Export_GetDataError);
+                        m_wizard.NextButtonStyle.Enabled = false;
+                        return;
+                    }
+                });
             }
         }
 
