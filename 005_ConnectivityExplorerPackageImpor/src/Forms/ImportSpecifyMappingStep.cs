@@ -629,7 +629,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             string toRealName = null;
 
             toNewName = m_importDataModel.MappingInfo.ToNameArray[index];
-            toRealName = m_htbFieldIdToFieldName[m_importDataModel.MappingInfo.ToIDArray[index]];
+            m_htbFieldIdToFieldName.TryGetValue(m_importDataModel.MappingInfo.ToIDArray[index], out toRealName);
 
             if (toRealName == null)
             {
@@ -1319,10 +1319,9 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         public bool OnNextButtonPressed(WizardDialog workFlow)
         {
             m_justCreatedPage = false;
-            // The result of ValidateStep is not used. Returning true lets the wizard move on, and
-            // any error has already been shown there.
-            ValidateStep();
-            return true;
+            // The result of ValidateStep decides whether the wizard moves on, and any error has
+            // already been shown there.
+            return ValidateStep();
         }
 
         public bool OnBackButtonPressed(WizardDialog workFlow)
