@@ -257,7 +257,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     exportItemsDataModel.WizardSummary.GenerateString();
                     m_summary = exportItemsDataModel.WizardSummary;
                 }
-                m_viewResultaxDHTMLEdit.DocumentText = m_summary.HTMLString;
+                this.Invoke((MethodInvoker)delegate { m_viewResultaxDHTMLEdit.DocumentText = m_summary.HTMLString; });
 
             }
             catch
