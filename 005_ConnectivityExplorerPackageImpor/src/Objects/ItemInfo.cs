@@ -92,9 +92,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
                 }
                 return this.m_itemResolution;
             }
-            // Setting writes only to the server state and does not update the cached wrapper, so
-            // an earlier value can keep being returned. A null value throws.
-            set { m_itemServerState.Resolution = value.GetServerState(); }
+            // Setting writes to the server state and updates the cached wrapper. A null value throws.
+            set { m_itemServerState.Resolution = value.GetServerState(); m_itemResolution = value; }
         }
 
         public Int64 MasterID
