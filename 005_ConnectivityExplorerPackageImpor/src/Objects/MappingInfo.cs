@@ -66,8 +66,9 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 		    {
 		        // This replaces the server array with the pairs' own server objects, not copies,
 		        // so later edits to a pair change the map. The cached list read by the getter is
-		        // left as it is.
+		        // cleared, so it is rebuilt from the new array.
 		        m_serverMappingInfoStatue.PairArray = new MapPair[ value.Count ];
+		        m_mappingPair = null;
 		        int i = 0;
 		        foreach (MappingPair pair in value)
 		        {
