@@ -93,6 +93,12 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
                 default:
                     break;
             }
+
+            string restrictionName = m_resolutionServerState.Restric.ToString();
+            if (Enum.IsDefined(typeof(RestrictionStatus), restrictionName))
+            {
+                m_resolutionRestriction = (RestrictionStatus)Enum.Parse(typeof(RestrictionStatus), restrictionName);
+            }
         }
 
         #endregion
