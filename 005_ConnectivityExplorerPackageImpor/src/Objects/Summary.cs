@@ -402,6 +402,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             m_failedItemNumber = 0;
             m_itemAttachmentCount = 0;
             m_itemAttachmentRows = 0;
+            m_putItemIndex.Clear();
 
             if (m_finalItemInfo != null)
             {
