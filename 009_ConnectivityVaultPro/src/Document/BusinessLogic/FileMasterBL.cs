@@ -416,7 +416,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
             // Check to see if the file was checked in before or not.
             foreach (File tempFile in checkedInFiles)
             {
-                if (tempFile.IterationId == file.IterationId)
+                if (tempFile.MasterId == file.MasterId)
                 {
                     return null;
                 }
