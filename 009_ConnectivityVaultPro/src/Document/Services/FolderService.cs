@@ -52,12 +52,17 @@ namespace Connectivity.VaultPro.Document.Services
                     bool hidden, UploadTicket uploadTicket, File copyBehaviorsFromFile)
         {
             // Association params are adjusted for the target folder and file name before the add,
-            // because the add consumes them. This call runs outside a deferred extension scope,
-            // unlike the other operations here.
-            Connectivity.Document.DataAccess.Dependencies.UpdateAssociationParamsByFolderId(associations, filename, folderId);
+            // because the add consumes them. This call runs inside a deferred extension scope,
+            // like the other operations here.
+            File file;
+            using (DirectorExtentions.DeferredExtension())
+            {
+                Connectivity.Document.DataAccess.Dependencies.UpdateAssociationParamsByFolderId(associations, filename, folderId);
 
-            return m_folderBL.AddUploadedFileWithBehaviors(folderId, filename, comment, lastWrite, associations, bom, fileClass,
-                                            hidden, uploadTicket, copyBehaviorsFromFile);
+                file = m_folderBL.AddUploadedFileWithBehaviors(folderId, filename, comment, lastWrite, associations, bom, fileClass,
+                                                hidden, uploadTicket, copyBehaviorsFromFile);
+            }
+            return file;
         }
         /// <summary>
         /// For LWDTU.
