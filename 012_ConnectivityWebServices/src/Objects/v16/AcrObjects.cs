@@ -35,6 +35,13 @@ namespace Connectivity.Web.Services.Objects.v16
         #region constructors
 
         /// <summary>
+        /// Parameterless constructor for XML serialization
+        /// </summary>
+        public Acr()
+        {
+        }
+
+        /// <summary>
         /// Constructor with all ACR parameters
         /// </summary>
         /// <param name="server">The Name of the Vault Server</param>
@@ -109,6 +116,13 @@ namespace Connectivity.Web.Services.Objects.v16
         public AcrOperation[] m_operations;
 
         /// <summary>
+        /// Parameterless constructor for XML serialization
+        /// </summary>
+        public AcrOperations()
+        {
+        }
+
+        /// <summary>
         /// The operation with all data
         /// </summary>
         public AcrOperations(String objectType, String objectId, String command)
@@ -155,6 +169,13 @@ namespace Connectivity.Web.Services.Objects.v16
         /// </summary>
         [XmlElement(ElementName = "Command")]
         public String m_command;
+
+        /// <summary>
+        /// Parameterless constructor for XML serialization
+        /// </summary>
+        public AcrOperation()
+        {
+        }
 
         /// <summary>
         /// The AcrOperation with all data
