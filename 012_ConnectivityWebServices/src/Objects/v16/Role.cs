@@ -6,8 +6,8 @@ using System.Xml;
 namespace Connectivity.Web.Services.Objects.v16
 {
     /// <summary>
-    /// Wire form of a role. IsSys and Descr are private fields, so the XmlSerializer neither writes
-    /// nor reads them.
+    /// Wire form of a role. IsSys and Descr are public fields, so the XmlSerializer writes and
+    /// reads them.
     /// </summary>
     [XmlType("Role")]
     public class Role
@@ -21,10 +21,10 @@ namespace Connectivity.Web.Services.Objects.v16
         public string m_name;
 
         [XmlAttribute(AttributeName = "IsSys")]
-        bool m_isSystemRole;
+        public bool m_isSystemRole;
 
         [XmlAttribute(AttributeName = "Descr")]
-        string m_description;
+        public string m_description;
 
         #endregion // Fields
 
