@@ -62,11 +62,10 @@ namespace Connectivity.Web.Services.Objects.v17
         [XmlElement]
         public byte[] Bytes
         {
-            // Reads through the encoder using UncompressedSize. That attribute should already hold
-            // its final value before Bytes is read.
+            // Reads the encoder contents from the start.
             get
             {
-                return _encoder.Contents.GetBytes(UncompressedSize);
+                return _encoder.Contents.GetBytes(0);
             }
             set
             {
