@@ -54,13 +54,12 @@ namespace Connectivity.Web.Services.Objects.v17
 		public string m_name;
 
 		/// <summary>
-		/// Private fields are skipped by XmlSerializer, so IsSys and Descr are filled here but
-		/// never written to the XML.
+		/// Public fields, so XmlSerializer writes and reads IsSys and Descr.
 		/// </summary>
 		[XmlAttribute( AttributeName="IsSys" )]
-		private bool m_isSystemRole;
+		public bool m_isSystemRole;
 
 		[XmlAttribute( AttributeName="Descr" )]
-		private string m_description;
+		public string m_description;
 	}
 }
