@@ -155,10 +155,10 @@ namespace Connectivity.Web.Services.v16
 			long[] secondary, long[] stdComp, long[] secSubComp, v16.PinnedAttachment[] Attachments,
 			v16.PropertyInstance[] UserDefinedProperties, int activeInputs, bool commitChanges)
 		{
-			// This forwards with the literal true and a null tertiary-link array to the final
+			// This forwards the caller's commitChanges and a null tertiary-link array to the final
 			// overload.
 			return UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments,
-				UserDefinedProperties, activeInputs, true, null);
+				UserDefinedProperties, activeInputs, commitChanges, null);
 		}
 
 		private v16.ItemRevision UpdateItemInternal(v16.ItemRevision rev, long primary, bool isPrimarySubComp,
