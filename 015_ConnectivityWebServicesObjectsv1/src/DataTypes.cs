@@ -250,15 +250,22 @@ namespace Connectivity.Web.Services.Objects.v16
         {
             Connectivity.Package.Objects.Attachment[] objMemberObjects = new Connectivity.Package.Objects.Attachment[attmtArray.Length];
 
-            // Every converted attachment gets this one shared AttachmentConflict instance and the
-            // default value of ResolutionMethod. The wire AttachmentConflict and ResolutionMethod
-            // of each element are not read here.
+            // Every converted attachment without a wire AttachmentConflict gets this one shared
+            // AttachmentConflict instance. The wire ResolutionMethod of each element is mapped by name.
             Connectivity.Package.Objects.AttachmentConflict tempConflict = new Connectivity.Package.Objects.AttachmentConflict();
             Connectivity.Package.Objects.ResolutionMethod tempResolutionMethod = new Connectivity.Package.Objects.ResolutionMethod();
             for (int i = 0; i < attmtArray.Length; i++)
             {
+                Connectivity.Package.Objects.AttachmentConflict conflict = tempConflict;
+                if (attmtArray[i].AttachmentConflict != null)
+                {
+                    conflict = new Connectivity.Package.Objects.AttachmentConflict();
+                    conflict.IsAttachmentValid = attmtArray[i].AttachmentConflict.IsAttachmentValid;
+                    conflict.IsAttachmentSame = attmtArray[i].AttachmentConflict.IsAttachmentSame;
+                }
+                tempResolutionMethod = (Connectivity.Package.Objects.ResolutionMethod) Enum.Parse(typeof(Connectivity.Package.Objects.ResolutionMethod), attmtArray[i].ResolutionMethod.ToString(), true);
                 objMemberObjects[i] = new Connectivity.Package.Objects.Attachment(attmtArray[i].FileIterrationID,
-                    attmtArray[i].FileLocation, attmtArray[i].Name, tempConflict, attmtArray[i].FileSize,
+                    attmtArray[i].FileLocation, attmtArray[i].Name, conflict, attmtArray[i].FileSize,
                     attmtArray[i].CheckSum, attmtArray[i].FileIsInPackage, attmtArray[i].OriginalName, attmtArray[i].FilePathinVault, tempResolutionMethod);
             }
             return objMemberObjects;
