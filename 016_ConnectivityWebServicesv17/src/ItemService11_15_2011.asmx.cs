@@ -126,8 +126,7 @@ namespace Connectivity.Web.Services.v17
 			int activeInputs, 
             out Connectivity.Web.Services.Objects.v16.PropertyConstraintFailure[] failures)
         {
-			// This call takes the overload that ignores its commit flag, so the item is committed
-			// even though false is passed.
+			// This call passes false as the commit flag, so the item update is not committed.
 			Connectivity.Web.Services.Objects.v16.ItemRevision ir = UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, false);			
 			// Constraint failures are read after the update, using rev.m_masterId, so they reflect
 			// the values just saved. A null rev would throw here.
@@ -185,8 +184,8 @@ namespace Connectivity.Web.Services.v17
 
 
 		/// <summary>
-		/// This overload ignores commitChanges and always commits, passing true and no tertiary
-		/// links. UpdateItem calls it with false, yet the update is still committed.
+		/// This overload passes commitChanges through and sends no tertiary links. UpdateItem
+		/// calls it with false, so the update is not committed.
 		/// </summary>
 		private Connectivity.Web.Services.Objects.v16.ItemRevision UpdateItemInternal( Connectivity.Web.Services.Objects.v16.ItemRevision rev , 
 			long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp, 
@@ -194,7 +193,7 @@ namespace Connectivity.Web.Services.v17
             Connectivity.Web.Services.Objects.v17.PropertyInstance[] UserDefinedProperties, int activeInputs,
 			bool commitChanges )
 		{
-			return UpdateItemInternal( rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, true, null );
+			return UpdateItemInternal( rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, commitChanges, null );
 		}
         /// <summary>
         /// This is the overload that all item updates reach. It normalises the optional inputs
