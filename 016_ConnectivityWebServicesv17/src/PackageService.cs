@@ -516,8 +516,8 @@ namespace Connectivity.Web.Services.v17
         //return type is the bsl return type.
         public bool ExportItemsAndBOM(Objects.v16.ItemInfo[] items, Objects.v16.BOMItemInfo bom, Objects.v16.DataSystem sys, Objects.v16.MappingPair[] mappingInfo)
         {
-            // Only bom is checked up front. A null PkgChildbomInfo still fails in the loop below
-            // with NullReferenceException.
+            // Only bom is checked up front. A null PkgChildbomInfo adds nothing to the list in
+            // the loop below.
             if (bom == null)
             {
                 throw new CoreException(CoreErrCodes.ArguementNull);
@@ -527,7 +527,7 @@ namespace Connectivity.Web.Services.v17
             // itemList is filled but never read. The children are converted again from the array
             // below.
             ArrayList itemList = new ArrayList();
-            for (int i = 0; i < bom.PkgChildbomInfo.Length; i++)
+            for (int i = 0; bom.PkgChildbomInfo != null && i < bom.PkgChildbomInfo.Length; i++)
             {
                 itemList.Add(bom.PkgChildbomInfo[i]);
             }
