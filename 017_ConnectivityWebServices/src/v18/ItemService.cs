@@ -160,7 +160,7 @@ namespace Connectivity.Web.Services.v18
         /// </summary>
         private ItemRevision UpdateItemInternal(ItemRevision rev, long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp, PinnedAttachment[] Attachments, PropertyInstance[] UserDefinedProperties, int activeInputs, bool commitChanges)
         {
-            return UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, true, null);
+            return UpdateItemInternal(rev, primary, isPrimarySubComp, secondary, stdComp, secSubComp, Attachments, UserDefinedProperties, activeInputs, commitChanges, null);
         }
 
         private ItemRevision UpdateItemInternal(ItemRevision rev, long primary, bool isPrimarySubComp, long[] secondary, long[] stdComp, long[] secSubComp, PinnedAttachment[] Attachments, PropertyInstance[] UserDefinedProperties, int activeInputs, bool commitChanges, long[] terts)
