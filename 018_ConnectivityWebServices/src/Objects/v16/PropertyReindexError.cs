@@ -39,8 +39,8 @@ namespace Connectivity.Web.Services.Objects.v16 {
 		}
 
 		public void Set(CsDoc.PropertyReindexError svrError) {
-			// Result codes not listed here leave m_ErrorCode unchanged. On a new object that value
-			// is 0, which matches no member.
+			// Result codes not listed here are reported as IFilterError, so m_ErrorCode always
+			// holds a defined member.
 			switch (svrError.ErrorCode)
             {
                 case svr.ResultEnum.Success_:
@@ -55,7 +55,9 @@ namespace Connectivity.Web.Services.Objects.v16 {
                 case svr.ResultEnum.FileNotFound:
 					m_ErrorCode = ErrorCode.FileError;
 					break;
-				
+				default:
+					m_ErrorCode = ErrorCode.IFilterError;
+					break;
 			}
 			m_FileId = svrError.FileId;
 			m_FileName = svrError.FileName;
