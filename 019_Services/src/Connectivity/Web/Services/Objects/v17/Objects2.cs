@@ -396,6 +396,8 @@ namespace Connectivity.Web.Services.Objects.v17
 			for (int i = 0; i < webArray.Length; i++)
 			{
 				serverArray[i] = new List<Connectivity.Document.Objects.FileAssociationParam>();
+				if (webArray[i].FileAssocs == null)
+					continue;
 				foreach (FileAssociationParam fp in webArray[i].FileAssocs)
 				{
 					Connectivity.Document.Objects.AssociationTypeEnum assoc = Connectivity.Document.Objects.AssociationTypeEnum.Dependency;
