@@ -17,6 +17,7 @@ namespace Connectivity.Document.BusinessLogic
         public DateTime OperationEndDate { get; set; }
         public bool LatestOnly { get; set; }
         public int TotalFiles { get; set; }
+        public int CompletedFiles { get; set; }
         public PropertyReindexPriorityEnum Priority { get; set; }
     }
 

@@ -57,8 +57,8 @@ namespace Connectivity.Web.Services.Objects.v17
 				m_OperationStartDate = srvSidePropReindexStatus.OperationStartDate;
 				m_OperationEndDate = srvSidePropReindexStatus.OperationEndDate;
 				m_LatestOnly = srvSidePropReindexStatus.LatestOnly;
-				// CompletedFiles is not copied from the server object, so it keeps its default of
-				// 0 here.
+				// CompletedFiles is copied from the server object.
+				m_CompletedFiles = srvSidePropReindexStatus.CompletedFiles;
 				m_TotalFiles = srvSidePropReindexStatus.TotalFiles;
 
 				// Server BelowNormal maps to web Default and Normal maps to Normal. Any other
