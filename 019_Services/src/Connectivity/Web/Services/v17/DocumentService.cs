@@ -1506,7 +1506,7 @@ namespace Connectivity.Web.Services.v17
             searchstatus = new VS.SearchStatus(sStatus);
 
             VS.FileFolder[] retVal;
-            VS.FileFolder.SetArray(out retVal, files, folders);
+            VS.FileFolder.SetArray(out retVal, folders, files);
             return retVal;
         }
 
@@ -1635,8 +1635,8 @@ namespace Connectivity.Web.Services.v17
         {
             ArrayList files; ArrayList folders;
             // The out parameters are in the order folders, then files.
-            // FindFileFoldersBySearchConditions uses files, then folders, so the order given to
-            // SetArray differs between the two.
+            // FindFileFoldersBySearchConditions uses files, then folders; SetArray takes
+            // folders, then files in both.
             m_fileService.GetFileFoldersByLabelId(labelId, out folders, out files);
 
             VS.FileFolder[] retVal;
