@@ -48,6 +48,7 @@ namespace Connectivity.Web.Services.Objects.v18
             m_OperationEndDate = srvSidePropReindexStatus.OperationEndDate;
             m_LatestOnly = srvSidePropReindexStatus.LatestOnly;
             m_TotalFiles = srvSidePropReindexStatus.TotalFiles;
+            m_CompletedFiles = srvSidePropReindexStatus.CompletedFiles;
 
             // Priorities other than Default and Normal leave m_Priority as it was, which is Normal
             // on a new instance.
