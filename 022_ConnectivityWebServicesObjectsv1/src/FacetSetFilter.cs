@@ -39,7 +39,7 @@ namespace Connectivity.Web.Services.Objects.v18
             var filter = new VCO.FacetSetFilter
             {
                 Type = (VCO.FacetSetFilter.FilterType)webFilter.Type,
-                FilterPropertyDefIds = new List<string>(webFilter.FilterPropertyDefIds)
+                FilterPropertyDefIds = new List<string>(webFilter.FilterPropertyDefIds ?? new string[0])
             };
 
             return filter;
