@@ -131,13 +131,13 @@ namespace Connectivity.WebClient.Framework
 			{
 				return null;
 			}
-			m_breadCrumbs.Pop();
+			BreadCrumb popped = m_breadCrumbs.Pop();
 			/* after removing the top breadcrumb - 
 				then adjust the 2nd breadcrumb to account for having changed top breadcrumb by -2 */
 			if( m_breadCrumbs.ToArray().Length>1)
 				m_breadCrumbs.ToArray()[1].HistoryToPrevious += -2;
 
-			return m_breadCrumbs.Pop();
+			return popped;
 		}
 
 		public BreadCrumb Pop(Guid breadCrumbId)
