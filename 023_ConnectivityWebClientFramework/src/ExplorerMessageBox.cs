@@ -220,7 +220,7 @@ namespace Connectivity.WebClient.Framework
 			    throw ex;
 			}
 			
-			configPath = applicationPath + "/" + configPath + "/";
+			configPath = applicationPath.TrimEnd('/') + "/" + configPath + "/";
 			
 			return configPath;
 		}
