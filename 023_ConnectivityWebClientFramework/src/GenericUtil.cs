@@ -143,7 +143,7 @@ namespace Connectivity.WebClient.Framework
 						try
 						{
 							string link = cell.Link != String.Empty ? cell.Link : e.Row.Cells[cell.Column.LinkDataMember].Value.ToString();
-							cell.Text = "<a href='" + link + "'>" + cell.Text + "</a>";
+							cell.Text = "<a href=\"" + HttpContext.Current.Server.HtmlEncode(link) + "\">" + cell.Text + "</a>";
 						}
 						catch
 						{
