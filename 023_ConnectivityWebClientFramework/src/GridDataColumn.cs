@@ -206,6 +206,7 @@ namespace Connectivity.WebClient.Framework
         public void Insert(int index, GridDataColumn column)
         {
             m_columns.Insert(index, column);
+            m_columnTable.Add(column.FieldName, column);
         }
 
         public GridDataColumn this[string key]
