@@ -186,7 +186,8 @@ namespace Connectivity.WebClient.Framework
             List<WebPropertyDefinition> webPslist = new List<WebPropertyDefinition>();
 
             //Add property column if necessary
-            m_propertyIdList = this.m_persitObject.LoadProperties();
+            if (this.m_persitObject != null)
+                m_propertyIdList = this.m_persitObject.LoadProperties();
 
             long pdId = -1;
             for (int i = 0; i < m_propertyIdList.Count; i++)
@@ -315,7 +316,8 @@ namespace Connectivity.WebClient.Framework
             Dictionary<long, WebPropertyDefinition> lstPropDef = m_provider.LoadPropertyList();
 
             //Add GridDataColumn into GridBindData
-            m_propertyIdList = this.m_persitObject.LoadProperties();
+            if (this.m_persitObject != null)
+                m_propertyIdList = this.m_persitObject.LoadProperties();
             foreach (long pdId in m_propertyIdList)
             {
                 WebPropertyDefinition pd = null;
