@@ -107,7 +107,8 @@ namespace Connectivity.WebClient.Framework
                 // empty, the PBOM is read as of the current time instead.
                 EffectiveRevisionCollection effectiveRevisions =  ItemService.GetReleasedRevisionsByItemMasterId(
                     m_vdfConn, itemRev.MasterId);
-                List<BOMEffectiveRevision> revs = effectiveRevisions.EffectiveRevisions;
+                List<BOMEffectiveRevision> revs = effectiveRevisions != null
+                    ? effectiveRevisions.EffectiveRevisions : new List<BOMEffectiveRevision>();
 
                 foreach (BOMEffectiveRevision rev in revs)
                 {
@@ -188,13 +189,15 @@ namespace Connectivity.WebClient.Framework
                 // Pages until the collected count reaches the server's reported total, capped at
                 // 500 rows. totalCount starts at 1 so the first call always runs. The status
                 // string returned by one call is passed into the next so the server continues from
-                // where it stopped. An empty page with a total above zero would keep this loop
-                // running, because nothing else ends it.
+                // where it stopped. An empty page also ends the loop.
                 while (psoList.Count < Math.Min(totalCount, 500))
                 {
+                    int countBefore = psoList.Count;
                     psoList.AddRange(ItemService.GetItemRevisionsByPropertySearchConditions(
                                     m_vdfConn, conditions, sortDefinitionList, bRequestLatestVersion,
                                     srchStatus, out srchStatus, out totalCount, out vaultIndexing));
+                    if (psoList.Count == countBefore)
+                        break;
                 }
             }
             catch (System.Exception except)
@@ -843,7 +846,8 @@ namespace Connectivity.WebClient.Framework
                             List<long> itemIterationIdArray = new List<long>(); 
                             itemIterationIdArray.Add(inst.EntityId);
                             List<ItemsAndEffectivity> itemAndEffectivities = this.GetItemEffectivityListByItemIds(itemIterationIdArray.ToArray());
-                            inst.Val = GetEffectivityName(itemAndEffectivities[0].Effectivity);
+                            if (itemAndEffectivities.Count > 0)
+                                inst.Val = GetEffectivityName(itemAndEffectivities[0].Effectivity);
                         }
 
                         List<WebPropertyItem> propList = null;
