@@ -281,7 +281,7 @@ namespace Connectivity.WebClient.Framework
             }
             else if (gdColumn.ColumnType == GridDataColumnType.Image)
             {
-                column.ColumnType = ColumnType.Link;
+                column.ColumnType = ColumnType.Image;
                 column.ImageDataMember = gdColumn.ImageLinkFieldName;
                 column.LinkDataMember = gdColumn.TooltipFieldName;
                 column.AllowSize = false;
@@ -297,7 +297,7 @@ namespace Connectivity.WebClient.Framework
                 column.Key = gdColumn.FieldName;
                 column.DataMember = gdColumn.FieldName;
                 column.Caption = gdColumn.DisplayName;
-                column.ColumnType = ColumnType.Link;
+                column.ColumnType = ColumnType.Text;
             }
             return column;
         }
