@@ -9,6 +9,9 @@ namespace Connectivity.WebClient.Framework
 	/// </summary>
 	public class UrlManagerUtil
 	{
+		[DllImport("wininet.dll", SetLastError = true)]
+		private static extern bool FindCloseUrlCache(IntPtr hEnumHandle);
+
 		/// <summary> 
  		/// Delete all cached group 
 		/// </summary> 
@@ -21,8 +24,8 @@ namespace Connectivity.WebClient.Framework
 			// The group id is filled by the first call and then advanced by FindNextUrlCacheGroup;
 			// the flush flag also removes the URLs belonging to each group.
 			hFind = Win32Api.FindFirstUrlCacheGroup(Win32Api.CACHEGROUP_SEARCH_ALL, 0, IntPtr.Zero, 0, ref groupId, IntPtr.Zero);					
-			// Returns early only when a handle came back and the last error reports no more items.
-			if ((hFind != IntPtr.Zero) && (Marshal.GetLastWin32Error() == Win32Api.ERROR_NO_MORE_ITEMS)) 
+			// Returns early when no handle came back: there is no group to step through.
+			if (hFind == IntPtr.Zero) 
 			{
 					// Cache group has no found...
 					return;
@@ -40,7 +43,11 @@ namespace Connectivity.WebClient.Framework
 				    ret = Win32Api.FindNextUrlCacheGroup(hFind, ref groupId, IntPtr.Zero);
 				}			
 			}
-			while (ret || ((Marshal.GetLastWin32Error() != Win32Api.ERROR_NO_MORE_ITEMS) && (Marshal.GetLastWin32Error() != Win32Api.ERROR_FILE_NOT_FOUND)));						
+			while (ret || ((Marshal.GetLastWin32Error() != Win32Api.ERROR_NO_MORE_ITEMS) && (Marshal.GetLastWin32Error() != Win32Api.ERROR_FILE_NOT_FOUND)));
+			if (hFind != IntPtr.Zero)
+			{
+				FindCloseUrlCache(hFind);
+			}						
 		}
 		
 		/// <summary> 
@@ -60,7 +67,7 @@ namespace Connectivity.WebClient.Framework
 			// The first call passes no buffer so the required size is written into size; the entry
 			// itself is then read with a buffer of that size.
 			hFind = Win32Api.FindFirstUrlCacheEntry(null, IntPtr.Zero, ref size);
-			if ((hFind != IntPtr.Zero) && (Marshal.GetLastWin32Error() == Win32Api.ERROR_NO_MORE_ITEMS)) 
+			if ((hFind == IntPtr.Zero) && (Marshal.GetLastWin32Error() == Win32Api.ERROR_NO_MORE_ITEMS)) 
 			{
 				// Cache group has no found...
 				return ;
@@ -72,6 +79,10 @@ namespace Connectivity.WebClient.Framework
 			
 			// The search restarts with the sized buffer, so the first entry is read from this
 			// second handle.
+			if (hFind != IntPtr.Zero)
+			{
+				FindCloseUrlCache(hFind);
+			}
 			hFind = Win32Api.FindFirstUrlCacheEntry(null, buffer, ref size);
    		do 
    		{
@@ -110,6 +121,11 @@ namespace Connectivity.WebClient.Framework
 			    ret = Win32Api.FindNextUrlCacheEntry(hFind, buffer, ref size);
 			}
 		} while (true);
+
+		if (hFind != IntPtr.Zero)
+		{
+			FindCloseUrlCache(hFind);
+		}
 
 		// The buffer is freed only after a normal exit of the loop; an exception inside the loop
 		// leaves it allocated.
