@@ -79,7 +79,7 @@ namespace Connectivity.WebClient.Framework
         [In] ref SYSTEMTIME systemTime, 
         out System.Runtime.InteropServices.ComTypes.FILETIME fileTime); 
   
-    	[DllImport("Kernel32.dll")]
+    	[DllImport("Kernel32.dll", EntryPoint = "CompareFileTime")]
     	public static extern int ComparerFileTime(
         [In] ref System.Runtime.InteropServices.ComTypes.FILETIME lpFileTime1, 
         [In] ref System.Runtime.InteropServices.ComTypes.FILETIME lpFileTime2); 
