@@ -823,10 +823,11 @@ namespace DataManagement.Common.Logging
 
             var logEntry = new LogEntry();
             // The filter check uses an empty LogEntry, so only the category and the default
-            // severity are tested, not the severity set below. When this returns early, Remove
-            // below is skipped and the begin id stays on the thread's stack.
+            // severity are tested, not the severity set below. When this returns early, the begin
+            // id is still removed from the thread's stack first.
             if (!CanLogMessage(logEntry, logMessCtxt.Category))
             {
+                Internal.CurrentThread_LogMessageStack.Remove(logMessCtxt.Id);
                 return;
             }
             // With no explicit end time, end = begin timestamp + stopwatch time. For example, a
@@ -906,9 +907,16 @@ namespace DataManagement.Common.Logging
                     }
                     dequeuedLogEntry.ExtendedProperties = modExtendedProperties;
                 }
-                // Written on the timer thread, not the caller's. A failure here is not caught, so
-                // the restart below is skipped and draining stops.
-                Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Write(dequeuedLogEntry);
+                // Written on the timer thread, not the caller's. A failure here is recorded and
+                // draining carries on, so the restart below still happens.
+                try
+                {
+                    Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Write(dequeuedLogEntry);
+                }
+                catch (Exception ex)
+                {
+                    MessageDispatchService.LogMessage(ex.ToString(), LogFile);
+                }
             }
 
             // AutoReset is false, so the timer fires once per Start. Restarting only after the
