@@ -276,6 +276,16 @@ namespace DataManagement.Common.Logging.Utils
                         }
                     }
                     
+                    Dictionary<string, object> AfterDeserializeLogProps = AfterDeserializeLogProperties(message);
+                    if (AfterDeserializeLogProps != null)
+                    {
+                        foreach (KeyValuePair<string, object> KVP in AfterDeserializeLogProps)
+                        {
+                            if (!InputProps.ContainsKey(KVP.Key) && KVP.Value != null)
+                                InputProps.Add(KVP.Key, KVP.Value);
+                        }
+                    }
+
                     // The log entry starts here, using the time captured before deserialization,
                     // so the logged start includes request parsing.
                     LogMessageContext = Logger.LogMessageBegin(Guid.NewGuid(), parentMessageId, LOG_CATEGORY, message.MethodInfo.DeclaringType.FullName, message.MethodInfo.Name, TraceEventType.Information, 1, BeforeDeserialize_Start, InputProps, true);
