@@ -17,8 +17,8 @@ namespace DataManagement.Common.Logging.Utils
     }
 
     /// <summary>
-    /// The intercept property is added only when logging is on, so with logging off IsNewContextOK
-    /// rejects the context.
+    /// The intercept property is added only when logging is on; with logging off IsNewContextOK
+    /// still accepts the context.
     /// </summary>
     public override void GetPropertiesForNewContext(IConstructionCallMessage ctorMsg)
     {
@@ -41,7 +41,7 @@ namespace DataManagement.Common.Logging.Utils
       InterceptProperty prop = newCtx.GetProperty("Logging") as InterceptProperty;
       if (prop == null)
       {
-        return false;
+        return true;
       }
       return true;
     }
