@@ -115,5 +115,15 @@ namespace DataManagement.Common.Logging.Utils
     {
       _innerStream.Write(buffer, offset, count);
     }
+
+    public override int ReadByte()
+    {
+      return _innerStream.ReadByte();
+    }
+
+    public override void WriteByte(byte value)
+    {
+      _innerStream.WriteByte(value);
+    }
   }
 }
