@@ -21,6 +21,11 @@ namespace DataManagement.Common.Messaging
         Dictionary<MessageReceptionServiceContext, IMessageReceptionService> m_ServiceMachine_to_MessageServiceChannel;
 
         /// <summary>
+        /// Channel factory currently in use for each service machine
+        /// </summary>
+        Dictionary<MessageReceptionServiceContext, ChannelFactory<IMessageReceptionService>> m_ServiceMachine_to_ChannelFactory = new Dictionary<MessageReceptionServiceContext, ChannelFactory<IMessageReceptionService>>();
+
+        /// <summary>
         /// DispatchType - Send to MessageReceptionService, otherwise save to a log file
         /// </summary>
         public enum DispatchType
@@ -151,8 +156,14 @@ namespace DataManagement.Common.Messaging
             {
                 return client;
             }
+            ChannelFactory<IMessageReceptionService> oldChannel;
+            if (m_ServiceMachine_to_ChannelFactory.TryGetValue(serviceMachineCtxt, out oldChannel) && oldChannel != null)
+            {
+                oldChannel.Abort();
+            }
             ChannelFactory<IMessageReceptionService> clientChannel = new ChannelFactory<IMessageReceptionService>(serviceMachineCtxt.Binding, serviceMachineCtxt.EndpointAddress);
             client = clientChannel.CreateChannel();
+            m_ServiceMachine_to_ChannelFactory[serviceMachineCtxt] = clientChannel;
             m_ServiceMachine_to_MessageServiceChannel[serviceMachineCtxt] = client;
 
             return client;
@@ -468,6 +479,7 @@ namespace DataManagement.Common.Messaging
                 // with no port still sets the key.
                 if (serviceMachine.Contains(','))
                 {
+                    this.Machine = this.Machine.Split(',')[0];
                     var values = serviceMachine.Split(',');
                     if (values.Length > 1 && !values[1].IsNullOrWhiteSpace())
                     {
@@ -641,14 +653,26 @@ namespace DataManagement.Common.Messaging
         void _CheckMessageQueueTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             InternalMessageBase messObj = null;
-            while (m_MessageQueue.TryDequeue(out messObj))
+            try
             {
-                MessageBase messBase = messObj.ToMessage();
-                _SendMessageToReceptionServices(messBase);
-                _SendMessageToLogFile(messBase);
+                while (m_MessageQueue.TryDequeue(out messObj))
+                {
+                    try
+                    {
+                        MessageBase messBase = messObj.ToMessage();
+                        _SendMessageToReceptionServices(messBase);
+                        _SendMessageToLogFile(messBase);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogMessage(ex.ToString());
+                    }
+                }
             }
-
-            m_CheckMessageQueueTimer.Start();
+            finally
+            {
+                m_CheckMessageQueueTimer.Start();
+            }
         }
 
         private void _SendMessageToReceptionServices(MessageBase messBase)
