@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Threading;
+using Microsoft.Win32.SafeHandles;
 
 namespace DynamoService
 {
@@ -146,9 +147,9 @@ namespace DynamoService
                         StartProcessImpersonated(dynamoHostPath, revitPath, appName, channelName, userName, password);
                     }
 
-                    // There is no timeout. If the host exits or fails to release the semaphore,
-                    // this call blocks forever.
-                    semaphore.WaitOne();
+                    // There is no timeout, but if the host exits before releasing the semaphore
+                    // the wait ends and the failure is reported.
+                    WaitForHostSignal(semaphore, m_dynamoServiceHostProcess);
                 }
                 finally
                 {
@@ -179,6 +180,16 @@ namespace DynamoService
             return true;
         }
 
+        private static void WaitForHostSignal(Semaphore semaphore, Process host)
+        {
+            using (var exited = new ManualResetEvent(false))
+            {
+                exited.SafeWaitHandle = new SafeWaitHandle(host.Handle, false);
+                if (WaitHandle.WaitAny(new WaitHandle[] { semaphore, exited }) != 0)
+                    throw new InvalidOperationException("DynamoServiceHost exited before signalling that it was ready.");
+            }
+        }
+
         /// <summary>
         /// When a user name is given, the host runs under that account. The access rule grants that
         /// account full control so it can open and release a semaphore created by the current user.
@@ -205,7 +216,8 @@ namespace DynamoService
             m_dynamoServiceHostProcess.StartInfo.FileName = dynamoHostPath;
             // Each argument is wrapped in double quotes so that paths containing spaces stay
             // single arguments. The host receives channel, revit path and app name, in that order.
-            m_dynamoServiceHostProcess.StartInfo.Arguments = string.Format(@"""{0}"" ""{1}"" ""{2}""", channelName, revitPath, appName);
+            string argRevitPath = revitPath == null ? null : revitPath + new string('\\', revitPath.Length - revitPath.TrimEnd('\\').Length);
+            m_dynamoServiceHostProcess.StartInfo.Arguments = string.Format(@"""{0}"" ""{1}"" ""{2}""", channelName, argRevitPath, appName);
             m_dynamoServiceHostProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             m_dynamoServiceHostProcess.Start();
         }
@@ -214,7 +226,8 @@ namespace DynamoService
         {
             // CreateProcessAsUser takes a whole command line, so the executable path comes first
             // and is quoted. The remaining arguments follow in the same order as in StartProcess.
-            var arguments = string.Format(@"""{0}"" ""{1}"" ""{2}"" ""{3}""", dynamoHostPath, channelName, revitPath, appName);
+            string argRevitPath = revitPath == null ? null : revitPath + new string('\\', revitPath.Length - revitPath.TrimEnd('\\').Length);
+            var arguments = string.Format(@"""{0}"" ""{1}"" ""{2}"" ""{3}""", dynamoHostPath, channelName, argRevitPath, appName);
             // "." means the local machine when the user name has no domain part.
             string domain = ".";
 
