@@ -148,6 +148,7 @@ namespace DynamoService
         /// <summary>
         /// Contains information that the LoadUserProfile function uses to load a user's profile.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         struct PROFILE_INFO
         {
             
@@ -183,6 +184,7 @@ namespace DynamoService
         /// Specifies the window station, desktop, standard handles, and appearance of the main window 
         /// for a process at creation time.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         struct STARTUPINFO
         {
             [MarshalAs(UnmanagedType.I4)]
@@ -324,6 +326,7 @@ namespace DynamoService
             bool logonReturn = false;
             IntPtr pEnv = IntPtr.Zero;
             IntPtr hToken = IntPtr.Zero;
+            IntPtr hProfile = IntPtr.Zero;
 
             try
             {
@@ -368,12 +371,14 @@ namespace DynamoService
                 // it.
                 pInfo.dwSize = Marshal.SizeOf(pInfo);
                 pInfo.lpUserName = userName;
-                // pInfo.hProfile is never unloaded in this method.
+                // pInfo.hProfile is unloaded in the finally block of this method when the launch
+                // fails; a started process keeps the profile it runs in.
                 // CleanupImpersonatedLoginAndProfile exists for that but is not called here.
                 pInfo.dwFlags = 1; // PI_NOUI flag - prevents the display of (Yes/No dialog box message).
 
                 // Load the users profile.
                 logonReturn = LoadUserProfile(hToken, ref pInfo);
+                hProfile = pInfo.hProfile;
 
                 if (!logonReturn)
                 {
@@ -435,6 +440,7 @@ namespace DynamoService
                 // a zero handle just fails quietly, since the results are ignored.
                 CloseHandle(procInfo.hThread);
                 CloseHandle(procInfo.hProcess);
+                if (hProfile != IntPtr.Zero && procInfo.hProcess == IntPtr.Zero) UnloadUserProfile(hToken, hProfile);
                 CloseHandle(hToken);
             }
         }
