@@ -324,7 +324,7 @@ namespace Interop.EModelViewer {
         /// layout.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void GetAssociationVisibility([System.Runtime.InteropServices.In()] ref bool pVal, 
+        void GetAssociationVisibility(ref bool pVal, 
                     [System.Runtime.InteropServices.In()] int test);
         
         /// <summary>
@@ -362,7 +362,7 @@ namespace Interop.EModelViewer {
         /// value.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void GetInstanceId([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string instId);
+        void GetInstanceId([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string instId);
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void SetInstanceId([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string instId);
