@@ -16,7 +16,7 @@ namespace Interop.EModelViewer
         /// The handler comes back through the ref parameter rather than as a return value.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetHandler([MarshalAs(UnmanagedType.Interface), In] ref IAdServiceHandler ppiHandler);
+        void GetHandler([MarshalAs(UnmanagedType.Interface), In, Out] ref IAdServiceHandler ppiHandler);
         /// <summary>
         /// Replaces the handler that GetHandler later returns.
         /// </summary>
