@@ -165,13 +165,65 @@ namespace Interop.EPlotViewer {
     }
     
     /// <summary>
-    /// The members repeat IAdPageObjectNode4's methods with new, in the same order and with the
+    /// The members repeat IAdPageObjectNode4's properties and methods with new, in the same order and with the
     /// same DispIds, so slot positions and late-bound ids match that interface.
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("071BFDF4-F8D1-403B-89E0-4ECE6CDC3E37")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
     public interface IAdPageObjectNode5 : IAdPageObjectNode4 {
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        new string Name {
+            [System.Runtime.InteropServices.DispIdAttribute(1)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        new int Number {
+            [System.Runtime.InteropServices.DispIdAttribute(2)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(3)]
+        new object Extents {
+            [System.Runtime.InteropServices.DispIdAttribute(3)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(4)]
+        new int W2dId {
+            [System.Runtime.InteropServices.DispIdAttribute(4)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        new bool Selected {
+            [System.Runtime.InteropServices.DispIdAttribute(5)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(5)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        new bool Highlighted {
+            [System.Runtime.InteropServices.DispIdAttribute(6)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(6)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.InAttribute()]
+            set;
+        }
         
         /// <summary>
         /// The same DispId as in IAdPageObjectNode2 keeps late-bound calls pointing at one native
