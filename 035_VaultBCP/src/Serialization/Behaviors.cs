@@ -380,9 +380,9 @@ public static class Behaviors {
                asm = Support.ReadAssignments(reader, ctx);
   
                  if (reader.IsStartElement("Default"))
-                     defVal = Support.ReadPropertyValue(reader, "Default", type.Value);
+                     defVal = Support.ReadPropertyValue(reader, "Default", type ?? PropertyDataTypeEnum.String);
                  while (reader.IsStartElement("List"))
-                     listVals.Add(Support.ReadPropertyValue(reader, "List", type.Value));
+                     listVals.Add(Support.ReadPropertyValue(reader, "List", type ?? PropertyDataTypeEnum.String));
 
          reader.ReadEndElement();
 
