@@ -97,7 +97,7 @@ namespace VaultBCP.Serialization
 
                     // Import links to parents
                     packageReferences = Support.ReadLinks(reader, ctx, newEntity == null ? null : newEntity.Name);
-                    if (packageReferences.Count > 0)
+                    if (newEntity != null && packageReferences.Count > 0)
                     {
                         VaultBCP.Vault.ImportUtil.AddLinks(ctx, newEntity.EntityId, packageReferences);
                     }
