@@ -702,7 +702,7 @@ namespace VaultBCP.Serialization
          // Item and CustomEntity resolve only in the product stream. Elsewhere they map to null,
          // which the caller reports as an invalid class.
          case "Item":             return Context.IsProductStream ? COREO.EntityClass.Base.Item : null;
-         case "ItemRefDesMaster": return COREO.EntityClass.ItemRefDesIteration;
+         case "ItemRefDesMaster": return COREO.EntityClass.Base.ItemRefDesMaster;
          case "CustomEntity": return
             Context.IsProductStream ? COREO.EntityClass.Base.CustomEntity : null;
          }
