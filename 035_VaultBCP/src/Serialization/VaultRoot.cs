@@ -525,9 +525,9 @@ namespace VaultBCP.Serialization
              input = regex.Replace(input, m => {
                 var number = m.Groups[1].Value;
                 int b;
-                // Only values below 0x20 are changed. Removing the "&" turns the reference into
+                // Only values below 0x20, other than tab, line feed and carriage return, are changed. Removing the "&" turns the reference into
                 // plain text, so "&#x0B;" becomes "#x0B;" and parses as ordinary characters.
-                if (int.TryParse(number, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out b) && b < 32)
+                if (int.TryParse(number, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out b) && b < 32 && b != 0x9 && b != 0xA && b != 0xD)
                 {
                     string retval = $"#x{number};";
                     LogSanitationMessage(ctx, m.Value, retval);
