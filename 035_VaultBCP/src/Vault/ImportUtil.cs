@@ -90,7 +90,7 @@ namespace VaultBCP.Vault
                 ReportError(string.Format("Cannot add folder to vault ('{0}'): ", folderName), e);
             }
 
-            return new ValidateFolder(parent.FullName + "/" + folderName);
+            return new ValidateFolder(((parent as BCPFolder)?.FullName ?? parent.FullName) + "/" + folderName);
         }
 
         /// <summary>
