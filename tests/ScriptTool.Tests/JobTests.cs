@@ -99,5 +99,24 @@ namespace ScriptTool.Tests
                 }
             }
         }
+
+        [Theory]
+        [InlineData(true, "patch.MSP", "/p")]
+        [InlineData(false, "server.msi", "/i")]
+        public void Setup_StartsAPackageThroughTheInstallerEngine_QuietOrInTheInstallDialog(bool quiet, string package, string option)
+        {
+            using (ScriptToolRun run = new ScriptToolRun())
+            {
+                // The installer engine, found on the search path by its bare name.
+                run.Script("msiexec.exe", 0);
+                run.Write("setup.ini", "[SETUP]\nEDM_SKIPCHECKS=yes\nSETUP_LOG={dir}/setup.xml\n[BOOTSTRAP]\nEDM_PRODUCTS=Server\n[SERVER]\nPRODUCT_NAME=Server\nINSTALL_CMD={dir}/" + package + "\n");
+
+                int exit = run.Start(quiet ? "QUIET=yes" : "EDM_UI=no", "PASSIVE=yes", "SETUP_FOLDER={dir}", "EDM_ROOTDIR={dir}");
+
+                Assert.True(0 == exit, run.Errors);
+                Assert.Equal("Success", (string)run.Log("setup.xml").Root.Element("InstallLogItem").Element("Result"));
+                Assert.StartsWith(option + " " + run.PathOf(package.ToLower()), File.ReadAllText(run.PathOf("ran.txt")));
+            }
+        }
     }
 }

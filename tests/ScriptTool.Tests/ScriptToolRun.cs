@@ -56,6 +56,8 @@ namespace ScriptTool.Tests
             info.WorkingDirectory = Folder;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Folder, "registry");
+            // A program of the folder (such as a stand-in msiexec.exe) is found on the search path.
+            info.EnvironmentVariables["PATH"] = Folder + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
             using (Process process = Process.Start(info))
             {
                 Errors = process.StandardError.ReadToEnd();
