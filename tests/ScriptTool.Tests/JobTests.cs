@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -116,6 +117,27 @@ namespace ScriptTool.Tests
                 Assert.True(0 == exit, run.Errors);
                 Assert.Equal("Success", (string)run.Log("setup.xml").Root.Element("InstallLogItem").Element("Result"));
                 Assert.StartsWith(option + " " + run.PathOf(package.ToLower()), File.ReadAllText(run.PathOf("ran.txt")));
+            }
+        }
+
+        [Fact]
+        public void Setup_SkipsAProgramWhoseIdentityExeHasTheRequiredVersion()
+        {
+            using (ScriptToolRun run = new ScriptToolRun())
+            {
+                string identity = typeof(object).Assembly.Location;
+                FileVersionInfo version = FileVersionInfo.GetVersionInfo(identity);
+                run.Registry(@"SOFTWARE\ScriptToolTest", "Folder", Path.GetDirectoryName(identity));
+                run.Write("setup.ini", "[SETUP]\nEDM_SKIPCHECKS=yes\nSETUP_LOG={dir}/setup.xml\n[BOOTSTRAP]\nEDM_PRODUCTS=Server\n[SERVER]\nPRODUCT_NAME=Server\nINSTALL_CMD=" + run.Script("setup.exe", 0) +
+                    "\nREGISTRY=SOFTWARE\\ScriptToolTest\nREGISTRY_NAME=Folder\nIDENTITY_EXE=" + Path.GetFileName(identity) +
+                    "\nINSTALL_MINIMAL_VERSION=" + version.FileMajorPart + "." + version.FileMinorPart + "." + version.FileBuildPart + "." + version.FilePrivatePart + "\n");
+
+                int exit = run.Start("QUIET=yes", "PASSIVE=yes", "SETUP_FOLDER={dir}", "EDM_ROOTDIR={dir}");
+
+                // The installed program is as new as required: it is not run again.
+                Assert.True(0 == exit, run.Errors);
+                Assert.Empty(run.Log("setup.xml").Root.Elements("InstallLogItem"));
+                Assert.False(File.Exists(run.PathOf("ran.txt")));
             }
         }
     }
