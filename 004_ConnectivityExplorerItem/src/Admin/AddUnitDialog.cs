@@ -458,6 +458,7 @@ namespace Connectivity.Explorer.Item.Admin
             catch (Exception ex)
             {
                 Library.ShowError(ex, null);
+                verified = false;
             }
             return verified;
         }
