@@ -88,11 +88,12 @@ namespace Connectivity.Explorer.Item
 
                 long id = item.LifecycleID;
 
-                // One server call per constructor, only when exactly one item is selected; an id
-                // the service cannot resolve makes ltd null and the next line throws.
-                ILifeCycleDef ltd = ItemServices.Instance.GetLifeCycleDefById(ConnectionManager.Instance.Connection, id);
+                // One server call per constructor, only when exactly one item is selected; an item
+                // with no state (-1), or an id the service cannot resolve, keeps the empty name.
+                ILifeCycleDef ltd = id == -1 ? null : ItemServices.Instance.GetLifeCycleDefById(ConnectionManager.Instance.Connection, id);
 
-                m_strLifeCycleName = ltd.DefaultName;
+                if (ltd != null)
+                    m_strLifeCycleName = ltd.DefaultName;
             }
 
             // Build a map from display name to default name 
