@@ -462,7 +462,7 @@ namespace Connectivity.Explorer.Item
 
         /// <summary>
         /// When checkSave is set and a dirty edit or create form is open, asks to save. Returns
-        /// false only if the user declines, in which case callers abort.
+        /// false if the user declines or a BOM cell edit fails, in which case callers abort.
         /// </summary>
         private bool SaveItemRevision(ExplorerCommandContext context, bool checkSave, bool checkSingleSelection)
         {
@@ -501,6 +501,11 @@ namespace Connectivity.Explorer.Item
                         // After saving, the revision is checked out again and put back into the
                         // form so editing can continue on a fresh editable copy.
                         frm.SaveEdit();
+                        // As in Save and Close, a failed BOM cell edit keeps the form open unsaved.
+                        if (frm.TabControl.BomControl.EditError)
+                        {
+                            return false;
+                        }
                         GeneralControl genCtrl = frm.TabControl.GeneralControl;
                         genCtrl.UpdateItemPropertiesForEditableRev(itemRevExplorer.ItemRevision);
                         GetItemDataMgr().UpdateItem(itemRevExplorer);
