@@ -65,6 +65,24 @@ namespace Client.Tests.ItemsA
         }
 
         [Fact]
+        public void SavingOnCloseThatThePropertyWarningCancelsKeepsTheFormAndItsEdits()
+        {
+            Explorer.Run("ItemsA.CloseSave", store =>
+            {
+                store.AddItem("310001", "Housing", "Cast housing", "Part", "Each", null);
+                Connectivity.Request.Foundation.Currency.PropertyDefinition title = store.PropertyDefinitions.Single(d => d.SystemName == "Title(Item,CO)");
+                title.Constraints.Add(new Connectivity.Request.Foundation.Currency.PropertyConstraint(store.NewId(), title.Id, null,
+                    Connectivity.Request.Foundation.Currency.PropertyConstraintType.MinLength, 5));
+            }, (host, store) =>
+            {
+                // Closed with unsaved edits, Yes saves; Cancel at the property warning goes back to the form.
+                Assert.True(Explorer.Command(host, "310001", "Item.Edit", "m_txtItemTitle=Lid;Cancel", "Yes", "Cancel", "m_txtItemTitle=Housing lid;Save and Close"));
+                Assert.Equal(typeof(EditCreateForm), host.DialogsSeen.Last());
+                Assert.Equal("Housing lid", store.TipIterations().Single().Title);
+            });
+        }
+
+        [Fact]
         public void ItemIsReleasedOnlyWithItsChildrenAndItsEffectivityCannotStartInThePast()
         {
             Explorer.Run("ItemsA.Lifecycle", store =>
