@@ -122,6 +122,16 @@ namespace Client.Tests.ItemsA
         }
 
         [Fact]
+        public void ItemWithoutALifecycleStateIsReleased()
+        {
+            Explorer.Run("ItemsA.NoState", store => store.AddItem("410001", "Gasket", "Flat gasket", "Part", "Each", null).LifecycleID = -1, (host, store) =>
+            {
+                Assert.True(Explorer.Command(host, "410001", "Item.ChangeState", "m_states=Released;m_ok"));
+                Assert.Equal(VaultStore.ReleasedStateId, store.TipIterations().Single().LifecycleID);
+            });
+        }
+
+        [Fact]
         public void ItemUsedElsewhereStaysOthersAreDeletedAndAnEarlierRevisionIsRestoredAndOlderIterationsPurged()
         {
             Explorer.Run("ItemsA.Remove", store =>
