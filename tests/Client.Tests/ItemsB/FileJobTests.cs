@@ -146,6 +146,36 @@ namespace Client.Tests.ItemsB
             });
         }
 
+        [Fact]
+        public void AttachmentsOfAnItemInItsSecondRevisionStayWhenTheAttachmentFormIsConfirmed()
+        {
+            ItemRevision seal = null;
+            Shell.Run("ItemsB.AttachRevB", store =>
+            {
+                seal = store.AddItem("720001", "Seal", "Shaft seal", "Part", "Each", null);
+                seal.LifecycleID = VaultStore.ReleasedStateId;
+                seal.CreateDate = DateTime.Now.AddDays(-2);
+                ItemRevision b = seal.Clone();
+                b.IterationID = store.NewId();
+                b.RevisionID = store.NewId();
+                b.Revision = "B";
+                b.VersionNumber = 2;
+                b.LifecycleID = VaultStore.WorkInProgressStateId;
+                b.CreateDate = DateTime.Now.AddDays(-1);
+                seal.IsTip = false;
+                store.ItemIterations.Add(b);
+                store.AddItemFileLink(b.IterationID, store.AddFile("$/Seal", "Datasheet.pdf", 90).Id, ItemFileLinkType.SECONDARY);
+            }, (host, store) =>
+            {
+                Shell.Select(host, "IDS_ITEM_MASTER", "720001");
+                Assert.True(ItemsA.Explorer.Command(host, "720001", "Item.Attachments", "OK"));
+                ItemRevision tip = store.TipOf(seal.MasterID);
+                Assert.Equal(3, tip.VersionNumber);
+                Assert.Equal(new[] { "Datasheet.pdf" }, store.ItemFileLinks.Where(l => l.ItemIterationID == tip.IterationID)
+                    .Select(l => store.FileVersions.First(f => f.Id == l.FileIterationID).Name).ToArray());
+            });
+        }
+
         static IEnumerable<object> Rows(DevExpress.XtraGrid.GridControl grid)
         {
             DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
