@@ -132,6 +132,34 @@ namespace Client.Tests.ItemsA
         }
 
         [Fact]
+        public void EffectivityTypedAsNoDateIsReportedAndLeavesTheItemAsItWas()
+        {
+            Explorer.Run("ItemsA.BadDate", store => store.AddItem("410001", "Plate", "Base plate", "Part", "Each", null), (host, store) =>
+            {
+                Assert.True(Explorer.Command(host, "410001", "Item.ChangeState", "m_states=Released;m_ok"));
+                ItemRevision released = store.TipIterations().Single();
+                string caption = null;
+                Assert.True(Explorer.Command(host, "410001", "Item.EditEffectivity",
+                    new Action<Form>(dialog =>
+                    {
+                        // Typed into the begin date's box, as a user types, then OK.
+                        Explorer.All<TextBox>(Explorer.All<DevExpress.XtraEditors.DateEdit>(dialog).Single(d => d.Name == "m_beginDateEdit")).Single().Text = "next spring";
+                        Explorer.All<Button>(dialog).Single(b => b.Name == "m_okButton").PerformClick();
+                    }),
+                    new Action<Form>(message =>
+                    {
+                        caption = message.Text;
+                        message.DialogResult = DialogResult.OK;
+                    }),
+                    "Cancel"));
+                Assert.Equal("IDS_SET_ITEM_EFFECTIVITY_TITLE", caption);
+                Assert.Equal(released.IterationID, store.TipIterations().Single().IterationID);
+                Assert.Equal(released.EffectStartDate, store.TipIterations().Single().EffectStartDate);
+                Assert.Empty(store.PendingIterations);
+            });
+        }
+
+        [Fact]
         public void ItemUsedElsewhereStaysOthersAreDeletedAndAnEarlierRevisionIsRestoredAndOlderIterationsPurged()
         {
             Explorer.Run("ItemsA.Remove", store =>
