@@ -244,5 +244,36 @@ namespace Client.Tests.ItemsA
                 Assert.Equal(2, store.TipIterations().Count);
             });
         }
+
+        [Fact]
+        public void PackAndGoOfAllFilesTakesTheVisualizationOfAFileTheItemsFileUses()
+        {
+            Explorer.Run("ItemsA.PackDwf", store =>
+            {
+                ItemRevision pump = store.AddItem("610001", "Pump", "Pump", "Assembly", "Each", null);
+                Connectivity.Services.Document.FileVersion assembly = store.AddFile("$/Pump", "Pump.iam", 1000);
+                Connectivity.Services.Document.FileVersion seal = store.AddFile("$/Pump", "Seal.ipt", 100);
+                Connectivity.Services.Document.FileVersion dwf = store.AddFile("$/Pump", "Seal.dwf", 50);
+                dwf.FileClass = Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization;
+                store.AddItemFileLink(pump.IterationID, assembly.Id, ItemFileLinkType.PRIMARY);
+                store.FileDependencies.Add(new KeyValuePair<long, long>(assembly.Id, seal.Id));
+                store.FileDependencies.Add(new KeyValuePair<long, long>(seal.Id, dwf.Id));
+            }, (host, store) =>
+            {
+                string[] all = null;
+                Assert.True(Explorer.Command(host, "610001", "Item.PackAndGo",
+                    new Action<Form>(pack =>
+                    {
+                        Explorer.All<Button>(pack).Single(b => b.Text == "Settings...").PerformClick();
+                        all = Explorer.All<ListBox>(pack).Single().Items.Cast<string>().Select(f => f.Replace('\\', '/')).ToArray();
+                        // The settings are the user's preferences: set back as they were.
+                        Explorer.All<Button>(pack).Single(b => b.Text == "Settings...").PerformClick();
+                        pack.DialogResult = DialogResult.Cancel;
+                    }),
+                    "m_includeFileRelations=true;m_allFilesRadio=true;m_okButton",
+                    "m_includeFileRelations=false;m_linkedFilesOnlyRadio=true;m_okButton"));
+                Assert.Equal(new[] { "$/Pump/Pump.iam", "$/Pump/Seal.dwf", "$/Pump/Seal.ipt" }, all.OrderBy(f => f));
+            });
+        }
     }
 }
