@@ -248,6 +248,57 @@ namespace Client.Tests.Erp
             });
         }
 
+        [Fact]
+        public void ImportRollsBackTheUnitOfAnItemTheServerStillRefuses()
+        {
+            ForgetImportMapping();
+            string file = WriteFile("gadget-level.csv",
+                "Level,Part No,Name,Qty,Unit,Type\r\n1,300001,Pump Assembly,1,Each,\r\n1.1,300002,Pump Housing,1,Box,Gadget\r\n1.2,300003,Impeller,2,Box,\r\n");
+            WizardScript.OnUiThread(() =>
+            {
+                Host host = Start("ErpImportRollback", s => s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true));
+                string[] units = null;
+                try
+                {
+                    new WizardScript()
+                        .Next(R.ImportSpecifySourceStep)
+                        .On(R.ImportSpecifyFileStep, page => WizardScript.Find<TextBox>(page, "m_importSpecifyFilePathTextBox").Text = file)
+                        .Next(R.ImportSpecifyFileStep)
+                        .On(R.ImportSpecifyMappingStep, page =>
+                        {
+                            ListView properties = WizardScript.Find<ListView>(page, "m_importSpecifyMappingPSListView");
+                            Drop(properties, "Number", "Part No", 1);
+                            Drop(properties, "Title(Item,CO)", "Name", 2);
+                        })
+                        .Next(R.ImportSpecifyMappingStep)
+                        .When(() => WizardScript.Wizard.CurrentPageTitle == R.ImportPreviewResultsStep
+                            && WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes.Count == 1, () =>
+                        {
+                            TreeListNode pump = WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes[0];
+                            DoubleClick(WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList"), pump.Nodes[1]);
+                        })
+                        // Each for every item in Box: the housing's type stays unknown, so the server refuses it and its unit is rolled back.
+                        .Dialog<ConflictResolutionForm>(form =>
+                        {
+                            WizardScript.Find<ComboBox>(form, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Each";
+                            WizardScript.Find<CheckBox>(form, "m_conflictResolutionUOMCheckBox").Checked = true;
+                            WizardScript.Find<Button>(form, "m_conflictResolutionDoneButton").PerformClick();
+                        })
+                        .On(R.ImportPreviewResultsStep, page =>
+                        {
+                            units = ((ImportItemsWizard)WizardScript.Wizard.DataModel).ItemInfoList.Skip(1).Select(i => i.Number + " " + i.UoM).ToArray();
+                            WizardScript.Wizard.Close();
+                        })
+                        .Run(host, "Item.ImportFromERP");
+                }
+                finally
+                {
+                    Stop(host);
+                }
+                Assert.Equal(new[] { "300001 Each", "300002 Box", "300003 Each" }, units);
+            });
+        }
+
         /// <summary>Drops an item of the attribute list below the rows of the export file's list, as its drag ends there.</summary>
         static void DropAttribute(Control page, string attribute)
         {
