@@ -401,5 +401,48 @@ namespace Client.Tests.Erp
                 Assert.Contains("Number=\"500002\"", System.Text.Encoding.UTF8.GetString(store.Packages[sent.PackageName]));
             });
         }
+        /// <summary>The released frame of the export tests with its rail (4) and bolts (8), and a file-based system.</summary>
+        static void FillFrame(VaultStore s)
+        {
+            ItemRevision frame = s.AddItem("500001", "Frame", "Welded frame", "Assembly", "Each", null);
+            ItemRevision rail = s.AddItem("500002", "Rail", "Steel rail", "Part", "Meter", null);
+            ItemRevision bolt = s.AddItem("500003", "Bolt", "Hex bolt", "Part", "Each", null);
+            s.AddBomLink(frame.IterationID, rail.IterationID, 4);
+            s.AddBomLink(frame.IterationID, bolt.IterationID, 8);
+            foreach (ItemRevision r in new[] { frame, rail, bolt })
+                r.LifecycleID = VaultStore.ReleasedStateId;
+            s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true);
+        }
+
+        [Fact]
+        public void ExportAsksBeforeOverwritingTheFileThatAFormatSwitchNames()
+        {
+            Directory.CreateDirectory(s_folder);
+            string csv = Path.Combine(s_folder, "frame-switch.csv");
+            File.Delete(csv);
+            File.WriteAllText(Path.ChangeExtension(csv, ".txt"), "kept");
+            WizardScript.OnUiThread(() =>
+            {
+                Host host = Start("ErpExportSwitch", FillFrame);
+                System.Collections.Generic.List<string> messages;
+                try
+                {
+                    host.Select("500001");
+                    // The path is set as the save dialog sets it (no question from the page), then the tab-delimited format renames it to the existing file.
+                    messages = new WizardScript()
+                        .When(ItemsShown, () => WizardScript.Wizard.Next())
+                        .Next(R.ExportSpecifyTargetStep)
+                        .On(R.ExportSpecifyFileStep, page => WizardScript.Find<TextBox>(page, "m_exportSpecifyFileFilePathTextBox").Text = csv)
+                        .Next(R.ExportSpecifyFileStep, page => WizardScript.Find<ListBox>(page, "m_exportSpecifyFileListBox").SelectedIndex = 1)
+                        .On(R.ExportSpecifyAttributsStep, page => WizardScript.Wizard.Close())
+                        .Run(host, "Item.ExportToERP");
+                }
+                finally
+                {
+                    Stop(host);
+                }
+                Assert.Contains(R.Message_FileExist_Notification, messages);
+            });
+        }
     }
 }
