@@ -1309,7 +1309,7 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileFolder[] filesFolder;
             // Entry i pairs files[i] with folders[i]. The two lists must therefore stay the same
             // length.
-            global::Connectivity.Web.Services.Objects.v18.FileFolder.SetArray(out filesFolder, files, folders);
+            global::Connectivity.Web.Services.Objects.v18.FileFolder.SetArray(out filesFolder, folders, files);
 
             return filesFolder;
         }
