@@ -804,8 +804,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Web.Services.Objects.v16.DataSystem sys, 
             Connectivity.Web.Services.Objects.v16.MappingPair[] mappingInfo) 
         {
-            // A null BOM is rejected first, because the child list below is read without a null
-            // check.
+            // A null BOM is rejected first.
             if (bom == null)
             {
                 throw new CoreException(CoreErrCodes.E_BOMALLOWSNULL);
@@ -815,8 +814,8 @@ namespace Connectivity.Web.Services.v18
             // The child entries are copied into childBOMInfoList, but that list is not read again
             // in this method.
             System.Collections.ArrayList childBOMInfoList = new System.Collections.ArrayList();
-            // PkgChildbomInfo must not be null, or Length throws NullReferenceException.
-            for (int i = 0; i < bom.PkgChildbomInfo.Length; i++)
+            // A null PkgChildbomInfo adds nothing.
+            for (int i = 0; bom.PkgChildbomInfo != null && i < bom.PkgChildbomInfo.Length; i++)
             {
                 childBOMInfoList.Add(bom.PkgChildbomInfo[i]);
             }            

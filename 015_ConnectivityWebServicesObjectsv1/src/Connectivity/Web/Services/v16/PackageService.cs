@@ -539,10 +539,10 @@ namespace Connectivity.Web.Services.v16
 		}
 
 		Connectivity.Package.Objects.ItemInfo[] pkgItems = Connectivity.Web.Services.Objects.v16.ItemInfo.FromArray(items);
-		// This list of child BOM entries is built but never read. bom.PkgChildbomInfo must still
-		// be non-null, or this loop throws.
+		// This list of child BOM entries is built but never read. A null bom.PkgChildbomInfo
+		// adds nothing to it.
 		ArrayList arrayList = new ArrayList();
-		for (int i = 0; i < bom.PkgChildbomInfo.Length; i++) 
+		for (int i = 0; bom.PkgChildbomInfo != null && i < bom.PkgChildbomInfo.Length; i++) 
 		{
 			arrayList.Add(bom.PkgChildbomInfo[i]);
 		}
