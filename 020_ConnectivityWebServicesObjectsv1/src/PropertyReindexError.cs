@@ -47,8 +47,8 @@ namespace Connectivity.Web.Services.Objects.v18
         /// </summary>
         public void Set(Connectivity.Document.BusinessLogic.PropertyReindexError svrError)
         {
-            // Result codes other than these four leave m_ErrorCode as it was. On a new instance
-            // that is 0, which no ErrorCode member names.
+            // Result codes other than these four are reported as IFilterError, so m_ErrorCode
+            // always holds a defined member.
             switch (svrError.ErrorCode)
             {
                 case Connectivity.ContentSourceProperties.Currency.ResultEnum.SUCCESS:
@@ -62,6 +62,9 @@ namespace Connectivity.Web.Services.Objects.v18
                     break;
                 case Connectivity.ContentSourceProperties.Currency.ResultEnum.FILE_READ_ERROR:
                     m_ErrorCode = PropertyReindexError.ErrorCode.FileError;
+                    break;
+                default:
+                    m_ErrorCode = PropertyReindexError.ErrorCode.IFilterError;
                     break;
             }
             m_FileId = svrError.FileId;

@@ -491,9 +491,8 @@ namespace Connectivity.Web.Services.Objects.v17
 		/// <param name="svrError">服务器端属性提取错误对象</param>
 		public void Set( Connectivity.Document.BusinessLogic.PropertyReindexError svrError )
 		{
-			// There is no default branch. A ResultEnum value not listed leaves m_ErrorCode as it
-			// was, which on a new object is 0, a value no ErrorCode member has since None starts
-			// at 1.
+			// A ResultEnum value not listed is reported as IFilterError, so m_ErrorCode always
+			// holds a defined member.
 			switch ( svrError.ErrorCode )
 			{
                 case Connectivity.ContentSourceProperties.Currency.ResultEnum.Normal:
@@ -510,6 +509,9 @@ namespace Connectivity.Web.Services.Objects.v17
 				// FileNotFound is reported under the broader name FileError.
 				case Connectivity.ContentSourceProperties.Currency.ResultEnum.FileNotFound:
 					this.m_ErrorCode = ErrorCode.FileError;
+					break;
+				default:
+					this.m_ErrorCode = ErrorCode.IFilterError;
 					break;
 			}
 
