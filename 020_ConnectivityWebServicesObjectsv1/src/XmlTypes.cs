@@ -998,7 +998,7 @@ namespace Connectivity.Web.Services.Objects.v18
 
 		#region FileAssociationParamArray
 		/// <summary>
-		/// Each wrapper and its FileAssocs must be non-null, or the foreach throws. The type
+		/// Each wrapper must be non-null; a null FileAssocs gives an empty list. The type
 		/// mapping matches FileAssociationParam.ToServerArray: anything that is not Dependency
 		/// becomes Attachment.
 		/// </summary>
@@ -1013,6 +1013,8 @@ namespace Connectivity.Web.Services.Objects.v18
 				for( int i = 0; i < webArray.Length; i++ )
 				{
 					svrListArr[i] = new System.Collections.Generic.List<SrvObj.FileAssociationParam>();
+					if( webArray[i].FileAssocs == null )
+						continue;
 
 					foreach (FileAssociationParam webFaParam in webArray[i].FileAssocs)
 					{
