@@ -59,6 +59,10 @@ namespace Connectivity.Web.Services.Objects.v17
         [XmlElement(ElementName = "Operations")]
         public AcrOperations m_operations;
 
+        public Acr()
+        {
+        }
+
         /// <summary>
         /// Builds a single-operation request; the command is sent as a Command element.
         /// </summary>
@@ -109,6 +113,10 @@ namespace Connectivity.Web.Services.Objects.v17
         [XmlElement(ElementName = "Operation")]
         public AcrOperation[] m_operations;
 
+        public AcrOperations()
+        {
+        }
+
         public AcrOperations(string objectType, string objectId, string command)
         {
             // Always exactly one operation, which GetQueryString relies on at index zero.
@@ -133,6 +141,10 @@ namespace Connectivity.Web.Services.Objects.v17
         public string m_objectId;
         [XmlElement(ElementName = "Command")]
         public string m_command;
+
+        public AcrOperation()
+        {
+        }
 
         public AcrOperation(string objectType, string objectId, string command)
         {
