@@ -54,5 +54,16 @@ namespace Server.Tests.Admin
             Assert.Equal(502, host.Fault(s, "GetUserByUserId", t, "userId", 999999));
             Assert.Equal(503, host.Fault(s, "AddUserToGroup", t, "userId", bobId, "parentGroupId", 999999));
         }
+
+        [Theory]
+        [InlineData("v16")]
+        [InlineData("v17")]
+        public void RolesCarryTheirSystemFlagAndDescription(string version)
+        {
+            Svc s = Svc.Of(version, "AdminService", "AdminService");
+            XElement editor = host.Op(s, "GetAllRoles", SecurityTests.SignIn(host)).All("Role").Single(r => r.Attr("Name") == "Editor");
+            Assert.Equal("true", editor.Attr("IsSys"));
+            Assert.Equal("Reads, adds and changes data", editor.Attr("Descr"));
+        }
     }
 }
