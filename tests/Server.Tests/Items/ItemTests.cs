@@ -66,6 +66,21 @@ namespace Server.Tests.Items
             Assert.Single(First(api.Call("GetAllItemsByItemMasterId", "itemMasterId", master), "GetAllItemsByItemMasterIdResult").Elements());
         }
 
+        [Theory]
+        [InlineData("v16")]
+        [InlineData("v17")]
+        [InlineData("v18")]
+        public void UpdateItemSavesAnEditThatIsCommittedLater(string version)
+        {
+            ItemApi api = ItemApi.Items(host, version);
+            XElement edit = Edit(api, NewItem(api, "Hinge " + version));
+            edit.SetAttributeValue("Title", "Hinge, saved");
+            XElement saved = First(api.Call("UpdateItem", "rev", Content(edit), "primary", 0, "isPrimarySubComp", false, "activeInputs", 0), "UpdateItemResult");
+            Assert.Equal("Hinge, saved", A(saved, "Title"));
+            saved.SetAttributeValue("Title", "Hinge, done");
+            Assert.Equal("Hinge, done", A(Commit(api, saved), "Title"));
+        }
+
         /// <summary>Sets the BOM rows of an open iteration: children and their quantities.</summary>
         public static XElement SetBom(ItemApi api, XElement parent, XElement[] children, double[] quantities)
         {
