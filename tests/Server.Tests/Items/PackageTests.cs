@@ -86,6 +86,21 @@ namespace Server.Tests.Items
             Assert.Equal(@".\private$\vault_out", A(pkg.Call("GetMSMQConfiguration").Elements().Single(), "OutQueue"));
         }
 
+        [Theory]
+        [InlineData("v16")]
+        [InlineData("v17")]
+        [InlineData("v18")]
+        public void ABomWithoutChildrenIsExported(string version)
+        {
+            ItemApi pkg = ItemApi.Packages(host, version);
+            bool v16 = version == "v16";
+            pkg.Call("SetMSMQConfiguration", v16 ? "MSMQSettingsContent" : "config", new object[] { new XAttribute("OutQueue", @".\private$\vault_out"),
+                new XAttribute("InQueue", @".\private$\vault_in"), new XAttribute("DeadQueue", @".\private$\vault_dead"), new XAttribute("MachName", "localhost") });
+            XElement exported = pkg.Call("ExportItemsAndBOM", v16 ? "PkgItemInfos" : "items", null,
+                v16 ? "PkgChildBOMInfo" : "bom", new object[] { new XAttribute("ItemIdx", 0), new XAttribute("Quant", 1), new XAttribute("Level", "1") });
+            Assert.Equal("true", exported.Elements().Single().Value);
+        }
+
         [Fact]
         public void ImportFilesAreCheckedRowByRow()
         {
