@@ -113,6 +113,21 @@ namespace Server.Tests.Documents
             Assert.Equal(1117, Fault(() => api.Doc("GetLinksByIds", "linkIds", api.Longs(Id(link)))));
         }
 
+        [Theory, InlineData(17), InlineData(18)]
+        public void ReferencesAreClearedByAnEmptyAssociationList(int version)
+        {
+            DocApi api = new DocApi(host, version);
+            long folder = Id(Folder(api, "Refs"));
+            XElement child = api.AddFile(folder, "child.ipt", new byte[] { 1 });
+            XElement parent = api.AddFile(folder, "parent.iam", new byte[] { 2 }, api.Object("FileAssocParam", new XAttribute("CldFileId", Id(child)),
+                api.Object("Typ", "Dependency"), api.Object("Source", "src"), api.Object("RefId", "r1"), api.Object("ExpectedVaultPath", "$/x/child.ipt")));
+            api.Doc("UpdateFileAssociationReferences", "fileIds", api.Longs(Id(parent)), "fileVaultPaths", api.Array("string", "$/x/parent.iam"),
+                "associations", api.Object("FileAssocParamArray"));
+            XElement children = api.Doc("GetFileAssociationsByIds", "fileIds", api.Longs(Id(parent)), "parentAssociationType", "None", "parentRecurse", false,
+                "childAssociationType", "All", "childRecurse", false, "includeRelatedDocuments", false, "includeHidden", false);
+            Assert.Empty(All(children, "CldFile"));
+        }
+
         [Theory, InlineData(16), InlineData(17), InlineData(18)]
         public void LabelsAreAddedListedAndDeleted(int version)
         {
