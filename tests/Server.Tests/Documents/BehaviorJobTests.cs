@@ -99,6 +99,24 @@ namespace Server.Tests.Documents
             Assert.Equal("Project" + tag, Attr(First(categorized, "Cat"), "CatName"));
         }
 
+        [Fact]
+        public void AChildOfTwoRevisedParentsIsCheckedInOnce()
+        {
+            DocApi api = new DocApi(host, 17);
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            XNamespace rev = "http://AutodeskDM/Services/Revision/11/15/2011/";
+            long revDef = long.Parse(Attr(First(host.Call("v17/RevisionService.svc", rev.NamespaceName, "AddRevisionDefinitionAndSequence", api.Ticket, "defName", "Asm" + tag,
+                "defDescription", "", "delimiter", (int)'.', "seqName", "Asm" + tag, "labels", new XElement(rev + "string", "A"), "startIndex", 0), "RevDef"), "Id"));
+            long folder = Id(api.AddFolder("Asm" + tag, Id(First(api.Doc("GetFolderRoot"), "GetFolderRootResult"))));
+            XElement child = api.AddFile(folder, "child.ipt", new byte[] { 1 });
+            XElement reference = api.Object("FileAssocParam", new XAttribute("CldFileId", Id(child)), api.Object("Typ", "Dependency"),
+                api.Object("Source", "src"), api.Object("RefId", "r1"), api.Object("ExpectedVaultPath", "$/x/child.ipt"));
+            long first = Id(api.AddFile(folder, "first.iam", new byte[] { 2 }, reference)), second = Id(api.AddFile(folder, "second.iam", new byte[] { 3 }, reference));
+            XElement revised = api.Ext("UpdateRevisionDefinitionAndNumbers", "fileIds", api.Longs(first, second, Id(child)), "revDefIds", api.Longs(revDef, revDef, revDef),
+                "revNumbers", api.Array("string", "A", "A", "A"), "comment", "assembly");
+            Assert.Equal(new[] { "child.ipt 2", "first.iam 2", "second.iam 2" }, All(revised, "File").Select(f => Attr(f, "Name") + " " + Attr(f, "VerNum")).OrderBy(x => x));
+        }
+
         [Theory, InlineData(17), InlineData(18)]
         public void FolderPropertiesAreSetAndSearched(int version)
         {
