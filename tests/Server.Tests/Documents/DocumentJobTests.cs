@@ -196,6 +196,18 @@ namespace Server.Tests.Documents
             }
         }
 
+        [Theory, InlineData(17), InlineData(18)]
+        public void FilesFoundBySearchComeWithTheirFolders(int version)
+        {
+            DocApi api = new DocApi(host, version);
+            XElement folder = Folder(api, "Found");
+            api.AddFile(Id(folder), "found.ipt", new byte[] { 1 });
+            XElement found = api.Doc("FindFileFoldersBySearchConditions", "conditions", null, "sortConditions", null, "folderIds", api.Longs(Id(folder)),
+                "recurseFolders", true, "latestOnly", true, "bookmark", null);
+            XElement pair = All(found, "FileFolder").Single();
+            Assert.Equal(new[] { Attr(folder, "Name"), "found.ipt" }, new[] { Attr(First(pair, "Folder"), "Name"), Attr(First(pair, "File"), "Name") });
+        }
+
         [Theory, InlineData(16), InlineData(17), InlineData(18)]
         public void SiteAndDesignVisualizationSettingsAreKept(int version)
         {
