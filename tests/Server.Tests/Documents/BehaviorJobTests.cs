@@ -158,5 +158,19 @@ namespace Server.Tests.Documents
             Assert.Equal(new[] { "FileType", "iam:1", "ipt:2" }, new[] { Attr(First(type, "PropDef"), "Id") }
                 .Concat(All(type, "Facet").Select(v => First(v, "Val").Value + ":" + Attr(v, "HitCount")).OrderBy(x => x)));
         }
+
+        [Fact]
+        public void AFacetSetFilterWithoutPropertyIdsExcludesNone()
+        {
+            DocApi api = new DocApi(host, 18);
+            long folder = Id(api.AddFolder("Facets" + Guid.NewGuid().ToString("N"), Id(First(api.Doc("GetFolderRoot"), "GetFolderRootResult"))));
+            api.AddFile(folder, "a.ipt", new byte[] { 1 });
+            XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
+            object[] clause = { new XAttribute("Rule", "Must"), new XElement("CondArray", new XElement("Cond", new XAttribute("FileElementPropDefId", "FileName"),
+                new XAttribute("Oper", "Contains"), new XElement("Val", new XAttribute(xsi + "type", "xsd:string"), new XAttribute(XNamespace.Xmlns + "xsd", "http://www.w3.org/2001/XMLSchema"), "."))) };
+            XElement facets = api.Ext("FindFileElementFacetSetsBySearchClause", "searchClause", clause, "facetSetFilter", new XAttribute("Typ", "Exclude"),
+                "computeFacetValues", true, "folderIds", api.Longs(folder));
+            Assert.Contains("FileType", All(facets, "FacetSet").Select(f => Attr(First(f, "PropDef"), "Id")));
+        }
     }
 }
