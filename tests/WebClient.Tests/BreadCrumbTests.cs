@@ -27,6 +27,20 @@ namespace WebClient.Tests
             Write(context, crumbs);
         }
 
+        public static void Configuration(HttpContext context)
+        {
+            BreadCrumbs crumbs = BreadCrumbs.Load();
+            crumbs.Acquire(BreadCrumbLabels.ConfigurationEdit.Level, BreadCrumbLabels.ConfigurationEdit.Id, "Edit", 0);
+            Write(context, crumbs);
+        }
+
+        public static void Item(HttpContext context)
+        {
+            BreadCrumbs crumbs = BreadCrumbs.Load();
+            crumbs.Acquire(BreadCrumbLabels.ItemPreview.Level, BreadCrumbLabels.ItemPreview.Id, "ASM-100", 0);
+            Write(context, crumbs);
+        }
+
         public static void BackToItem(HttpContext context)
         {
             BreadCrumbs crumbs = BreadCrumbs.Load();
@@ -52,6 +66,14 @@ namespace WebClient.Tests
             Assert.Equal("ASM-100 < Items < previous: Items", m_web.Get("CrumbSteps.BackToItem", browser));
             Assert.Equal("Items < ", m_web.Get("CrumbSteps.ItemList", browser));
             Assert.Equal("Items < ", m_web.Get("CrumbSteps.ItemList", new Browser()));
+        }
+
+        [Fact]
+        public void A_session_that_starts_on_the_configuration_edit_page_goes_on_to_an_item()
+        {
+            Browser browser = new Browser();
+            Assert.Equal("Edit < ", m_web.Get("CrumbSteps.Configuration", browser));
+            Assert.Equal("ASM-100 < ", m_web.Get("CrumbSteps.Item", browser));
         }
     }
 }
