@@ -56,6 +56,24 @@ namespace WebClient.Tests
         {
             Show().RenderControl(new HtmlTextWriter(context.Response.Output));
         }
+
+        static void Render(GridDataTableGenerator rows, HttpContext context)
+        {
+            GridEX grid = new GridEX();
+            JanusGridDriver driver = new JanusGridDriver(grid);
+            driver.SetContext(rows);
+            driver.ShowGrid();
+            grid.RenderControl(new HtmlTextWriter(context.Response.Output));
+        }
+
+        /// <summary>The page gives the generator the columns as a list of property ids.</summary>
+        public static void ShowColumnsGivenAsIds(HttpContext context)
+        {
+            ItemGateway items = new ItemGateway(new PSSecurityContext().LoadVdfConnection());
+            ItemPropertyProvider properties = new ItemPropertyProvider(items);
+            ArrayList found = new ArrayList(items.GetItemRevisionsByPropertySearchConditions(new List<SearchCondition>(), true, null));
+            Render(new ItemGridData(found, new List<long> { ItemGateway.ItemNumber, ItemGateway.Title }, properties), context);
+        }
     }
 
     [Collection("web")]
@@ -79,6 +97,17 @@ namespace WebClient.Tests
             Assert.DoesNotContain("ASM-100", first);
             Assert.Contains(">ASM-100<", second);
             Assert.DoesNotContain("PRT-", second);
+        }
+
+        [Fact]
+        public void The_grid_shows_the_columns_a_page_gives_as_property_ids()
+        {
+            Browser browser = new Browser();
+            m_web.Get("GridSteps.SignIn", browser);
+            string html = m_web.Get("GridSteps.ShowColumnsGivenAsIds", browser);
+
+            Assert.Contains("3 IDS_GRID_TOPPANEL_ITEMCOUNT_TEXT", html);
+            Assert.Matches(">PRT-200<.*>Plate<", html);
         }
     }
 }

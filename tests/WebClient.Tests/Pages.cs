@@ -105,6 +105,11 @@ namespace WebClient.Tests
         {
         }
 
+        public ItemGridData(ArrayList items, List<long> columns, IWebPropertyProvider provider)
+            : base(items, columns, provider)
+        {
+        }
+
         public override DataColumn IdColumn { get { return new DataColumn("Id", typeof(long)); } }
     }
 }
