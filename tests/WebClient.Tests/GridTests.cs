@@ -1,8 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Web;
 using System.Web.UI;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Library;
+using Connectivity.Client;
 using Connectivity.WebClient.Framework;
 using Janus.Web.GridEX;
 using SearchCondition = Connectivity.Services.Item.SearchCondition;
@@ -74,6 +77,46 @@ namespace WebClient.Tests
             ArrayList found = new ArrayList(items.GetItemRevisionsByPropertySearchConditions(new List<SearchCondition>(), true, null));
             Render(new ItemGridData(found, new List<long> { ItemGateway.ItemNumber, ItemGateway.Title }, properties), context);
         }
+
+        /// <summary>Each title links to a search for that title; one title has an apostrophe.</summary>
+        public static void ShowTitleLinks(HttpContext context)
+        {
+            VaultStore store = Site.Vault("Links");
+            if (!store.ItemIterations.Exists(i => i.ItemNumber == "HND-1"))
+                store.AddItem("HND-1", "Operator's handle", "Handle", "Part", "Each", "Administrator");
+            ItemGateway items = new ItemGateway(ConnectionManager.LogIn("localhost", "Links", "bob", "secret", AuthenticationFlags.Standard).Connection);
+            ItemPropertyProvider properties = new ItemPropertyProvider(items);
+            List<SearchCondition> number = new List<SearchCondition> { new SearchCondition { PropertyDefinitionID = ItemGateway.ItemNumber, SearchOperator = 3, SearchText = "HND-1" } };
+            ArrayList found = new ArrayList(items.GetItemRevisionsByPropertySearchConditions(number, true, null));
+            Render(new TitleLinkGridData(found, properties), context);
+        }
+    }
+
+    /// <summary>The items grid with the titles as links ("search.aspx?title=...").</summary>
+    public class TitleLinkGridData : ItemGridData
+    {
+        public TitleLinkGridData(ArrayList items, IWebPropertyProvider provider)
+            : base(items, provider, new Columns(ItemGateway.ItemNumber, ItemGateway.Title))
+        {
+        }
+
+        protected override GridDataColumn GetGridDataColumn(WebPropertyDefinition pd)
+        {
+            GridDataColumn column = base.GetGridDataColumn(pd);
+            if (pd.Id == ItemGateway.Title)
+                column.ColumnType = GridDataColumnType.Link;
+            return column;
+        }
+
+        protected override DataColumn GetImageLinkColumn(WebPropertyDefinition pd)
+        {
+            return pd.Id == ItemGateway.Title ? new DataColumn(pd.Id + ImageLinkSuffix) : null;
+        }
+
+        protected override string GetColumnImage(WebPropertyItem item, object imageValue)
+        {
+            return "search.aspx?title=" + imageValue;
+        }
     }
 
     [Collection("web")]
@@ -108,6 +151,14 @@ namespace WebClient.Tests
 
             Assert.Contains("3 IDS_GRID_TOPPANEL_ITEMCOUNT_TEXT", html);
             Assert.Matches(">PRT-200<.*>Plate<", html);
+        }
+
+        [Fact]
+        public void A_link_to_a_value_with_an_apostrophe_keeps_the_whole_value()
+        {
+            string html = m_web.Get("GridSteps.ShowTitleLinks", new Browser());
+
+            Assert.Contains("<a href=\"search.aspx?title=Operator&#39;s handle\">Operator&#39;s handle</a>", html);
         }
     }
 }
