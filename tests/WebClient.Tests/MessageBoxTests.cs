@@ -17,6 +17,11 @@ namespace WebClient.Tests
             ExplorerMessageBox.Show(new ServerException(300, "Ticket expired."), "Session", IconType.ICONTYPE_WARNING);
             ExplorerMessageBox.ShowDialog("Say \"hi\"", false);
         }
+
+        public static void ShowNotFound(HttpContext context)
+        {
+            ExplorerMessageBox.Show(new ExplorerException((int)ItemExCode.ITEM_NOT_FOUND));
+        }
     }
 
     [Collection("web")]
@@ -38,6 +43,20 @@ namespace WebClient.Tests
             string ticket = scripts.Find(s => s.Contains("msg=Ticket+expired.&title=Session&icon=ICON_NAME_WARNING"));
             Assert.EndsWith("location.assign(\"login.aspx\");}</script>", ticket);
             Assert.Contains("<script language=\"JavaScript\">alert(\"Say \\\"hi\\\"\");</SCRIPT>", scripts);
+        }
+    }
+
+    [Collection("root")]
+    public class RootMessageBoxTests
+    {
+        readonly WebHost m_web;
+
+        public RootMessageBoxTests(RootWebHost web) { m_web = web; }
+
+        [Fact]
+        public void At_the_site_root_the_message_box_page_is_on_the_same_site()
+        {
+            Assert.Contains("showModalDialog(\"/MsgBox/?msg=13006&", m_web.Get("MessageBoxSteps.ShowNotFound", new Browser()));
         }
     }
 }

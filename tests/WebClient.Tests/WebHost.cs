@@ -14,7 +14,7 @@ namespace WebClient.Tests
     /// method "Type.Method(HttpContext)" of this assembly that runs as one request (in the application's domain,
     /// with session state); what it writes is the response. A step that throws fails the test.
     /// </summary>
-    public sealed class WebHost : IDisposable
+    public class WebHost : IDisposable
     {
         const string Config =
 @"<?xml version=""1.0""?>
@@ -33,14 +33,18 @@ namespace WebClient.Tests
         readonly string m_dir;
         readonly Host m_host;
 
-        public WebHost()
+        public WebHost() : this("/WebClient")
+        {
+        }
+
+        protected WebHost(string virtualPath)
         {
             m_dir = Path.Combine(Path.GetTempPath(), "webclient-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(m_dir, "bin"));
             foreach (string dll in Directory.GetFiles(Path.GetDirectoryName(new Uri(typeof(WebHost).Assembly.CodeBase).LocalPath), "*.dll"))
                 File.Copy(dll, Path.Combine(m_dir, "bin", Path.GetFileName(dll)));
             File.WriteAllText(Path.Combine(m_dir, "web.config"), Config);
-            m_host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/WebClient", m_dir);
+            m_host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), virtualPath, m_dir);
         }
 
         /// <summary>Runs the step as a request carrying the browser's cookies; the cookies it sets go back into them.</summary>
@@ -61,6 +65,19 @@ namespace WebClient.Tests
 
     [CollectionDefinition("web")]
     public class WebCollection : ICollectionFixture<WebHost>
+    {
+    }
+
+    /// <summary>The web client deployed at the site's root.</summary>
+    public sealed class RootWebHost : WebHost
+    {
+        public RootWebHost() : base("/")
+        {
+        }
+    }
+
+    [CollectionDefinition("root")]
+    public class RootCollection : ICollectionFixture<RootWebHost>
     {
     }
 
