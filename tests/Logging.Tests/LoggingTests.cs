@@ -119,6 +119,16 @@ namespace Logging.Tests
         }
 
         [Fact]
+        public void TimedBlock_WhoseEndIsFilteredOut_StillCloses()
+        {
+            // Warning lets the Error begin through but not the end (tested at the default severity).
+            var lines = Lines(Run(Config("1", "ToFile", switchValue: "Warning"), s => s.BlockWithFilteredEnd()));
+
+            Assert.Contains(lines, l => l.Contains("Begin Error General/Test \"block\""));
+            Assert.DoesNotContain("ParentId", lines.Single(l => l.Contains("\"after block\"")));
+        }
+
+        [Fact]
         public void WcfOutput_ReachesTheReceiverOnLoopback()
         {
             int port = FreePort();
@@ -225,6 +235,15 @@ namespace Logging.Tests
             Logger.LogMessageEnd(outer, "outer done", TraceEventType.Warning);
             Logger.LogInformation("after blocks");
             return WaitForFile("\"after blocks\"");
+        }
+
+        public string BlockWithFilteredEnd()
+        {
+            using (new LogMessageBeginAndEnd("General", "Test", "block", TraceEventType.Error, 1, null))
+            {
+            }
+            Logger.LogError("after block");
+            return WaitForFile("\"after block\"");
         }
 
         public string SendToReceiver(int port, string key)
