@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
+using System.Threading.Tasks;
 using DynamoService;
 using Xunit;
 
@@ -85,6 +86,16 @@ namespace Libraries.Tests
             Assert.Equal("DynamoServiceHost not found.", ex.Message);
             ex = Assert.Throws<DynamoServiceException>(() => new DynamoService.DynamoService(Path.Combine(m_dir, "none")));
             Assert.Equal("Revit path not found.", ex.Message);
+        }
+
+        // A host that exits before it signals "ready" is reported instead of being waited for.
+        [Fact]
+        public void HostExitingBeforeReady_IsReported()
+        {
+            var start = Task.Run(() => new DynamoService.DynamoService("/bin/true", m_dir, "Tests"));
+
+            Assert.True(Task.WaitAny(new Task[] { start }, 30000) == 0, "the constructor still waits for the host");
+            Assert.IsType<DynamoServiceException>(start.Exception.InnerException);
         }
 
         [Fact]
