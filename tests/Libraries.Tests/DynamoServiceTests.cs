@@ -88,6 +88,16 @@ namespace Libraries.Tests
             Assert.Equal("Revit path not found.", ex.Message);
         }
 
+        // A Revit folder given with a trailing backslash still reaches the host as one argument.
+        [Fact]
+        public void Start_WithRevitPathEndingInBackslash()
+        {
+            using (var service = new DynamoService.DynamoService(HostPath, @"C:\Program Files\Revit\", "Tests"))
+            {
+                Assert.False(service.DynamoServerProxy.IsFaulted());
+            }
+        }
+
         // A host that exits before it signals "ready" is reported instead of being waited for.
         [Fact]
         public void HostExitingBeforeReady_IsReported()
