@@ -209,7 +209,7 @@ namespace BulkCopy.Tests
                 }
                 Assert.Null(Support.ReadAssignmentType(Reader("<r><x AssignmentType=\"Maybe\"/></r>"), "Enabled", ctx));
 
-                foreach (var cls in new[] { "File", "Folder" })
+                foreach (var cls in new[] { "File", "Folder", "ItemRefDesMaster" })
                     Assert.Equal(cls, Support.FromEntityClassBaseId(Support.ToEntityClassBaseId(cls)));
                 Assert.Null(Support.ToEntityClassBaseId("Item"));
             }
