@@ -64,6 +64,17 @@ namespace BulkCopy.Tests
         }
 
         [Fact]
+        public void SanitizeKeepsTabLineFeedAndCarriageReturnReferences()
+        {
+            new Vault();
+            string package = Vault.Package("HandWritten");
+            Edit(package, "<UDP Name=\"Customer\">ACME</UDP>\n      <Folder Name=\"Alpha\">", "<UDP Name=\"Customer\">AC&#x9;ME&#xD;&#xA;</UDP>\n      <Folder Name=\"Alpha\">");
+            Vault.Run(Operation.Import, package, sanitize: true);
+            long projects = ((Connectivity.Document.Objects.Folder)new FolderService().FindFoldersByPaths(new[] { "$/Projects" })[0]).FolderId;
+            Assert.Equal("AC\tME\r\n", new PropertyService().GetProperties(EntityClass.Base.Folder, new[] { projects }).Single().Value);
+        }
+
+        [Fact]
         public void MissingContentFilesStopTheFileUnlessEmptyOnesStandIn()
         {
             new Vault();
