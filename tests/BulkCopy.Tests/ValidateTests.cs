@@ -75,6 +75,14 @@ namespace BulkCopy.Tests
         }
 
         [Fact]
+        public void ValidateNamesFilesInSubfoldersByTheirFullPath()
+        {
+            new Vault();
+            string text = Vault.Run(Operation.Validate, Vault.Package("HandWritten"), verboseLevel: 2);
+            Assert.Contains("Processing File $/Projects/Alpha/part.txt", text);
+        }
+
+        [Fact]
         public void MissingContentFilesStopTheFileUnlessEmptyOnesStandIn()
         {
             new Vault();
