@@ -83,6 +83,17 @@ namespace BulkCopy.Tests
         }
 
         [Fact]
+        public void APropertyDefinitionOfUnknownTypeIsReportedAndTheRestImports()
+        {
+            new Vault();
+            string package = Vault.Package("HandWritten");
+            Edit(package, "<LifecycleDefinition ", "<PropertyDefinition Name=\"Price\" Type=\"Money\"><Assignment Class=\"File\" /><Default>5</Default></PropertyDefinition>\n    <LifecycleDefinition ");
+            string text = Vault.Run(Operation.Import, package);
+            Assert.Contains("ERROR: Bad type for property definition: Price", text);
+            Assert.NotNull(new FileService().FindLatestFilesByPaths(new[] { "$/Projects/Alpha/part.txt" })[0]);
+        }
+
+        [Fact]
         public void MissingContentFilesStopTheFileUnlessEmptyOnesStandIn()
         {
             new Vault();
