@@ -2,7 +2,7 @@ using System.Collections;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Framework;
-using School = Connectivity.Request.Foundation.Currency;
+using Currency = Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.Item
 {
@@ -95,7 +95,7 @@ namespace Connectivity.Explorer.Item
         #region IImage Members
 
         // get image
-        public School.ImageInfo GetImage()
+        public Currency.ImageInfo GetImage()
         {
             return FrameworkImages.GetImageInfo(FrameworkImages.ImageIds16.ProjectClosed);
         }
