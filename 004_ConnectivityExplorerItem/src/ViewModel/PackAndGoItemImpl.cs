@@ -4,7 +4,7 @@ using Connectivity.Explorer.Framework;
 using System.Windows.Forms;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Explorer.Document;
-using PackagingService = Connectivity.Services.Document;
+using DocumentServices = Connectivity.Services.Document;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Autodesk.Connectivity.WebServices;
@@ -82,7 +82,7 @@ namespace Connectivity.Explorer.Item.ViewModel
         /// The packaging context is built from the file name and the file class text, and the
         /// project lookup is done through it.
         /// </summary>
-        public override PackagingService.File GetProjectForFile(PackagingService.File file)
+        public override DocumentServices.File GetProjectForFile(DocumentServices.File file)
         {
             Connectivity.Request.Document.Currency.ExtensionHandler.PackAndGoContext context = RequestWrapper.GetPackAndGoContextRequestWrapper(file.Name, file.FileVersion.FileClass.ToString());
             return RequestWrapper.GetProjectForFileRequestWrapper(context, file);
@@ -270,7 +270,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                 ItemPackAndGoInfo projectFile = null;
                 if (fileList != null)
                 {
-                    Dictionary<long, PackagingService.FileVersion> dependentList = new Dictionary<long, PackagingService.FileVersion>();
+                    Dictionary<long, DocumentServices.FileVersion> dependentList = new Dictionary<long, DocumentServices.FileVersion>();
                     // One slot per returned entry. Every slot is filled in the loop, so the path
                     // lookup covers all of them.
                     long[] dependentFileIds = new long[fileList.Count];
@@ -284,13 +284,13 @@ namespace Connectivity.Explorer.Item.ViewModel
                             // If several project files are returned, the last one wins.
                             projectFile = fileInfo;
                         }
-                        PackagingService.File file = PackagingService.DocServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, fileInfo.FileIterationId);
+                        DocumentServices.File file = DocumentServices.DocServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, fileInfo.FileIterationId);
                         // Children are followed for design documents always, and for other file
                         // classes only when related files are included.
                         if (file.FileVersion.FileClass == FileClassification.DesignDocument || IncludeRelatedFiles)
                         {
-                            List<PackagingService.FileVersion.Dependency> dependentList2 = RequestWrapper.GetChildDependenciesRequestWrapper(file.FileVersion, false, getLatest, HiddenFilesVisibility.Setting, false);
-                            foreach (PackagingService.FileVersion.Dependency dependency in dependentList2)
+                            List<DocumentServices.FileVersion.Dependency> dependentList2 = RequestWrapper.GetChildDependenciesRequestWrapper(file.FileVersion, false, getLatest, HiddenFilesVisibility.Setting, false);
+                            foreach (DocumentServices.FileVersion.Dependency dependency in dependentList2)
                             {
                                 // Only direct children of this file are kept. Deeper levels
                                 // returned by the call are ignored.
@@ -314,8 +314,8 @@ namespace Connectivity.Explorer.Item.ViewModel
 
                     if (dependentFileIds.Length > 0)
                     {
-                        List<PackagingService.FilePath> filePaths = PackagingService.DocServices.Instance.GetFilePathsByFileIds(ConnectionManager.Instance.Connection, dependentFileIds);
-                        foreach (PackagingService.FilePath filePath in filePaths)
+                        List<DocumentServices.FilePath> filePaths = DocumentServices.DocServices.Instance.GetFilePathsByFileIds(ConnectionManager.Instance.Connection, dependentFileIds);
+                        foreach (DocumentServices.FilePath filePath in filePaths)
                         {
                             // Several versions of the same master keep a single node, raised to
                             // the highest version seen.
@@ -340,8 +340,8 @@ namespace Connectivity.Explorer.Item.ViewModel
 
                     if (projectFile != null)
                     {
-                        PackagingService.File file = PackagingService.DocServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, projectFile.FileIterationId);
-                        PackagingService.File projectFileExplorerObject = GetProjectForFile(file);
+                        DocumentServices.File file = DocumentServices.DocServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, projectFile.FileIterationId);
+                        DocumentServices.File projectFileExplorerObject = GetProjectForFile(file);
                         // The project file is added only if it is not already present. It is also
                         // tracked separately in projectFileOpNodes.
                         if (projectFileExplorerObject != null && !addedList.ContainsKey(projectFileExplorerObject.MasterId))
@@ -357,7 +357,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                     if (dependentList != null)
                     {
                         List<Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode> removeProjectList = new List<Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode>();
-                        foreach (PackagingService.FileVersion file in dependentList.Values)
+                        foreach (DocumentServices.FileVersion file in dependentList.Values)
                         {
                             if (!addedList.ContainsKey(file.File.MasterId))
                             {
@@ -378,9 +378,9 @@ namespace Connectivity.Explorer.Item.ViewModel
 
                             if (includeVisualizationFolder)
                             {
-                                List<PackagingService.FileVersion.Path> vaultPaths = RequestWrapper.GetChildPathsRequestWrapper(file, false, getLatest,
-                                    PackagingService.File.Attributes.Visualization, false);
-                                foreach (PackagingService.FileVersion.Path vaultPath in vaultPaths)
+                                List<DocumentServices.FileVersion.Path> vaultPaths = RequestWrapper.GetChildPathsRequestWrapper(file, false, getLatest,
+                                    DocumentServices.File.Attributes.Visualization, false);
+                                foreach (DocumentServices.FileVersion.Path vaultPath in vaultPaths)
                                 {
                                     // A visualization file already present only has its version
                                     // raised; no second node is made.
