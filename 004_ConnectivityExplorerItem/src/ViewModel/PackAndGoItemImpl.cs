@@ -42,7 +42,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                 ContextInfo contextInfo = new ContextInfo();
                 contextInfo.itemRevision = itemRev;
                 contextInfo.tipRevItemIterationId = 0;
-                contextInfo.bomEffectiveRevsion = null;
+                contextInfo.bomEffectiveRevision = null;
                 m_contextInfoes.Add(contextInfo);
             }
             // These defaults must be assigned before the preference reads below, because each Get
@@ -63,7 +63,7 @@ namespace Connectivity.Explorer.Item.ViewModel
         private PackAndGoVisualizationOptions VisualizationOptions { get; set; }
 
         /// <summary>
-        /// Per-item state. bomEffectiveRevsion stays null until OnToGetValueChanged picks a
+        /// Per-item state. bomEffectiveRevision stays null until OnToGetValueChanged picks a
         /// revision.
         /// </summary>
         public class ContextInfo
@@ -73,7 +73,7 @@ namespace Connectivity.Explorer.Item.ViewModel
             /// Zero until ToGetContents looks up the tip revision.
             /// </summary>
             public long tipRevItemIterationId;
-            public BOMEffectiveRevision bomEffectiveRevsion;
+            public BOMEffectiveRevision bomEffectiveRevision;
         }
 
         #region CommonPackAndGo override methods
@@ -256,16 +256,16 @@ namespace Connectivity.Explorer.Item.ViewModel
                 Connectivity.Services.Item.BOMLinkAndRevisions.BOMType bomType = Connectivity.Services.Item.BOMLinkAndRevisions.BOMType.History;
                 // The latest BOM is used only when the chosen revision is the tip. Any older
                 // revision uses the history BOM at its effective date.
-                if (contextInfo.bomEffectiveRevsion != null && contextInfo.bomEffectiveRevsion.ItemIterationId == contextInfo.tipRevItemIterationId)
+                if (contextInfo.bomEffectiveRevision != null && contextInfo.bomEffectiveRevision.ItemIterationId == contextInfo.tipRevItemIterationId)
                 {
                     bomType = Connectivity.Services.Item.BOMLinkAndRevisions.BOMType.Latest;
                 }
                 //selected by user
                 List<Connectivity.Services.Item.ItemPackAndGoInfo> fileList = ItemServices.Instance.GetItemPackAndGoInfo(
                     ConnectionManager.Instance.Connection,
-                    contextInfo.bomEffectiveRevsion.ItemIterationId,
+                    contextInfo.bomEffectiveRevision.ItemIterationId,
                     bomType,
-                    contextInfo.bomEffectiveRevsion.EffectiveDate,
+                    contextInfo.bomEffectiveRevision.EffectiveDate,
                     includeVisualizationFolder);
                 ItemPackAndGoInfo projectFile = null;
                 if (fileList != null)
@@ -522,7 +522,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                     selectedIndex = 0;
                 ContextInfo contextInfo = m_contextInfoes[0];
                 List<BOMEffectiveRevision> itemRevList = m_itemRevisionToContentList[contextInfo];
-                contextInfo.bomEffectiveRevsion = itemRevList[selectedIndex];
+                contextInfo.bomEffectiveRevision = itemRevList[selectedIndex];
                 return;
             }
 
@@ -537,7 +537,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                 {
                     if (bomRevison.ItemIterationId == contextInfo.itemRevision.ItemRevision.IterationID)
                     {
-                        contextInfo.bomEffectiveRevsion = bomRevison;
+                        contextInfo.bomEffectiveRevision = bomRevison;
                         break;
                     }
                 }
