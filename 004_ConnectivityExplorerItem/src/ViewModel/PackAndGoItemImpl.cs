@@ -533,11 +533,11 @@ namespace Connectivity.Explorer.Item.ViewModel
             {
                 List<BOMEffectiveRevision> bomRevList = keyVal.Value;
                 ContextInfo contextInfo = keyVal.Key;
-                foreach (BOMEffectiveRevision bomRevison in bomRevList)
+                foreach (BOMEffectiveRevision bomRevision in bomRevList)
                 {
-                    if (bomRevison.ItemIterationId == contextInfo.itemRevision.ItemRevision.IterationID)
+                    if (bomRevision.ItemIterationId == contextInfo.itemRevision.ItemRevision.IterationID)
                     {
-                        contextInfo.bomEffectiveRevision = bomRevison;
+                        contextInfo.bomEffectiveRevision = bomRevision;
                         break;
                     }
                 }
