@@ -637,19 +637,19 @@ namespace Connectivity.Explorer.Item.ViewModel
         /// Updates the in-memory options and stores them, so the next dialog or constructor reads
         /// the same values.
         /// </summary>
-        private void SetSettingPreferences(int fileOptions, int visualiztionOptions, bool includeRelated)
+        private void SetSettingPreferences(int fileOptions, int visualizationOptions, bool includeRelated)
         {
-            SetSettingPreferences(fileOptions, visualiztionOptions);
+            SetSettingPreferences(fileOptions, visualizationOptions);
             IncludeRelatedFiles = includeRelated;
             ApplicationPreferences.Set(PREFERENCE_CATEGORY, PREFERENCE_RELATEDFILES_CHECK, includeRelated);
         }
 
-        private void SetSettingPreferences(int fileOptions, int visualiztionOptions)
+        private void SetSettingPreferences(int fileOptions, int visualizationOptions)
         {
             FileOptions = (PackAndGoFileOptions)Enum.ToObject(typeof(PackAndGoFileOptions), fileOptions);
-            VisualizationOptions = (PackAndGoVisualizationOptions)Enum.ToObject(typeof(PackAndGoVisualizationOptions), visualiztionOptions);
+            VisualizationOptions = (PackAndGoVisualizationOptions)Enum.ToObject(typeof(PackAndGoVisualizationOptions), visualizationOptions);
             ApplicationPreferences.Set(PREFERENCE_CATEGORY, PREFERENCE_RELATIONSHIP_RADIO, fileOptions);
-            ApplicationPreferences.Set(PREFERENCE_CATEGORY, PREFERENCE_VISUALIZATION_RADIO, visualiztionOptions);
+            ApplicationPreferences.Set(PREFERENCE_CATEGORY, PREFERENCE_VISUALIZATION_RADIO, visualizationOptions);
         }
 
         private int GetPreferenceFileOption()
