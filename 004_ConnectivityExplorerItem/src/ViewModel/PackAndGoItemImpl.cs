@@ -155,8 +155,8 @@ namespace Connectivity.Explorer.Item.ViewModel
                 // Returns 0 when no revision is effective today, so the "effective" label is then
                 // never matched.
                 long effectiveRevItemIterationId = GetEffectiveItemIterationId(contextInfo.itemRevision.ItemRevision);
-                EffectiveRevisionCollection revitinList = m_itemDataMgr.GetReleasedRevisionsByItemMasterId(itemRevision.MasterID);
-                ReorderItemRevisionList(contextInfo, effectiveRevItemIterationId, revitinList, tipRev);
+                EffectiveRevisionCollection releasedRevisions = m_itemDataMgr.GetReleasedRevisionsByItemMasterId(itemRevision.MasterID);
+                ReorderItemRevisionList(contextInfo, effectiveRevItemIterationId, releasedRevisions, tipRev);
                 // A single selection lists every revision it can offer. The list order matches
                 // m_itemRevisionToContentList, so the UI index maps straight back in
                 // OnToGetValueChanged.
@@ -573,7 +573,7 @@ namespace Connectivity.Explorer.Item.ViewModel
         /// effective entries are skipped in the loop so they are not listed twice. For example, tip
         /// 30, effective 20, released 10,20,30 gives 30,20,10.
         /// </summary>
-        private void ReorderItemRevisionList(ContextInfo contextInfo, long effectiveRevItemIterationId, EffectiveRevisionCollection revitinList, ItemRevision tipItemRev)
+        private void ReorderItemRevisionList(ContextInfo contextInfo, long effectiveRevItemIterationId, EffectiveRevisionCollection releasedRevisions, ItemRevision tipItemRev)
         {
             List<BOMEffectiveRevision> currentItemRevisionList = new List<BOMEffectiveRevision>();
             m_itemRevisionToContentList[contextInfo] = currentItemRevisionList;
@@ -586,16 +586,16 @@ namespace Connectivity.Explorer.Item.ViewModel
             currentItemRevisionList.Add(itemRev);
 
             // With no released revisions, only the tip is offered.
-            if (revitinList == null || revitinList.EffectiveRevisions == null || revitinList.EffectiveRevisions.Count == 0)
+            if (releasedRevisions == null || releasedRevisions.EffectiveRevisions == null || releasedRevisions.EffectiveRevisions.Count == 0)
                 return;
 
-            itemRev = GetEffectiveRevision(effectiveRevItemIterationId, revitinList.EffectiveRevisions);
+            itemRev = GetEffectiveRevision(effectiveRevItemIterationId, releasedRevisions.EffectiveRevisions);
             // No effective entry is added when the id is 0 or absent from the released list.
             if (itemRev != null)
                 currentItemRevisionList.Add(itemRev);
-            for (int i = 0; i < revitinList.EffectiveRevisions.Count; i++)
+            for (int i = 0; i < releasedRevisions.EffectiveRevisions.Count; i++)
             {
-                itemRev = revitinList.EffectiveRevisions[i];
+                itemRev = releasedRevisions.EffectiveRevisions[i];
                 if (itemRev.ItemIterationId == effectiveRevItemIterationId)
                     continue;
                 else if (itemRev.ItemIterationId == tipItemRev.IterationID)
@@ -606,10 +606,10 @@ namespace Connectivity.Explorer.Item.ViewModel
 
         private long GetEffectiveItemIterationId(ItemRevision itemRevision)
         {
-            EffectiveRevisionCollection revitinList = ItemDataMgr.Instance.GetReleasedRevisionsByItemMasterId(itemRevision.MasterID);
-            if (revitinList.CurrentRevisionEffective)
+            EffectiveRevisionCollection releasedRevisions = ItemDataMgr.Instance.GetReleasedRevisionsByItemMasterId(itemRevision.MasterID);
+            if (releasedRevisions.CurrentRevisionEffective)
             {
-                foreach (BOMEffectiveRevision itemRev in revitinList.EffectiveRevisions)
+                foreach (BOMEffectiveRevision itemRev in releasedRevisions.EffectiveRevisions)
                 {
                     // Compares dates only, so any revision whose effective date falls on today
                     // matches; the first one found wins.
