@@ -1014,7 +1014,7 @@ namespace Connectivity.Explorer.Item
         {
             m_FlatListTable.Clear();
             m_rootUIObjectList.Clear();
-            Dictionary<string, ItemRevisionAndUsage> flatulent = null;
+            Dictionary<string, ItemRevisionAndUsage> flatBom = null;
             for (int i = 0; i < m_rootItemRevisionList.Count; i++)
             {
                 ItemRevision root = m_rootItemRevisionList[i];
@@ -1036,7 +1036,7 @@ namespace Connectivity.Explorer.Item
 
                 if (ComponentMode.ADD_FROM_CO_MODE == m_mode)
                 {
-                    flatulent = BOMHelper.GenerateFlatBOM(rootObj.ItemRevision.ItemRevision, CurrentlySelectedBomDate, 
+                    flatBom = BOMHelper.GenerateFlatBOM(rootObj.ItemRevision.ItemRevision, CurrentlySelectedBomDate, 
                                                           CurrentlySelectedBomType, ShowRefDes, ShowSingleLevel, scanUp, false);
 
                 }
@@ -1044,19 +1044,19 @@ namespace Connectivity.Explorer.Item
                 {
                     if (m_usesInternalLinks)
                     {
-                        flatulent = BOMHelper.GenerateFlatBOM(m_internalLinks, rootObj.ItemRevision.ItemRevision, scanUp);
+                        flatBom = BOMHelper.GenerateFlatBOM(m_internalLinks, rootObj.ItemRevision.ItemRevision, scanUp);
                     }
                     else
                     {
-                        flatulent = BOMHelper.GenerateFlatBOM(rootObj.ItemRevision.ItemRevision, CurrentlySelectedBomDate,
+                        flatBom = BOMHelper.GenerateFlatBOM(rootObj.ItemRevision.ItemRevision, CurrentlySelectedBomDate,
                                                               CurrentlySelectedBomType, ShowRefDes, ShowSingleLevel, scanUp, true);
                     }
                 }
 
-                Dictionary<string, ItemRevisionAndUsage>.Enumerator flatulentEnum = flatulent.GetEnumerator();
-                while (flatulentEnum.MoveNext())
+                Dictionary<string, ItemRevisionAndUsage>.Enumerator flatBomEnum = flatBom.GetEnumerator();
+                while (flatBomEnum.MoveNext())
                 {
-                    KeyValuePair<string, ItemRevisionAndUsage> current = flatulentEnum.Current;
+                    KeyValuePair<string, ItemRevisionAndUsage> current = flatBomEnum.Current;
                     ItemRevisionAndUsage currIRAUS = current.Value;
                     // A null value ends the pass, and every entry after it is skipped.
                     if (currIRAUS == null)
