@@ -143,24 +143,24 @@ namespace Connectivity.Explorer.Item
                     }
 
                     // Linked items are found by the version id of the resolved file.
-                    List<ItemRevision> itemRevsiions = ItemServices.Instance.GetItemRevisionsByFileId(ConnectionManager.Instance.Connection, file.FileVersion.VersionId);
+                    List<ItemRevision> itemRevisions = ItemServices.Instance.GetItemRevisionsByFileId(ConnectionManager.Instance.Connection, file.FileVersion.VersionId);
 
                     // With no linked item, report it and stop; with one, use it directly; with
                     // several, let the user pick.
-                    if (itemRevsiions == null || itemRevsiions.Count == 0)
+                    if (itemRevisions == null || itemRevisions.Count == 0)
                     {
                         string caption = Resource.IDS_ERROR;
                         string message = Resource.IDS_NO_ASSOC_ITEMS;
                         MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    else if (itemRevsiions.Count == 1)
+                    else if (itemRevisions.Count == 1)
                     {
-                        itemRevisionExplorerObject = new ItemRevisionExplorerObject(itemRevsiions[0]);
+                        itemRevisionExplorerObject = new ItemRevisionExplorerObject(itemRevisions[0]);
                     }
                     else
                     {
-                        ItemFileLinksForm ItemFileLinksForm = new ItemFileLinksForm(file, itemRevsiions);
+                        ItemFileLinksForm ItemFileLinksForm = new ItemFileLinksForm(file, itemRevisions);
 
                         // Cancelling the picker leaves the revision null, so no navigation
                         // happens.
