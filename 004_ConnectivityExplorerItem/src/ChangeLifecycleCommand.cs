@@ -867,8 +867,8 @@ namespace Connectivity.Explorer.Item
 					try
 					{
 						List<ItemIterationDependency> childList = new List<ItemIterationDependency>();
-						BOMLinkAndRevisions bomLinkAndDetaiedRevs = ItemServices.Instance.GetAllBOMLinksAndRevisionsByDate(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection, parentItemsHash[key].IterationID, DateTime.Now, BOMLinkAndRevisions.BOMType.All, BOMLinkAndRevisions.BOMViewEditOptions.BypassEdits);
-						bomLinkAndDetaiedRevs.GetAllChildLinks(parentItemsHash[key].IterationID, childList);
+						BOMLinkAndRevisions bomLinkAndDetailedRevs = ItemServices.Instance.GetAllBOMLinksAndRevisionsByDate(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection, parentItemsHash[key].IterationID, DateTime.Now, BOMLinkAndRevisions.BOMType.All, BOMLinkAndRevisions.BOMViewEditOptions.BypassEdits);
+						bomLinkAndDetailedRevs.GetAllChildLinks(parentItemsHash[key].IterationID, childList);
 						AddChildItemsToHash(childList);
 						m_unSelectedParentItemMasterIds.Add(key);
 					}
@@ -890,12 +890,12 @@ namespace Connectivity.Explorer.Item
 			List<ItemIterationDependency> parentList = new List<ItemIterationDependency>();
 
 			BOMLinkAndRevisions.BOMViewEditOptions viewEditOpt = BOMLinkAndRevisions.BOMViewEditOptions.BypassEdits;
-			BOMLinkAndRevisions bomLinkAndDetaiedRevs;
+			BOMLinkAndRevisions bomLinkAndDetailedRevs;
 			try
 			{
-                bomLinkAndDetaiedRevs = GetItemDataMgr().GetAllBOMLinksAndRevisionsByDate(selectedItemRev, DateTime.Now, BOMLinkAndRevisions.BOMType.All, viewEditOpt, true, false);
-				bomLinkAndDetaiedRevs.GetAllChildLinks(selectedItemRev.IterationID, childList);
-				bomLinkAndDetaiedRevs.GetAllParentLinks(selectedItemRev.IterationID, parentList);
+                bomLinkAndDetailedRevs = GetItemDataMgr().GetAllBOMLinksAndRevisionsByDate(selectedItemRev, DateTime.Now, BOMLinkAndRevisions.BOMType.All, viewEditOpt, true, false);
+				bomLinkAndDetailedRevs.GetAllChildLinks(selectedItemRev.IterationID, childList);
+				bomLinkAndDetailedRevs.GetAllParentLinks(selectedItemRev.IterationID, parentList);
 			}
 			catch
 			{
