@@ -911,12 +911,12 @@ namespace Connectivity.Explorer.Item
 			}
 			parentList.Reverse();
 			Dictionary<long, ItemRevision> parentItemsHash = new Dictionary<long, ItemRevision>();
-			foreach (ItemIterationDependency iterationDenpendency in parentList)
+			foreach (ItemIterationDependency iterationDependency in parentList)
 			{
 				ItemRevision itemRev = null;
 				try
 				{
-					itemRev = GetItemDataMgr().GetItemRevisionByIterationID(iterationDenpendency.ParentItemIterationID);
+					itemRev = GetItemDataMgr().GetItemRevisionByIterationID(iterationDependency.ParentItemIterationID);
 				}
 				catch
 				{
