@@ -45,9 +45,9 @@ namespace Connectivity.Explorer.Item
                 }
 
                 // A null result ends the command without opening the form.
-                ItemRevision newItemReviesion = m_itemDataMgr.CreateItemRevision(categoryID);
+                ItemRevision newItemRevision = m_itemDataMgr.CreateItemRevision(categoryID);
 
-                if (newItemReviesion == null)
+                if (newItemRevision == null)
                 {
                     return;
                 }
@@ -64,7 +64,7 @@ namespace Connectivity.Explorer.Item
                 itemNewForm.ExplorerDataModel = m_itemDataMgr;
                 itemNewForm.SetMode(ComponentMode.NEW_MODE);
 
-                itemNewForm.SetItemRevision(new ItemRevisionExplorerObject(newItemReviesion));
+                itemNewForm.SetItemRevision(new ItemRevisionExplorerObject(newItemRevision));
 
                 if (DialogResult.OK == itemNewForm.ShowDialog())
                 {
