@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.Item
             private Dictionary<string, string> m_propertyErrors;
             private AssignDuplicatesControl.GridDataSourceList m_owner;
             private Connectivity.Services.Item.ItemRevision m_itemRevision;
-            private List<long> m_chilrenIIDs;
+            private List<long> m_childrenIIDs;
 
             public string ItemNumber
             {
@@ -182,11 +182,11 @@ namespace Connectivity.Explorer.Item
             {
                 get
                 {
-                    return this.m_chilrenIIDs;
+                    return this.m_childrenIIDs;
                 }
                 set
                 {
-                    this.m_chilrenIIDs = value;
+                    this.m_childrenIIDs = value;
                 }
             }
 
