@@ -368,10 +368,10 @@ namespace Connectivity.Explorer.Item
                     Hashtable propPerItemHash = results[(object)kvp.Key] as Hashtable;
 
                     ItemProperties propsForOneItem = kvp.Value;
-                    List<PropertyItem> properyItemList = propsForOneItem.GetPropertyItemList();
+                    List<PropertyItem> propertyItemList = propsForOneItem.GetPropertyItemList();
                     object val = null;
 
-                    foreach (PropertyItem propItem in properyItemList)
+                    foreach (PropertyItem propItem in propertyItemList)
                     {
                         string key = null;
                         m_propIDsToPropKeys.TryGetValue(propItem.PropertyDefinitionID, out key);
