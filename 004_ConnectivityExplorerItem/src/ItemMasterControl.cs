@@ -501,7 +501,7 @@ namespace Connectivity.Explorer.Item
 
         void m_itemsGridOptions_PopulateComplete(object sender, EventArgs e)
         {
-            List<ItemRevisionExplorerObject> orignalSelectedItems = new List<ItemRevisionExplorerObject>();
+            List<ItemRevisionExplorerObject> originalSelectedItems = new List<ItemRevisionExplorerObject>();
             List<ItemRevisionExplorerObject> newSelectedItems = new List<ItemRevisionExplorerObject>();
             ItemRevisionExplorerObject selectedItem = null;
 
@@ -528,7 +528,7 @@ namespace Connectivity.Explorer.Item
                     if (selectedItem.ItemRevision.IterationID != m_focusedItem.ItemRevision.IterationID ||
                         selectedItem.ItemRevision.ControlledByChangeOrder != m_focusedItem.ItemRevision.ControlledByChangeOrder)
                     {
-                        orignalSelectedItems.Add(selectedItem);
+                        originalSelectedItems.Add(selectedItem);
                     }
 
                     // ForceRefresh makes the row replace the active selection even when nothing
@@ -562,7 +562,7 @@ namespace Connectivity.Explorer.Item
                     {
                         if (selectedItem.ItemRevision.IterationID != m_focusedItem.ItemRevision.IterationID)
                         {
-                            orignalSelectedItems.Add(selectedItem);
+                            originalSelectedItems.Add(selectedItem);
                         }
                     }
                 }
@@ -570,7 +570,7 @@ namespace Connectivity.Explorer.Item
                 m_itemMasterGridView.EndSelection();
             }
 
-            if (orignalSelectedItems.Count > 0)
+            if (originalSelectedItems.Count > 0)
             {
                 m_itemSelectionSet.ProcessChanges(newSelectedItems);
             }
