@@ -157,10 +157,10 @@ namespace Connectivity.Explorer.Item
         void ItemMasterControl_Load(object sender, System.EventArgs e)
         {
             //very rare special occasion to do something which can only be done after user control is loaded.
-            InitializeQuickSearchMananger();
+            InitializeQuickSearchManager();
         }
 
-        private void InitializeQuickSearchMananger()
+        private void InitializeQuickSearchManager()
         {
             // Runs once; the title bar filter control is inserted only on this first setup.
             if (m_quickFindManager.Initialized == false)
@@ -579,7 +579,7 @@ namespace Connectivity.Explorer.Item
             // the Load handler runs first.
             if (!m_quickFindManager.Initialized)
             {
-                InitializeQuickSearchMananger();
+                InitializeQuickSearchManager();
             }
 
             m_quickFindManager.SearchCompleted();
