@@ -137,12 +137,12 @@ namespace Connectivity.Explorer.Item
         /// <summary>
         /// Removes reservations for entities when finished editing properties.
         /// </summary>
-        /// <param name="entites">The entities for which to remove reservations.</param>
+        /// <param name="entities">The entities for which to remove reservations.</param>
         /// <returns>The entities for which reservations have been removed.</returns>
-        public List<IEntity> RemoveReservations(List<IEntity> entites)
+        public List<IEntity> RemoveReservations(List<IEntity> entities)
         {
             List<ItemRevision> itemRevisions = new List<ItemRevision>();
-            foreach (IEntity entity in entites)
+            foreach (IEntity entity in entities)
             {
                 if (entity is ItemRevision)
                 {
