@@ -36,12 +36,12 @@ namespace Connectivity.Explorer.Item
         Dictionary<long, string> m_itemEquivVals = null;
 
         public AssignUpdateItemsDataModel(ExplorerCommandContext context, ExplorerSelectionSet promotedFileSet, ItemsAndFiles itemsAndFiles, 
-            PromoteWizarMode promoteWizarMode)
+            PromoteWizarMode promoteWizardMode)
         {
             m_context = context;
             m_promotedFileSet = promotedFileSet;
             m_itemsAndFiles = itemsAndFiles;
-            m_promoteWizardMode = promoteWizarMode;
+            m_promoteWizardMode = promoteWizardMode;
             CancelFailed = false;
         }
 
