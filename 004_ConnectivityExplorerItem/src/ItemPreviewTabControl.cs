@@ -925,13 +925,13 @@ namespace Connectivity.Explorer.Item
             if (null != allFileAssociationList &&  0 != allFileAssociationList.Count
                 && null != allVersionsList && 0 != allVersionsList.Count)
             {
-                foreach (FileAssociation fileAssocation in allFileAssociationList)
+                foreach (FileAssociation fileAssociation in allFileAssociationList)
                 {
                     foreach (FileVersion fileVersion in allVersionsList)
                     {
-                        if (fileAssocation.FileIterationID == fileVersion.Id)
+                        if (fileAssociation.FileIterationID == fileVersion.Id)
                         {
-                            FileVersionAndPin fileVersionAndPin = new FileVersionAndPin(fileVersion, fileAssocation.IsPinned);
+                            FileVersionAndPin fileVersionAndPin = new FileVersionAndPin(fileVersion, fileAssociation.IsPinned);
                             defaultFiles[fileVersionAndPin.File.File] = fileVersionAndPin.Pin;
                         }
                     }
