@@ -69,7 +69,7 @@ namespace Connectivity.Explorer.Item
 
             //delegates
             m_sliderControl.SelectedRevChanged += new SelectedRevChangedHandler(m_sliderControl_SelectedRevChanged);
-            m_attachmentsGridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(OnAttachemntsGridView_SelectionChanged);
+            m_attachmentsGridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(OnAttachmentsGridView_SelectionChanged);
             m_attachmentsGridView.CellValueChanging += new CellValueChangedEventHandler(m_attachmentsGridView_CellValueChanging);
 
             // The grid driver owns row objects, selection and editors. The selection set below
@@ -458,7 +458,7 @@ namespace Connectivity.Explorer.Item
             return index;
         }
 
-        private void OnAttachemntsGridView_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e) {
+        private void OnAttachmentsGridView_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e) {
             if (!ReadOnly && m_gridOptions.GetSelectedObjects().Count > 0) {
                 m_btnDetach.Enabled = true;
                 return;
