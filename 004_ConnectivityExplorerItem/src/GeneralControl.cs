@@ -91,7 +91,7 @@ namespace Connectivity.Explorer.Item
 		private bool m_ignoreSelectionChanged = false;	//flag to indicate when the selection changed event should be
 														//ignored. This is needed for data binding when the UOM is reset
 														//during datasource assignment.
-		private bool m_propertyGridIntialized = false;
+		private bool m_propertyGridInitialized = false;
 		private ItemProperties m_itemProperties = null;
 		private List<EntityCategory> m_itemTypesList;
 		private bool m_bInitialed = false;
@@ -1204,9 +1204,9 @@ namespace Connectivity.Explorer.Item
 					// happens. If the combo text matches no category, selectedItemType is null
 					// here and the error goes to the catch block.
 					if (m_ItemRevision.ItemRevision.CategoryId != selectedItemType.ID ||
-					!m_propertyGridIntialized)
+					!m_propertyGridInitialized)
 					{
-						m_propertyGridIntialized = true;
+						m_propertyGridInitialized = true;
 						List<PropertyItem> propertyList;
 						propertyList = new List<PropertyItem>();
 
