@@ -605,12 +605,12 @@ namespace Connectivity.Explorer.Item
             // since the root has no link of its own.
             ItemRevisionAndUsage topLevelParent = new ItemRevisionAndUsage(root, 1, 1, false, 0);
 
-            topLevelParent = RecursivlyCreateIRAU(childrenHash, topLevelParent);
+            topLevelParent = RecursivelyCreateIRAU(childrenHash, topLevelParent);
 
             return topLevelParent;
         }
 
-        private static ItemRevisionAndUsage RecursivlyCreateIRAU(
+        private static ItemRevisionAndUsage RecursivelyCreateIRAU(
             Dictionary<string, List<ItemRevisionAndUsage>> childrenHash,
             ItemRevisionAndUsage currentIRAU)
         {
@@ -622,7 +622,7 @@ namespace Connectivity.Explorer.Item
                 currentIRAU.Children = children;
                 foreach (ItemRevisionAndUsage childIRAU in children)
                 {
-                    RecursivlyCreateIRAU(childrenHash, childIRAU);
+                    RecursivelyCreateIRAU(childrenHash, childIRAU);
                 }
             }
             else
@@ -662,12 +662,12 @@ namespace Connectivity.Explorer.Item
 
             ItemRevisionAndUsage topLevelParent = new ItemRevisionAndUsage(root, 1, 1, false, 0);
 
-            topLevelParent = RecursivlyCreateParentIRAU(childrenHash, topLevelParent);
+            topLevelParent = RecursivelyCreateParentIRAU(childrenHash, topLevelParent);
 
             return topLevelParent;
         }
 
-        private static ItemRevisionAndUsage RecursivlyCreateParentIRAU(
+        private static ItemRevisionAndUsage RecursivelyCreateParentIRAU(
             Dictionary<string, List<ItemRevisionAndUsage>> parentHash,
             ItemRevisionAndUsage currentIRAU)
         {
@@ -680,7 +680,7 @@ namespace Connectivity.Explorer.Item
                 {
                     // Uses the child recursion, which works here because the map keys are set up
                     // in reverse order.
-                    RecursivlyCreateIRAU(parentHash, childIRAU);
+                    RecursivelyCreateIRAU(parentHash, childIRAU);
                 }
             }
             else
