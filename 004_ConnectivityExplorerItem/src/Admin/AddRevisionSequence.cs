@@ -236,9 +236,9 @@ namespace Connectivity.Explorer.Item.Admin
                     {
                         char[] allChars = lineInfo.ToCharArray();
                         //check if all chars in the file are valid
-                        foreach (char intern in allChars)
+                        foreach (char ch in allChars)
                         {
-                            if ((char.IsLetterOrDigit(intern) || char.IsWhiteSpace(intern) || char.IsPunctuation(intern) || char.IsSeparator(intern)) == false)
+                            if ((char.IsLetterOrDigit(ch) || char.IsWhiteSpace(ch) || char.IsPunctuation(ch) || char.IsSeparator(ch)) == false)
                             {
                                 Library.ShowError(Resource.IDS_ERROR_PARSINGFILE, Resource.IDS_REVSEQ_ERROR);
                                 return false;
