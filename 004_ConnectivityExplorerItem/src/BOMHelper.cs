@@ -542,8 +542,7 @@ namespace Connectivity.Explorer.Item
 
             List<ItemIterationDependency> list = new List<ItemIterationDependency>();
             bomLinkAndRevisions.GetAllChildLinks(itemRev.IterationID, list);
-            ItemRevisionAndUsage iRAU = GetIRAUFromLinks(list, itemRev);
-            return iRAU;
+            return GetIRAUFromLinks(list, itemRev);
         }
 
         /// <summary>
@@ -551,8 +550,7 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         public static ItemRevisionAndUsage GenerateTreeBOM(ItemRevision itemRev, DateTime dateOfInterest, BOMLinkAndRevisions.BOMType bomType, bool sort)
         {
-            ItemRevisionAndUsage iRAU = GenerateTreeBOM(itemRev, dateOfInterest, bomType, sort, false, BOMLinkAndRevisions.BOMViewEditOptions.IncludeAllItemRevisions);
-            return iRAU;
+            return GenerateTreeBOM(itemRev, dateOfInterest, bomType, sort, false, BOMLinkAndRevisions.BOMViewEditOptions.IncludeAllItemRevisions);
         }
 
         /// <summary>
@@ -567,8 +565,7 @@ namespace Connectivity.Explorer.Item
 
             List<ItemIterationDependency> list = new List<ItemIterationDependency>();
             bomLinkAndRevisions.GetAllParentLinks(itemRev.IterationID, list);
-            ItemRevisionAndUsage iRAU = GetParentIRAUFromLinks(list, itemRev);
-            return iRAU;
+            return GetParentIRAUFromLinks(list, itemRev);
         }
 
         /// <summary>
