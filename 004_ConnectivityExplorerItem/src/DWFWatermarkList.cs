@@ -39,8 +39,7 @@ namespace Connectivity.Explorer.Item
 
         public int Add(WatermarkingParameterExplorerObject nInfo)
         {
-            int idx = List.Add(nInfo);
-            return idx;
+            return List.Add(nInfo);
         }
 
         /// <summary>
