@@ -527,8 +527,7 @@ namespace Connectivity.Explorer.Item
                     attachedFile = version.File;
                 }
                 if (m_attachmentsPinnedHashtable.ContainsKey(attachedFile)) {
-                    bool pinned = Convert.ToBoolean(m_attachmentsPinnedHashtable[attachedFile]);
-                    return pinned;
+                    return Convert.ToBoolean(m_attachmentsPinnedHashtable[attachedFile]);
                 }
             }
             return true;
