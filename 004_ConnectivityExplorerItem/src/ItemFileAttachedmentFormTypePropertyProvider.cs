@@ -91,8 +91,7 @@ namespace Connectivity.Explorer.Item
             }
             else if (propertyKey == "Pinned{Internal}")
             {
-                RepositoryItemCheckEdit checkEdit = new RepositoryItemCheckEdit();
-                return checkEdit;
+                return new RepositoryItemCheckEdit();
             }
             // null for every other column key.
             return null;
