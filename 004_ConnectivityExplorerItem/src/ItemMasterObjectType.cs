@@ -86,8 +86,7 @@ namespace Connectivity.Explorer.Item
         public string GetObjectURI(IExplorerObject current, IExplorerObject container)
         {
             // Construct return URI to be: vaultitempath:
-            string retVal = this.URIscheme + "$";
-            return retVal;
+            return this.URIscheme + "$";
         }
         #endregion
 
