@@ -132,8 +132,7 @@ namespace Connectivity.Explorer.Item
         public PropertyRetrievalValues GetPropertyValues(PropertyRetrievalArguments args)
         {
             // No dynamic values are computed, so the result is always empty.
-            PropertyRetrievalValues retVal = new PropertyRetrievalValues();
-            return retVal;
+            return new PropertyRetrievalValues();
         }
 
         /// ----------------------------------------------------------------------------------------
