@@ -689,9 +689,9 @@ namespace Connectivity.Explorer.Item
             this.m_autoSelectFirstChkBox = new CheckBox();
             this.m_hideNoDuplicates = new CheckBox();
             this.m_optionsGroupBox = new GroupBox();
-            this.m_selectReplContextMenu = new PopupMenu((IContainer)this.components);
+            this.m_selectReplContextMenu = new PopupMenu(this.components);
             this.m_selectRelBarItem = new BarButtonItem();
-            this.m_findDuplicatesBarManager = new BarManager((IContainer)this.components);
+            this.m_findDuplicatesBarManager = new BarManager(this.components);
             this.barDockControlTop = new BarDockControl();
             this.barDockControlBottom = new BarDockControl();
             this.barDockControlLeft = new BarDockControl();
