@@ -37,10 +37,10 @@ namespace Connectivity.Explorer.Item
             EditCreateForm frm = context.ActiveControl.Control as EditCreateForm;
             if (frm != null)
             {
-                bool isItemLastestVer = frm.TabControl.GeneralControl.isLatestVersion;
+                bool isItemLatestVer = frm.TabControl.GeneralControl.isLatestVersion;
                 // Editing allows new property definitions only on the latest version; creating a
                 // new item always does.
-                if (((frm.Mode == ComponentMode.EDIT_MODE && isItemLastestVer != false) || (frm.Mode == ComponentMode.NEW_MODE)))
+                if (((frm.Mode == ComponentMode.EDIT_MODE && isItemLatestVer != false) || (frm.Mode == ComponentMode.NEW_MODE)))
                 {
                     commandState.Enabled = true;
                     commandState.Visible = true;
