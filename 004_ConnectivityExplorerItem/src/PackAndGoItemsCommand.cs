@@ -23,9 +23,7 @@ namespace Connectivity.Explorer.Item
 
         protected override IPackAndGo GetViewModel(ExplorerCommandContext context)
         {
-            PackAndGoItemImpl viewModel = new PackAndGoItemImpl(GetItemRevisions(context));
-
-            return viewModel;
+            return new PackAndGoItemImpl(GetItemRevisions(context));
         }
 
         /// <summary>
