@@ -64,7 +64,7 @@ namespace Connectivity.Explorer.Item
             }
             if (m_hashIdToConstraint.ContainsKey(id))
             {
-                return m_hashIdToConstraint[id] as PropertyConstraint;
+                return m_hashIdToConstraint[id];
             }
             return null;
         }
