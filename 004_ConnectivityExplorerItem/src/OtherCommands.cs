@@ -215,10 +215,10 @@ namespace Connectivity.Explorer.Item
                     return;
                 }
 
-                double exitingQty = bomSelectContext.SelectedItemQty;
+                double existingQty = bomSelectContext.SelectedItemQty;
 
                 // from the selected Item Bom Component in the BOM Grid
-                BOMChangeQtyForm bomQtyForm = new BOMChangeQtyForm(exitingQty);
+                BOMChangeQtyForm bomQtyForm = new BOMChangeQtyForm(existingQty);
 
                 if (bomQtyForm == null)
                 {
