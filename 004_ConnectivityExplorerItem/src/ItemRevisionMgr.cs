@@ -151,7 +151,7 @@ namespace Connectivity.Explorer.Item
             {
                 if (m_tipItemRevisionList.ContainsKey(newTipRev.MasterID))
                 {                    
-                    oldTipRev = (ItemRevision)m_tipItemRevisionList[newTipRev.MasterID];
+                    oldTipRev = m_tipItemRevisionList[newTipRev.MasterID];
                     // A higher iteration ID counts as newer; cached iterations that are not newer
                     // leave the tip unchanged.
                     if (oldTipRev.IterationID >= newTipRev.IterationID)
