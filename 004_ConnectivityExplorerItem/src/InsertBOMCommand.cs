@@ -133,7 +133,7 @@ namespace Connectivity.Explorer.Item
                         if (restrictions.Count > 0)
                         {
                             RestrictionsDialog restrictionsDlg = ItemRestrictionUtility.GenerateRestrictionForm(restrictions, 
-                                                                                                               15L,
+                                                                                                               (long)ProductOperations.InsertBoms,
                                                                                                                true, true);
                             restrictionsDlg.ShowDialog();
                         }
@@ -152,7 +152,7 @@ namespace Connectivity.Explorer.Item
             {
                 // Any failure, including a missing data manager, is reported through the
                 // restriction utility under the same code as the restrictions dialog.
-                ItemRestrictionUtility.HandleException(e, 15L);
+                ItemRestrictionUtility.HandleException(e, (long)ProductOperations.InsertBoms);
             }
         }
 
