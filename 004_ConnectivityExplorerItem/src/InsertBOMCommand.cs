@@ -101,7 +101,7 @@ namespace Connectivity.Explorer.Item
                                 itemNumbers.Add(itemRevision.ItemNumber);
                                 // The codes 10000, 10001 and 10002 tell apart the kinds of
                                 // rejection shown in the restrictions dialog.
-                                restriction = new ExceptionRestriction(10000L, itemNumbers);
+                                restriction = new ExceptionRestriction((long)ProductRestrictionCodes.ItemRootItemRevisionCantBeInsertedToBom, itemNumbers);
                                 restrictions.Add(restriction);
                                 itemIsValid = false;
                             }
@@ -109,7 +109,7 @@ namespace Connectivity.Explorer.Item
                             {
                                 List<string> itemNumbers = new List<string>();
                                 itemNumbers.Add(itemRevision.ItemNumber);
-                                restriction = new ExceptionRestriction(10001L, itemNumbers);
+                                restriction = new ExceptionRestriction((long)ProductRestrictionCodes.ItemRootParentCantBeInsertedToBom, itemNumbers);
                                 restrictions.Add(restriction);
                                 itemIsValid = false;
                             }
@@ -117,7 +117,7 @@ namespace Connectivity.Explorer.Item
                             {
                                 List<string> itemNumbers = new List<string>();
                                 itemNumbers.Add(itemRevision.ItemNumber);
-                                restriction = new ExceptionRestriction(10002L, itemNumbers);
+                                restriction = new ExceptionRestriction((long)ProductRestrictionCodes.ItemRootDirectChildCantBeInsertedToBom, itemNumbers);
                                 restrictions.Add(restriction);
                                 itemIsValid = false;
                             }
