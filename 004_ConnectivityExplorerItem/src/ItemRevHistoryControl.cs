@@ -84,8 +84,7 @@ namespace Connectivity.Explorer.Item
             {
                 // Any other data model type throws InvalidCastException here; null is stored as
                 // is.
-                ItemDataMgr itemDataMgr = (ItemDataMgr)value;
-                m_itemDataMgr = itemDataMgr;
+                m_itemDataMgr = (ItemDataMgr)value;
             }
         }
 
