@@ -335,11 +335,11 @@ namespace Connectivity.Explorer.Item
             /// Constructor.
             /// </summary>
             /// <param name="wizard">The containing wizard form</param>
-            /// <param name="previewItemsPageCtl">The review page control</param>
-            public ReviewPageControlObject(WizardDialog wizard, ReviewItemsPage previewItemsPageCtl)
+            /// <param name="reviewItemsPageCtl">The review page control</param>
+            public ReviewPageControlObject(WizardDialog wizard, ReviewItemsPage reviewItemsPageCtl)
             {
                 m_wizardForm = wizard;
-                m_control = previewItemsPageCtl;
+                m_control = reviewItemsPageCtl;
             }
 
             /// <summary>
