@@ -85,13 +85,13 @@ namespace Connectivity.Explorer.Item
                     }
                 }
                 // existing itemRevision list from the root item revisions
-                var m_itemRevisionList = new List<ItemRevision>(items.Count);
-                m_itemRevisionList.AddRange(items);
+                var itemRevisionList = new List<ItemRevision>(items.Count);
+                itemRevisionList.AddRange(items);
           
                 List<ItemIterationDependency> dependencyList = null;
                 // Enumerates the copy because items is changed inside the loop; removing from or
                 // adding to the list being enumerated would throw InvalidOperationException.
-                foreach (var item in m_itemRevisionList)
+                foreach (var item in itemRevisionList)
                 {
                     // Collects the primary BOM as of the current time, with the released, config
                     // spec and latest view options combined as flags.
