@@ -234,15 +234,15 @@ namespace Connectivity.Explorer.Item
 
 
                 long[] array = fileIterIds.ToArray();
-                List<FilePath> filePahts;
+                List<FilePath> filePaths;
                 // The path lookup is skipped when every link was a standard component.
                 if (array.Length == 0)
                 {
-                    filePahts = new List<FilePath>();
+                    filePaths = new List<FilePath>();
                 }
                 else
                 {
-                    filePahts = DocServices.Instance.GetFilePathsByFileIds(ConnectionManager.Instance.Connection, array);
+                    filePaths = DocServices.Instance.GetFilePathsByFileIds(ConnectionManager.Instance.Connection, array);
                 }
                 List<FileVersion> vaultFileVersions = new List<FileVersion>();
 
@@ -250,9 +250,9 @@ namespace Connectivity.Explorer.Item
                 List<long> secoFileMasterIds = new List<long>();
                 List<long> secSubFileMasterIds = new List<long>();
 
-                for (int i = 0; i < filePahts.Count; i++)
+                for (int i = 0; i < filePaths.Count; i++)
                 {
-                    FilePath path = filePahts[i];
+                    FilePath path = filePaths[i];
 
                     //change the Ids to MasterIds in order to restore the older version correctly.  
                     if (path.File.FileVersion.VersionId == primaryId)
@@ -299,7 +299,7 @@ namespace Connectivity.Explorer.Item
                 {
                     foreach (FilePath path in assocDwfPaths)
                     {
-                        filePahts.Add(path);
+                        filePaths.Add(path);
                     }
                 }
 
@@ -308,7 +308,7 @@ namespace Connectivity.Explorer.Item
                 string commentString = string.Format(Resource.IDS_ITEM_RESTORE_COMMENT, itemRev.ItemNumber, itemRev.Revision);
 
                 RestoreItemUtil restoreUtil = new RestoreItemUtil();
-                List<FileVersion> restoredFiles = restoreUtil.Restore(filePahts, commentString, userId);
+                List<FileVersion> restoredFiles = restoreUtil.Restore(filePaths, commentString, userId);
 
                 //use restored file ids to change Ids because it always restore the latest version when given file ids 
                 if (primFileMasterId > 0 && restoredFiles != null)
