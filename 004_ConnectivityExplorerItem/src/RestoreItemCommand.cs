@@ -64,7 +64,7 @@ namespace Connectivity.Explorer.Item
                         list.Add(new RestrictionsDialog.RestrictionReasonPair(restrictor, reason));
                         // Passing false selects the item wording of the restriction message rather
                         // than the file wording.
-                        DispalyRestrictions(list, false);
+                        DisplayRestrictions(list, false);
 
                         if (newRev != null)
                             GetItemDataMgr().DeleteItemIteration(newRev);
@@ -134,7 +134,7 @@ namespace Connectivity.Explorer.Item
                     // wording (true).
                     if (newRev != null)
                         GetItemDataMgr().DeleteItemIteration(newRev);
-                    DispalyRestrictions(docex.RestrictionList, true);
+                    DisplayRestrictions(docex.RestrictionList, true);
                     return;
                 }
                 catch (MultiSyncException)
@@ -357,7 +357,7 @@ namespace Connectivity.Explorer.Item
             return 0;
         }
 
-        private void DispalyRestrictions(ArrayList errorList, bool file)
+        private void DisplayRestrictions(ArrayList errorList, bool file)
         {
             RestrictionsDialog dialog = new RestrictionsDialog(errorList);
 
