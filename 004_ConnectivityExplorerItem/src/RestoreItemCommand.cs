@@ -48,7 +48,7 @@ namespace Connectivity.Explorer.Item
                     List<ItemRevision> allItemRevs = ItemServices.Instance.GetRestorableItemRevisions(ConnectionManager.Instance.Connection, itemRevEx.ItemRevision.MasterID);
 
                     //Create a new empty iteration for the item
-                    newRev = (ItemRevision)itemDataMgr.EditItemRevision(itemRevEx.ItemRevision);
+                    newRev = itemDataMgr.EditItemRevision(itemRevEx.ItemRevision);
                     if (newRev == null)
                         return;
 
