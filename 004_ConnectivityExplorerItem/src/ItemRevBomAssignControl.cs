@@ -117,8 +117,8 @@ namespace Connectivity.Explorer.Item
 		{
 			set
 			{
-				m_itemsGridOptions.EnableExplorerObjectMenus = (bool)value;
-				m_itemsTreeListOptions.EnableExplorerObjectMenus = (bool)value;
+				m_itemsGridOptions.EnableExplorerObjectMenus = value;
+				m_itemsTreeListOptions.EnableExplorerObjectMenus = value;
 			}
 		}
 		/// <summary>
@@ -149,7 +149,7 @@ namespace Connectivity.Explorer.Item
 			m_bomViewCombo.Items.Clear();
 			for (int i = 0; i < m_bomViews.Count; i++)
 			{
-				BaseBomView bomView = m_bomViews[i] as BaseBomView;
+				BaseBomView bomView = m_bomViews[i];
 				m_bomViewCombo.Items.Add(bomView);
 			}
 			this.m_ItemRevBomGridView.KeyDown += new KeyEventHandler(m_ItemRevBomGridView_KeyDown);
