@@ -303,23 +303,23 @@ namespace Connectivity.Explorer.Item
             errText = String.Empty;
 
             List<ItemProperty> SomeProperties = itemRev.UDPs.GetPropertyList();
-            List<PropertyItem> RevisonsPropertyItems = new List<PropertyItem>();
+            List<PropertyItem> RevisionsPropertyItems = new List<PropertyItem>();
 
             //Have to bring these in manually since they are not UDP's.
             PropertyDefinition PropDefinition = itemRev.PropertyProvider.GetPropertyDefinition("Title(Item,CO)");
-            RevisonsPropertyItems.Add(new PropertyItem(itemRev.ItemRevision.IterationID, PropDefinition, itemRev.ItemRevision.Title));
+            RevisionsPropertyItems.Add(new PropertyItem(itemRev.ItemRevision.IterationID, PropDefinition, itemRev.ItemRevision.Title));
 
             PropDefinition = itemRev.PropertyProvider.GetPropertyDefinition("Description(Item,CO)");
-            RevisonsPropertyItems.Add(new PropertyItem(itemRev.ItemRevision.IterationID, PropDefinition, itemRev.ItemRevision.Description));
+            RevisionsPropertyItems.Add(new PropertyItem(itemRev.ItemRevision.IterationID, PropDefinition, itemRev.ItemRevision.Description));
 
             foreach (ItemProperty RevPropIter in SomeProperties)
             {
-                RevisonsPropertyItems.Add(RevPropIter.PropertyItem);
+                RevisionsPropertyItems.Add(RevPropIter.PropertyItem);
             }
 
             StringBuilder Errors = new StringBuilder();
 
-            foreach (PropertyItem PropIter in RevisonsPropertyItems)
+            foreach (PropertyItem PropIter in RevisionsPropertyItems)
             {
                 PropertyDefinition PropDef2 = FoundationRequestWrapper.GetPropertyDefinitionFromId("ITEM", PropIter.PropertyDefinitionID);
                 if (PropDef2 != null)
