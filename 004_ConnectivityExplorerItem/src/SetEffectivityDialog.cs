@@ -501,7 +501,7 @@ namespace Connectivity.Explorer.Item
             // Any value other than exactly "1", including a missing key, disables the end-date
             // feature.
             string configValue = "0";
-            bool conFig = false;
+            bool isEndDateEnabled = false;
 
             // Read the configuration
             configValue =
@@ -509,22 +509,22 @@ namespace Connectivity.Explorer.Item
                   "enableEffectivityEndDate"];
             if (configValue == null)
             {
-                conFig = false;
+                isEndDateEnabled = false;
             }
             else if (configValue == "0")
             {
-                conFig = false;
+                isEndDateEnabled = false;
             }
             else if (configValue == "1")
             {
-                conFig = true;
+                isEndDateEnabled = true;
             }
             else
             {
-                conFig = false;
+                isEndDateEnabled = false;
             }
 
-            return conFig;
+            return isEndDateEnabled;
         }
 
         private void m_btnNeverExpire_Click(object sender, EventArgs e)
