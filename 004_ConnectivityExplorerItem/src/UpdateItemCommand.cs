@@ -88,8 +88,8 @@ namespace Connectivity.Explorer.Item
         public override void OnUpdate(ExplorerCommandContext context, ref ExplorerCommand.CommandState commandState)
         {
             commandState.Visible = true;
-            bool isEnableComand = EnableMultiItemRev(context.CurrentSelectionSet);
-            if (isEnableComand)
+            bool isEnableCommand = EnableMultiItemRev(context.CurrentSelectionSet);
+            if (isEnableCommand)
             {
                 // Enabled only for a valid multi-selection when no revision edit, create mode, or
                 // advanced find during edit is active.
