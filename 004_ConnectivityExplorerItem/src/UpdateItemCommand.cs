@@ -523,8 +523,8 @@ namespace Connectivity.Explorer.Item
                 {
                     // Each revision is taken into edit before deletion, and the edited copies are
                     // what get deleted.
-                    var edidItem = itemDataMgr.EditItemRevision(item);
-                    itemRevs.Add(edidItem);
+                    var editedItem = itemDataMgr.EditItemRevision(item);
+                    itemRevs.Add(editedItem);
                 }
 
                 if(itemRevs.Count > 0)
