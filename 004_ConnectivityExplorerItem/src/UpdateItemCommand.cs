@@ -164,7 +164,7 @@ namespace Connectivity.Explorer.Item
 
             try
             {
-                DateTime financialYearEndDate;
+                DateTime transactionLockDate;
                 ItemsAndFiles items = null;
                 
                 // run through the calls to update   
@@ -182,7 +182,7 @@ namespace Connectivity.Explorer.Item
                 // Get the order in which the components are promoted
                 var promoteComponentOrder = new List<long>(ItemServices.Instance.GetPromoteComponentOrder(
                     ConnectionManager.Instance.Connection,
-                    out financialYearEndDate));
+                    out transactionLockDate));
                 progressBar.IncrementStep();
 
                 if (progressBar.CancellationPending)
@@ -212,7 +212,7 @@ namespace Connectivity.Explorer.Item
                     var completionPercent = (int)((double)(i) / (double)numberOfSets * 100.0);
                     progressBar.ReportProgress(completionPercent, Resource.IDS_UPDATE_TITLE, Resource.PrepareForPromoteStep2Text1,
                         string.Format(Resource.PrepareForPromoteStep2Text2, completionPercent));
-                    ItemServices.Instance.PromoteComponents(ConnectionManager.Instance.Connection, financialYearEndDate,
+                    ItemServices.Instance.PromoteComponents(ConnectionManager.Instance.Connection, transactionLockDate,
                         promoteComponentOrder.GetRange(i * sizeOfUpdateSet, sizeOfUpdateSet).ToArray());
 
                     if (progressBar.CancellationPending)
@@ -234,7 +234,7 @@ namespace Connectivity.Explorer.Item
                     // The remainder starts just past the last full batch and takes Count %
                     // sizeOfUpdateSet items. With 2150 components, GetRange(2100, 50) sends the
                     // last 50.
-                    ItemServices.Instance.PromoteComponents(ConnectionManager.Instance.Connection, financialYearEndDate,
+                    ItemServices.Instance.PromoteComponents(ConnectionManager.Instance.Connection, transactionLockDate,
                         promoteComponentOrder.GetRange((promoteComponentOrder.Count / sizeOfUpdateSet) * sizeOfUpdateSet, promoteComponentOrder.Count % sizeOfUpdateSet).ToArray());
                     
                     if (progressBar.CancellationPending)
@@ -246,7 +246,7 @@ namespace Connectivity.Explorer.Item
 
                 // update the UI items from data
                 progressBar.ReportStepIncrement(Resource.IDS_UPDATE_TITLE, Resource.PrepareForPromoteStep3Text1, string.Empty);
-                items = ItemDataMgr.Instance.UpdateItemsFromFiles(financialYearEndDate);
+                items = ItemDataMgr.Instance.UpdateItemsFromFiles(transactionLockDate);
 
                 if (progressBar.CancellationPending)
                 {
