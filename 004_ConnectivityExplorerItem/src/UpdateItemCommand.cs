@@ -72,7 +72,7 @@ namespace Connectivity.Explorer.Item
             }
             catch (Exception ex)
             {
-                ItemRestrictionUtility.HandleException(ex, 3L);
+                ItemRestrictionUtility.HandleException(ex, (long)ProductOperations.UpdateItem);
             }
             finally
             {
@@ -376,7 +376,7 @@ namespace Connectivity.Explorer.Item
             }
             catch (Exception ex)
             {
-                ItemRestrictionUtility.HandleException(ex, 3L);
+                ItemRestrictionUtility.HandleException(ex, (long)ProductOperations.UpdateItem);
             }
             finally
             {
