@@ -208,8 +208,8 @@ namespace Connectivity.Explorer.Item
                     }
 
                     //check if there exists new version
-                    bool existedNewerVersion = CheckIfExistedNewerVesion(itemsAndFiles, ItemDataMgr.Instance);
-                    // CheckIfExistedNewerVesion has already shown its message and deleted the
+                    bool existedNewerVersion = CheckIfExistedNewerVersion(itemsAndFiles, ItemDataMgr.Instance);
+                    // CheckIfExistedNewerVersion has already shown its message and deleted the
                     // iterations when it returns true.
                     if (existedNewerVersion)
                     {
@@ -549,7 +549,7 @@ namespace Connectivity.Explorer.Item
         /// <summary>
         /// Check to see if the item revision has a newer version
         /// </summary>
-        private bool CheckIfExistedNewerVesion(ItemsAndFiles itemsAndFiles, ItemDataMgr itemDataMgr)
+        private bool CheckIfExistedNewerVersion(ItemsAndFiles itemsAndFiles, ItemDataMgr itemDataMgr)
         {
             bool existedNewerVesion = true;
 
