@@ -551,18 +551,18 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         private bool CheckIfExistedNewerVersion(ItemsAndFiles itemsAndFiles, ItemDataMgr itemDataMgr)
         {
-            bool existedNewerVesion = true;
+            bool existedNewerVersion = true;
 
             foreach (ItemRevision itemRevision in itemsAndFiles.GetItemRevisions())
             {
                 if (itemRevision.Status != ItemRevision.RevisionStatus.STATUS_LATEST_ITERATION)
                 {
-                    existedNewerVesion = false;
+                    existedNewerVersion = false;
                     break;
                 }
             }
 
-            if (existedNewerVesion)
+            if (existedNewerVersion)
             {
                 List<ItemRevision> items = new List<ItemRevision>();
 
@@ -584,7 +584,7 @@ namespace Connectivity.Explorer.Item
                 MessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
-            return existedNewerVesion;
+            return existedNewerVersion;
         }
 
 
