@@ -103,7 +103,7 @@ namespace Connectivity.Explorer.Item
             }
             catch (Exception ex)
             {
-                ItemRestrictionUtility.HandleException(ex, 4);
+                ItemRestrictionUtility.HandleException(ex, (int)ProductOperations.PromoteItem);
                 ItemDataMgr.Instance.IsCurrentlyEditing = false;
                 return;
             }
@@ -250,7 +250,7 @@ namespace Connectivity.Explorer.Item
             }
             catch (Exception ex)
             {
-                ItemRestrictionUtility.HandleException(ex, 4);
+                ItemRestrictionUtility.HandleException(ex, (int)ProductOperations.PromoteItem);
             }
             finally
             {
