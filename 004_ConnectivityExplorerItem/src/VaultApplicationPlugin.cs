@@ -199,7 +199,7 @@ namespace Connectivity.Explorer.Item
             CommonApp.Instance.Services.Add<IAddRemovePropertiesProvider, string>(new ItemAddRemovePropertiesProvider(), "ITEM");
         }
 
-        private void customEntityMasterMenu_PreShowPopup(ExplorerContextMenu contexMenu, IExplorerObject selectedObject)
+        private void customEntityMasterMenu_PreShowPopup(ExplorerContextMenu contextMenu, IExplorerObject selectedObject)
         {
             CustomEntityMaster ceMaster = selectedObject as CustomEntityMaster;
             // Opening the menu on anything other than a custom entity master leaves its captions
