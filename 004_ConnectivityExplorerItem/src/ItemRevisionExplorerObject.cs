@@ -415,9 +415,9 @@ namespace Connectivity.Explorer.Item
             {
                 long childID = childLink.ChildItemIterationID;
                 Connectivity.Services.Item.ItemRevision childItemRevision = Connectivity.Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(ConnectionManager.Instance.Connection, childID);
-                ItemRevisionExplorerObject chileItemRev = new ItemRevisionExplorerObject(childItemRevision);
+                ItemRevisionExplorerObject childItemRev = new ItemRevisionExplorerObject(childItemRevision);
 
-                fileVersions_tmp = chileItemRev.GetFileVersions();
+                fileVersions_tmp = childItemRev.GetFileVersions();
                 fileVersions.AddRange(fileVersions_tmp);
             }
 
