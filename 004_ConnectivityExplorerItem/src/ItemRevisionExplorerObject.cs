@@ -478,9 +478,9 @@ namespace Connectivity.Explorer.Item
         {
             List<ItemRevisionExplorerObject> explorers = new List<ItemRevisionExplorerObject>(serviceObjects.Count);
 
-            foreach (Connectivity.Services.Item.ItemRevision itemRevesion in serviceObjects)
+            foreach (Connectivity.Services.Item.ItemRevision itemRevision in serviceObjects)
             {
-                explorers.Add(new ItemRevisionExplorerObject(itemRevesion));
+                explorers.Add(new ItemRevisionExplorerObject(itemRevision));
             }
 
             return explorers;
@@ -490,9 +490,9 @@ namespace Connectivity.Explorer.Item
         {
             List<IExplorerObject> explorers = new List<IExplorerObject>(serviceObjects.Count);
 
-            foreach (Connectivity.Services.Item.ItemRevision itemRevesion in serviceObjects)
+            foreach (Connectivity.Services.Item.ItemRevision itemRevision in serviceObjects)
             {
-                explorers.Add(new ItemRevisionExplorerObject(itemRevesion));
+                explorers.Add(new ItemRevisionExplorerObject(itemRevision));
             }
 
             return explorers;
