@@ -389,7 +389,7 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         /// <returns>a list of FileVersions directly or indirectly associated with given ItemRevisionExplorerObject
         /// </returns>
-        private List<Connectivity.Services.Document.FileVersion> GetReleatedFileVersions(bool latest)
+        private List<Connectivity.Services.Document.FileVersion> GetRelatedFileVersions(bool latest)
         {
             List<Connectivity.Services.Document.FileVersion> fileVersions = new List<Connectivity.Services.Document.FileVersion>();
             List<Connectivity.Services.Document.FileVersion> fileVersions_tmp = null;
@@ -564,7 +564,7 @@ namespace Connectivity.Explorer.Item
         public List<FileVersion> GetTargetFileVersions(TargetObjectSettings settings)
         {
             if (settings.Related)
-                return GetReleatedFileVersions(settings.SourceSettings.Latest);
+                return GetRelatedFileVersions(settings.SourceSettings.Latest);
             else
                 return GetFileVersions();
         }
