@@ -394,13 +394,13 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         /// <param name="rowHandle">The row handle.</param>
         /// <param name="gridColumn">The grid columm.</param>
-        /// <param name="itemRevison">The item revison.</param>
+        /// <param name="itemRevision">The item revision.</param>
         private void SetOtherUnchecked(int rowHandle,
             GridColumn gridColumn,
-            ItemRevision itemRevison)
+            ItemRevision itemRevision)
         {
             // A null revision returns before any grid cell is touched.
-            if (null == itemRevison)
+            if (null == itemRevision)
                 return;
 
             int rowCount = m_gridView.RowCount;
@@ -425,7 +425,7 @@ namespace Connectivity.Explorer.Item
             // B/1 is reset to false.
             foreach (ItemRevision key in m_duplicatesState.Keys)
             {
-                if (key.ItemNumber != itemRevison.ItemNumber)
+                if (key.ItemNumber != itemRevision.ItemNumber)
                 {
                     keysToProcess.Add(key);
                 }
