@@ -485,12 +485,12 @@ namespace Connectivity.Explorer.Item
             }
             for (int i = 0; i < m_childItemUIObjects.Count; i++)
             {
-                ItemUIObject wip = m_childItemUIObjects[i];
+                ItemUIObject child = m_childItemUIObjects[i];
                 // Matches MasterId, so any revision of the same item matches; the first match in
                 // list order wins.
-                if (wip.ItemRevision.ItemRevision.MasterId == MasterID)
+                if (child.ItemRevision.ItemRevision.MasterId == MasterID)
                 {
-                    return wip;
+                    return child;
                 }
             }
 
