@@ -539,7 +539,7 @@ namespace Connectivity.Explorer.Item
             string subMessage = null;
             string listingMessage = null;
             string overrideText = string.Empty;
-            string overrrideQuestion = string.Empty;
+            string overrideQuestion = string.Empty;
 
             // Any operation code not listed here, including -1, falls to the default branch and
             // gets the general title and list text.
@@ -569,7 +569,7 @@ namespace Connectivity.Explorer.Item
                     if (DeleteUtil.IsUserAllowed(ConnectionManager.Instance.Connection.UserID, AdminDeleteOverrideOperation))
                     {
                         overrideText = Resource.IDS_DELETE_OVERRIDE_TEXT;
-                        overrrideQuestion = Resource.IDS_DELETE_OVERRIDE_QUESTION;
+                        overrideQuestion = Resource.IDS_DELETE_OVERRIDE_QUESTION;
                         resForm.HasOverride = true;
                     }
                     break;
@@ -697,7 +697,7 @@ namespace Connectivity.Explorer.Item
 
             // subMessage is always empty after the switch, because every branch sets it to
             // string.Empty.
-            resForm.SetMessagesExplicitWithOverride(title, message, subMessage, listingMessage, overrideText, overrrideQuestion);
+            resForm.SetMessagesExplicitWithOverride(title, message, subMessage, listingMessage, overrideText, overrideQuestion);
         }
 
         #region Helper methods
