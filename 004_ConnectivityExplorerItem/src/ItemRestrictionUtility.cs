@@ -236,62 +236,62 @@ namespace Connectivity.Explorer.Item
             {
                 case ProductRestrictionCodes.FileCheckedOut:
                     tmpRestriction = Resource.IDS_PR_FILE;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_CHECKED_OUT;
                     break;
                 case ProductRestrictionCodes.FileOldVersion:
                     tmpRestriction = Resource.IDS_PR_FILE;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_OLD_VERSION;
                     break;
                 case ProductRestrictionCodes.ItemChildPreventsState:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_CHILD_STATE;
                     break;
                 case ProductRestrictionCodes.ItemChangeOrderLinkPreventsDeletion:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_CO_PREVENTS_DELETE;
                     break;
                 case ProductRestrictionCodes.ItemInvalidStateTransition:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_INVALID_TRANSITION;
                     break;
                 case ProductRestrictionCodes.ItemInvalidUnitOfMeasure:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_UNIT_INVALID;
                     break;
                 case ProductRestrictionCodes.ItemLinkPreventsDeletion:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_LINK_PREVENTS;
                     // This reason text takes its argument from Params[2], not Params[1], so the
                     // server has to send at least three parameters for this code.
-                    tmpReason = string.Format(tmpReason, (string)res.Params[2]);
+                    tmpReason = string.Format(tmpReason, res.Params[2]);
                     break;
                 case ProductRestrictionCodes.ItemLocked:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_ITEM_LOCKED;
-                    tmpReason = string.Format(tmpReason, (string)res.Params[2]);
+                    tmpReason = string.Format(tmpReason, res.Params[2]);
                     break;
                 case ProductRestrictionCodes.ItemParentPreventsState:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_PARENT_STATE;
                     break;
                 case ProductRestrictionCodes.ItemPartOfOngoingPromoteOrUpdate:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_PROMOTE_OR_UPDATE;
-                    tmpReason = string.Format(tmpReason, (string)res.Params[2]);
+                    tmpReason = string.Format(tmpReason, res.Params[2]);
                     break;
                 case ProductRestrictionCodes.ItemPreviouslyReleased:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_PREV_RELEASED;
                     break;
                 case ProductRestrictionCodes.ItemRevisionFormatAlreadyInUse:
@@ -308,13 +308,13 @@ namespace Connectivity.Explorer.Item
                     break;
                 case ProductRestrictionCodes.ItemStateCantBeObsolete:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     stateName = ItemUI.ItemStateName(ItemUI.LifeCycleDef_Obsolete_StateId);
                     tmpReason = string.Format(Resource.IDS_PR_ITEM_STATE_IN_OBSOLETE, stateName);
                     break;
                 case ProductRestrictionCodes.ItemStateMustBeObsolete:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     stateName = ItemUI.ItemStateName(ItemUI.LifeCycleDef_Obsolete_StateId);
                     // Params[3] fills the second placeholder of the format string. This code
                     // therefore needs at least four parameters.
@@ -322,13 +322,13 @@ namespace Connectivity.Explorer.Item
                     break;
                 case ProductRestrictionCodes.ItemStateMustBeWIP:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     stateName = ItemUI.ItemStateName(ItemUI.LifeCycleDef_WIP_StateId);
                     tmpReason = string.Format(Resource.IDS_ITEM_PR_STATE_WIP, stateName, res.Params[3]);
                     break;
                 case ProductRestrictionCodes.ItemControlledByChangeOrder:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     // Params[1] holds the change order number. CheckItemRestriction builds this
                     // code with the item number at index 0 and the change order number at index 1,
                     // and that number may be empty.
@@ -336,7 +336,7 @@ namespace Connectivity.Explorer.Item
                     break;
                 case ProductRestrictionCodes.ItemNoItemToReplaceAfterExpiration:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_NO_ITEM_REPLACEMENT;
                     break;
                 case ProductRestrictionCodes.ItemNotRestorable:
@@ -361,12 +361,12 @@ namespace Connectivity.Explorer.Item
                     break;
                 case ProductRestrictionCodes.ItemPromoteOfPhantomOrReference:
                     tmpRestriction = Resource.IDS_PR_FILE;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_PROMOTE_PHANTOM_OR_REF;
                     break;
                 case ProductRestrictionCodes.ItemEffectivityStartMustBeImmediateOrFuture:
                     tmpRestriction = Resource.IDS_PR_ITEM;
-                    tmpRestriction = string.Format(tmpRestriction, (string)res.Params[0]);
+                    tmpRestriction = string.Format(tmpRestriction, res.Params[0]);
                     tmpReason = Resource.IDS_PR_EFFECTIVITY_START;
                     break;
                 case ProductRestrictionCodes.FileLinkedWithItemCantBeDatach:
@@ -505,15 +505,15 @@ namespace Connectivity.Explorer.Item
                     break;
 
                 case ProductRestrictionCodes.ItemWasDeleted:
-                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, (string)res.Params[0]);
+                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, res.Params[0]);
                     tmpReason = Resource.IDS_REPLACEDITEM_NOTEXISTS;
                     break;
                 case ProductRestrictionCodes.ProjectLinkDeleteRestriction:
-                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, (string)res.Params[0]);
+                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, res.Params[0]);
                     tmpReason = string.Format(Resource.deleteItemHasLinkRestriction, res.Params[2]);
                     break;
                 case ProductRestrictionCodes.CustomEntityLinkDeleteRestriction:
-                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, (string)res.Params[0]);
+                    tmpRestriction = String.Format(Resource.IDS_PR_ITEM, res.Params[0]);
                     tmpReason = string.Format(Resource.deleteItemHasLinkRestriction, res.Params[2]);
                     break;
                 default:
