@@ -705,8 +705,7 @@ namespace Connectivity.Explorer.Item
 	            return null;
 	        }
 	
-	        List<ItemRevisionAndUsage > iruList = m_bomUIMgr.GetChildItemRevsAndUsages();
-			return iruList;
+			return m_bomUIMgr.GetChildItemRevsAndUsages();
 		}
 
 		public List<ItemRevision> GetFullItemRevisionList()
