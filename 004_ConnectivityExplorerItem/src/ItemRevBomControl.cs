@@ -2293,7 +2293,7 @@ namespace Connectivity.Explorer.Item
             {
                 // A server refusal while switching views ends compare mode here and in the parent
                 // preview's diff navigator.
-                ItemRestrictionUtility.HandleException( ex, 21 );
+                ItemRestrictionUtility.HandleException( ex, (int)ProductOperations.BOMCompare );
 
                 this.SetCompareToItemRev( null, m_compareDate, m_compareType );
                 ItemPreviewTabControl itemPreview = this.Parent as ItemPreviewTabControl;
