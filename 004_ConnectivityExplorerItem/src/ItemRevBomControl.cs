@@ -1370,13 +1370,13 @@ namespace Connectivity.Explorer.Item
         private void m_itemsGridOptions_SelectionChanged( object sender, GridDriver.SelectionChangedEventArgs e )
         {
             int[] selectedRows = m_ItemRevBomGridView.GetSelectedRows();
-            // Despite its name, validSelection is true when the selection must be dropped: a
+            // invalidSelection is true when the selection must be dropped: a
             // non-latest revision in edit mode, or not exactly one selected row.
-            bool validSelection = ( ( !m_bIsLatestRev && m_mode == ComponentMode.EDIT_MODE ) ||
+            bool invalidSelection = ( ( !m_bIsLatestRev && m_mode == ComponentMode.EDIT_MODE ) ||
                                     ( selectedRows == null || selectedRows.Length != 1 ) );
 
             //determine whether something is selected, and set the context appropriately
-            if ( CompareMode || validSelection )
+            if ( CompareMode || invalidSelection )
             {
                 m_bomSelectionContext = null;
             }
