@@ -1090,21 +1090,20 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 {
                     if (tmpItemInfo.UoM.ToUpper() == originalUnitName.ToUpper() && !(m_htbNumberToItemInfo.ContainsKey(tmpItemInfo.Number)))
                     {
-                        ItemInfo banana = tmpItemInfo;
                         // The snapshot is taken before the method and unit are replaced, so
                         // rollback restores this item's own earlier values.
                         if (tmpItemInfo.Resolution == null || (tmpItemInfo.Resolution != null && tmpItemInfo.Resolution.ResolutionMethod == 0))
                         {
                             OldValuesToBeOverwrited ovtbow = GetOldValues(tmpItemInfo);
 
-                            banana.Resolution = new ResolutionInfo();
-                            banana.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
-                            banana.Resolution.IsUoMChanged = true;
-                            banana.UoM = newUnit.UnitName;
-                            banana.UoMID = newUnit.Id;
-                            if (!m_htbNumberToItemInfo.ContainsKey(banana.Number))
+                            tmpItemInfo.Resolution = new ResolutionInfo();
+                            tmpItemInfo.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
+                            tmpItemInfo.Resolution.IsUoMChanged = true;
+                            tmpItemInfo.UoM = newUnit.UnitName;
+                            tmpItemInfo.UoMID = newUnit.Id;
+                            if (!m_htbNumberToItemInfo.ContainsKey(tmpItemInfo.Number))
                             {
-                                m_htbNumberToItemInfo.Add(banana.Number, banana);
+                                m_htbNumberToItemInfo.Add(tmpItemInfo.Number, tmpItemInfo);
                             }
                             if (!m_htbNumberToOldValues.ContainsKey(ovtbow.m_itemNumber))
                             {
@@ -1115,7 +1114,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                             {
                                 m_toBeUpdatedItemInfoList = new List<ItemInfo>();
                             }
-                            m_toBeUpdatedItemInfoList.Add(banana);
+                            m_toBeUpdatedItemInfoList.Add(tmpItemInfo);
                         }
                     }
                 }
@@ -1129,15 +1128,14 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                             {
                                 OldValuesToBeOverwrited ovtbow = GetOldValues(tmpItemInfo);
 
-                                ItemInfo appleLover = tmpItemInfo;
-                                appleLover.Resolution = new ResolutionInfo();
-                                appleLover.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
-                                appleLover.Resolution.IsUoMChanged = true;
-                                appleLover.UoM = newUnit.UnitName;
-                                appleLover.UoMID = newUnit.Id;
-                                if (!m_htbNumberToItemInfo.ContainsKey(appleLover.Number))
+                                tmpItemInfo.Resolution = new ResolutionInfo();
+                                tmpItemInfo.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
+                                tmpItemInfo.Resolution.IsUoMChanged = true;
+                                tmpItemInfo.UoM = newUnit.UnitName;
+                                tmpItemInfo.UoMID = newUnit.Id;
+                                if (!m_htbNumberToItemInfo.ContainsKey(tmpItemInfo.Number))
                                 {
-                                    m_htbNumberToItemInfo.Add(appleLover.Number, appleLover);
+                                    m_htbNumberToItemInfo.Add(tmpItemInfo.Number, tmpItemInfo);
                                 }
 
                                 if (!m_htbNumberToOldValues.ContainsKey(ovtbow.m_itemNumber))
@@ -1149,7 +1147,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                                 {
                                     m_toBeUpdatedItemInfoList = new List<ItemInfo>();
                                 }
-                                m_toBeUpdatedItemInfoList.Add(appleLover);
+                                m_toBeUpdatedItemInfoList.Add(tmpItemInfo);
                             }
                         }
                     }
