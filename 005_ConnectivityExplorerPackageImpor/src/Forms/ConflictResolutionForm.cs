@@ -1177,42 +1177,42 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     // while the combo lists Name values.
                     if (string.Compare(tmpItemInfo.Type, originalTypeName, true) == 0)
                     {
-                        ItemInfo banana = null;
+                        ItemInfo changedItemInfo = null;
                         if (m_htbNumberToItemInfo.ContainsKey(tmpItemInfo.Number))
                         {
-                            banana = m_htbNumberToItemInfo[tmpItemInfo.Number];
-                            banana.Type = newType.Name;
-                            banana.TypeID = newType.ID;
+                            changedItemInfo = m_htbNumberToItemInfo[tmpItemInfo.Number];
+                            changedItemInfo.Type = newType.Name;
+                            changedItemInfo.TypeID = newType.ID;
                         }
                         else if (tmpItemInfo.Resolution == null || (tmpItemInfo.Resolution != null && tmpItemInfo.Resolution.ResolutionMethod == 0))
                         {
                             OldValuesToBeOverwrited ovtbow = GetOldValues(tmpItemInfo);
 
-                            banana = tmpItemInfo;
-                            banana.Resolution = new ResolutionInfo();
-                            banana.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
-                            banana.Resolution.IsItemTypeChanged = true;
+                            changedItemInfo = tmpItemInfo;
+                            changedItemInfo.Resolution = new ResolutionInfo();
+                            changedItemInfo.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
+                            changedItemInfo.Resolution.IsItemTypeChanged = true;
                             // UoM and UoMID are reassigned to themselves, so the unit is left as
                             // it is for type-only changes.
-                            banana.UoM = tmpItemInfo.UoM;
-                            banana.UoMID = tmpItemInfo.UoMID;
-                            if (!m_htbNumberToItemInfo.ContainsKey(banana.Number))
+                            changedItemInfo.UoM = tmpItemInfo.UoM;
+                            changedItemInfo.UoMID = tmpItemInfo.UoMID;
+                            if (!m_htbNumberToItemInfo.ContainsKey(changedItemInfo.Number))
                             {
-                                m_htbNumberToItemInfo.Add(banana.Number, banana);
+                                m_htbNumberToItemInfo.Add(changedItemInfo.Number, changedItemInfo);
                             }
                             if (!m_htbNumberToOldValues.ContainsKey(ovtbow.m_itemNumber))
                             {
                                 m_htbNumberToOldValues.Add(ovtbow.m_itemNumber, ovtbow);
                             }
-                            banana.Type = newType.Name;
-                            banana.TypeID = newType.ID;
+                            changedItemInfo.Type = newType.Name;
+                            changedItemInfo.TypeID = newType.ID;
 
                             if (m_toBeUpdatedItemInfoList == null)
                             {
                                 m_toBeUpdatedItemInfoList = new List<ItemInfo>();
                             }
 
-                            m_toBeUpdatedItemInfoList.Add(banana);
+                            m_toBeUpdatedItemInfoList.Add(changedItemInfo);
                         }
                     }
                 }
@@ -1220,40 +1220,40 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 {
                     if (tmpItemInfo.Type == "" || tmpItemInfo.Type == null)
                     {
-                        ItemInfo banana = null;
+                        ItemInfo changedItemInfo = null;
                         if (m_htbNumberToItemInfo.ContainsKey(tmpItemInfo.Number))
                         {
-                            banana = m_htbNumberToItemInfo[tmpItemInfo.Number];
-                            banana.Type = newType.Name;
-                            banana.TypeID = newType.ID;
+                            changedItemInfo = m_htbNumberToItemInfo[tmpItemInfo.Number];
+                            changedItemInfo.Type = newType.Name;
+                            changedItemInfo.TypeID = newType.ID;
                         }
 						else if (tmpItemInfo.Resolution == null || (tmpItemInfo.Resolution != null && tmpItemInfo.Resolution.ResolutionMethod == 0))
                         {
                             OldValuesToBeOverwrited ovtbow = GetOldValues(tmpItemInfo);
 
-                            banana = tmpItemInfo;
-                            banana.Resolution = new ResolutionInfo();
-                            banana.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
-                            banana.Resolution.IsItemTypeChanged = true;
-                            banana.UoM = tmpItemInfo.UoM;
-                            banana.UoMID = tmpItemInfo.UoMID;
-                            if (!m_htbNumberToItemInfo.ContainsKey(banana.Number))
+                            changedItemInfo = tmpItemInfo;
+                            changedItemInfo.Resolution = new ResolutionInfo();
+                            changedItemInfo.Resolution.ResolutionMethod = ResolutionMethod.Overwrite;
+                            changedItemInfo.Resolution.IsItemTypeChanged = true;
+                            changedItemInfo.UoM = tmpItemInfo.UoM;
+                            changedItemInfo.UoMID = tmpItemInfo.UoMID;
+                            if (!m_htbNumberToItemInfo.ContainsKey(changedItemInfo.Number))
                             {
-                                m_htbNumberToItemInfo.Add(banana.Number, banana);
+                                m_htbNumberToItemInfo.Add(changedItemInfo.Number, changedItemInfo);
                             }
                             if (!m_htbNumberToOldValues.ContainsKey(ovtbow.m_itemNumber))
                             {
                                 m_htbNumberToOldValues.Add(ovtbow.m_itemNumber, ovtbow);
                             }
-                            banana.Type = newType.Name;
-                            banana.TypeID = newType.ID;
+                            changedItemInfo.Type = newType.Name;
+                            changedItemInfo.TypeID = newType.ID;
 
                             if (m_toBeUpdatedItemInfoList == null)
                             {
                                 m_toBeUpdatedItemInfoList = new List<ItemInfo>();
                             }
 
-                            m_toBeUpdatedItemInfoList.Add(banana);
+                            m_toBeUpdatedItemInfoList.Add(changedItemInfo);
                         }
                     }
                 }
