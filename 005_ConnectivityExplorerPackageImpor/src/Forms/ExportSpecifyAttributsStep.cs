@@ -598,7 +598,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // This is raised before the rows are read so the row indicator is part of the
                 // mapping. The event is raised without a null check, so a handler must be attached
                 // before Next is pressed.
-                this.DragDropFromAttributesToFileEvent("Level", "-1000", "Level", "0");//指定Level为行标
+                this.DragDropFromAttributesToFileEvent("Level", m_levelId.ToString(), "Level", "0");//指定Level为行标
             }
             if (this.m_exportDataModel.ExportFileFormat == DataFileFormat.CSV_PARENT ||
                 this.m_exportDataModel.ExportFileFormat == DataFileFormat.TDL_PARENT)//文件导出时
@@ -1740,7 +1740,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         {
             ListViewItem dragItem = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
             // The Level pseudo-property can never be placed by dragging.
-            if (dragItem.Tag.ToString() == "-1000")
+            if (dragItem.Tag.ToString() == m_levelId.ToString())
             {
                 return; 
             }
