@@ -9,7 +9,7 @@ using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using Connectivity.Explorer.Package.ImportExport.Server;
 using Connectivity.Explorer.Framework;
-using AdyInt = Autodesk.DataManagement.Client.Framework;
+using VDF = Autodesk.DataManagement.Client.Framework;
 using VDFF = Autodesk.DataManagement.Client.Framework.Forms;
 
 
@@ -335,7 +335,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             }
             catch (Exception exc)
             {
-                AdyInt.Forms.Library.ShowError(exc, (string)null);
+                VDF.Forms.Library.ShowError(exc, (string)null);
             }
         }
         /// <summary>
@@ -374,7 +374,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 // An exception here does not change the result; isValid keeps the answer from
                 // FileNameCheck.
-                AdyInt.Forms.Library.ShowError(exc, (string)null);
+                VDF.Forms.Library.ShowError(exc, (string)null);
             }
 
             return isValid;
@@ -549,7 +549,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             }
             catch (Exception exc)
             {
-                AdyInt.Forms.Library.ShowError(exc, (string)null);
+                VDF.Forms.Library.ShowError(exc, (string)null);
                 this.exportSpecifyFileFilePathTextBox.SelectAll();
                 this.exportSpecifyFileFilePathTextBox.Focus();
             }
@@ -682,7 +682,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // Name is empty for a path ending in a separator ("C:\out\") and starts with "."
                 // for a bare extension (".csv"). Both count as a missing file name.
                 if (ExportFileInfo.Name == null || ExportFileInfo.Name.Equals(string.Empty) || ExportFileInfo.Name.StartsWith(".")) {
-                    AdyInt.Forms.Library.ShowError(Resource.Message_Notification_FileNameMissing, Resource.Dialog_FilePath_Title);
+                    VDF.Forms.Library.ShowError(Resource.Message_Notification_FileNameMissing, Resource.Dialog_FilePath_Title);
                     this.exportSpecifyFileFilePathTextBox.SelectAll();
                     this.exportSpecifyFileFilePathTextBox.Focus();
                     return false;
@@ -701,7 +701,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 filNameNoExt = GetFileName(filNameNoExt);
                 if (Directory.Exists(fileFolderPath) == false)
                 {
-                    AdyInt.Forms.Library.ShowError(Resource.Message_Notification_FilePathNOtExists, Resource.Dialog_FilePath_Title);
+                    VDF.Forms.Library.ShowError(Resource.Message_Notification_FilePathNOtExists, Resource.Dialog_FilePath_Title);
                     this.exportSpecifyFileFilePathTextBox.SelectAll();
                     this.exportSpecifyFileFilePathTextBox.Focus();
                     return false;
@@ -791,7 +791,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // once a typed path has been validated.
                 if (File.Exists(this.m_exportDataModel.ExportFileFullName) && m_bGiveRepMessage)
                 {
-                    DialogResult confirmResult = AdyInt.Forms.Library.ShowMessage(Resource.Message_FileExist_Notification, Resource.Dialog_OverWrites_Title, VDFF.Currency.ButtonConfiguration.YesNoCancel);
+                    DialogResult confirmResult = VDF.Forms.Library.ShowMessage(Resource.Message_FileExist_Notification, Resource.Dialog_OverWrites_Title, VDFF.Currency.ButtonConfiguration.YesNoCancel);
                     // Yes goes on and overwrites. No and Cancel both stay on the page and put the
                     // corrected full name in the box for editing.
                     if (confirmResult == DialogResult.No || confirmResult == DialogResult.Cancel)
@@ -807,7 +807,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 // Every exception in the check, not only bad characters, is reported with this
                 // message.
-                AdyInt.Forms.Library.ShowError(Resource.Message_FileExist_InvalidCharacter, Resource.Dialog_FilePath_Title);
+                VDF.Forms.Library.ShowError(Resource.Message_FileExist_InvalidCharacter, Resource.Dialog_FilePath_Title);
                 this.exportSpecifyFileFilePathTextBox.SelectAll();
                 this.exportSpecifyFileFilePathTextBox.Focus();
                 return false;
@@ -859,7 +859,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 // Retry runs the whole validation again, including the overwrite question and
                 // another export. Its return value is ignored.
-                if (AdyInt.Forms.Library.ShowMessage(exportItemData.Exception.Message, null, VDFF.Currency.ButtonConfiguration.RetryCancel) == DialogResult.Retry)
+                if (VDF.Forms.Library.ShowMessage(exportItemData.Exception.Message, null, VDFF.Currency.ButtonConfiguration.RetryCancel) == DialogResult.Retry)
                 {
                     ValidateStep();
                 }
