@@ -789,14 +789,14 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         {
             string str = string.Empty;
             string newLine = "\n";
-            string redColon = ":";
+            string colon = ":";
             try
             {
                 if (columnId == TREE_COLUMN_ITEMNUMBER)
                 {
                     if (ii != null)
                     {
-                        str = m_itemPropertyNameItemNumber + redColon + ii.Number + newLine + m_itemPropertyNameTitle + redColon + ii.Title + newLine + m_itemPropertyNameUoM + redColon + ii.UoM + newLine + m_itemPropertyNameType + redColon + ii.Type;
+                        str = m_itemPropertyNameItemNumber + colon + ii.Number + newLine + m_itemPropertyNameTitle + colon + ii.Title + newLine + m_itemPropertyNameUoM + colon + ii.UoM + newLine + m_itemPropertyNameType + colon + ii.Type;
                     }
                 }
                 else if (columnId == TREE_COLUMN_CONFLICT)
