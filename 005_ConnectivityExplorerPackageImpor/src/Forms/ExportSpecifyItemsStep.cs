@@ -880,7 +880,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     itemExpDet = new ItemExportDetailInfo();
 
                     // ItemIndex is a position in ItemsList.
-                    itemExpDet.itemBasicInfo = (ItemInfo)this.m_exportDataModel.ItemsList[item.ItemIndex];
+                    itemExpDet.itemBasicInfo = this.m_exportDataModel.ItemsList[item.ItemIndex];
                     itemExpDet.itemQuantity = item.Quantity;
                     itemExpDet.detailID = item.DetailID;
 
