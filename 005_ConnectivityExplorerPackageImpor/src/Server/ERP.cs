@@ -84,9 +84,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
 
 			Autodesk.Connectivity.WebServices.PkgItemsAndBOM serverRet = null;
 			Autodesk.Connectivity.WebServices.FileFormat serverState = Autodesk.Connectivity.WebServices.FileFormat.GENERIC_CSV;
-			DataFileFormat eFormat = format;
 
-			switch (eFormat)
+			switch (format)
 			{
 				case DataFileFormat.DWF:
 					serverState = Autodesk.Connectivity.WebServices.FileFormat.DWF;
@@ -167,9 +166,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
 
 			// Unlike the create path, an unlisted format falls back to DWF here.
 			Autodesk.Connectivity.WebServices.FileFormat serverState = Autodesk.Connectivity.WebServices.FileFormat.DWF;
-			DataFileFormat eFormat = format;
 
-			switch (eFormat)
+			switch (format)
 			{
 				case DataFileFormat.DWF:
 					serverState = Autodesk.Connectivity.WebServices.FileFormat.DWF;
@@ -358,9 +356,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
 		public static PreviewInfo GetPreviewInfoFromFile(System.IO.FileStream fileStream, DataFileFormat format)
 		{
 			Autodesk.Connectivity.WebServices.FileFormat serverState = Autodesk.Connectivity.WebServices.FileFormat.DWF;
-			DataFileFormat eFormat = format;
 
-			switch (eFormat)
+			switch (format)
 			{
 				case DataFileFormat.DWF:
 					serverState = Autodesk.Connectivity.WebServices.FileFormat.DWF;
