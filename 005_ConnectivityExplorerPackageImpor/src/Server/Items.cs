@@ -44,9 +44,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
         {
             // The result is passed on as is; it may be null when no item has this master ID, so
             // callers must check it.
-            ItemRevision itemRev = ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, masterID);
-
-            return itemRev;
+            return ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, masterID);
         }
 
         /// <SUMMARY>
@@ -129,9 +127,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
         {
             // May return null when no item has the number; the number is passed on without checks,
             // so null or empty input is handled by the service.
-            ItemRevision items = ItemServices.Instance.GetLatestItemRevisionByItemNumber(ConnectionManager.Instance.Connection, itemNumber);
-
-            return items;
+            return ItemServices.Instance.GetLatestItemRevisionByItemNumber(ConnectionManager.Instance.Connection, itemNumber);
         }
         /// <SUMMARY>
         /// This method returns all defined units of measure.
