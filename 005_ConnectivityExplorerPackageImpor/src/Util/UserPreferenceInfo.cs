@@ -241,9 +241,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Util
 
         public static UserPreInfo Instance(string keyName)
         {
-            string key = keyName;
-            UserPreInfo info = XmlPersister.Acquire(typeof(UserPreInfo), key) as UserPreInfo;
-            return info;
+            return XmlPersister.Acquire(typeof(UserPreInfo), keyName) as UserPreInfo;
         }
 
         public List<Object> Locations
