@@ -597,8 +597,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
 
         private exportCheckStatus GetNodeStatus(TreeListNode node)
         {
-            exportCheckStatus status = (exportCheckStatus)node.GetValue(statusFieldName);
-            return status;
+            return (exportCheckStatus)node.GetValue(statusFieldName);
         }
 
         /// <summary>
