@@ -74,9 +74,7 @@ namespace Connectivity.Services.Job
             // The returned wrapper holds the server's copy of the job, including the id it
             // assigned.
             ACW.Job serverJob = JobServiceMethods.AddJob(vdfConn, type, description, parameters, priority);
-            Job job = new Job(vdfConn, serverJob);
-
-            return job;
+            return new Job(vdfConn, serverJob);
         }
 
         public Job ReserveNextJob(Connection vdfConn, List<string> jobTypes, string clientName)
@@ -86,9 +84,7 @@ namespace Connectivity.Services.Job
             jobTypes.CopyTo(types);
 
             ACW.Job serverJob = JobServiceMethods.ReserveNextJob(vdfConn, types, clientName);
-            Job job = new Job(vdfConn, serverJob);
-            
-            return job;
+            return new Job(vdfConn, serverJob);
         }
 
         public void UnReserveJobsByClientName(Connection vdfConn, string clientName)
