@@ -100,8 +100,7 @@ namespace ScriptTool
                 if (ret != 0)
                     return;
 
-                TalnoVel.DiagUI id = TalnoVel.DiagUI.Welcome;
-                ret = ProgessDialog(id);
+                ret = ProgessDialog(TalnoVel.DiagUI.Welcome);
             }
 
             // A non-zero result from the wizard, such as a cancel, ends the process before any
@@ -126,8 +125,7 @@ namespace ScriptTool
             if (ret == 0 && strLicense.ToLower().IndexOf("yes") > -1 && !bPassiveMode && !bQuietMode)
             {
                 ret = 0;
-                TalnoVel.DiagUI id = TalnoVel.DiagUI.Final;
-                ret = ProgessDialog(id);
+                ret = ProgessDialog(TalnoVel.DiagUI.Final);
                 // 1602 is returned without calling Environment.Exit, so the constructor falls back
                 // to Main and the process ends with its default exit code.
                 if ((int)ret == 1602)
@@ -182,8 +180,7 @@ namespace ScriptTool
             Dialog.ShowDialog();
             if (Dialog.DialogResult == DialogResult.OK || Dialog.DialogResult == DialogResult.Retry)
             {
-                TalnoVel.DiagUI id = Dialog.ui;
-                ret = ProgessDialog(id);
+                ret = ProgessDialog(Dialog.ui);
             }
             // Cancel replaces whatever result the following dialogs returned, so a cancel is
             // reported even after later steps finished.
