@@ -128,7 +128,7 @@ namespace ScriptTool
                 ret = ProgessDialog(TalnoVel.DiagUI.Final);
                 // 1602 is returned without calling Environment.Exit, so the constructor falls back
                 // to Main and the process ends with its default exit code.
-                if ((int)ret == 1602)
+                if (ret == TalnoVel.ErrorCodes.ERROR_INSTALL_USEREXIT)
                     return;
             }
 
