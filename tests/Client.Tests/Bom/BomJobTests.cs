@@ -1,4 +1,4 @@
-// Issue 13 job 5: the BOM of an item viewed and edited in the edit form's BOM tab, through the
+// The BOM of an item viewed and edited in the edit form's BOM tab, through the
 // commands the add-in binds there (its toolbar, its row menus), as the shell runs them.
 using System;
 using System.Collections.Generic;

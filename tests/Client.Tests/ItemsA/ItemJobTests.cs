@@ -1,4 +1,4 @@
-// Jobs 1, 2, 3 and 8 of the Items add-in, each run from the item master through the command the
+// Tasks of the Items add-in, each run from the item master through the command the
 // add-in binds to it, as the client shell runs it, and read back from the vault.
 using System;
 using System.Collections.Generic;

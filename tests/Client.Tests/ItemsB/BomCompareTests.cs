@@ -1,4 +1,4 @@
-// Job 6 of the Items add-in: BOM compare, from the item form's BOM tab through the commands the
+// Items add-in: BOM compare, from the item form's BOM tab through the commands the
 // form binds, on a BOM whose revisions differ.
 using System;
 using System.Collections.Generic;
@@ -86,7 +86,7 @@ namespace Client.Tests.ItemsB
                     // A second click ends the compare: the navigator goes, the rows are plain again.
                     ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Compare").PerformClick();
                     navigation.Add(navigator.Visible + " " + string.Join(",", ItemsA.Explorer.All<DevExpress.XtraTreeList.TreeList>(bom).SelectMany(t => Nodes(t)).Select(o => o.DiffState.ToString()).Distinct()));
-                    // Export BOM on the toolbar writes the BOM's rows to the CSV named in the save dialog (the shell's steps, README job 6).
+                    // Export BOM on the toolbar writes the BOM's rows to the CSV named in the save dialog (the shell's steps).
                     host.HandleDialogs("FileName=" + csv + ";Save");
                     ItemsA.Explorer.All<ToolStrip>(form).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Export BOM").PerformClick();
                     host.HandleDialogs();

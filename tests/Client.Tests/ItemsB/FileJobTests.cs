@@ -1,4 +1,4 @@
-// Job 4 of the Items add-in: files to items (assign items from files, update items from their files),
+// Items add-in: files to items (assign items from files, update items from their files),
 // run from the shell's folder view and item master through the commands the add-in binds, and read
 // back from the vault.
 using System;
@@ -96,7 +96,7 @@ namespace Client.Tests.ItemsB
             }, (host, store) =>
             {
                 Shell.Select(host, "IDS_ITEM_MASTER", "710001");
-                // The shell's dialog steps (README job 4): the attachment form's OK, with no DialogResult of its own, saves.
+                // The shell's dialog steps: the attachment form's OK, with no DialogResult of its own, saves.
                 Assert.True(ItemsA.Explorer.Command(host, "710001", "Item.Attachments", "Attach", "m_files=$/Valve/Valve.dwg;m_files=$/Valve/Datasheet.pdf;OK", "OK"));
                 host.HandleDialogs();
                 Assert.Empty(host.DialogErrors);

@@ -1,4 +1,4 @@
-// Job 9: the Items settings tab of the administration dialog (Admin/ItemPropertyPage) as the client
+// The Items settings tab of the administration dialog (Admin/ItemPropertyPage) as the client
 // shell stand-in opens it, its dialogs driven as an administrator would, read back from the vault.
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Job 7: navigation and the other item commands, run as the client shell stand-in runs them (by id on
+// Navigation and the other item commands, run as the client shell stand-in runs them (by id on
 // the selection) over items made in a vault of the test's own, read back through the client stand-in.
 using System;
 using System.Collections.Generic;
