@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 6, SecurityService: the ACLs of entities, system ACLs and what stops an update.</summary>
+    /// <summary>SecurityService: the ACLs of entities, system ACLs and what stops an update.</summary>
     [Collection("host")]
     public class AclTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 2, CategoryService: categories of an entity class, their behaviors and their rules.</summary>
+    /// <summary>CategoryService: categories of an entity class, their behaviors and their rules.</summary>
     [Collection("host")]
     public class CategoryTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 11, 010's ContentService: the content of a library (category domains, categories and
+    /// <summary>010's ContentService: the content of a library (category domains, categories and
     /// their parameters, families and their aspects, the table of contents, search).</summary>
     [Collection("host")]
     public class ContentTests

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 9 (v17): BehaviorService, the behaviors an entity class takes, and CustomEntityService,
+    /// <summary>v17: BehaviorService, the behaviors an entity class takes, and CustomEntityService,
     /// custom entity definitions and their entities with categories, properties and searches.</summary>
     [Collection("host")]
     public class CustomEntityTests

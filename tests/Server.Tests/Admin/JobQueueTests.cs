@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 5, JobService: the job queue of a vault.</summary>
+    /// <summary>JobService: the job queue of a vault.</summary>
     [Collection("host")]
     public class JobQueueTests
     {

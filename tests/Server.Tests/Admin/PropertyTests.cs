@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 3, PropertyService: property definitions of entity classes, their constraints, list
+    /// <summary>PropertyService: property definitions of entity classes, their constraints, list
     /// values and the values entities have.</summary>
     [Collection("host")]
     public class PropertyTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 8, ReplicationService: workgroups, the lease of ownership transfers, and who owns a
+    /// <summary>ReplicationService: workgroups, the lease of ownership transfers, and who owns a
     /// database's administration and its entities.</summary>
     [Collection("host")]
     public class ReplicationTests

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 4, RevisionService: revision schemes, their label sequences and next revisions.</summary>
+    /// <summary>RevisionService: revision schemes, their label sequences and next revisions.</summary>
     [Collection("host")]
     public class RevisionTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 10, SharePointService: the SharePoint folders the server publishes to.</summary>
+    /// <summary>SharePointService: the SharePoint folders the server publishes to.</summary>
     [Collection("host")]
     public class SharePointTests
     {

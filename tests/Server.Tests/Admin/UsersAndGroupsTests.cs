@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 1, AdminService: users and groups, their roles, permissions and vaults.</summary>
+    /// <summary>AdminService: users and groups, their roles, permissions and vaults.</summary>
     [Collection("host")]
     public class UsersAndGroupsTests
     {

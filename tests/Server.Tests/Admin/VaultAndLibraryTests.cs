@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Server.Tests.Admin
 {
-    /// <summary>Job 7, KnowledgeVaultService and KnowledgeLibraryService: vaults, their options, persistent
+    /// <summary>KnowledgeVaultService and KnowledgeLibraryService: vaults, their options, persistent
     /// ids, libraries and their partitions.</summary>
     [Collection("host")]
     public class VaultAndLibraryTests
