@@ -218,14 +218,14 @@ namespace Connectivity.Web.Services.v16
 			ArrayList tmpArrayLst = adminService.GetGroupInfos(groupIdArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v17.GroupInfo[] v16ObjectsGroupInfo = new Objects.v17.GroupInfo[tmpArrayLst.Count];
+                Objects.v17.GroupInfo[] v17ObjectsGroupInfo = new Objects.v17.GroupInfo[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
                     // The same null-for-empty rule applies. Each element must be a Core GroupInfo
                     // or the cast throws.
-                    v16ObjectsGroupInfo[i] = new Objects.v17.GroupInfo((Connectivity.Core.Objects.GroupInfo)tmpArrayLst[i]);
+                    v17ObjectsGroupInfo[i] = new Objects.v17.GroupInfo((Connectivity.Core.Objects.GroupInfo)tmpArrayLst[i]);
 				}
-                return v16ObjectsGroupInfo;
+                return v17ObjectsGroupInfo;
 			}
 			return null;
 		}
@@ -237,14 +237,14 @@ namespace Connectivity.Web.Services.v16
 			ArrayList tmpArrayLst = adminService.GetAllGroups();
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v17ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
                     // Each element is cast to a Core Group; no result, or an empty one, is
                     // returned as null.
-                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v17ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
-                return v16ObjectsGroup;
+                return v17ObjectsGroup;
 			}
 			return null;
 		}
@@ -256,12 +256,12 @@ namespace Connectivity.Web.Services.v16
 			ArrayList tmpArrayLst = adminService.GetGroups(groupIdArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v17ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
-                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v17ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
-                return v16ObjectsGroup;
+                return v17ObjectsGroup;
 			}
 			return null;
 		}
@@ -273,12 +273,12 @@ namespace Connectivity.Web.Services.v16
 			ArrayList tmpArrayLst = adminService.GetGroups(groupNameArray);
 			if (tmpArrayLst != null && tmpArrayLst.Count > 0)
 			{
-                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v17ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
 				for (int i = 0; i < tmpArrayLst.Count; i++)
 				{
-                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v17ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
 				}
-                return v16ObjectsGroup;
+                return v17ObjectsGroup;
 			}
 			return null;
 		}
@@ -302,12 +302,12 @@ namespace Connectivity.Web.Services.v16
             ArrayList tmpArrayLst = adminService.GetGroupChildGroups(groupId);
             if (tmpArrayLst != null && tmpArrayLst.Count > 0)
             {
-                Objects.v17.Group[] v16ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
+                Objects.v17.Group[] v17ObjectsGroup = new Objects.v17.Group[tmpArrayLst.Count];
                 for (int i = 0; i < tmpArrayLst.Count; i++)
                 {
-                    v16ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
+                    v17ObjectsGroup[i] = new Objects.v17.Group((Connectivity.Core.Objects.Group)tmpArrayLst[i]);
                 }
-                return v16ObjectsGroup;
+                return v17ObjectsGroup;
             }
             return null;
         }
