@@ -111,16 +111,16 @@ namespace Connectivity.Web.Services.Objects.v16
 				return null; 
 			}
 
-            Connectivity.Core.Objects.PropertyInstance[] propertyDefinitionArray = new Connectivity.Core.Objects.PropertyInstance[itemArray.Length];
+            Connectivity.Core.Objects.PropertyInstance[] propertyInstanceArray = new Connectivity.Core.Objects.PropertyInstance[itemArray.Length];
 
 			for (int i = 0; i < itemArray.Length; i++) 
 			{
-                PropertyInstance str = itemArray[i];
-                propertyDefinitionArray[i] = new Connectivity.Core.Objects.PropertyInstance(
-                    str.m_entityId, str.m_propertyDefinitionId, str.m_value, (Core.Enums.DataType)str.m_valueType);
+                PropertyInstance propInst = itemArray[i];
+                propertyInstanceArray[i] = new Connectivity.Core.Objects.PropertyInstance(
+                    propInst.m_entityId, propInst.m_propertyDefinitionId, propInst.m_value, (Core.Enums.DataType)propInst.m_valueType);
 			}
 
-			return propertyDefinitionArray;
+			return propertyInstanceArray;
 		}
 
 		public static PropertyInstance[] ToArray(Connectivity.Core.Objects.PropertyInstance[] propDefs)
