@@ -123,15 +123,15 @@ namespace Connectivity.Web.Services.Objects.v16
 
             for (int i = 0; i < itemArray.Length; i++)
             {
-                AssociationPropertyItem propDef = itemArray[i];
+                AssociationPropertyItem propItem = itemArray[i];
 
                 items[i] = new Connectivity.Core.Objects.AssociationPropertyItem(
-                    propDef.m_ID,
-                    propDef.m_fromId,
-                    propDef.m_toId,
-                    propDef.m_propertyDefinitionId,
-                    propDef.m_value,
-                    propDef.m_valueType);
+                    propItem.m_ID,
+                    propItem.m_fromId,
+                    propItem.m_toId,
+                    propItem.m_propertyDefinitionId,
+                    propItem.m_value,
+                    propItem.m_valueType);
             }
 
             return items;
