@@ -176,14 +176,14 @@ namespace Connectivity.Web.Services.Objects.v16
                 return null;
 
             int i = 0;
-            var webEClassProDefs = new Connectivity.Web.Services.Objects.v16.EntityClassAssocToPropertyDefinition[srvEClassPropDefs.Count];
+            var webEClassPropDefs = new Connectivity.Web.Services.Objects.v16.EntityClassAssocToPropertyDefinition[srvEClassPropDefs.Count];
             foreach (Connectivity.Core.Objects.EntityClassAssocToPropertyDefinition srvObj in srvEClassPropDefs)
             {
                 // A null element throws from the constructor, so one null entry fails the whole
                 // conversion.
-                webEClassProDefs[i++] = new Connectivity.Web.Services.Objects.v16.EntityClassAssocToPropertyDefinition(srvObj);
+                webEClassPropDefs[i++] = new Connectivity.Web.Services.Objects.v16.EntityClassAssocToPropertyDefinition(srvObj);
             }
-            return webEClassProDefs;
+            return webEClassPropDefs;
         }
 
 
