@@ -56,15 +56,15 @@ namespace Connectivity.Web.Services.Objects.v16
         {
             propDefMapArr = null;
 
-            Core.Objects.PropertyDefMapping[] latestPDefMapShallowDepth
+            Core.Objects.PropertyDefMapping[] srvPropDefMapArr
                 = (Core.Objects.PropertyDefMapping[])propDefMapArrList.ToArray(typeof(Core.Objects.PropertyDefMapping));
             // Empty input leaves propDefMapArr null, not an empty array.
-            if (latestPDefMapShallowDepth.Length > 0)
+            if (srvPropDefMapArr.Length > 0)
             {
-                propDefMapArr = new PropertyDefMapping[latestPDefMapShallowDepth.Length];
-                for (int i = 0; i < latestPDefMapShallowDepth.Length; ++i)
+                propDefMapArr = new PropertyDefMapping[srvPropDefMapArr.Length];
+                for (int i = 0; i < srvPropDefMapArr.Length; ++i)
                 {
-                    propDefMapArr[i] = new PropertyDefMapping(latestPDefMapShallowDepth[i]);
+                    propDefMapArr[i] = new PropertyDefMapping(srvPropDefMapArr[i]);
                 }
             }
         }
@@ -77,14 +77,14 @@ namespace Connectivity.Web.Services.Objects.v16
         {
             propDefMapArr = null;
 
-            Core.Objects.PropertyDefMapping[] latestPDefMapShallowDepth
+            Core.Objects.PropertyDefMapping[] srvPropDefMapArr
                 = propDefMapArrList.ToArray();
-            if (latestPDefMapShallowDepth.Length > 0)
+            if (srvPropDefMapArr.Length > 0)
             {
-                propDefMapArr = new PropertyDefMapping[latestPDefMapShallowDepth.Length];
-                for (int i = 0; i < latestPDefMapShallowDepth.Length; ++i)
+                propDefMapArr = new PropertyDefMapping[srvPropDefMapArr.Length];
+                for (int i = 0; i < srvPropDefMapArr.Length; ++i)
                 {
-                    propDefMapArr[i] = new PropertyDefMapping(latestPDefMapShallowDepth[i]);
+                    propDefMapArr[i] = new PropertyDefMapping(srvPropDefMapArr[i]);
                 }
             }
         }
