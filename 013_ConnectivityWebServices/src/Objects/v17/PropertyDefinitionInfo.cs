@@ -62,13 +62,13 @@ namespace Connectivity.Web.Services.Objects.v17
             }
 
             int i = 0;
-            var retProdDefInfos = new PropertyDefinitionInfo[srvObjs.Count];
+            var retPropDefInfos = new PropertyDefinitionInfo[srvObjs.Count];
             foreach (var sPdi in srvObjs)
             {
-                retProdDefInfos[i++] = new PropertyDefinitionInfo(sPdi);
+                retPropDefInfos[i++] = new PropertyDefinitionInfo(sPdi);
             }
 
-            return retProdDefInfos;
+            return retPropDefInfos;
         }
 
         /// <summary>
@@ -133,13 +133,13 @@ namespace Connectivity.Web.Services.Objects.v17
             }
 
             int i = 0;
-            AssociationPropertyDefinitionInfo[] retProdDefInfos = new AssociationPropertyDefinitionInfo[srvObjs.Count];
+            AssociationPropertyDefinitionInfo[] retPropDefInfos = new AssociationPropertyDefinitionInfo[srvObjs.Count];
             foreach (var sPdi in srvObjs)
             {
-                retProdDefInfos[i++] = new AssociationPropertyDefinitionInfo(sPdi);
+                retPropDefInfos[i++] = new AssociationPropertyDefinitionInfo(sPdi);
             }
 
-            return retProdDefInfos;
+            return retPropDefInfos;
         }
 
         public static Connectivity.Core.Objects.AssociationPropertyDefinitionInfo ToSrvObject(AssociationPropertyDefinitionInfo webPropDefInfo)
