@@ -262,8 +262,8 @@ namespace Connectivity.Web.Services.Objects.v17
         /// </summary>
         public static PropertyConstraint[] ToArray(System.Collections.ArrayList svrConstraints)
         {
-            Connectivity.Core.Objects.PropertyConstraint[] contraintArray = (Connectivity.Core.Objects.PropertyConstraint[])(svrConstraints.ToArray(typeof(Connectivity.Core.Objects.PropertyConstraint)));
-            return ToArray(contraintArray);
+            Connectivity.Core.Objects.PropertyConstraint[] constraintArray = (Connectivity.Core.Objects.PropertyConstraint[])(svrConstraints.ToArray(typeof(Connectivity.Core.Objects.PropertyConstraint)));
+            return ToArray(constraintArray);
         }
 
         /// <summary>
