@@ -143,12 +143,12 @@ namespace Connectivity.Web.Services.v17
             // Same fall-through as AddAssociationPropertyDefinition: every value other than
             // ItemBOMLink becomes RelCompOccurrence, so a new AssociationPropClass value would
             // silently be treated as a component occurrence.
-            AssociationPropClassEnum tmpAssProcCls = AssociationPropClassEnum.RelCompOccurrence;
+            AssociationPropClassEnum tmpAssocPropCls = AssociationPropClassEnum.RelCompOccurrence;
             if (aspc == Objects.AssociationPropClass.ItemBOMLink)
             {
-                tmpAssProcCls = AssociationPropClassEnum.RelItemBOMLink;
+                tmpAssocPropCls = AssociationPropClassEnum.RelItemBOMLink;
             }
-            List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(tmpAssProcCls);
+            List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(tmpAssocPropCls);
             Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] objList = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
             return objList;
         }
