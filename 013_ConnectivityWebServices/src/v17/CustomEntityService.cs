@@ -141,11 +141,11 @@ namespace Connectivity.Web.Services.v17
             Core.Objects.SearchStatus searchStatus;
             // The bookmark goes to the core search by reference, so whatever value the search
             // leaves in it is what the client receives back.
-            List<Core.Objects.CustomEntity> Object = m_customEntityService.FindCustomEntitiesBySearchConditions(srchConds, sortConds, ref bookmark, out searchStatus);
+            List<Core.Objects.CustomEntity> customEntities = m_customEntityService.FindCustomEntitiesBySearchConditions(srchConds, sortConds, ref bookmark, out searchStatus);
             // The out parameter must be assigned before returning. It carries the core status
             // converted to its client-side form.
             searchstatus = new SearchStatus(searchStatus);
-            return CustomEntity.ToArray(Object);
+            return CustomEntity.ToArray(customEntities);
         }
 
         [OperationContract(Action = CustomEntityService.UriUID + "FindCustomEntitiesByNumbers")]
