@@ -169,9 +169,9 @@ namespace Connectivity.Web.Services.v17
             // The core returns an untyped ArrayList. SetArray converts it and delivers the client
             // array through its out parameter.
             ArrayList custEntArr = m_customEntityService.UpdateCustomEntityPropertyDefinitions(customEntityIds, addedPropDefIds, removedPropDefIds);
-            CustomEntity[] srvSideArr;
-            CustomEntity.SetArray(out srvSideArr, custEntArr);
-            return srvSideArr;
+            CustomEntity[] clientSideArr;
+            CustomEntity.SetArray(out clientSideArr, custEntArr);
+            return clientSideArr;
         }
 
         [OperationContract(Action = CustomEntityService.UriUID + "DeleteCustomEntities")]
