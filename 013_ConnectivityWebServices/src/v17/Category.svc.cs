@@ -5,7 +5,7 @@ using System.ServiceModel.Activation;
 
 using Connectivity.Server.Common.Exceptions;
 using Connectivity.Server.Common.Extensions;
-using xpdm_soap_obj = Connectivity.Server.Common.Extensions;
+using ServerExtensions = Connectivity.Server.Common.Extensions;
 
 using Connectivity.Core.Services;
 
@@ -46,7 +46,7 @@ namespace Connectivity.Web.Services.v17
         /// Each operation reads the security header inbound only and sends nothing back in the
         /// response header.
         /// </summary>
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         [OperationContract(Action = UriUID + "AddCategory")]
         public Category AddCategory(string entityClassId, string systemName, string displayName,
                 int color, string description, BehaviorAssignmentType assignmentType)
@@ -61,7 +61,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoryBehaviorAssignmentTypes")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public void UpdateCategoryBehaviorAssignmentTypes(long categoryId, string behaviorClassName,
             AllowNoBehavior allowNoBehavior, long[] behaviorIds,
             BehaviorAssignmentType[] behaviorAssignTypes, bool disableAllThenApply)
@@ -76,7 +76,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoriesBehaviorAssignmentTypes")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public void UpdateCategoriesBehaviorAssignmentTypes(string behaviorClassName, long behaviorId,
                                 long[] categoryIds, BehaviorAssignmentType[] behaviorAssignTypes)
         {
@@ -88,7 +88,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoriesPropertyDefinitionAssignmentTypes")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public void UpdateCategoriesPropertyDefinitionAssignmentTypes(long propDefId, long[] categoryIds,
                         BehaviorAssignmentType[] behaviorAssignTypes, 
                         Connectivity.Web.Services.Objects.v17.PropertyConstraint[] catOverrideConstraints)
@@ -108,7 +108,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoryRuleSetConfiguration")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public CategoryRuleSetCfg UpdateCategoryRuleSetConfiguration(string entityClassId,
                                                             CategoryRuleSetCfg ruleSetCfg)
         {
@@ -121,7 +121,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryById")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public Category GetCategoryById(long categoryId)
         {
             Connectivity.Core.Behaviors.Objects.Category srvObj = m_categoryService.GetCategoryById(categoryId);
@@ -130,7 +130,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoriesByEntityClassId")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public Category[] GetCategoriesByEntityClassId(string entityClassId, bool getAssignableOnly)
         {
             // The wire method name says EntityClassId, but it maps onto the core GetCategories
@@ -141,7 +141,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationById")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public CategoryCfg GetCategoryConfigurationById(long categoryId, string[] behClassNames)
         {
             Connectivity.Core.Behaviors.Objects.CategoryCfg srvObj = m_categoryService.GetCategoryConfigurationById(categoryId, behClassNames);
@@ -150,7 +150,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationsByBehaviorNames")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public CategoryCfg[] GetCategoryConfigurationsByBehaviorNames(string entityClassId,
                                     bool getAssignableOnly, string[] behClassNames)
         {
@@ -162,7 +162,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetAllCategoryColors")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public int[] GetAllCategoryColors()
         {
             // The core array is returned as it comes, so a null from the core service reaches the
@@ -173,7 +173,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryIdsByEntityMasterIds")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public long[] GetCategoryIdsByEntityMasterIds(string entityClassId, long[] entityMasterIds)
         {
             // Each IdPair maps an entity to its category, and only the category side (ValueId) is
@@ -198,7 +198,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryRuleSetConfiguration")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public CategoryRuleSetCfg GetCategoryRuleSetConfiguration(string entityClassId)
         {
             Connectivity.Core.Behaviors.Objects.CategoryRuleSetCfg srvObj = null;
@@ -208,7 +208,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "GetCategoryDeleteRestrictionsById")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public BehaviorDeleteRestriction[] GetCategoryDeleteRestrictionsById(long categoryId)
         {
             List<Connectivity.Core.Behaviors.Objects.BehaviorDeleteRestriction> srvDelRestrs = m_categoryService.GetCategoryDeleteRestrictionsById(categoryId);
@@ -217,7 +217,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "CopyCategoryConfiguration")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public CategoryCfg CopyCategoryConfiguration(long categoryId, string displayName,
                 int color, string description, BehaviorAssignmentType assignmentType)
         {
@@ -233,7 +233,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "UpdateCategory")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public Category UpdateCategory(long catDefId, string displayName,
                         int color, string description, BehaviorAssignmentType assignmentType)
         {
@@ -247,7 +247,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "ApplyCategoryRules")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public long[] ApplyCategoryRules(long[] masterIds)
         {
             // The core result array is passed straight through with no wrapping.
@@ -255,7 +255,7 @@ namespace Connectivity.Web.Services.v17
         }
 
         [OperationContract(Action = UriUID + "DeleteCategory")]
-        [SoapHeader("SecurityHeader", typeof(xpdm_soap_obj.SecurityHeader), Namespace = CategoryService.UriUID, Direction = xpdm_soap_obj.SoapHeaderDirection.In)]
+        [SoapHeader("SecurityHeader", typeof(ServerExtensions.SecurityHeader), Namespace = CategoryService.UriUID, Direction = ServerExtensions.SoapHeaderDirection.In)]
         public void DeleteCategory(long categoryId)
         {
             m_categoryService.DeleteCategory(categoryId);
