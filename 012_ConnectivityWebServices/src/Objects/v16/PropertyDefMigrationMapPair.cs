@@ -76,7 +76,7 @@ namespace Connectivity.Web.Services.Objects.v16
             wsPropDefMgrtMapArr = null;
 
             Core.Objects.PropertyDefMigrationMapPair[] propDefMgrtMapArr =
-                    (Core.Objects.PropertyDefMigrationMapPair[])srvPropDefMgrtMapArr.ToArray();
+                    srvPropDefMgrtMapArr.ToArray();
 
             if (propDefMgrtMapArr.Length > 0)
             {
