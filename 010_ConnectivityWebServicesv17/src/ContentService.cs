@@ -70,8 +70,7 @@ namespace Connectivity.Web.Services.v17
             if (info == null)
                 return null;
 
-            LibraryInfo retVal = new LibraryInfo(info);
-            return retVal;
+            return new LibraryInfo(info);
         }
 
 
@@ -335,8 +334,7 @@ namespace Connectivity.Web.Services.v17
             // aspect. The core result is dereferenced here, so it must not be null.
             data = aspect.Data;
 
-            Connectivity.Web.Services.Objects.v17.FamilyAspect inAspect = new FamilyAspect(aspect);
-            return inAspect;
+            return new FamilyAspect(aspect);
         }
 
 
@@ -369,14 +367,11 @@ namespace Connectivity.Web.Services.v17
             // The schema namespace and the object type "Family" passed here must match those in
             // GetFamilyAspectIndexNamesByMoniker, so that aspect names and index names refer to
             // the same stored object data.
-            String[] aspectValues =
-                contentService.GetObjectDataAspects(
+            return contentService.GetObjectDataAspects(
                         moniker,
                         "http://www.autodesk.com/msd/plm/schema/library",
                         "Family",
                         "http://www.autodesk.com/msd/plm/schema/library");
-
-            return aspectValues;
         }
 
 
@@ -389,15 +384,12 @@ namespace Connectivity.Web.Services.v17
         public String[] GetFamilyAspectIndexNamesByMoniker(Guid moniker, string aspectName)
         {
             //Get the index.
-            String[] indexValues =
-                contentService.GetObjectDataIndexes(
+            return contentService.GetObjectDataIndexes(
                     moniker,
                     "http://www.autodesk.com/msd/plm/schema/library",
                     "Family",
                     "http://www.autodesk.com/msd/plm/schema/library",
                     aspectName);
-
-            return indexValues;
         }
 
 
