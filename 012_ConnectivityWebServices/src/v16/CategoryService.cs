@@ -49,8 +49,7 @@ namespace Connectivity.Web.Services.v16
 
             srvCat = m_categoryService.AddCategory(entityClassId, moniker, displayName, color, description, (ServerBehaviorAssignmentType)assignmentType);
 
-            Category cat = new Category(srvCat);
-            return cat;
+            return new Category(srvCat);
         }
 
         [OperationContract(Action = UriUID + "CopyCategoryConfiguration")]
@@ -61,9 +60,7 @@ namespace Connectivity.Web.Services.v16
             Core.Behaviors.Objects.CategoryCfg srvCatCfg = null;
             srvCatCfg = m_categoryService.CopyCategoryConfiguration(categoryId, displayName, color, description, (ServerBehaviorAssignmentType)assignmentType);
 
-            CategoryCfg catCfg = new CategoryCfg(srvCatCfg);
-
-            return catCfg;
+            return new CategoryCfg(srvCatCfg);
         }
 
         [OperationContract(Action = UriUID + "UpdateCategory")]
@@ -73,9 +70,7 @@ namespace Connectivity.Web.Services.v16
             Core.Behaviors.Objects.Category srvCat = null;
             srvCat = m_categoryService.UpdateCategory(catDefId, displayName, color, description, (ServerBehaviorAssignmentType)assignmentType);
 
-            Category cat = new Category(srvCat);
-
-            return cat;
+            return new Category(srvCat);
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoryBehaviorAssignmentTypes")]
@@ -118,9 +113,7 @@ namespace Connectivity.Web.Services.v16
             Core.Behaviors.Objects.CategoryRuleSetCfg srvRuleSetCfg = null;
             srvRuleSetCfg = m_categoryService.UpdateCategoryRuleSetConfiguration(entityClassId, ruleSetCfg.ToSrvObject());
 
-            CategoryRuleSetCfg newRuleSetCfg = new CategoryRuleSetCfg(srvRuleSetCfg);
-
-            return newRuleSetCfg;
+            return new CategoryRuleSetCfg(srvRuleSetCfg);
         }
 
         [OperationContract(Action = UriUID + "GetCategoriesByEntityClassId")]
@@ -128,8 +121,7 @@ namespace Connectivity.Web.Services.v16
         public Category[] GetCategoriesByEntityClassId(String entityClassId, Boolean getAssignableOnly)
         {
             List<Core.Behaviors.Objects.Category> srvCats = m_categoryService.GetCategories(entityClassId, getAssignableOnly);
-            Category[] cats = Category.ToArray(srvCats);
-            return cats;
+            return Category.ToArray(srvCats);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryById")]
@@ -137,9 +129,7 @@ namespace Connectivity.Web.Services.v16
         public Category GetCategoryById(Int64 categoryId)
         {
             Core.Behaviors.Objects.Category srvCat = m_categoryService.GetCategoryById(categoryId);
-            Category cat = new Category(srvCat);
-
-            return cat;
+            return new Category(srvCat);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationById")]
@@ -148,9 +138,7 @@ namespace Connectivity.Web.Services.v16
         {
             Core.Behaviors.Objects.CategoryCfg srvCatCfg = m_categoryService.GetCategoryConfigurationById(categoryId, behClassNames);
 
-            CategoryCfg catCfg = new CategoryCfg(srvCatCfg);
-
-            return catCfg;
+            return new CategoryCfg(srvCatCfg);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationsByBehaviorNames")]
@@ -158,8 +146,7 @@ namespace Connectivity.Web.Services.v16
         public CategoryCfg[] GetCategoryConfigurationsByBehaviorNames(String entityClassId, Boolean getAssignableOnly, String[] behClassNames)
         {
             List<Core.Behaviors.Objects.CategoryCfg> srvCatCfgs = m_categoryService.GetCategoryConfigurationsByBehaviorNames(entityClassId, getAssignableOnly, behClassNames);
-            CategoryCfg[] catCfgs = CategoryCfg.ToArray(srvCatCfgs);
-            return catCfgs;
+            return CategoryCfg.ToArray(srvCatCfgs);
         }
 
         [OperationContract(Action = UriUID + "GetAllCategoryColors")]
@@ -191,8 +178,7 @@ namespace Connectivity.Web.Services.v16
             Core.Behaviors.Objects.CategoryRuleSetCfg srvRuleSetCfg = null;
             srvRuleSetCfg = m_categoryService.GetCategoryRuleSetConfiguration(entityClassId);
 
-            CategoryRuleSetCfg ruleSetCfg = new CategoryRuleSetCfg(srvRuleSetCfg);
-            return ruleSetCfg;
+            return new CategoryRuleSetCfg(srvRuleSetCfg);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryDeleteRestrictionsById")]
@@ -201,8 +187,7 @@ namespace Connectivity.Web.Services.v16
         {
             List<Core.Behaviors.Objects.BehaviorDeleteRestriction> srvBehDelResList = m_categoryService.GetCategoryDeleteRestrictionsById(categoryId);
 
-            BehaviorDeleteRestriction[] behDelResArr = BehaviorDeleteRestriction.ToArray(srvBehDelResList);
-            return behDelResArr;
+            return BehaviorDeleteRestriction.ToArray(srvBehDelResList);
         }
 
         [OperationContract(Action = UriUID + "DeleteCategory")]
