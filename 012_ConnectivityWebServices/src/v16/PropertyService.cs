@@ -99,10 +99,7 @@ namespace Connectivity.Web.Services.v16
 				coreBaseConstraints,
 				coreListValues);
 
-			ObjConv.PropertyDefinitionInfo result =
-				new ObjConv.PropertyDefinitionInfo(coreResult);
-
-			return result;
+			return new ObjConv.PropertyDefinitionInfo(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "AddAssociationPropertyDefinition")]
@@ -142,10 +139,7 @@ namespace Connectivity.Web.Services.v16
                 coreListValues,
                 "COI");
 
-			ObjConv.AssociationPropertyDefinitionInfo result =
-				new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
-
-			return result;
+			return new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
 		}
 		
         [OperationContract(Action = UriUID + "GetPropertyDefinitionsByEntityClassId")]
@@ -159,10 +153,7 @@ namespace Connectivity.Web.Services.v16
 			List<Core.Objects.PropertyDefinition> coreResult =
 				m_propertyService.GetAllPropertyDefinitions(entityClassId);
 
-			ObjConv.PropertyDefinition[] result =
-				ObjConv.PropertyDefinition.ToArray(coreResult);
-
-			return result;
+			return ObjConv.PropertyDefinition.ToArray(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetAllAssociationPropertyDefinitions")]
@@ -176,10 +167,7 @@ namespace Connectivity.Web.Services.v16
             // operation.
             List<Core.Objects.AssociationPropertyDefinition> coreResult =
                 m_propertyService.GetAllAssociationPropertyDefinitions(AssociationPropClassEnum.Property);
-            ObjConv.AssociationPropertyDefinition[] result =
-                ObjConv.AssociationPropertyDefinition.ToArray(coreResult);
-
-            return result;
+            return ObjConv.AssociationPropertyDefinition.ToArray(coreResult);
         }
 
         [OperationContract(Action = UriUID + "GetPropertyDefinitionsUsageCounts")]
@@ -195,10 +183,7 @@ namespace Connectivity.Web.Services.v16
 			long[] coreResult =
                 m_propertyService.GetPropertyDefinitionsUsageCounts(propertyDefinitionId).ToArray();
 
-			ObjConv.LongArray result =
-                new ObjConv.LongArray(coreResult);
-            
-			return result;
+			return new ObjConv.LongArray(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetAssociationPropertyDefinitionsUsageCounts")]
@@ -214,10 +199,7 @@ namespace Connectivity.Web.Services.v16
             long[] coreResult =
                 m_propertyService.GetAssociationPropertyDefinitionsUsageCounts(propertyDefinitionIds).ToArray();
 
-            ObjConv.LongArray result =
-                new ObjConv.LongArray(coreResult);
-
-            return result;
+            return new ObjConv.LongArray(coreResult);
         }
 
         [OperationContract(Action = UriUID + "FindPropertyDefinitionsBySystemNames")]
@@ -236,10 +218,7 @@ namespace Connectivity.Web.Services.v16
 
 			// ToArrayAllowNull is used here, unlike the other lookups, so that the result can hold
 			// null entries for system names that were not found.
-			ObjConv.PropertyDefinition[] result =
-				ObjConv.PropertyDefinition.ToArrayAllowNull(coreResult);
-
-			return result;
+			return ObjConv.PropertyDefinition.ToArrayAllowNull(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetSystemNamesByTriplicates")]
@@ -252,10 +231,7 @@ namespace Connectivity.Web.Services.v16
             List<Core.Objects.PropertyDefMigrationMapPair> coreResult =
                 m_propertyService.FindNewPropDefSystemNamesByOldTriplicates(triplicates);
 
-            ObjConv.PropertyDefMigrationMapPair[] result =
-                ObjConv.PropertyDefMigrationMapPair.ToArray(coreResult);
-
-            return result;
+            return ObjConv.PropertyDefMigrationMapPair.ToArray(coreResult);
        }
 
         [OperationContract(Action = UriUID + "GetAllTripleSysNamePairs")]
@@ -271,10 +247,7 @@ namespace Connectivity.Web.Services.v16
              // This list is converted with ToArrayAllowNull, while GetSystemNamesByTriplicates
              // uses ToArray; keep the two conversions as they are if callers rely on the
              // difference.
-             ObjConv.PropertyDefMigrationMapPair[] result =
-                ObjConv.PropertyDefMigrationMapPair.ToArrayAllowNull(coreResult);
-
-            return result;
+            return ObjConv.PropertyDefMigrationMapPair.ToArrayAllowNull(coreResult);
         }
 
         [OperationContract(Action = UriUID + "GetAllAssociationPropertyDefinitionInfos")]
@@ -287,10 +260,7 @@ namespace Connectivity.Web.Services.v16
             List<Core.Objects.AssociationPropertyDefinitionInfo> coreResult =
                 m_propertyService.GetAllAssociationPropertyDefinitionInfos();
 
-            ObjConv.AssociationPropertyDefinitionInfo[] result =
-                ObjConv.AssociationPropertyDefinitionInfo.ToArray(coreResult);
-
-            return result;
+            return ObjConv.AssociationPropertyDefinitionInfo.ToArray(coreResult);
         }
          
 
@@ -319,10 +289,7 @@ namespace Connectivity.Web.Services.v16
 					m_propertyService.GetPropertyDefinitionInfosByIds(entityClassId, propertyDefIds);
 			}
 
-			ObjConv.PropertyDefinitionInfo[] result =
-				ObjConv.PropertyDefinitionInfo.ToArray(coreResult);
-
-			return result;
+			return ObjConv.PropertyDefinitionInfo.ToArray(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetAssociationPropertyDefinitionInfosByIds")]
@@ -336,10 +303,7 @@ namespace Connectivity.Web.Services.v16
             List<Core.Objects.AssociationPropertyDefinitionInfo> coreResult = 
                 m_propertyService.GetAssociationPropertyDefinitionInfosByIds(propertyDefIds);
 
-            ObjConv.AssociationPropertyDefinitionInfo[] result =
-                ObjConv.AssociationPropertyDefinitionInfo.ToArray(coreResult);
-
-            return result;
+            return ObjConv.AssociationPropertyDefinitionInfo.ToArray(coreResult);
         }
 
         [OperationContract(Action = UriUID + "GetPropertyDefinitionsByContentSourceIdAndMoniker")]
@@ -356,10 +320,7 @@ namespace Connectivity.Web.Services.v16
                 contentSourceId,
                 ctntSrcPropDefMoniker);
 
-            ObjConv.PropertyDefinition[] result =
-                ObjConv.PropertyDefinition.ToArray(coreResult);
-
-            return result;
+            return ObjConv.PropertyDefinition.ToArray(coreResult);
         }
 
         [OperationContract(Action = UriUID + "UpdatePropertyDefinition")]
@@ -384,10 +345,7 @@ namespace Connectivity.Web.Services.v16
 				defaultValue,
 				mappedEntityClassIds);
 
-			ObjConv.PropertyDefinitionInfo result =
-				new ObjConv.PropertyDefinitionInfo(coreResult);
-
-			return result;
+			return new ObjConv.PropertyDefinitionInfo(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "UpdateAssociationPropertyDefinition")]
@@ -408,10 +366,7 @@ namespace Connectivity.Web.Services.v16
                 isActive,
                 defaultValue);
 
-            ObjConv.AssociationPropertyDefinitionInfo result =
-                new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
-
-            return result;
+            return new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
         }
 
         [OperationContract(Action = UriUID + "UpdatePropertyDefinitionInfo")]
@@ -441,10 +396,7 @@ namespace Connectivity.Web.Services.v16
 				m_propertyService.UpdatePropertyDefinitionInfo(
                 coreObject);
 
-			ObjConv.PropertyDefinitionInfo result =
-				new ObjConv.PropertyDefinitionInfo(coreResult);
-
-			return result;
+			return new ObjConv.PropertyDefinitionInfo(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "UpdateAssociationPropertyDefinitionInfo")]
@@ -471,10 +423,7 @@ namespace Connectivity.Web.Services.v16
                 m_propertyService.UpdateAssociationPropertyDefinitionInfo(
                 coreObject);
 
-            ObjConv.AssociationPropertyDefinitionInfo result =
-                new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
-
-            return result;
+            return new ObjConv.AssociationPropertyDefinitionInfo(coreResult);
         }
 
 
@@ -504,10 +453,7 @@ namespace Connectivity.Web.Services.v16
                 coreEntityClassCtntSrcPropDefs,
                 coreConstraints);
 
-            ObjConv.PropertyDefinitionInfo result =
-                new ObjConv.PropertyDefinitionInfo(coreResult);
-
-            return result;
+            return new ObjConv.PropertyDefinitionInfo(coreResult);
         }
 
         /// <summary>
@@ -657,10 +603,7 @@ namespace Connectivity.Web.Services.v16
 			List<Core.Objects.PropertyInstance> coreResult =
 				m_propertyService.GetProperties(entityClassId, entityIds, propertyDefIds);
 
-			ObjConv.PropertyInstance[] result =
-				ObjConv.PropertyInstance.ToArray(coreResult);
-
-			return result;
+			return ObjConv.PropertyInstance.ToArray(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetPropertiesByEntityIds")]
@@ -677,10 +620,7 @@ namespace Connectivity.Web.Services.v16
 			List<Core.Objects.PropertyInstance> coreResult =
 				m_propertyService.GetProperties(entityClassId, entityIds);
 
-			ObjConv.PropertyInstance[] result =
-				ObjConv.PropertyInstance.ToArray(coreResult);
-
-			return result;
+			return ObjConv.PropertyInstance.ToArray(coreResult);
 		}
 
         [OperationContract(Action = UriUID + "GetPropertyComplianceFailuresByEntityIds")]
@@ -698,10 +638,7 @@ namespace Connectivity.Web.Services.v16
 			List<Core.Objects.PropertyComplianceFailure> coreResult =
 				m_propertyService.GetAllPropertyComplianceFailures(entityClassId, entityIds, filterPending);
 
-			ObjConv.PropertyComplianceFailure[] result =
-				ObjConv.PropertyComplianceFailure.ToArray(coreResult);
-
-			return result;
+			return ObjConv.PropertyComplianceFailure.ToArray(coreResult);
 		}
 	}
 }
