@@ -50,8 +50,7 @@ namespace Connectivity.Web.Services.v16
             var coreRetVal = m_revisionService.GetAllRevisionDefinitionInfo();
             // The result is wrapped in a RevisionInfo, so anything the core returns must be
             // accepted by that constructor.
-            RevisionInfo retVal = new RevisionInfo(coreRetVal);
-            return retVal;
+            return new RevisionInfo(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "GetRevisionDefinitionInfoByIds")]
@@ -59,8 +58,7 @@ namespace Connectivity.Web.Services.v16
         public RevisionInfo GetRevisionDefinitionInfoByIds(long[] revDefIds)
         {
             var coreRetVal = m_revisionService.GetRevisionDefinitionInfoByIds(revDefIds);
-            RevisionInfo retVal = new RevisionInfo(coreRetVal);
-            return retVal;
+            return new RevisionInfo(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "AddRevisionDefinition")]
@@ -70,8 +68,7 @@ namespace Connectivity.Web.Services.v16
             // Arguments pass straight through; validation of the three sequence ids and the
             // separator is left to the core service.
             var coreRetVal = m_revisionService.AddRevisionDefinition(name, descr, separator, primarySeqId, secondarySeqId, tertiarySeqId, comments);
-            RevisionDefinition retVal = new RevisionDefinition(coreRetVal);
-            return retVal;
+            return new RevisionDefinition(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "UpdateRevisionDefinition")]
@@ -81,8 +78,7 @@ namespace Connectivity.Web.Services.v16
             // Updates are addressed by revDefId; all other fields are handed to the core service
             // as supplied.
             var coreRetVal = m_revisionService.UpdateRevisionDefinition(revDefId, name, descr, delimiter, primarySeqId, secondarySeqId, tertiarySeqId, comments);
-            RevisionDefinition retVal = new RevisionDefinition(coreRetVal);
-            return retVal;
+            return new RevisionDefinition(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "AddRevisionSequence")]
@@ -92,8 +88,7 @@ namespace Connectivity.Web.Services.v16
             // The label list and startIndex are not checked here, so an out-of-range index is
             // reported by the core service, if at all.
             var coreRetVal = m_revisionService.AddRevisionSequence(name, labels, startIndex);
-            RevisionSequence retVal = new RevisionSequence(coreRetVal);
-            return retVal;
+            return new RevisionSequence(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "UpdateRevisionSequence")]
@@ -101,8 +96,7 @@ namespace Connectivity.Web.Services.v16
         public RevisionSequence UpdateRevisionSequence(long revSeqenceId, string name, string[] labels, int startIndex)
         {
             var coreRetVal = m_revisionService.UpdateRevisionSequence(revSeqenceId, name, labels, startIndex);
-            RevisionSequence retVal = new RevisionSequence(coreRetVal);
-            return retVal;
+            return new RevisionSequence(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "DeleteRevisionSequences")]
@@ -146,8 +140,7 @@ namespace Connectivity.Web.Services.v16
         public RevisionInfo AddRevisionDefinitionAndSequence(string defName, string defDescription, char delimiter, string seqName, string[] labels, int startIndex)
         {
             var coreRetVal = m_revisionService.AddRevisionInfo(defName, defDescription, delimiter, seqName, labels, startIndex);
-            RevisionInfo retVal = new RevisionInfo(coreRetVal);
-            return retVal;
+            return new RevisionInfo(coreRetVal);
         }
         
         /// <summary>
@@ -158,8 +151,7 @@ namespace Connectivity.Web.Services.v16
         public BehaviorDeleteRestriction[] GetRevisionDefinitionDeleteRestrictionsById(long revDefId)
         {
             List<CoreBehaviors.BehaviorDeleteRestriction> coreRetVal = m_revisionService.GetRevisionDefinitionDeleteRestrictionsById(revDefId);
-            BehaviorDeleteRestriction[] retVal = BehaviorDeleteRestriction.ToArray(coreRetVal);
-            return retVal;
+            return BehaviorDeleteRestriction.ToArray(coreRetVal);
         }
 
         [OperationContract(Action = UriUID + "DeleteRevisionDefinition")]
