@@ -170,8 +170,7 @@ namespace Connectivity.Web.Services.v16
         public SrvObj.ACL[] GetACLsByEntityIds(long[] entityIds)
         {
             var acls = m_securityService.GetAccessControlListsByEntityIds(entityIds);
-            var result = SrvObj.ACL.ToClientSideArray(acls);
-            return result;
+            return SrvObj.ACL.ToClientSideArray(acls);
         }
 
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
@@ -184,8 +183,7 @@ namespace Connectivity.Web.Services.v16
             // enums must keep matching numeric values. Updates here are always user ACLs.
             var acl = m_securityService.UpdateAccessControlList(entityId, e, (Connectivity.Core.Objects.PropagationType)(int)prpgType, Connectivity.Core.Objects.AclType.User);
             // A null result from the core service is returned as null rather than wrapped.
-            var wsACL = acl == null ? null : new SrvObj.ACL(acl);
-            return wsACL;
+            return acl == null ? null : new SrvObj.ACL(acl);
         }
 
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
