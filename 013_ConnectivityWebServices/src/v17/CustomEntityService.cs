@@ -205,8 +205,7 @@ namespace Connectivity.Web.Services.v17
         public CustomEntity UpdateCustomEntity(long customEntityId, string newName)
         {
             Connectivity.Core.Objects.CustomEntity custEntity = m_customEntityService.UpdateCustomEntity(customEntityId, newName);
-            CustomEntity entity = new CustomEntity(custEntity);
-            return entity;
+            return new CustomEntity(custEntity);
         }
 
         [OperationContract(Action = CustomEntityService.UriUID + "UpdateCustomEntityLifeCycleStates")]
