@@ -74,8 +74,7 @@ namespace Connectivity.Web.Services.v17
                 defaultValue, mappedEntityClassIds, entityClassCtntSrcPropDefArray, baseConstraintArray, srvListValues);
             // The core result is wrapped in the client-side type, so callers never receive core
             // objects directly.
-            Objects.PropertyDefinitionInfo objPI = new Objects.PropertyDefinitionInfo(tmpPI);
-            return objPI;
+            return new Objects.PropertyDefinitionInfo(tmpPI);
         }
 
         /// <summary>
@@ -112,8 +111,7 @@ namespace Connectivity.Web.Services.v17
             }
             Core.Objects.AssociationPropertyDefinitionInfo tmpPI = m_propertyService.AddAssociationPropertyDefinition(systemName, displayName, dataType, isActive, defaultValue,
                 srvListValues, entityClsId);
-            Objects.AssociationPropertyDefinitionInfo objPI = new Objects.AssociationPropertyDefinitionInfo(tmpPI);
-            return objPI;
+            return new Objects.AssociationPropertyDefinitionInfo(tmpPI);
         }
 
         /// <summary>
@@ -127,8 +125,7 @@ namespace Connectivity.Web.Services.v17
         {
             List<Core.Objects.PropertyDefinition> tmpPIList = m_propertyService.GetAllPropertyDefinitions(entityClassId);
             // Each core definition is converted to its client-side type in a single pass.
-            Objects.PropertyDefinition[] objList = Objects.PropertyDefinition.ToArray(tmpPIList);
-            return objList;
+            return Objects.PropertyDefinition.ToArray(tmpPIList);
         }
 
         /// <summary>
@@ -149,8 +146,7 @@ namespace Connectivity.Web.Services.v17
                 tmpAssocPropCls = AssociationPropClassEnum.RelItemBOMLink;
             }
             List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(tmpAssocPropCls);
-            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] objList = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
-            return objList;
+            return Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
         }
 
         /// <summary>
@@ -164,8 +160,7 @@ namespace Connectivity.Web.Services.v17
             // separates this operation from GetAssociationPropertyDefinitionsByType. Keep the
             // argument null here.
             List<Core.Objects.AssociationPropertyDefinition> tmpAPDList = m_propertyService.GetAllAssociationPropertyDefinitions(null);
-            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] objList = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
-            return objList;
+            return Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(tmpAPDList);
         }
 
         /// <summary>
@@ -180,8 +175,7 @@ namespace Connectivity.Web.Services.v17
             // The core result is copied into a plain array before it is wrapped in LongArray, the
             // type that goes on the wire.
             long [] usageCounts = m_propertyService.GetPropertyDefinitionsUsageCounts(propertyDefinitionId).ToArray();
-            Objects.LongArray longArray = new Objects.LongArray(usageCounts);            
-            return longArray;
+            return new Objects.LongArray(usageCounts);
         }
 
         /// <summary>
@@ -196,8 +190,7 @@ namespace Connectivity.Web.Services.v17
             // Same wrapping as GetPropertyDefinitionsUsageCounts, applied to association property
             // definitions.
             long[] propertyDefinitionUsageCounts = m_propertyService.GetAssociationPropertyDefinitionsUsageCounts(propertyDefinitionIds).ToArray();
-            Objects.LongArray longArray = new Objects.LongArray(propertyDefinitionUsageCounts);
-            return longArray;
+            return new Objects.LongArray(propertyDefinitionUsageCounts);
         }
 
         /// <summary>
@@ -251,8 +244,7 @@ namespace Connectivity.Web.Services.v17
         public Objects.AssociationPropertyDefinitionInfo[] GetAllAssociationPropertyDefinitionInfos()
         {
             List<Core.Objects.AssociationPropertyDefinitionInfo> tmpInfoList = m_propertyService.GetAllAssociationPropertyDefinitionInfos();
-            Objects.AssociationPropertyDefinitionInfo[] objList = Objects.AssociationPropertyDefinitionInfo.ToArray(tmpInfoList);
-            return objList;
+            return Objects.AssociationPropertyDefinitionInfo.ToArray(tmpInfoList);
         }
 
         /// <summary>
@@ -279,8 +271,7 @@ namespace Connectivity.Web.Services.v17
                 tmpPropDefInfoList = m_propertyService.GetPropertyDefinitionInfosByIds(entityClassId, propertyDefIds);
             }
 
-            Objects.PropertyDefinitionInfo[] objList = Objects.PropertyDefinitionInfo.ToArray(tmpPropDefInfoList);
-            return objList;
+            return Objects.PropertyDefinitionInfo.ToArray(tmpPropDefInfoList);
         }
 
         /// <summary>
@@ -293,8 +284,7 @@ namespace Connectivity.Web.Services.v17
         public Objects.AssociationPropertyDefinitionInfo[] GetAssociationPropertyDefinitionInfosByIds(long[] propertyDefIds)
         {
             List<Core.Objects.AssociationPropertyDefinitionInfo> tmpInfoList = m_propertyService.GetAssociationPropertyDefinitionInfosByIds(propertyDefIds);
-            Objects.AssociationPropertyDefinitionInfo[] objList = Objects.AssociationPropertyDefinitionInfo.ToArray(tmpInfoList);
-            return objList;
+            return Objects.AssociationPropertyDefinitionInfo.ToArray(tmpInfoList);
         }
 
         /// <summary>
@@ -308,8 +298,7 @@ namespace Connectivity.Web.Services.v17
         {
             // The content source id and moniker together select the mapped definitions.
             List<Core.Objects.PropertyDefinition> propDefInfoList = m_propertyService.GetPropertyDefinitionInfosMappedToContentSourcePropertyDefinitions(contentSourceId, ctntSrcPropDefMoniker);
-            Objects.PropertyDefinition[] propDefInfoArray = Objects.PropertyDefinition.ToArray(propDefInfoList);
-            return propDefInfoArray;
+            return Objects.PropertyDefinition.ToArray(propDefInfoList);
         }
 
         /// <summary>
@@ -331,8 +320,7 @@ namespace Connectivity.Web.Services.v17
             // values.
             Core.Objects.PropertyDefinitionInfo tmpPI = m_propertyService.UpdatePropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, isActive,
                 defaultValue,mappedEntityClassIds);
-            Objects.PropertyDefinitionInfo objPI = new Objects.PropertyDefinitionInfo(tmpPI);
-            return objPI;
+            return new Objects.PropertyDefinitionInfo(tmpPI);
         }       
 
         /// <summary>
@@ -350,8 +338,7 @@ namespace Connectivity.Web.Services.v17
             // Only the display name, active flag and default value are sent. List values go
             // through UpdateAssociationPropertyDefinitionInfo instead.
             Core.Objects.AssociationPropertyDefinitionInfo tmpPI = m_propertyService.UpdateAssociationPropertyDefinition(propertyDefId, displayName, isActive, defaultValue);
-            Objects.AssociationPropertyDefinitionInfo objPI = new Objects.AssociationPropertyDefinitionInfo(tmpPI);
-            return objPI;
+            return new Objects.AssociationPropertyDefinitionInfo(tmpPI);
         }
 
         /// <summary>
@@ -379,8 +366,7 @@ namespace Connectivity.Web.Services.v17
             // tmpPI1 is sent back to the client.
             Core.Objects.PropertyDefinitionInfo tmpPI = Connectivity.Web.Services.Objects.v17.PropertyDefinitionInfo.ToSrvObject(clientPropDef);
             Core.Objects.PropertyDefinitionInfo tmpPI1 = m_propertyService.UpdatePropertyDefinitionInfo(tmpPI);
-            Connectivity.Web.Services.Objects.v17.PropertyDefinitionInfo objPI = new Connectivity.Web.Services.Objects.v17.PropertyDefinitionInfo(tmpPI1);
-            return objPI;
+            return new Connectivity.Web.Services.Objects.v17.PropertyDefinitionInfo(tmpPI1);
         }
 
         /// <summary>
@@ -403,8 +389,7 @@ namespace Connectivity.Web.Services.v17
             // operation before any change is made.
             Core.Objects.AssociationPropertyDefinitionInfo tmpPI = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToSrvObject(clientPropDef);
             Core.Objects.AssociationPropertyDefinitionInfo tmpPI1 = m_propertyService.UpdateAssociationPropertyDefinitionInfo(tmpPI);
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo objPI = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(tmpPI1);
-            return objPI;
+            return new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(tmpPI1);
         }
 
         /// <summary>
@@ -425,8 +410,7 @@ namespace Connectivity.Web.Services.v17
 			List<Core.Objects.EntityClassContentSourcePropertyDefinitions> entityClassCtntSrcPropDefArray = Objects.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
 			List<Core.Objects.PropertyConstraint> constraintArray = Objects.PropertyConstraint.ToSrvObjList(constraints);
 			Core.Objects.PropertyDefinitionInfo tmpPI = m_propertyService.UpdateSystemPropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, entityClassCtntSrcPropDefArray, constraintArray);
-			Objects.PropertyDefinitionInfo objPI = new Objects.PropertyDefinitionInfo(tmpPI);
-            return objPI;
+            return new Objects.PropertyDefinitionInfo(tmpPI);
         }
 		/// <summary>
 		/// "Enable Basic Search for Property Definitions"
@@ -547,8 +531,7 @@ namespace Connectivity.Web.Services.v17
         {
             // This three-argument overload limits the result to the listed property definitions.
             List<Core.Objects.PropertyInstance> tmpPIList = m_propertyService.GetProperties(entityClassId,entityIds,propertyDefIds);
-            Objects.PropertyInstance[] objList = Objects.PropertyInstance.ToArray(tmpPIList);
-            return objList;
+            return Objects.PropertyInstance.ToArray(tmpPIList);
         }
 
         /// <summary>
@@ -563,8 +546,7 @@ namespace Connectivity.Web.Services.v17
         {
             // The two-argument overload is used here, so no property definition filter is applied.
             List<Core.Objects.PropertyInstance> tmpPIList = m_propertyService.GetProperties(entityClassId, entityIds);
-            Objects.PropertyInstance[] objList = Objects.PropertyInstance.ToArray(tmpPIList);
-            return objList;
+            return Objects.PropertyInstance.ToArray(tmpPIList);
         }
 
         /// <summary>
@@ -584,8 +566,7 @@ namespace Connectivity.Web.Services.v17
             // service, not in this method.
             List<Core.Objects.PropertyComplianceFailure> tmpPFList = m_propertyService.GetAllPropertyComplianceFailures(entityClassId, entityIds, filterPending);
 
-            Objects.PropertyComplianceFailure[] objPFArray = Objects.PropertyComplianceFailure.ToArray(tmpPFList);
-            return objPFArray;
+            return Objects.PropertyComplianceFailure.ToArray(tmpPFList);
         }
     }
     }
