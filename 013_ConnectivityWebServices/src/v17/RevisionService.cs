@@ -50,9 +50,7 @@ namespace Connectivity.Web.Services.v17
         public RevisionInfo GetAllRevisionDefinitionInfo()
         {
             Connectivity.Core.Behaviors.Objects.RevisionConfiguration svrRevConfig = m_revisionService.GetAllRevisionDefinitionInfo();
-            RevisionInfo revInfo = new RevisionInfo(svrRevConfig);
-
-            return revInfo;
+            return new RevisionInfo(svrRevConfig);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/GetRevisionDefinitionInfoByIds")]
@@ -60,9 +58,7 @@ namespace Connectivity.Web.Services.v17
         public RevisionInfo GetRevisionDefinitionInfoByIds(long[] revDefIds)
         {
             Connectivity.Core.Behaviors.Objects.RevisionConfiguration svrRevConfig = m_revisionService.GetRevisionDefinitionInfoByIds(revDefIds);
-            RevisionInfo revInfo = new RevisionInfo(svrRevConfig);
-
-            return revInfo;
+            return new RevisionInfo(svrRevConfig);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/AddRevisionDefinition")]
@@ -79,9 +75,7 @@ namespace Connectivity.Web.Services.v17
 
 
 
-            RevisionDefinition revDef = new RevisionDefinition(svrRevDef);
-
-            return revDef;
+            return new RevisionDefinition(svrRevDef);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/UpdateRevisionDefinition")]
@@ -95,8 +89,7 @@ namespace Connectivity.Web.Services.v17
                                                                                                              secondarySeqId,
                                                                                                              tertiarySeqId,
                                                                                                              comments);
-           RevisionDefinition revDef = new RevisionDefinition(svrRevDef);
-           return revDef;
+           return new RevisionDefinition(svrRevDef);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/AddRevisionSequence")]
@@ -105,8 +98,7 @@ namespace Connectivity.Web.Services.v17
         public RevisionSequence AddRevisionSequence(string name, string[] labels, int startIndex)
         {
             Connectivity.Core.Behaviors.Objects.RevisionSequence svrRevSeq = m_revisionService.AddRevisionSequence(name, labels, startIndex);
-            RevisionSequence revSeq = new RevisionSequence(svrRevSeq);
-            return revSeq;
+            return new RevisionSequence(svrRevSeq);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/UpdateRevisionSequence")]
@@ -114,8 +106,7 @@ namespace Connectivity.Web.Services.v17
         public RevisionSequence UpdateRevisionSequence(long revSeqenceId, string name, string[] labels, int startIndex)
         {
             Connectivity.Core.Behaviors.Objects.RevisionSequence svrRevSeq = m_revisionService.UpdateRevisionSequence(revSeqenceId, name, labels, startIndex);
-            RevisionSequence revSeq = new RevisionSequence(svrRevSeq);
-            return revSeq;
+            return new RevisionSequence(svrRevSeq);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/DeleteRevisionSequences")]
@@ -167,9 +158,7 @@ namespace Connectivity.Web.Services.v17
                                                                                                         seqName,
                                                                                                         labels,
                                                                                                         startIndex);
-            RevisionInfo revInfo = new RevisionInfo(svrRevInfo);
-
-            return revInfo;
+            return new RevisionInfo(svrRevInfo);
         }
 
         [OperationContract(Action = "http://AutodeskDM/Services/Revision/11/15/2011/GetRevisionDefinitionDeleteRestrictionsById")]
@@ -180,8 +169,7 @@ namespace Connectivity.Web.Services.v17
 
             System.Collections.Generic.List<Connectivity.Core.Behaviors.Objects.BehaviorDeleteRestriction> restrictions = m_revisionService.GetRevisionDefinitionDeleteRestrictionsById(revDefId);
 
-            BehaviorDeleteRestriction[] srvObjs = BehaviorDeleteRestriction.ToArray(restrictions);
-            return srvObjs;
+            return BehaviorDeleteRestriction.ToArray(restrictions);
 
         }
 
