@@ -56,8 +56,7 @@ namespace Connectivity.Web.Services.v17
             srvObj = m_categoryService.AddCategory(entityClassId, systemName, displayName,
                     color, description, assignmentType);
             
-            Category retVal = new Category(srvObj);
-            return retVal;
+            return new Category(srvObj);
         }
 
         [OperationContract(Action = UriUID + "UpdateCategoryBehaviorAssignmentTypes")]
@@ -116,8 +115,7 @@ namespace Connectivity.Web.Services.v17
             // A null ruleSetCfg throws a NullReferenceException here, before the core service is
             // reached.
             srvObj = m_categoryService.UpdateCategoryRuleSetConfiguration(entityClassId, ruleSetCfg.ToSrvObject());
-            CategoryRuleSetCfg retVal = new CategoryRuleSetCfg(srvObj);
-            return retVal;
+            return new CategoryRuleSetCfg(srvObj);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryById")]
@@ -125,8 +123,7 @@ namespace Connectivity.Web.Services.v17
         public Category GetCategoryById(long categoryId)
         {
             Connectivity.Core.Behaviors.Objects.Category srvObj = m_categoryService.GetCategoryById(categoryId);
-            Category retVal = new Category(srvObj);
-            return retVal;
+            return new Category(srvObj);
         }
 
         [OperationContract(Action = UriUID + "GetCategoriesByEntityClassId")]
@@ -136,8 +133,7 @@ namespace Connectivity.Web.Services.v17
             // The wire method name says EntityClassId, but it maps onto the core GetCategories
             // call.
             List<Connectivity.Core.Behaviors.Objects.Category> srvObjs = m_categoryService.GetCategories(entityClassId, getAssignableOnly);
-            Category[] retVal = Category.ToArray(srvObjs);
-            return retVal;
+            return Category.ToArray(srvObjs);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationById")]
@@ -145,8 +141,7 @@ namespace Connectivity.Web.Services.v17
         public CategoryCfg GetCategoryConfigurationById(long categoryId, string[] behClassNames)
         {
             Connectivity.Core.Behaviors.Objects.CategoryCfg srvObj = m_categoryService.GetCategoryConfigurationById(categoryId, behClassNames);
-            CategoryCfg retVal = new CategoryCfg(srvObj);
-            return retVal;
+            return new CategoryCfg(srvObj);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryConfigurationsByBehaviorNames")]
@@ -157,8 +152,7 @@ namespace Connectivity.Web.Services.v17
             List<Connectivity.Core.Behaviors.Objects.CategoryCfg> srvObjs =
                                 m_categoryService.GetCategoryConfigurationsByBehaviorNames(
                                 entityClassId, getAssignableOnly, behClassNames);
-            CategoryCfg[] retVal = CategoryCfg.ToArray(srvObjs);
-            return retVal;
+            return CategoryCfg.ToArray(srvObjs);
         }
 
         [OperationContract(Action = UriUID + "GetAllCategoryColors")]
@@ -167,9 +161,7 @@ namespace Connectivity.Web.Services.v17
         {
             // The core array is returned as it comes, so a null from the core service reaches the
             // client as null.
-            int[] retVal = null;
-            retVal = m_categoryService.GetAllCategoryColors();
-            return retVal;
+            return m_categoryService.GetAllCategoryColors();
         }
 
         [OperationContract(Action = UriUID + "GetCategoryIdsByEntityMasterIds")]
@@ -193,8 +185,7 @@ namespace Connectivity.Web.Services.v17
                 catIds.Add(catIdPairs[catN].ValueId);
             }
 
-            long[] retVal = catIds.ToArray();
-            return retVal;
+            return catIds.ToArray();
         }
 
         [OperationContract(Action = UriUID + "GetCategoryRuleSetConfiguration")]
@@ -203,8 +194,7 @@ namespace Connectivity.Web.Services.v17
         {
             Connectivity.Core.Behaviors.Objects.CategoryRuleSetCfg srvObj = null;
             srvObj = m_categoryService.GetCategoryRuleSetConfiguration(entityClassId);
-            CategoryRuleSetCfg retVal = new CategoryRuleSetCfg(srvObj);
-            return retVal;
+            return new CategoryRuleSetCfg(srvObj);
         }
 
         [OperationContract(Action = UriUID + "GetCategoryDeleteRestrictionsById")]
@@ -212,8 +202,7 @@ namespace Connectivity.Web.Services.v17
         public BehaviorDeleteRestriction[] GetCategoryDeleteRestrictionsById(long categoryId)
         {
             List<Connectivity.Core.Behaviors.Objects.BehaviorDeleteRestriction> srvDelRestrs = m_categoryService.GetCategoryDeleteRestrictionsById(categoryId);
-            BehaviorDeleteRestriction[] retVal = BehaviorDeleteRestriction.ToArray(srvDelRestrs);
-            return retVal;
+            return BehaviorDeleteRestriction.ToArray(srvDelRestrs);
         }
 
         [OperationContract(Action = UriUID + "CopyCategoryConfiguration")]
@@ -227,8 +216,7 @@ namespace Connectivity.Web.Services.v17
             srvObj = m_categoryService.CopyCategoryConfiguration(categoryId, displayName, color,
                                                             description, assignmentType);
 
-            CategoryCfg retVal = new CategoryCfg(srvObj);
-            return retVal;
+            return new CategoryCfg(srvObj);
 
         }
 
@@ -242,8 +230,7 @@ namespace Connectivity.Web.Services.v17
             // catDefId is the category id; the system name cannot be changed through this call.
             srvObj = m_categoryService.UpdateCategory(catDefId, displayName, color, description, assignmentType);
 
-            Category retVal = new Category(srvObj);
-            return retVal;
+            return new Category(srvObj);
         }
 
         [OperationContract(Action = UriUID + "ApplyCategoryRules")]
