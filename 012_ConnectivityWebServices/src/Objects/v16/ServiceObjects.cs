@@ -196,11 +196,7 @@ namespace Connectivity.Web.Services.Objects.v16
             if (webObj == null)
                 return null;
 
-            Connectivity.Core.Objects.EntityClassAssocToPropertyDefinition srvEClassAssoc = null;
-
-            srvEClassAssoc = new Connectivity.Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, (Connectivity.Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
-
-            return srvEClassAssoc;
+            return new Connectivity.Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, (Connectivity.Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
         }
 
         public static List<Connectivity.Core.Objects.EntityClassAssocToPropertyDefinition> ToSrvObjList(Connectivity.Web.Services.Objects.v16.EntityClassAssocToPropertyDefinition[] webObjs)
