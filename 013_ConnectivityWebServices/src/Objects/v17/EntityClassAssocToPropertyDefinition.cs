@@ -50,9 +50,7 @@ namespace Connectivity.Web.Services.Objects.v17
                 return null;
             }
 
-            Core.Objects.EntityClassAssocToPropertyDefinition srvObj = null;
-            srvObj = new Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, (Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
-            return srvObj;
+            return new Core.BusinessLogic.EntityClassBL().CreateEntityClassAssocToPropertyDefinition(webObj.m_entClassBaseId, (Core.Objects.SupportedMappingDirection)webObj.m_supportedMappingDir);
         }
 
         public static List<Core.Objects.EntityClassAssocToPropertyDefinition> ToSrvObjList(EntityClassAssocToPropertyDefinition[] webObjs)
