@@ -588,12 +588,12 @@ namespace Connectivity.Web.Services.v17
         {
             // The search and sort conditions are converted before the query runs. bookmark is
             // passed by ref so that paging can carry on from the position the server returns.
-            Connectivity.Core.Objects.SearchCondition[] blarg = Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(searchConditions);
-            Connectivity.Core.Objects.SortCondition[] boom = Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
+            Connectivity.Core.Objects.SearchCondition[] srvSearchConditions = Connectivity.Web.Services.Objects.v17.SearchCondition.FromArray(searchConditions);
+            Connectivity.Core.Objects.SortCondition[] srvSortConditions = Connectivity.Web.Services.Objects.v16.SortCondition.FromArray(sortConditions);
             Connectivity.Core.Objects.SearchStatus status;
 
             ArrayList itemIterations = itemPropService.FindItemRevisionsByPropertySearchConditions(
-                blarg, boom, bRequestLatestOnly,
+                srvSearchConditions, srvSortConditions, bRequestLatestOnly,
                 ref bookmark, out status);
 
             searchstatus = new Connectivity.Web.Services.Objects.v17.SearchStatus(status);
