@@ -1535,12 +1535,12 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
         public Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation[] GetItemBOMFileAssociationsByDate(long parentItemIterationId, Connectivity.Web.Services.Objects.v16.BOMType bomType, DateTime dateOfInterest, bool includeAttachments)
         {
-            Connectivity.Product.Objects.ItemPackAndGoInfo[] bjs = itemService.GetItemPackAndGoInfo(parentItemIterationId, bomType, dateOfInterest, includeAttachments);
+            Connectivity.Product.Objects.ItemPackAndGoInfo[] packInfo = itemService.GetItemPackAndGoInfo(parentItemIterationId, bomType, dateOfInterest, includeAttachments);
             // The result array has one entry for each info record, in the same order.
-            Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation[] result = new Web.Services.Objects.v16.ItemBOMFileAssociation[bjs.Length];
-            for (int i = 0; i < bjs.Length; i++)
+            Connectivity.Web.Services.Objects.v16.ItemBOMFileAssociation[] result = new Web.Services.Objects.v16.ItemBOMFileAssociation[packInfo.Length];
+            for (int i = 0; i < packInfo.Length; i++)
             {
-                result[i] = new Web.Services.Objects.v16.ItemBOMFileAssociation(bjs[i]);
+                result[i] = new Web.Services.Objects.v16.ItemBOMFileAssociation(packInfo[i]);
             }
             return result;
         }
