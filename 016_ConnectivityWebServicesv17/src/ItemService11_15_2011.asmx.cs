@@ -778,8 +778,7 @@ namespace Connectivity.Web.Services.v17
 				idsSubset = allIds.GetRange(i*size, allIds.Count%size);
 				PromoteComponents(timestamp, (long[])idsSubset.ToArray(typeof(long)));
 			}
-            Connectivity.Web.Services.Objects.v16.ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
-			return results;
+			return GetPromoteComponentsResults(timestamp);
 		}
 		#endregion
 		#region UpdateItemsFromFiles
@@ -886,9 +885,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = SoapHeaderDirection.In, Namespace = ItemService.UriUID)]
         public Connectivity.Web.Services.Objects.v16.LifeCycleDef GetLifeCycleDefinitionById(long id)
         {
-            Connectivity.Web.Services.Objects.v16.LifeCycleDef lcd = null;
-            lcd = new Connectivity.Web.Services.Objects.v16.LifeCycleDef(itemService.GetLifeCycleDef(id));
-            return lcd;
+            return new Connectivity.Web.Services.Objects.v16.LifeCycleDef(itemService.GetLifeCycleDef(id));
         }
         #endregion
         #region UpdateLifeCycleDefinition
@@ -1747,8 +1744,7 @@ namespace Connectivity.Web.Services.v17
             {
                 coreDefs = itemPropService.GetContentSourcePropertyDefinitions(fileMasterId, allowSync);
             }
-            Connectivity.Web.Services.Objects.v17.ContentSourcePropertyDefinition[] defs = Connectivity.Web.Services.Objects.v17.ContentSourcePropertyDefinition.ToArray(coreDefs);
-            return defs;
+            return Connectivity.Web.Services.Objects.v17.ContentSourcePropertyDefinition.ToArray(coreDefs);
         }
         #endregion
         #region UpdateItemRevisionNumbers
@@ -1760,8 +1756,7 @@ namespace Connectivity.Web.Services.v17
             // static itemRevisionService.
             Connectivity.Product.Services.ItemRevisionService srvc = new Connectivity.Product.Services.ItemRevisionService();
             ArrayList coreRevs = srvc.UpdateItemRevisionNumbers(itemIds, revNumbers, comment);
-            Connectivity.Web.Services.Objects.v16.ItemRevision[] revs = Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(coreRevs);
-            return revs;
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(coreRevs);
         }
         #endregion 
         #region GetEnablementConfiguration
@@ -1839,8 +1834,7 @@ namespace Connectivity.Web.Services.v17
         public Connectivity.Web.Services.Objects.v16.ItemRevision[] UpdateItemPropertyDefinitions(long[] masterIds, long[] addedPropDefIds, long[] removedPropDefIds, string comment)
         {
             ArrayList list = itemPropService.UpdateItemPropertyDefinitions(masterIds, addedPropDefIds, removedPropDefIds, comment);
-            Connectivity.Web.Services.Objects.v16.ItemRevision[] revs = Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(list);
-            return revs;
+            return Connectivity.Web.Services.Objects.v16.ItemRevision.ToArray(list);
         }
         #endregion
         #region UpdateItemProperties
