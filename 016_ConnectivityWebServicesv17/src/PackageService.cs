@@ -20,7 +20,7 @@ using CPCPackageServiceAPI = Connectivity.Package.Services.PackageService;
 using CoreException   = Connectivity.Core.Exceptions.CoreException;
 using CoreErrCodes    = Connectivity.Core.Exceptions.CoreErrCodes;
 
-using ErpMessageFormat = Connectivity.Web.Services.Objects.v16.MappingPair;
+using V16MappingPair = Connectivity.Web.Services.Objects.v16.MappingPair;
 
 using PackageException   = Connectivity.Package.Util.PackageException;
 using PackageErrCodeList = Connectivity.Core.Exceptions.ERPServiceErrCodes;
