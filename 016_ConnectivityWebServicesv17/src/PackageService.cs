@@ -80,12 +80,12 @@ namespace Connectivity.Web.Services.v17
                 {
                     // Once fewer than the chunk size remain, the read is capped to the tail so it
                     // never asks for bytes past the end of the array.
-                    remainingLen = (int)(((Stream)fileStream).Length - currentPos);
+                    remainingLen = (int)(fileStream.Length - currentPos);
                 }
                 // Read may return fewer bytes than requested, so the loop advances by the actual
                 // count rather than by the chunk size. If the stream ends early, Read returns zero
                 // and the loop never exits.
-                currentPos += ((Stream)fileStream).Read(fileContents, currentPos, remainingLen);
+                currentPos += fileStream.Read(fileContents, currentPos, remainingLen);
             }
 
             // Closing here releases the stream returned by the package service. Callers pass
@@ -428,9 +428,9 @@ namespace Connectivity.Web.Services.v17
                 {
                     if (fileStream.Length - currentPos < remainingLen)
                     {
-                        remainingLen = (int)(((Stream)fileStream).Length - currentPos);
+                        remainingLen = (int)(fileStream.Length - currentPos);
                     }
-                    currentPos += ((Stream)fileStream).Read(fileContents, currentPos, remainingLen);
+                    currentPos += fileStream.Read(fileContents, currentPos, remainingLen);
                 }
             }
 
