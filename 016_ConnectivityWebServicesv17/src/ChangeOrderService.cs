@@ -775,12 +775,12 @@ namespace Connectivity.Web.Services.v17
             NumberingScheme[] schemes = changeOrderService.ActivateNumberingScheme(numberingSchemeIdArray);
 
             //get the updated schemes to return to the client
-            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
+            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] wsSchemes = null;
             // A null or empty result from the activation returns null to the client, not an empty
             // array.
             if (schemes != null && schemes.Length > 0)
             {
-                ductNumberSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
+                wsSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
 
                 // One property lookup runs per scheme, so activating 5 schemes costs 1 activation
                 // call plus 5 property calls.
@@ -794,11 +794,11 @@ namespace Connectivity.Web.Services.v17
                     changeOrderService.GetChangeOrderNumberSchemeProperties(updatedScheme.Id,
                         out startNo, out numDigits, out workgroupLabelFieldIncluded);
 
-                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
+                    wsSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
                         updatedScheme.Description, updatedScheme.IsDefault, updatedScheme.IsInUse, startNo, numDigits, workgroupLabelFieldIncluded);
                 }
             }
-            return ductNumberSchemes;
+            return wsSchemes;
         }
 
         /// <summary>
@@ -813,11 +813,11 @@ namespace Connectivity.Web.Services.v17
             NumberingScheme[] schemes = changeOrderService.DeactivateNumberingScheme(numberingSchemeIdArray);
 
             //get the updated schemes to return to the client
-            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] ductNumberSchemes = null;
+            Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[] wsSchemes = null;
             // A null or empty result returns null, not an empty array.
             if (schemes != null && schemes.Length > 0)
             {
-                ductNumberSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
+                wsSchemes = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme[schemes.Length];
 
                 // One property lookup runs per scheme, as in ActivateNumberingSchemes.
                 for (int i = 0; i < schemes.Length; i++)
@@ -830,11 +830,11 @@ namespace Connectivity.Web.Services.v17
                     changeOrderService.GetChangeOrderNumberSchemeProperties(updatedScheme.Id,
                         out startNo, out numDigits, out workgroupLabelFieldIncluded);
 
-                    ductNumberSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
+                    wsSchemes[i] = new Connectivity.Web.Services.Objects.v16.ChangeOrderNumberingScheme(updatedScheme.Id, updatedScheme.Name,
                         updatedScheme.Description, updatedScheme.IsDefault, updatedScheme.IsInUse, startNo, numDigits, workgroupLabelFieldIncluded);
                 }
             }
-            return ductNumberSchemes;
+            return wsSchemes;
         }
 
         /// <summary>
