@@ -1108,8 +1108,7 @@ namespace Connectivity.Web.Services.v17
         public Connectivity.Web.Services.Objects.v16.Workflow GetDefaultWorkflow()
         {
             ChangeOrderWorkflow workflow = changeOrderService.GetDefaultWorkflow();
-            Connectivity.Web.Services.Objects.v16.Workflow wsWorkflow = new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
-            return wsWorkflow;
+            return new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
         }
 
         /// <summary>
@@ -1133,8 +1132,7 @@ namespace Connectivity.Web.Services.v17
             ArrayList stateIds = null;
             ArrayList stateInfos = null;
             changeOrderService.GetWorkflowInfo(workflowId, ref stateIds, ref stateInfos);
-            Connectivity.Web.Services.Objects.v16.WorkflowInfo workflowInfo = new Connectivity.Web.Services.Objects.v16.WorkflowInfo(stateIds, stateInfos);
-            return workflowInfo;
+            return new Connectivity.Web.Services.Objects.v16.WorkflowInfo(stateIds, stateInfos);
         }
 
         /// <summary>
@@ -1145,9 +1143,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.Out)]
         public long GetChangeOrderMarkupFolderId()
         {
-            long folderId = changeOrderService.GetChangeOrderMarkupFolderId();
-
-            return folderId;
+            return changeOrderService.GetChangeOrderMarkupFolderId();
         }
 
         /// <summary>
