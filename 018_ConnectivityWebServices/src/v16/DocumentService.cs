@@ -13,7 +13,7 @@ using Connectivity.Server.Common.Extensions;
 
 namespace Connectivity.Web.Services.v16
 {
-    using v16 = Connectivity.Web.Services.Objects.v17;
+    using v17 = Connectivity.Web.Services.Objects.v17;
 
     /// <summary>
     /// SOAP contract for the document vault. Each operation only converts between the v16 wire
@@ -48,12 +48,12 @@ namespace Connectivity.Web.Services.v16
         protected static Core.Services.PropertyService m_propertyServiceCore = new Core.Services.PropertyService();
 
         /// <summary>
-        /// A null server file becomes an empty v16.File rather than null, so converted result
+        /// A null server file becomes an empty v17.File rather than null, so converted result
         /// arrays never contain null entries from this delegate.
         /// </summary>
-        protected static Converter<Document.Objects.File, v16.File> fileConverter = delegate(Document.Objects.File sf)
+        protected static Converter<Document.Objects.File, v17.File> fileConverter = delegate(Document.Objects.File sf)
             {
-                return sf == null ? new v16.File() : new v16.File(sf);
+                return sf == null ? new v17.File() : new v17.File(sf);
             };
 
         /// <summary>
@@ -65,61 +65,61 @@ namespace Connectivity.Web.Services.v16
         // --- DOCUMENT.FOLDER SERVICE --- //
 
         [OperationContract(Action = UriUID + "GetFolderRoot")]
-        public v16.Folder GetFolderRoot()
+        public v17.Folder GetFolderRoot()
         {
             Document.Objects.Folder f = m_folderService.GetFolderRoot();
-            v16.Folder folder = new v16.Folder(f);
+            v17.Folder folder = new v17.Folder(f);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "GetFolderByPath")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder GetFolderByPath(string path)
+        public v17.Folder GetFolderByPath(string path)
         {
             Document.Objects.Folder f = m_folderService.GetFolderByPath(path);
-            v16.Folder folder = new v16.Folder(f);
+            v17.Folder folder = new v17.Folder(f);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByPaths")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] GetFoldersByPaths(string[] paths)
+        public v17.Folder[] GetFoldersByPaths(string[] paths)
         {
             // Paths are passed through unchanged. What a missing path produces is decided by the
             // folder service, in contrast to FindFoldersByPaths.
             ArrayList folderList = m_folderService.GetFoldersByPaths(paths);
 
-            v16.Folder[] folder;
-            v16.Folder.SetArray(out folder, folderList);
+            v17.Folder[] folder;
+            v17.Folder.SetArray(out folder, folderList);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "FindFoldersByPaths")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] FindFoldersByPaths(string[] paths)
+        public v17.Folder[] FindFoldersByPaths(string[] paths)
         {
             ArrayList folderList = m_folderService.FindFoldersByPaths(paths);
 
-            v16.Folder[] folder;
-            v16.Folder.SetArray(out folder, folderList);
+            v17.Folder[] folder;
+            v17.Folder.SetArray(out folder, folderList);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "FindFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] FindFoldersBySearchConditions(
-            v16.SearchCondition[] conditions,
+        public v17.Folder[] FindFoldersBySearchConditions(
+            v17.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             ref string bookmark,
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v17.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
@@ -138,100 +138,100 @@ namespace Connectivity.Web.Services.v16
             // search leaves the out value unset.
             searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
-            v16.Folder[] folder;
-            v16.Folder.SetArray(out folder, folderList);
+            v17.Folder[] folder;
+            v17.Folder.SetArray(out folder, folderList);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "GetFolderById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder GetFolderById(long folderId)
+        public v17.Folder GetFolderById(long folderId)
         {
             Document.Objects.Folder f = m_folderService.GetFolderById(folderId);
-            v16.Folder folder = new v16.Folder(f);
+            v17.Folder folder = new v17.Folder(f);
 
             return folder;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] GetFoldersByIds(long[] folderIds)
+        public v17.Folder[] GetFoldersByIds(long[] folderIds)
         {
             ArrayList folderList = m_folderService.GetFoldersByIds(folderIds);
 
-            v16.Folder[] folders;
-            v16.Folder.SetArray(out folders, folderList);
+            v17.Folder[] folders;
+            v17.Folder.SetArray(out folders, folderList);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "FindFoldersByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] FindFoldersByIds(long[] folderIds)
+        public v17.Folder[] FindFoldersByIds(long[] folderIds)
         {
             ArrayList folderList = m_folderService.FindFoldersByIds(folderIds);
 
-            v16.Folder[] folders;
-            v16.Folder.SetArray(out folders, folderList);
+            v17.Folder[] folders;
+            v17.Folder.SetArray(out folders, folderList);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByParentId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] GetFoldersByParentId(long parentFolderId, bool recurse)
+        public v17.Folder[] GetFoldersByParentId(long parentFolderId, bool recurse)
         {
             ArrayList folderList = m_folderService.GetFoldersByParentId(parentFolderId, recurse);
 
-            v16.Folder[] folders;
-            v16.Folder.SetArray(out folders, folderList);
+            v17.Folder[] folders;
+            v17.Folder.SetArray(out folders, folderList);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByParentIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FolderArray[] GetFoldersByParentIds(long[] parentFolderIds, bool recurse)
+        public v17.FolderArray[] GetFoldersByParentIds(long[] parentFolderIds, bool recurse)
         {
             ArrayList folderList = m_folderService.GetFoldersByParentIds(parentFolderIds, recurse);
 
-            v16.FolderArray[] folders;
-            v16.FolderArray.SetArray(out folders, folderList);
+            v17.FolderArray[] folders;
+            v17.FolderArray.SetArray(out folders, folderList);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByFileMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder[] GetFoldersByFileMasterId(long fileMasterId)
+        public v17.Folder[] GetFoldersByFileMasterId(long fileMasterId)
         {
             ArrayList folderList = m_folderService.GetFoldersByFileMasterId(fileMasterId);
 
-            v16.Folder[] folders;
-            v16.Folder.SetArray(out folders, folderList);
+            v17.Folder[] folders;
+            v17.Folder.SetArray(out folders, folderList);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByFileMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FolderArray[] GetFoldersByFileMasterIds(long[] fileMasterIds)
+        public v17.FolderArray[] GetFoldersByFileMasterIds(long[] fileMasterIds)
         {
             ArrayList list = m_folderService.GetFoldersByFileMasterIds(fileMasterIds);
 
-            v16.FolderArray[] folders;
-            v16.FolderArray.SetArray(out folders, list);
+            v17.FolderArray[] folders;
+            v17.FolderArray.SetArray(out folders, list);
 
             return folders;
         }
 
         [OperationContract(Action = UriUID + "AddFolder")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder AddFolder(string name, long parentId, bool isLibrary)
+        public v17.Folder AddFolder(string name, long parentId, bool isLibrary)
         {
             Document.Objects.Folder f = m_folderService.AddFolder(name, parentId, isLibrary);
-            v16.Folder folder = new v16.Folder(f);
+            v17.Folder folder = new v17.Folder(f);
 
             return folder;
         }
@@ -254,41 +254,41 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFolderDeleteRestrictionsById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
+        public v17.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
         {
             ArrayList list = m_folderService.GetFolderDeleteRestrictionsById(folderId);
 
-            return v16.FolderDeleteRestriction.ToArray(list);
+            return v17.FolderDeleteRestriction.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "GetFolderDeleteRestrictionsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FolderDeleteRestrictionArray[] GetFolderDeleteRestrictionsByIds(long[] folderIds)
+        public v17.FolderDeleteRestrictionArray[] GetFolderDeleteRestrictionsByIds(long[] folderIds)
         {
             ArrayList list = m_folderService.GetFolderDeleteRestrictionsByIds(folderIds);
 
-            v16.FolderDeleteRestrictionArray[] restrictions;
-            v16.FolderDeleteRestrictionArray.SetArray(out restrictions, list);
+            v17.FolderDeleteRestrictionArray[] restrictions;
+            v17.FolderDeleteRestrictionArray.SetArray(out restrictions, list);
 
             return restrictions;
         }
 
         [OperationContract(Action = UriUID + "UpdateFolderUNCPath")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder UpdateFolderUNCPath(long folderId, string uncPath)
+        public v17.Folder UpdateFolderUNCPath(long folderId, string uncPath)
         {
             Document.Objects.Folder folder = m_folderService.UpdateFolderUNCPath(folderId, uncPath);
-            v16.Folder newFolder = new v16.Folder(folder);
+            v17.Folder newFolder = new v17.Folder(folder);
 
             return newFolder;
         }
 
         [OperationContract(Action = UriUID + "UpdateFolderName")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Folder UpdateFolderName(long folderId, string folderName)
+        public v17.Folder UpdateFolderName(long folderId, string folderName)
         {
             Document.Objects.Folder f = m_folderService.UpdateFolderName(folderId, folderName);
-            v16.Folder folder = new v16.Folder(f);
+            v17.Folder folder = new v17.Folder(f);
 
             return folder;
         }
@@ -296,20 +296,20 @@ namespace Connectivity.Web.Services.v16
         // --- DOCUMENT.FILE SERVICE --- //
         [OperationContract(Action = UriUID + "GetFileById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File GetFileById(long fileId)
+        public v17.File GetFileById(long fileId)
         {
             Document.Objects.File file = m_fileService.GetFileById(fileId);
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "GetFilesByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetFilesByIds(long[] fileIds)
+        public v17.File[] GetFilesByIds(long[] fileIds)
         {
             ArrayList fileList = m_fileService.GetFilesByIds(fileIds);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
@@ -328,43 +328,43 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "FindLatestFilesByPaths")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindLatestFilesByPaths(string[] filePaths)
+        public v17.File[] FindLatestFilesByPaths(string[] filePaths)
         {
             ArrayList fileList = m_fileService.FindLatestFilesByPaths(filePaths);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilesByPathsAndChecksums")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesByPathsAndChecksums(string[] filePaths, int[] checksums)
+        public v17.File[] FindFilesByPathsAndChecksums(string[] filePaths, int[] checksums)
         {
             ArrayList fileList = m_fileService.FindFilesByFilePathsAndChecksums(filePaths, checksums);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindLatestFilesByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindLatestFilesByMasterIds(long[] masterids)
+        public v17.File[] FindLatestFilesByMasterIds(long[] masterids)
         {
             ArrayList fileList = m_fileService.FindLatestFilesByMasterIds(masterids);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilesByFoldersNamesAndChecksums")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesByFoldersNamesAndChecksums(
+        public v17.File[] FindFilesByFoldersNamesAndChecksums(
             long[] folderIds,
             string[] filenames,
             int[] checksums)
@@ -374,15 +374,15 @@ namespace Connectivity.Web.Services.v16
                 filenames,
                 checksums);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilePathsByNameAndChecksum")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePath[] FindFilePathsByNameAndChecksum(
+        public v17.FilePath[] FindFilePathsByNameAndChecksum(
             string fileName,
             int checksum)
         {
@@ -397,29 +397,29 @@ namespace Connectivity.Web.Services.v16
                 out filePaths,
                 out fileIds);
 
-            v16.FilePath[] fileIdAndPaths;
-            v16.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
+            v17.FilePath[] fileIdAndPaths;
+            v17.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
 
             return fileIdAndPaths;
         }
 
         [OperationContract(Action = UriUID + "FindFilesByDatesPathsAndChecksums")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesByDatesPathsAndChecksums(
+        public v17.File[] FindFilesByDatesPathsAndChecksums(
             string[] filePaths, int[] checksums, DateTime[] createDates)
         {
             ArrayList fileList = m_fileService.FindFilesByDatesFilePathsAndChecksums(
                 filePaths, checksums, createDates);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilesByFoldersDatesNamesAndChecksums")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesByFoldersDatesNamesAndChecksums(
+        public v17.File[] FindFilesByFoldersDatesNamesAndChecksums(
             long[] folderIds,
             string[] filenames,
             int[] checksums,
@@ -431,15 +431,15 @@ namespace Connectivity.Web.Services.v16
                 checksums,
                 createDates);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilePathsByDateNameAndChecksum")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePath[] FindFilePathsByDateNameAndChecksum(
+        public v17.FilePath[] FindFilePathsByDateNameAndChecksum(
             string fileName, int checksum, DateTime createdate)
         {
             ArrayList filePaths;
@@ -448,27 +448,27 @@ namespace Connectivity.Web.Services.v16
             m_fileService.FindFilePathsByDateNameAndChecksum(
                 fileName, checksum, createdate, out filePaths, out fileIds);
 
-            v16.FilePath[] fileIdAndPaths;
-            v16.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
+            v17.FilePath[] fileIdAndPaths;
+            v17.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
 
             return fileIdAndPaths;
         }
 
         [OperationContract(Action = UriUID + "FindFilesByDatesAndChecksums")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesByDatesAndChecksums(int[] checksums, DateTime[] createDates)
+        public v17.File[] FindFilesByDatesAndChecksums(int[] checksums, DateTime[] createDates)
         {
             ArrayList fileList = m_fileService.FindFilesByDatesAndChecksums(checksums, createDates);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindFilePathsByDateAndChecksum")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePath[] FindFilePathsByDateAndChecksum(int checksum, DateTime createdate)
+        public v17.FilePath[] FindFilePathsByDateAndChecksum(int checksum, DateTime createdate)
         {
             ArrayList filePaths;
             ArrayList fileIds;
@@ -476,15 +476,15 @@ namespace Connectivity.Web.Services.v16
             m_fileService.FindFilePathsByDateAndChecksum(
                 checksum, createdate, out filePaths, out fileIds);
 
-            v16.FilePath[] fileIdAndPaths;
-            v16.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
+            v17.FilePath[] fileIdAndPaths;
+            v17.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
 
             return fileIdAndPaths;
         }
 
         [OperationContract(Action = UriUID + "GetLatestFilePathsByNames")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePathArray[] GetLatestFilePathsByNames(string[] fileNames)
+        public v17.FilePathArray[] GetLatestFilePathsByNames(string[] fileNames)
         {
             ArrayList filePathArrays;
             ArrayList fileIdArrays;
@@ -492,13 +492,13 @@ namespace Connectivity.Web.Services.v16
 
             // The outer list has one entry per requested name. Each entry is itself a pair of
             // parallel path and id lists, cast back from the untyped ArrayList.
-            v16.FilePathArray[] fileIdAndPaths = new v16.FilePathArray[filePathArrays.Count];
+            v17.FilePathArray[] fileIdAndPaths = new v17.FilePathArray[filePathArrays.Count];
             for (int i = 0; i < filePathArrays.Count; i++) {
-                v16.FilePath[] vaultPaths;
-                v16.FilePath.SetArray(out vaultPaths,
+                v17.FilePath[] vaultPaths;
+                v17.FilePath.SetArray(out vaultPaths,
                     (ArrayList)filePathArrays[i],
                     (ArrayList)fileIdArrays[i]);
-                fileIdAndPaths[i] = new v16.FilePathArray(vaultPaths);
+                fileIdAndPaths[i] = new v17.FilePathArray(vaultPaths);
             }
 
             return fileIdAndPaths;
@@ -506,91 +506,91 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetLatestDuplicateFilePaths")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePath[] GetLatestDuplicateFilePaths()
+        public v17.FilePath[] GetLatestDuplicateFilePaths()
         {
             ArrayList filePaths;
             ArrayList fileIds;
 
             m_fileService.GetLatestDuplicateFilePaths(out filePaths, out fileIds);
 
-            v16.FilePath[] fileIdAndPaths;
-            v16.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
+            v17.FilePath[] fileIdAndPaths;
+            v17.FilePath.SetArray(out fileIdAndPaths, filePaths, fileIds);
 
             return fileIdAndPaths;
         }
 
         [OperationContract(Action = UriUID + "GetLatestFilesByFolderId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetLatestFilesByFolderId(long folderId, bool includeHidden)
+        public v17.File[] GetLatestFilesByFolderId(long folderId, bool includeHidden)
         {
             ArrayList filelist = m_fileService.GetLatestFilesByFolderId(folderId, includeHidden);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, filelist);
+            v17.File[] files;
+            v17.File.SetArray(out files, filelist);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetLatestFilesByFolderIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileArray[] GetLatestFilesByFolderIds(long[] folderIds, bool includeHidden)
+        public v17.FileArray[] GetLatestFilesByFolderIds(long[] folderIds, bool includeHidden)
         {
             ArrayList list = m_fileService.GetLatestFilesByFolderIds(folderIds, includeHidden);
 
-            v16.FileArray[] files;
-            v16.FileArray.SetArray(out files, list);
+            v17.FileArray[] files;
+            v17.FileArray.SetArray(out files, list);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetFilesByMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetFilesByMasterId(long fileMasterId)
+        public v17.File[] GetFilesByMasterId(long fileMasterId)
         {
             ArrayList fileList = m_fileService.GetFilesByMasterId(fileMasterId);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetFilesByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileArray[] GetFilesByMasterIds(long[] fileMasterIds)
+        public v17.FileArray[] GetFilesByMasterIds(long[] fileMasterIds)
         {
             ArrayList list = m_fileService.GetFilesByMasterIds(fileMasterIds);
 
-            v16.FileArray[] files;
-            v16.FileArray.SetArray(out files, list);
+            v17.FileArray[] files;
+            v17.FileArray.SetArray(out files, list);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetFilesByHistoryType")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileArray[] GetFilesByHistoryType(long[] filesIds, v16.FileHistoryTypeOptions option)
+        public v17.FileArray[] GetFilesByHistoryType(long[] filesIds, v17.FileHistoryTypeOptions option)
         {
             ArrayList al = m_fileService.GetFilesByHistoryType(filesIds, option);
-            v16.FileArray[] files;
-            v16.FileArray.SetArray(out files, al);
+            v17.FileArray[] files;
+            v17.FileArray.SetArray(out files, al);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetFileByVersion")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File GetFileByVersion(long fileMasterId, int versionNumber)
+        public v17.File GetFileByVersion(long fileMasterId, int versionNumber)
         {
             Document.Objects.File file = m_fileService.GetFileByVersion(fileMasterId, versionNumber);
 
-            v16.File f = new v16.File(file);
+            v17.File f = new v17.File(file);
             return f;
         }
 
         [OperationContract(Action = UriUID + "GetFilesByVersions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetFilesByVersions(
+        public v17.File[] GetFilesByVersions(
             long[] fileMasterIds,
             int[] versionNumbers)
         {
@@ -598,45 +598,45 @@ namespace Connectivity.Web.Services.v16
                 fileMasterIds,
                 versionNumbers);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetLatestFileByMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File GetLatestFileByMasterId(long fileMasterId)
+        public v17.File GetLatestFileByMasterId(long fileMasterId)
         {
             Document.Objects.File file = m_fileService.GetLatestFileByMasterId(
                 fileMasterId);
 
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "GetLatestFilesByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetLatestFilesByMasterIds(long[] fileMasterIds)
+        public v17.File[] GetLatestFilesByMasterIds(long[] fileMasterIds)
         {
             ArrayList list = m_fileService.GetLatestFilesByMasterIds(
                 fileMasterIds);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, list);
+            v17.File[] files;
+            v17.File.SetArray(out files, list);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetLatestFilesByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] GetLatestFilesByIds(long[] fileIds)
+        public v17.File[] GetLatestFilesByIds(long[] fileIds)
         {
             // The ids here are iteration (version) ids. The service returns the latest version for
             // each of them.
             ArrayList list = m_fileService.GetLatestFilesByIterationIds(fileIds);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, list);
+            v17.File[] files;
+            v17.File.SetArray(out files, list);
 
             return files;
         }
@@ -712,14 +712,14 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "AddFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File AddFile(
+        public v17.File AddFile(
             long folderId,
             string fileName,
             string comment,
             DateTime lastWrite,
-            v16.FileAssociationParam[] associations,
-            v16.BOM bom,
-            v16.FileClassification fileClassification,
+            v17.FileAssociationParam[] associations,
+            v17.BOM bom,
+            v17.FileClassification fileClassification,
             bool hidden,
             byte[] fileContents)
         {
@@ -749,23 +749,23 @@ namespace Connectivity.Web.Services.v16
                 fileName,
                 comment,
                 lastWrite,
-                v16.FileAssociationParam.ToServerArray(associations),
+                v17.FileAssociationParam.ToServerArray(associations),
                 converseBOM,
                 fileClassification,
                 hidden,
                 ticket);
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "AddUploadedFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File AddUploadedFile(
+        public v17.File AddUploadedFile(
             long folderId,
             string fileName, string comment,
             DateTime lastWrite,
-            v16.FileAssociationParam[] associations,
-            v16.BOM bom,
-            v16.FileClassification fileClass,
+            v17.FileAssociationParam[] associations,
+            v17.BOM bom,
+            v17.FileClassification fileClass,
             bool hidden,
             Guid uploadIdentifier)
         {
@@ -789,26 +789,26 @@ namespace Connectivity.Web.Services.v16
                 fileName, 
                 comment,
                 lastWrite,
-                v16.FileAssociationParam.ToServerArray(associations),
+                v17.FileAssociationParam.ToServerArray(associations),
                 converseBOM,
                 fileClass,
                 hidden,
                 ticket);
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "CheckinFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File CheckinFile(
+        public v17.File CheckinFile(
             long fileMasterId,
             string comment,
             bool keepCheckedOut,
             DateTime lastWrite,
-            v16.FileAssociationParam[] associations,
-            v16.BOM bom,
+            v17.FileAssociationParam[] associations,
+            v17.BOM bom,
             bool copyBom,
             string newFileName,
-            v16.FileClassification fileClassification,
+            v17.FileClassification fileClassification,
             bool hidden,
             byte[] fileContents)
         {
@@ -849,29 +849,29 @@ namespace Connectivity.Web.Services.v16
                     comment,
                     keepCheckedOut,
                     lastWrite,
-                    v16.FileAssociationParam.ToServerArray(associations),
+                    v17.FileAssociationParam.ToServerArray(associations),
                     converseBOM,
                     copyBom,
                     newFileName,
                     fileClassification,
                     hidden,
                     uploadTicket);
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "CheckinUploadedFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File CheckinUploadedFile(
+        public v17.File CheckinUploadedFile(
             long fileMasterId, 
             string comment,
             bool keepCheckedOut,
             DateTime lastWrite,
-            v16.FileAssociationParam[] associations,
-            v16.BOM bom,
+            v17.FileAssociationParam[] associations,
+            v17.BOM bom,
             bool copyBom,
             string newFileName, 
             Guid uploadIdentifier,
-            v16.FileClassification fileClassification,
+            v17.FileClassification fileClassification,
             bool hidden)
         {
             Server.Common.Currency.UploadTicket uploadTicket = null;
@@ -906,19 +906,19 @@ namespace Connectivity.Web.Services.v16
                     comment,
                     keepCheckedOut,
                     lastWrite,
-                    v16.FileAssociationParam.ToServerArray(associations),
+                    v17.FileAssociationParam.ToServerArray(associations),
                     converseBOM,
                     copyBom,
                     newFileName,
                     fileClassification,
                     hidden,
                     uploadTicket);
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "CheckoutFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File CheckoutFile(
+        public v17.File CheckoutFile(
             long folderId,
             long fileId,
             Objects.v16.CheckoutFileOptions option,
@@ -970,12 +970,12 @@ namespace Connectivity.Web.Services.v16
                 // When downloadFile is false, contents are always null, never an empty array.
                 fileContents = null;
             }
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "UndoCheckoutFile")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File UndoCheckoutFile(long fileMasterId, bool downloadFile, out byte[] fileContents)
+        public v17.File UndoCheckoutFile(long fileMasterId, bool downloadFile, out byte[] fileContents)
         {
             // The size is checked against the latest version before the undo. An oversized file is
             // rejected while it is still checked out.
@@ -1005,7 +1005,7 @@ namespace Connectivity.Web.Services.v16
             else {
                 fileContents = null;
             }
-            return new v16.File(file);
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "UpdateFileAssociationReferences")]
@@ -1013,12 +1013,12 @@ namespace Connectivity.Web.Services.v16
         public void UpdateFileAssociationReferences(
             long[] fileIds, 
             string[] fileVaultPaths, 
-            v16.FileAssociationParamArray[] associations)
+            v17.FileAssociationParamArray[] associations)
         {
             m_fileService.UpdateFileAssociationReferences(
                 fileIds, 
                 fileVaultPaths, 
-                v16.FileAssociationParamArray.ToServerArrayList(associations));
+                v17.FileAssociationParamArray.ToServerArrayList(associations));
         }
 
         [OperationContract(Action = UriUID + "DeleteFileFromFolder")]
@@ -1051,22 +1051,22 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFileDeleteRestrictionsByMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteRestriction[] GetFileDeleteRestrictionsByMasterId(
+        public v17.FileDeleteRestriction[] GetFileDeleteRestrictionsByMasterId(
             long fileMasterId, long folderId)
         {
             ArrayList list = m_fileService.GetFileDeleteRestrictionsByMasterId(fileMasterId, folderId);
-            return v16.FileDeleteRestriction.ToArray(list);
+            return v17.FileDeleteRestriction.ToArray(list);
         }
         
         [OperationContract(Action = UriUID + "GetFileDeleteRestrictionsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteRestrictionArray[] GetFileDeleteRestrictionsByMasterIds(
+        public v17.FileDeleteRestrictionArray[] GetFileDeleteRestrictionsByMasterIds(
             long[] fileMasterIds, long[] folderIds)
         {
             ArrayList list = m_fileService.GetFileDeleteRestrictionsByMasterIds(fileMasterIds, folderIds);
 
-            v16.FileDeleteRestrictionArray[] restrictions;
-            v16.FileDeleteRestrictionArray.SetArray(out restrictions, list);
+            v17.FileDeleteRestrictionArray[] restrictions;
+            v17.FileDeleteRestrictionArray.SetArray(out restrictions, list);
 
             return restrictions;
         }
@@ -1089,7 +1089,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFileAssociationRestrictionsById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationRestriction[] GetFileAssociationRestrictionsById(
+        public v17.FileAssociationRestriction[] GetFileAssociationRestrictionsById(
             long fileId,
             long[] dependFileIds,
             long[] attachFileIds)
@@ -1099,12 +1099,12 @@ namespace Connectivity.Web.Services.v16
                 dependFileIds,
                 attachFileIds);
 
-            return v16.FileAssociationRestriction.ToArray(list);
+            return v17.FileAssociationRestriction.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "GetFileRenameRestrictionsByMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileRenameRestriction[] GetFileRenameRestrictionsByMasterId(
+        public v17.FileRenameRestriction[] GetFileRenameRestrictionsByMasterId(
             long fileMasterId,
             string newFileName)
         {
@@ -1112,12 +1112,12 @@ namespace Connectivity.Web.Services.v16
                 fileMasterId,
                 newFileName);
 
-            return v16.FileRenameRestriction.ToArray(list);
+            return v17.FileRenameRestriction.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "GetFileRenameRestrictionsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileRenameRestrictionArray[] GetFileRenameRestrictionsByMasterIds(
+        public v17.FileRenameRestrictionArray[] GetFileRenameRestrictionsByMasterIds(
             long[] fileMasterIds,
             string[] newFileNames)
         {
@@ -1125,23 +1125,23 @@ namespace Connectivity.Web.Services.v16
                 fileMasterIds,
                 newFileNames);
 
-            v16.FileRenameRestrictionArray[] restrictions;
-            v16.FileRenameRestrictionArray.SetArray(out restrictions, list);
+            v17.FileRenameRestrictionArray[] restrictions;
+            v17.FileRenameRestrictionArray.SetArray(out restrictions, list);
 
             return restrictions;
         }
 
         [OperationContract(Action = UriUID + "FindFilesBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindFilesBySearchConditions(
-            v16.SearchCondition[] conditions,
+        public v17.File[] FindFilesBySearchConditions(
+            v17.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
             bool latestOnly,
             ref string bookmark, out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v17.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
@@ -1157,22 +1157,22 @@ namespace Connectivity.Web.Services.v16
 
             searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "FindInFileSetBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] FindInFileSetBySearchConditions(
-            v16.SearchCondition[] conditions,
+        public v17.File[] FindInFileSetBySearchConditions(
+            v17.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] fileIds,
             ref string bookmark,
             out Objects.v16.SearchStatus searchStatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v17.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus status;
 
@@ -1186,19 +1186,19 @@ namespace Connectivity.Web.Services.v16
             searchStatus = new Objects.v16.SearchStatus(status);
 
             // ConvertAll goes through fileConverter, so a null entry becomes an empty File.
-            return fileList.ConvertAll<v16.File> (fileConverter).ToArray();
+            return fileList.ConvertAll<v17.File> (fileConverter).ToArray();
         }
 
         [OperationContract(Action = UriUID + "GetBOMByFileId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.BOM GetBOMByFileId(long fileId)
+        public v17.BOM GetBOMByFileId(long fileId)
         {
             ContentSourceProperties.Currency.BOM bom = m_fileService.GetBOMByFileId(fileId);
 
             // A file without a BOM returns null to the client, not an empty BOM.
-            v16.BOM dmBOM = null;
+            v17.BOM dmBOM = null;
             if (bom != null) {
-                dmBOM = new v16.BOM(bom);
+                dmBOM = new v17.BOM(bom);
             }
 
             return dmBOM;
@@ -1206,12 +1206,12 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetBOMByFileIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.BOM[] GetBOMByFileIds(long[] fileIds)
+        public v17.BOM[] GetBOMByFileIds(long[] fileIds)
         {
             ArrayList bomList = m_fileService.GetBOMByFileIds(fileIds);
 
-            v16.BOM[] boms;
-            v16.BOM.SetArray(out boms, bomList);
+            v17.BOM[] boms;
+            v17.BOM.SetArray(out boms, bomList);
 
             return boms;
         }
@@ -1274,8 +1274,8 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "FindFileFoldersBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileFolder[] FindFileFoldersBySearchConditions(
-            v16.SearchCondition[] conditions,
+        public v17.FileFolder[] FindFileFoldersBySearchConditions(
+            v17.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
@@ -1283,7 +1283,7 @@ namespace Connectivity.Web.Services.v16
             ref string bookmark,
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v17.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             ArrayList fileList;
             ArrayList folderList;
@@ -1299,9 +1299,9 @@ namespace Connectivity.Web.Services.v16
 
             searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
-            v16.FileFolder[] fileFolders;
+            v17.FileFolder[] fileFolders;
             // Folders are passed before files. SetArray takes folder and file lists in that order.
-            v16.FileFolder.SetArray(out fileFolders, folderList, fileList);
+            v17.FileFolder.SetArray(out fileFolders, folderList, fileList);
 
             return fileFolders;
         }
@@ -1337,44 +1337,44 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetAllLabels")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Label[] GetAllLabels()
+        public v17.Label[] GetAllLabels()
         {
             ArrayList labelList = m_labelService.GetAllLabels();
 
-            v16.Label[] labels;
-            v16.Label.SetArray(out labels, labelList);
+            v17.Label[] labels;
+            v17.Label.SetArray(out labels, labelList);
 
             return labels;
         }
 
         [OperationContract(Action = UriUID + "FindLabelByName")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Label FindLabelByName(string labelName)
+        public v17.Label FindLabelByName(string labelName)
         {
             Document.Objects.Label label = m_labelService.FindLabelByName(labelName);
 
-            return new v16.Label(label);
+            return new v17.Label(label);
         }
 
         [OperationContract(Action = UriUID + "FindLabelsByNames")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Label[] FindLabelsByNames(string[] labelNames)
+        public v17.Label[] FindLabelsByNames(string[] labelNames)
         {
             ArrayList labelList = m_labelService.FindLabelsByNames(labelNames);
 
-            v16.Label[] labels;
-            v16.Label.SetArray(out labels, labelList);
+            v17.Label[] labels;
+            v17.Label.SetArray(out labels, labelList);
 
             return labels;
         }
 
         [OperationContract(Action = UriUID + "AddLabel")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Label AddLabel(long folderId, string labelName, string comment)
+        public v17.Label AddLabel(long folderId, string labelName, string comment)
         {
             Document.Objects.Label label = m_labelService.AddLabel(folderId, labelName, comment);
 
-            return new v16.Label(label);
+            return new v17.Label(label);
         }
 
         [OperationContract(Action = UriUID + "DeleteLabel")]
@@ -1386,24 +1386,24 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "UpdateLabel")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Label UpdateLabel(long labelId, string labelName, string comment)
+        public v17.Label UpdateLabel(long labelId, string labelName, string comment)
         {
             Document.Objects.Label label =
                 m_labelService.UpdateLabel(labelId, labelName, comment);
 
-            return new v16.Label(label);
+            return new v17.Label(label);
         }
 
         [OperationContract(Action = UriUID + "GetFileFoldersByLabelId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileFolder[] GetFileFoldersByLabelId(long labelId)
+        public v17.FileFolder[] GetFileFoldersByLabelId(long labelId)
         {
             ArrayList folderList, fileList;
 
             m_fileService.GetFileFoldersByLabelId(labelId, out folderList, out fileList);
 
-            v16.FileFolder[] list;
-            v16.FileFolder.SetArray(out list, folderList, fileList);
+            v17.FileFolder[] list;
+            v17.FileFolder.SetArray(out list, folderList, fileList);
 
             return list;
         }
@@ -1417,7 +1417,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFolderMoveRestrictions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.DocumentRestriction[] GetFolderMoveRestrictions(
+        public v17.DocumentRestriction[] GetFolderMoveRestrictions(
             long folderId,
             long newParentFolderId)
         {
@@ -1426,15 +1426,15 @@ namespace Connectivity.Web.Services.v16
                     folderId,
                     newParentFolderId);
 
-            v16.DocumentRestriction[] restrictionsList;
-            v16.DocumentRestriction.SetArray(out restrictionsList, restrictions);
+            v17.DocumentRestriction[] restrictionsList;
+            v17.DocumentRestriction.SetArray(out restrictionsList, restrictions);
 
             return restrictionsList;
         }
 
         [OperationContract(Action = UriUID + "GetFolderRenameRestrictions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.DocumentRestriction[] GetFolderRenameRestrictions(
+        public v17.DocumentRestriction[] GetFolderRenameRestrictions(
             long folderId,
             string newFolderName)
         {
@@ -1443,8 +1443,8 @@ namespace Connectivity.Web.Services.v16
                     folderId,
                     newFolderName);
 
-            v16.DocumentRestriction[] restrictionsList;
-            v16.DocumentRestriction.SetArray(out restrictionsList, restrictions);
+            v17.DocumentRestriction[] restrictionsList;
+            v17.DocumentRestriction.SetArray(out restrictionsList, restrictions);
 
             return restrictionsList;
         }
@@ -1577,11 +1577,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetBulkFileThreshold")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.BulkFileThreshold GetBulkFileThreshold()
+        public v17.BulkFileThreshold GetBulkFileThreshold()
         {
             Core.Objects.BulkFileThreshold serverThreshold =
                 m_fileService.GetBulkFileThreshold();
-            return new v16.BulkFileThreshold(serverThreshold);
+            return new v17.BulkFileThreshold(serverThreshold);
         }
 
         [OperationContract(Action = UriUID + "SetBulkFileThreshold")]
@@ -1593,85 +1593,85 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetBreakDesignVisualizationLinkCommandList")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.BreakDesignVisualizationLinkCommandList GetBreakDesignVisualizationLinkCommandList()
+        public v17.BreakDesignVisualizationLinkCommandList GetBreakDesignVisualizationLinkCommandList()
         {
             Document.Objects.BreakDesignVisualizationLinkCommandList serverCommandList =
                 m_fileService.GetBreakDesignVisualizationLinkCommandList();
 
             // Starts with no flags set. Each server flag that is true adds its bit, so a server
             // list with every flag false yields 0.
-            v16.BreakDesignVisualizationLinkCommandList dmServiceCommandList = 0;
+            v17.BreakDesignVisualizationLinkCommandList dmServiceCommandList = 0;
 
             if (serverCommandList.CategoryChange)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.CategoryChange;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.CategoryChange;
             if (serverCommandList.Checkin)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.Checkin;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.Checkin;
             if (serverCommandList.CopyDesign)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.CopyDesign;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.CopyDesign;
             if (serverCommandList.EditProperties)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.EditProperties;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.EditProperties;
             if (serverCommandList.LifeCycleDefinitionChange)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
             if (serverCommandList.LifeCycleStateChange)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
             if (serverCommandList.ModifyAttachments)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
             if (serverCommandList.MoveFile)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.MoveFile;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.MoveFile;
             if (serverCommandList.MoveFolder)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.MoveFolder;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.MoveFolder;
             if (serverCommandList.RenameFile)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.RenameFile;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.RenameFile;
             if (serverCommandList.RenameFolder)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.RenameFolder;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.RenameFolder;
             if (serverCommandList.Replace)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.Replace;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.Replace;
             if (serverCommandList.RevisionSchemeChange)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
             if (serverCommandList.RevisionChange)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.RevisionChange;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.RevisionChange;
             if (serverCommandList.SyncronizeProperties)
-                dmServiceCommandList |= v16.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
+                dmServiceCommandList |= v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
 
             return dmServiceCommandList;
         }
 
         [OperationContract(Action = UriUID + "SetBreakDesignVisualizationLinkCommandList")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public void SetBreakDesignVisualizationLinkCommandList(v16.BreakDesignVisualizationLinkCommandList commandList)
+        public void SetBreakDesignVisualizationLinkCommandList(v17.BreakDesignVisualizationLinkCommandList commandList)
         {
             // Each flag is true only when its whole bit pattern is present in commandList. Bits
             // with no matching named flag are ignored.
-            bool categoryChange = (commandList & v16.BreakDesignVisualizationLinkCommandList.CategoryChange) ==
-                v16.BreakDesignVisualizationLinkCommandList.CategoryChange;
-            bool checkin = (commandList & v16.BreakDesignVisualizationLinkCommandList.Checkin) ==
-                v16.BreakDesignVisualizationLinkCommandList.Checkin;
-            bool copyDesign = (commandList & v16.BreakDesignVisualizationLinkCommandList.CopyDesign) ==
-                v16.BreakDesignVisualizationLinkCommandList.CopyDesign;
-            bool editProperties = (commandList & v16.BreakDesignVisualizationLinkCommandList.EditProperties) ==
-                v16.BreakDesignVisualizationLinkCommandList.EditProperties;
-            bool lifeCycleDefinitionChange = (commandList & v16.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange) ==
-                v16.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
-            bool lifeCycleStateChange = (commandList & v16.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange) ==
-                v16.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
-            bool modifyAttachments = (commandList & v16.BreakDesignVisualizationLinkCommandList.ModifyAttachments) ==
-                v16.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
-            bool moveFile = (commandList & v16.BreakDesignVisualizationLinkCommandList.MoveFile) ==
-                v16.BreakDesignVisualizationLinkCommandList.MoveFile;
-            bool moveFolder = (commandList & v16.BreakDesignVisualizationLinkCommandList.MoveFolder) ==
-                v16.BreakDesignVisualizationLinkCommandList.MoveFolder;
-            bool renameFile = (commandList & v16.BreakDesignVisualizationLinkCommandList.RenameFile) ==
-                v16.BreakDesignVisualizationLinkCommandList.RenameFile;
-            bool renameFolder = (commandList & v16.BreakDesignVisualizationLinkCommandList.RenameFolder) ==
-                v16.BreakDesignVisualizationLinkCommandList.RenameFolder;
-            bool replace = (commandList & v16.BreakDesignVisualizationLinkCommandList.Replace) ==
-                v16.BreakDesignVisualizationLinkCommandList.Replace;
-            bool revisionSchemeChange = (commandList & v16.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange) ==
-                v16.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
-            bool revisionChange = (commandList & v16.BreakDesignVisualizationLinkCommandList.RevisionChange) ==
-                v16.BreakDesignVisualizationLinkCommandList.RevisionChange;
-            bool syncronizeProperties = (commandList & v16.BreakDesignVisualizationLinkCommandList.SyncronizeProperties) ==
-                v16.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
+            bool categoryChange = (commandList & v17.BreakDesignVisualizationLinkCommandList.CategoryChange) ==
+                v17.BreakDesignVisualizationLinkCommandList.CategoryChange;
+            bool checkin = (commandList & v17.BreakDesignVisualizationLinkCommandList.Checkin) ==
+                v17.BreakDesignVisualizationLinkCommandList.Checkin;
+            bool copyDesign = (commandList & v17.BreakDesignVisualizationLinkCommandList.CopyDesign) ==
+                v17.BreakDesignVisualizationLinkCommandList.CopyDesign;
+            bool editProperties = (commandList & v17.BreakDesignVisualizationLinkCommandList.EditProperties) ==
+                v17.BreakDesignVisualizationLinkCommandList.EditProperties;
+            bool lifeCycleDefinitionChange = (commandList & v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange) ==
+                v17.BreakDesignVisualizationLinkCommandList.LifeCycleDefinitionChange;
+            bool lifeCycleStateChange = (commandList & v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange) ==
+                v17.BreakDesignVisualizationLinkCommandList.LifeCycleStateChange;
+            bool modifyAttachments = (commandList & v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments) ==
+                v17.BreakDesignVisualizationLinkCommandList.ModifyAttachments;
+            bool moveFile = (commandList & v17.BreakDesignVisualizationLinkCommandList.MoveFile) ==
+                v17.BreakDesignVisualizationLinkCommandList.MoveFile;
+            bool moveFolder = (commandList & v17.BreakDesignVisualizationLinkCommandList.MoveFolder) ==
+                v17.BreakDesignVisualizationLinkCommandList.MoveFolder;
+            bool renameFile = (commandList & v17.BreakDesignVisualizationLinkCommandList.RenameFile) ==
+                v17.BreakDesignVisualizationLinkCommandList.RenameFile;
+            bool renameFolder = (commandList & v17.BreakDesignVisualizationLinkCommandList.RenameFolder) ==
+                v17.BreakDesignVisualizationLinkCommandList.RenameFolder;
+            bool replace = (commandList & v17.BreakDesignVisualizationLinkCommandList.Replace) ==
+                v17.BreakDesignVisualizationLinkCommandList.Replace;
+            bool revisionSchemeChange = (commandList & v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange) ==
+                v17.BreakDesignVisualizationLinkCommandList.RevisionSchemeChange;
+            bool revisionChange = (commandList & v17.BreakDesignVisualizationLinkCommandList.RevisionChange) ==
+                v17.BreakDesignVisualizationLinkCommandList.RevisionChange;
+            bool syncronizeProperties = (commandList & v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties) ==
+                v17.BreakDesignVisualizationLinkCommandList.SyncronizeProperties;
 
             // The constructor arguments are positional. Copy design comes before check-in here, so
             // keep the argument order in step with the constructor, not with the order of the
@@ -1703,11 +1703,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFileAssociationsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationArray[] GetFileAssociationsByIds(
+        public v17.FileAssociationArray[] GetFileAssociationsByIds(
             long[] fileIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden)
@@ -1716,19 +1716,19 @@ namespace Connectivity.Web.Services.v16
             // Any value outside the four named ones maps to None, so unknown input requests no
             // parent associations rather than failing.
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1740,19 +1740,19 @@ namespace Connectivity.Web.Services.v16
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             // Same mapping for children: unrecognized values become None.
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1770,13 +1770,13 @@ namespace Connectivity.Web.Services.v16
                 includeRelatedDocuments,
                 includeHidden);
             // One association array per requested file id, in the order the service returns them.
-            v16.FileAssociationArray[] faa = 
-                new v16.FileAssociationArray[alfaa.Count];
+            v17.FileAssociationArray[] faa = 
+                new v17.FileAssociationArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
                 ArrayList al = (ArrayList)alfaa[i];
-                v16.FileAssociation[] fa;
-                v16.FileAssociation.SetArray(out fa, al);
-                faa[i] = new v16.FileAssociationArray(fa);
+                v17.FileAssociation[] fa;
+                v17.FileAssociation.SetArray(out fa, al);
+                faa[i] = new v17.FileAssociationArray(fa);
             }
 
             return faa;
@@ -1784,11 +1784,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetLatestFileAssociationsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationArray[] GetLatestFileAssociationsByMasterIds(
+        public v17.FileAssociationArray[] GetLatestFileAssociationsByMasterIds(
             long[] fileMasterIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden,
@@ -1796,19 +1796,19 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1819,19 +1819,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1849,13 +1849,13 @@ namespace Connectivity.Web.Services.v16
                 includeRelatedDocuments,
                 includeHidden,
                 releasedBiased);
-            v16.FileAssociationArray[] faa =
-                new v16.FileAssociationArray[alfaa.Count];
+            v17.FileAssociationArray[] faa =
+                new v17.FileAssociationArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
                 ArrayList al = (ArrayList)alfaa[i];
-                v16.FileAssociation[] fa;
-                v16.FileAssociation.SetArray(out fa, al);
-                faa[i] = new v16.FileAssociationArray(fa);
+                v17.FileAssociation[] fa;
+                v17.FileAssociation.SetArray(out fa, al);
+                faa[i] = new v17.FileAssociationArray(fa);
             }
 
             return faa;
@@ -1864,11 +1864,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetRevisionFileAssociationsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationArray[] GetRevisionFileAssociationsByIds(
+        public v17.FileAssociationArray[] GetRevisionFileAssociationsByIds(
             long[] fileIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden,
@@ -1876,19 +1876,19 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1899,19 +1899,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1932,13 +1932,13 @@ namespace Connectivity.Web.Services.v16
                 includeHidden,
                 false,
                 releasedBiased);
-            v16.FileAssociationArray[] faa =
-                new v16.FileAssociationArray[alfaa.Count];
+            v17.FileAssociationArray[] faa =
+                new v17.FileAssociationArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
                 ArrayList al = (ArrayList)alfaa[i];
-                v16.FileAssociation[] fa;
-                v16.FileAssociation.SetArray(out fa, al);
-                faa[i] = new v16.FileAssociationArray(fa);
+                v17.FileAssociation[] fa;
+                v17.FileAssociation.SetArray(out fa, al);
+                faa[i] = new v17.FileAssociationArray(fa);
             }
 
             return faa;
@@ -1946,11 +1946,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetRevisionFileAssociationsByIds2")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationArray[] GetRevisionFileAssociationsByIds2(
+        public v17.FileAssociationArray[] GetRevisionFileAssociationsByIds2(
             long[] fileIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden,
@@ -1959,19 +1959,19 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -1982,19 +1982,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2013,13 +2013,13 @@ namespace Connectivity.Web.Services.v16
                 includeHidden,
                 dateBiased,
                 releasedBiased);
-            v16.FileAssociationArray[] faa =
-                new v16.FileAssociationArray[alfaa.Count];
+            v17.FileAssociationArray[] faa =
+                new v17.FileAssociationArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
                 ArrayList al = (ArrayList)alfaa[i];
-                v16.FileAssociation[] fa;
-                v16.FileAssociation.SetArray(out fa, al);
-                faa[i] = new v16.FileAssociationArray(fa);
+                v17.FileAssociation[] fa;
+                v17.FileAssociation.SetArray(out fa, al);
+                faa[i] = new v17.FileAssociationArray(fa);
             }
 
             return faa;
@@ -2027,30 +2027,30 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetAssociatedFilePathsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePathArray[] GetAssociatedFilePathsByIds(
+        public v17.FilePathArray[] GetAssociatedFilePathsByIds(
             long[] fileIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden)
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2061,19 +2061,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2090,14 +2090,14 @@ namespace Connectivity.Web.Services.v16
                 childRecurse,
                 includeRelatedDocuments,
                 includeHidden);
-            v16.FilePathArray[] faa =
-                new v16.FilePathArray[alfaa.Count];
+            v17.FilePathArray[] faa =
+                new v17.FilePathArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
-                v16.FilePath[] fi;
+                v17.FilePath[] fi;
                 // This SetArray overload takes a single list. The service returns path entries
                 // that already carry their ids.
-                v16.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
-                faa[i] = new v16.FilePathArray(fi);
+                v17.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
+                faa[i] = new v17.FilePathArray(fi);
             }
 
             return faa;
@@ -2105,11 +2105,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetRevisionAssociatedFilePathsByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePathArray[] GetRevisionAssociatedFilePathsByIds(
+        public v17.FilePathArray[] GetRevisionAssociatedFilePathsByIds(
             long[] fileIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden,
@@ -2117,19 +2117,19 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2140,19 +2140,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2170,12 +2170,12 @@ namespace Connectivity.Web.Services.v16
                 includeRelatedDocuments,
                 includeHidden,
                 releasedBiased);
-            v16.FilePathArray[] faa =
-                new v16.FilePathArray[alfaa.Count];
+            v17.FilePathArray[] faa =
+                new v17.FilePathArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
-                v16.FilePath[] fi;
-                v16.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
-                faa[i] = new v16.FilePathArray(fi);
+                v17.FilePath[] fi;
+                v17.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
+                faa[i] = new v17.FilePathArray(fi);
             }
 
             return faa;
@@ -2183,11 +2183,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetLatestAssociatedFilePathsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FilePathArray[] GetLatestAssociatedFilePathsByMasterIds(
+        public v17.FilePathArray[] GetLatestAssociatedFilePathsByMasterIds(
             long[] fileMasterIds,
-            v16.FileAssociationTypeEnum parentAssociationType,
+            v17.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse,
-            v16.FileAssociationTypeEnum childAssociationType,
+            v17.FileAssociationTypeEnum childAssociationType,
             bool childRecurse,
             bool includeRelatedDocuments,
             bool includeHidden,
@@ -2195,19 +2195,19 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.FileAssociationTypeEnum internalParentFileAssociationType;
             switch (parentAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalParentFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2218,19 +2218,19 @@ namespace Connectivity.Web.Services.v16
             }
             Document.Objects.FileAssociationTypeEnum internalChildFileAssociationType;
             switch (childAssociationType) {
-                case v16.FileAssociationTypeEnum.None:
+                case v17.FileAssociationTypeEnum.None:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.None;
                     break;
-                case v16.FileAssociationTypeEnum.Dependency:
+                case v17.FileAssociationTypeEnum.Dependency:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Dependency;
                     break;
-                case v16.FileAssociationTypeEnum.Attachment:
+                case v17.FileAssociationTypeEnum.Attachment:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.Attachment;
                     break;
-                case v16.FileAssociationTypeEnum.All:
+                case v17.FileAssociationTypeEnum.All:
                     internalChildFileAssociationType =
                         Document.Objects.FileAssociationTypeEnum.All;
                     break;
@@ -2248,12 +2248,12 @@ namespace Connectivity.Web.Services.v16
                 includeRelatedDocuments,
                 includeHidden,
                 releasedBiased);
-            v16.FilePathArray[] faa =
-                new v16.FilePathArray[alfaa.Count];
+            v17.FilePathArray[] faa =
+                new v17.FilePathArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
-                v16.FilePath[] fi;
-                v16.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
-                faa[i] = new v16.FilePathArray(fi);
+                v17.FilePath[] fi;
+                v17.FilePath.SetArray(out fi, (ArrayList)alfaa[i]);
+                faa[i] = new v17.FilePathArray(fi);
             }
 
             return faa;
@@ -2268,11 +2268,11 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetComponentProperties")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.ComponentWritebackProperty[] GetComponentProperties(long fileId, string uniqueId)
+        public v17.ComponentWritebackProperty[] GetComponentProperties(long fileId, string uniqueId)
         {
             ArrayList productProps = m_propertyService.GetComponentProperties(fileId, uniqueId);
-            v16.ComponentWritebackProperty[] writebackProps;
-            v16.ComponentWritebackProperty.SetArray(out writebackProps, productProps);
+            v17.ComponentWritebackProperty[] writebackProps;
+            v17.ComponentWritebackProperty.SetArray(out writebackProps, productProps);
 
             return writebackProps;
         }
@@ -2299,7 +2299,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetFileVersionDeleteRestrictionsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteRestrictionEx[] GetFileVersionDeleteRestrictionsByMasterIds(
+        public v17.FileDeleteRestrictionEx[] GetFileVersionDeleteRestrictionsByMasterIds(
             long[] fileMasterIds, 
             Boolean deleteUncontrolledVersions,
             Int32 keepCount,
@@ -2322,27 +2322,27 @@ namespace Connectivity.Web.Services.v16
                 list.Add(new Document.Util.PurgeRestriction(7, fileMasterId, 0, 0, false, null, null));
             }
 
-            return v16.FileDeleteRestrictionEx.ToArray(list);
+            return v17.FileDeleteRestrictionEx.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "DeleteFileVersionsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteStatus[] DeleteFileVersionsByMasterIds(long[] fileMasterIds, 
+        public v17.FileDeleteStatus[] DeleteFileVersionsByMasterIds(long[] fileMasterIds, 
             Boolean deleteUncontrolledVersions, Int32 keepCount, Int32 minAge, String comment)
         {
             ArrayList list = m_fileService.PurgeFilesByMasterIds(fileMasterIds, 
                 deleteUncontrolledVersions, keepCount, minAge, comment);
-            return v16.FileDeleteStatus.ToArray(list);
+            return v17.FileDeleteStatus.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "DeleteFileVersionsByMasterIdsUnconditional")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteStatus[] DeleteFileVersionsByMasterIdsUnconditional(long[] fileMasterIds, 
+        public v17.FileDeleteStatus[] DeleteFileVersionsByMasterIdsUnconditional(long[] fileMasterIds, 
             Boolean deleteUncontrolledVersions, Int32 keepCount, Int32 minAge, String comment)
         {
             ArrayList list = m_fileService.PurgeFilesByMasterIdsUnconditional(fileMasterIds, 
                 deleteUncontrolledVersions, keepCount, minAge, comment);
-            return v16.FileDeleteStatus.ToArray(list);
+            return v17.FileDeleteStatus.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "GetTrackFileStatus")]
@@ -2367,62 +2367,62 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "DeleteFileVersions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteStatus[] DeleteFileVersions(long[] fileIds)
+        public v17.FileDeleteStatus[] DeleteFileVersions(long[] fileIds)
         {
             // Duplicate version ids are removed before purging, so each version is passed once.
             // For example, [5, 5, 9] becomes the two ids 5 and 9.
             ArrayList list = m_fileService.PurgeFilesByIterationIds(RemoveDuplicates(fileIds));
-            return v16.FileDeleteStatus.ToArray(list);
+            return v17.FileDeleteStatus.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "DeleteFileVersionsUnconditional")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteStatus[] DeleteFileVersionsUnconditional(long[] fileIds)
+        public v17.FileDeleteStatus[] DeleteFileVersionsUnconditional(long[] fileIds)
         {
             ArrayList list = m_fileService.PurgeFilesByIterationIdsUnconditional(RemoveDuplicates(fileIds));
-            return v16.FileDeleteStatus.ToArray(list);
+            return v17.FileDeleteStatus.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "SetFileStatusByMasterId")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File SetFileStatusByMasterId(long fileMasterId, v16.FileStatus fileStatus)
+        public v17.File SetFileStatusByMasterId(long fileMasterId, v17.FileStatus fileStatus)
         {
             Document.Objects.File file = m_fileService.SetFileStatusByMasterId(fileMasterId, fileStatus);
-            v16.File newFile = new v16.File(file);
+            v17.File newFile = new v17.File(file);
 
             return newFile;
         }
 
         [OperationContract(Action = UriUID + "SetFileStatusByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] SetFileStatusByMasterIds(long[] fileMasterIds, v16.FileStatus fileStatus)
+        public v17.File[] SetFileStatusByMasterIds(long[] fileMasterIds, v17.FileStatus fileStatus)
         {
             ArrayList list = m_fileService.SetFileStatusByMasterIds(fileMasterIds, fileStatus);
 
-            v16.File[] files;
-            v16.File.SetArray(out files, list);
+            v17.File[] files;
+            v17.File.SetArray(out files, list);
 
             return files;
         }
 
         [OperationContract(Action = UriUID + "GetFileStatusSetRestrictionsByMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.DocumentRestrictionArray[] GetFileStatusSetRestrictionsByMasterIds(long[] fileMasterIds, v16.FileStatus fileStatus)
+        public v17.DocumentRestrictionArray[] GetFileStatusSetRestrictionsByMasterIds(long[] fileMasterIds, v17.FileStatus fileStatus)
         {
             ArrayList list = m_fileService.GetSetFileStatusByMasterIdsRestrictions(fileMasterIds, fileStatus);
 
-            v16.DocumentRestrictionArray[] restrictions;
-            v16.DocumentRestrictionArray.SetArray(out restrictions, list);
+            v17.DocumentRestrictionArray[] restrictions;
+            v17.DocumentRestrictionArray.SetArray(out restrictions, list);
 
             return restrictions;
         }
 
         [OperationContract(Action = UriUID + "GetFileVersionDeleteRestrictionsByFileIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileDeleteRestrictionEx[] GetFileVersionDeleteRestrictionsByFileIds(long[] fileIds)
+        public v17.FileDeleteRestrictionEx[] GetFileVersionDeleteRestrictionsByFileIds(long[] fileIds)
         {
             ArrayList list = m_fileService.GetFilePurgeRestrictionsByIterationIds(RemoveDuplicates(fileIds));
-            return v16.FileDeleteRestrictionEx.ToArray(list);
+            return v17.FileDeleteRestrictionEx.ToArray(list);
         }
 
         /// <summary>
@@ -2442,7 +2442,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "AddFileNamingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileNamingScheme AddFileNamingScheme(v16.FileNamingScheme scheme)
+        public v17.FileNamingScheme AddFileNamingScheme(v17.FileNamingScheme scheme)
         {
             // A null scheme is rejected here, because the conversion below reads its members.
             if (scheme == null) {
@@ -2458,12 +2458,12 @@ namespace Connectivity.Web.Services.v16
                 scheme.StartNumber,
                 scheme.FieldLength,
                 scheme.IsDefault));
-            return new v16.FileNamingScheme(fns);
+            return new v17.FileNamingScheme(fns);
         }
 
         [OperationContract(Action = UriUID + "UpdateFileNamingScheme")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public void UpdateFileNamingScheme(v16.FileNamingScheme scheme)
+        public void UpdateFileNamingScheme(v17.FileNamingScheme scheme)
         {
             if (scheme == null) {
                 throw new Document.Util.DocumentException(Core.Exceptions.DocServiceErrCodes.ER_INVALID_PARAM);
@@ -2489,35 +2489,35 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "GetAllFileNamingSchemes")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileNamingScheme[] GetAllFileNamingSchemes()
+        public v17.FileNamingScheme[] GetAllFileNamingSchemes()
         {
             ArrayList list = m_fileService.GetFileNamingSchemes();
-            return v16.FileNamingScheme.ToArray(list);
+            return v17.FileNamingScheme.ToArray(list);
         }
 
         [OperationContract(Action = UriUID + "ReserveFileNamingDescriptions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileNamingDescription[] ReserveFileNamingDescriptions(
+        public v17.FileNamingDescription[] ReserveFileNamingDescriptions(
             long fileNamingSchemeId, int size)
         {
-            return v16.FileNamingDescription.ToArray(m_fileService.ReserveFileNamingDescriptions(fileNamingSchemeId, size));
+            return v17.FileNamingDescription.ToArray(m_fileService.ReserveFileNamingDescriptions(fileNamingSchemeId, size));
         }
 
         [OperationContract(Action = UriUID + "RollbackFileNamingDescriptions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public void RollbackFileNamingDescriptions(v16.FileNamingDescription[] descriptions)
+        public void RollbackFileNamingDescriptions(v17.FileNamingDescription[] descriptions)
         {
             // Every element is validated before anything is forwarded. A null entry anywhere
             // rejects the whole call, so no description is rolled back.
             if (descriptions == null || descriptions.Length == 0) {
                 throw new Document.Util.DocumentException(Core.Exceptions.DocServiceErrCodes.ER_INVALID_PARAM);
             }
-            foreach (v16.FileNamingDescription desc in descriptions) {
+            foreach (v17.FileNamingDescription desc in descriptions) {
                 if (desc == null) {
                     throw new Document.Util.DocumentException(Core.Exceptions.DocServiceErrCodes.ER_INVALID_PARAM);
                 }
             }
-            m_fileService.RollbackFileNamingDescriptions(v16.FileNamingDescription.FromArray(descriptions));
+            m_fileService.RollbackFileNamingDescriptions(v17.FileNamingDescription.FromArray(descriptions));
         }
 
         [OperationContract(Action = UriUID + "GetAllBasicSearchPropertyDefinitionIds")]
@@ -2530,7 +2530,7 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "AddDesignVisualizationFileAttachment")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public void AddDesignVisualizationFileAttachment(long fileId,
-            v16.FileAssociationParam attachment)
+            v17.FileAssociationParam attachment)
         {
             // The last constructor argument is always an empty string. Only the child id, type,
             // source, reference id and expected vault path come from the client.
@@ -2545,25 +2545,25 @@ namespace Connectivity.Web.Services.v16
         [OperationContract(Action = UriUID + "SetDesignVisualizationAttachmentStatusById")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
         public void SetDesignVisualizationAttachmentStatusById(long fileId, 
-            v16.DesignVisualizationAttachmentStatus status)
+            v17.DesignVisualizationAttachmentStatus status)
         {
-            // The v16 status converts to the server status by number.
+            // The v17 status converts to the server status by number.
             Document.Objects.DesignVisualizationAttachmentStatus serverStatus = (Document.Objects.DesignVisualizationAttachmentStatus)status;
             m_fileService.SetDesignVisualizationAttachmentStatusById(fileId, serverStatus);
         }
 
         [OperationContract(Action = UriUID + "GetDesignVisualizationAttachmentsByFileMasterIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.FileAssociationArray[] GetDesignVisualizationAttachmentsByFileMasterIds(long[] fileMasterIds)
+        public v17.FileAssociationArray[] GetDesignVisualizationAttachmentsByFileMasterIds(long[] fileMasterIds)
         {
             ArrayList alfaa = m_fileService.GetDesignVisualizationAttachmentsByFileMasterIds(fileMasterIds);
-            v16.FileAssociationArray[] faa = 
-                new v16.FileAssociationArray[alfaa.Count];
+            v17.FileAssociationArray[] faa = 
+                new v17.FileAssociationArray[alfaa.Count];
             for (int i = 0; i < alfaa.Count; i++) {
                 ArrayList al = (ArrayList)alfaa[i];
-                v16.FileAssociation[] fa;
-                v16.FileAssociation.SetArray(out fa, al);
-                faa[i] = new v16.FileAssociationArray(fa);
+                v17.FileAssociation[] fa;
+                v17.FileAssociation.SetArray(out fa, al);
+                faa[i] = new v17.FileAssociationArray(fa);
             }
 
             return faa;
@@ -2762,7 +2762,7 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "UpdateFilePropertyDefinitions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.File[] UpdateFilePropertyDefinitions(
+        public v17.File[] UpdateFilePropertyDefinitions(
             long[] masterIds,
             long[] addedPropDefIds,
             long[] removedPropDefIds,
@@ -2773,8 +2773,8 @@ namespace Connectivity.Web.Services.v16
                 addedPropDefIds,
                 removedPropDefIds,
                 comment);
-            v16.File[] files;
-            v16.File.SetArray(out files, fileList);
+            v17.File[] files;
+            v17.File.SetArray(out files, fileList);
 
             return files;
         }
@@ -2797,13 +2797,13 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "AddLink")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link AddLink(
+        public v17.Link AddLink(
             long folderId,
             string toEntityClassId,
             long toEntityId)
         {
             // The last argument is always null; callers cannot set it through this operation.
-            return new v16.Link(m_linkService.AddLink(folderId, toEntityClassId, toEntityId, null));
+            return new v17.Link(m_linkService.AddLink(folderId, toEntityClassId, toEntityId, null));
         }
 
         [OperationContract(Action = UriUID + "DeleteLinks")]
@@ -2815,41 +2815,41 @@ namespace Connectivity.Web.Services.v16
 
         [OperationContract(Action = UriUID + "MoveLink")] 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link MoveLink(
+        public v17.Link MoveLink(
             long linkId,
             long srcFolderId,
             long dstFolderId)
         {
-            return new v16.Link(m_linkService.MoveLink(linkId, srcFolderId, dstFolderId));
+            return new v17.Link(m_linkService.MoveLink(linkId, srcFolderId, dstFolderId));
         }
 
         [OperationContract(Action = UriUID + "GetLinksByFolderIds")] 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link[] GetLinksByFolderIds(
+        public v17.Link[] GetLinksByFolderIds(
             long[] folderIds,
             String[] targetEntityClasses)
         {
-            return v16.Link.FromServiceArray(m_linkService.GetLinksByParentIds(folderIds, targetEntityClasses));
+            return v17.Link.FromServiceArray(m_linkService.GetLinksByParentIds(folderIds, targetEntityClasses));
         }
 
         [OperationContract(Action = UriUID + "GetLinksByIds")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link[] GetLinksByIds(long[] linkIds)
+        public v17.Link[] GetLinksByIds(long[] linkIds)
         {
-            return v16.Link.FromServiceArray(m_linkService.GetLinksByIds(linkIds));
+            return v17.Link.FromServiceArray(m_linkService.GetLinksByIds(linkIds));
         }
 
         [OperationContract(Action = UriUID + "GetLinksByTargetEntityIds")] 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link[] GetLinksByTargetEntityIds(long[] targetEntityIds)
+        public v17.Link[] GetLinksByTargetEntityIds(long[] targetEntityIds)
         {
-            return v16.Link.FromServiceArray(m_linkService.GetLinksByTargetEntityIds(targetEntityIds));
+            return v17.Link.FromServiceArray(m_linkService.GetLinksByTargetEntityIds(targetEntityIds));
         }
 
         [OperationContract(Action = UriUID + "FindLinksBySearchConditions")]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.InOut)]
-        public v16.Link[] FindLinksBySearchConditions(
-            v16.SearchCondition[] conditions,
+        public v17.Link[] FindLinksBySearchConditions(
+            v17.SearchCondition[] conditions,
             Objects.v16.SortCondition[] sortConditions,
             long[] folderIds,
             bool recurseFolders,
@@ -2857,7 +2857,7 @@ namespace Connectivity.Web.Services.v16
             ref string bookmark, 
             out Objects.v16.SearchStatus searchstatus)
         {
-            Core.Objects.SearchCondition[] condList = v16.SearchCondition.FromArray(conditions);
+            Core.Objects.SearchCondition[] condList = v17.SearchCondition.FromArray(conditions);
             Core.Objects.SortCondition[] sortCondList = Objects.v16.SortCondition.FromArray(sortConditions);
             Core.Objects.SearchStatus searchStatus;
 
@@ -2874,7 +2874,7 @@ namespace Connectivity.Web.Services.v16
 
             searchstatus = new Objects.v16.SearchStatus(searchStatus);
 
-            return v16.Link.FromServiceArray(objectList);
+            return v17.Link.FromServiceArray(objectList);
         }
     }
 }
