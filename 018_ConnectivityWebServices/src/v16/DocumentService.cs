@@ -953,11 +953,11 @@ namespace Connectivity.Web.Services.v16
             if (downloadFile) {
                 // The download ticket is built from the file record returned by the checkout, not
                 // from the file id, so it refers to the checked-out version.
-                byte[] downlodTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.DownloadTicket>.SerializeTicket(
+                byte[] downloadTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.DownloadTicket>.SerializeTicket(
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
                     Document.BusinessLogic.TicketExtensions.ToDownloadTicket(file));
                 using (ByteEncoder bytes = LocalFilestore.Instance.DownloadFilePart(
-                    downlodTicket,
+                    downloadTicket,
                     0, 
                     file.FileSize,
                     allowSync,
@@ -987,13 +987,13 @@ namespace Connectivity.Web.Services.v16
             Server.Common.Currency.DownloadTicket ticket;
             Document.Objects.File file = m_fileService.UndoCheckoutFile(fileMasterId, out ticket);
             if (downloadFile) {
-                byte[] downlodTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.DownloadTicket>.SerializeTicket(
+                byte[] downloadTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.DownloadTicket>.SerializeTicket(
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
                     Document.BusinessLogic.TicketExtensions.ToDownloadTicket(file));
                 // This download always allows sync; the other download paths take allowSync from
                 // the caller.
                 using (ByteEncoder bytes = LocalFilestore.Instance.DownloadFilePart(
-                    downlodTicket,
+                    downloadTicket,
                     0,
                     file.FileSize,
                     true,
