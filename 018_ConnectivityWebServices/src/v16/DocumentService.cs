@@ -827,7 +827,7 @@ namespace Connectivity.Web.Services.v16
                 else {
                     fileName = newFileName;
                 }
-                byte[] rawDownloadTicket = LocalFilestore.Instance.UploadFilePart(
+                byte[] rawUploadTicket = LocalFilestore.Instance.UploadFilePart(
                     new ByteEncoder{ 
                         UncompressedSize = fileContents.Length, 
                         Contents = new ByteEncoder.ArrayRepresentation(fileContents)
@@ -838,7 +838,7 @@ namespace Connectivity.Web.Services.v16
                     true);
                 uploadTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.UploadTicket>.DeserializeTicket(
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
-                    rawDownloadTicket);
+                    rawUploadTicket);
             }
 
             ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
@@ -887,7 +887,7 @@ namespace Connectivity.Web.Services.v16
                 else {
                     fileName = newFileName;
                 }
-                byte[] rawDownloadTicket = LocalFilestore.Instance.UploadFilePart(
+                byte[] rawUploadTicket = LocalFilestore.Instance.UploadFilePart(
                     new ByteEncoder{ Contents = new ByteEncoder.ArrayRepresentation(new Byte[]{})},
                     Core.Security.SystemPrincipal.CurrentPrincipal.KnowledgeVault,
                     uploadIdentifier, 
@@ -895,7 +895,7 @@ namespace Connectivity.Web.Services.v16
                     true);
                 uploadTicket = Server.Common.Currency.TicketVendor<Server.Common.Currency.UploadTicket>.DeserializeTicket(
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
-                    rawDownloadTicket);
+                    rawUploadTicket);
             }
 
             ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
