@@ -743,14 +743,14 @@ namespace Connectivity.Web.Services.v16
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
                     uploadTicket);
             // A null BOM is passed on as null rather than as an empty BOM.
-            ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
+            ContentSourceProperties.Currency.BOM serverBOM = (bom == null) ? null : bom.ToServerBOM();
             Document.Objects.File file = m_folderService.AddUploadedFile(
                 folderId,
                 fileName,
                 comment,
                 lastWrite,
                 v17.FileAssociationParam.ToServerArray(associations),
-                converseBOM,
+                serverBOM,
                 fileClassification,
                 hidden,
                 ticket);
@@ -782,7 +782,7 @@ namespace Connectivity.Web.Services.v16
                 Server.Common.Currency.TicketVendor<Server.Common.Currency.UploadTicket>.DeserializeTicket(
                     Document.BusinessLogic.TicketExtensions.GetCryptoExchange(Core.Security.SystemPrincipal.CurrentPrincipal),
                     uploadTicket);
-            ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
+            ContentSourceProperties.Currency.BOM serverBOM = (bom == null) ? null : bom.ToServerBOM();
 
             Document.Objects.File file = m_folderService.AddUploadedFile(
                 folderId,
@@ -790,7 +790,7 @@ namespace Connectivity.Web.Services.v16
                 comment,
                 lastWrite,
                 v17.FileAssociationParam.ToServerArray(associations),
-                converseBOM,
+                serverBOM,
                 fileClass,
                 hidden,
                 ticket);
@@ -841,7 +841,7 @@ namespace Connectivity.Web.Services.v16
                     rawUploadTicket);
             }
 
-            ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
+            ContentSourceProperties.Currency.BOM serverBOM = (bom == null) ? null : bom.ToServerBOM();
 
             Document.Objects.File file =
                 m_fileService.CheckinUploadedFile(
@@ -850,7 +850,7 @@ namespace Connectivity.Web.Services.v16
                     keepCheckedOut,
                     lastWrite,
                     v17.FileAssociationParam.ToServerArray(associations),
-                    converseBOM,
+                    serverBOM,
                     copyBom,
                     newFileName,
                     fileClassification,
@@ -898,7 +898,7 @@ namespace Connectivity.Web.Services.v16
                     rawUploadTicket);
             }
 
-            ContentSourceProperties.Currency.BOM converseBOM = (bom == null) ? null : bom.ToServerBOM();
+            ContentSourceProperties.Currency.BOM serverBOM = (bom == null) ? null : bom.ToServerBOM();
 
             Document.Objects.File file =
                 m_fileService.CheckinUploadedFile(
@@ -907,7 +907,7 @@ namespace Connectivity.Web.Services.v16
                     keepCheckedOut,
                     lastWrite,
                     v17.FileAssociationParam.ToServerArray(associations),
-                    converseBOM,
+                    serverBOM,
                     copyBom,
                     newFileName,
                     fileClassification,
