@@ -68,9 +68,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder GetFolderRoot()
         {
             Document.Objects.Folder f = m_folderService.GetFolderRoot();
-            v17.Folder folder = new v17.Folder(f);
-
-            return folder;
+            return new v17.Folder(f);
         }
 
         [OperationContract(Action = UriUID + "GetFolderByPath")]
@@ -78,9 +76,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder GetFolderByPath(string path)
         {
             Document.Objects.Folder f = m_folderService.GetFolderByPath(path);
-            v17.Folder folder = new v17.Folder(f);
-
-            return folder;
+            return new v17.Folder(f);
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByPaths")]
@@ -149,9 +145,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder GetFolderById(long folderId)
         {
             Document.Objects.Folder f = m_folderService.GetFolderById(folderId);
-            v17.Folder folder = new v17.Folder(f);
-
-            return folder;
+            return new v17.Folder(f);
         }
 
         [OperationContract(Action = UriUID + "GetFoldersByIds")]
@@ -231,9 +225,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder AddFolder(string name, long parentId, bool isLibrary)
         {
             Document.Objects.Folder f = m_folderService.AddFolder(name, parentId, isLibrary);
-            v17.Folder folder = new v17.Folder(f);
-
-            return folder;
+            return new v17.Folder(f);
         }
 
         [OperationContract(Action = UriUID + "DeleteFolderHierarchy")]
@@ -278,9 +270,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder UpdateFolderUNCPath(long folderId, string uncPath)
         {
             Document.Objects.Folder folder = m_folderService.UpdateFolderUNCPath(folderId, uncPath);
-            v17.Folder newFolder = new v17.Folder(folder);
-
-            return newFolder;
+            return new v17.Folder(folder);
         }
 
         [OperationContract(Action = UriUID + "UpdateFolderName")]
@@ -288,9 +278,7 @@ namespace Connectivity.Web.Services.v16
         public v17.Folder UpdateFolderName(long folderId, string folderName)
         {
             Document.Objects.Folder f = m_folderService.UpdateFolderName(folderId, folderName);
-            v17.Folder folder = new v17.Folder(f);
-
-            return folder;
+            return new v17.Folder(f);
         }
 
         // --- DOCUMENT.FILE SERVICE --- //
@@ -584,8 +572,7 @@ namespace Connectivity.Web.Services.v16
         {
             Document.Objects.File file = m_fileService.GetFileByVersion(fileMasterId, versionNumber);
 
-            v17.File f = new v17.File(file);
-            return f;
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "GetFilesByVersions")]
@@ -1222,8 +1209,7 @@ namespace Connectivity.Web.Services.v16
         {
             // Only property definitions of the File entity class are returned.
             List<Core.Objects.PropertyDefinition> coreList = m_propertyServiceCore.GetAllPropertyDefinitions(Core.Objects.EntityClass.Base.File);
-            Objects.v16.PropertyDefinition[] list = Objects.v16.PropertyDefinition.ToArray(coreList);
-            return list;
+            return Objects.v16.PropertyDefinition.ToArray(coreList);
         }
 
         [OperationContract(Action = UriUID + "SetPropertyDefinitionDisplayName")]
@@ -1267,9 +1253,7 @@ namespace Connectivity.Web.Services.v16
                     fileIds,
                     propertyDefinitionIds);
 
-            Objects.v16.PropertyInstance[] props = Objects.v16.PropertyInstance.ToArray(propValueList);
-
-            return props;
+            return Objects.v16.PropertyInstance.ToArray(propValueList);
         }
 
         [OperationContract(Action = UriUID + "FindFileFoldersBySearchConditions")]
@@ -2388,9 +2372,7 @@ namespace Connectivity.Web.Services.v16
         public v17.File SetFileStatusByMasterId(long fileMasterId, v17.FileStatus fileStatus)
         {
             Document.Objects.File file = m_fileService.SetFileStatusByMasterId(fileMasterId, fileStatus);
-            v17.File newFile = new v17.File(file);
-
-            return newFile;
+            return new v17.File(file);
         }
 
         [OperationContract(Action = UriUID + "SetFileStatusByMasterIds")]
