@@ -260,15 +260,15 @@ namespace Connectivity.Web.Services.v16
         {
             // Each core restriction is copied into a v16 wrapper. An empty restriction set gives
             // an empty array, not null.
-            List<v16.ProductRestriction> restribs = new List<v16.ProductRestriction>( );
+            List<v16.ProductRestriction> restrictions = new List<v16.ProductRestriction>( );
             // Restrictions is enumerated as ProductRestriction. An element of any other type would
             // throw InvalidCastException in the foreach.
             Connectivity.Core.Exceptions.Restrictions restr = itemService.GetDeleteItemRestrictionsByIds( itemIds );
             foreach( Product.Objects.ProductRestriction res in restr )
             {
-                restribs.Add( new v16.ProductRestriction( res ) );
+                restrictions.Add( new v16.ProductRestriction( res ) );
             }
-            return restribs.ToArray( );
+            return restrictions.ToArray( );
         }
 
         #endregion
