@@ -510,8 +510,7 @@ namespace Connectivity.Web.Services.v16
             List< Core.Objects.PropertyDefinition > col =
                 itemPropService.GetAllItemPropertyDefinitions( );
 
-            v16.PropertyDefinition[ ] b16temp = v16.PropertyDefinition.ToArray( col );
-            return b16temp;
+            return v16.PropertyDefinition.ToArray( col );
 		}
 
         /// <summary>
@@ -785,8 +784,7 @@ namespace Connectivity.Web.Services.v16
             }
             // Every batch is promoted with the same timestamp that GetPromoteComponentOrder
             // returned, so the results call finds all of them.
-            v16.ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
-            return results;
+            return GetPromoteComponentsResults(timestamp);
         }
 
         /// <summary>
@@ -1893,9 +1891,7 @@ namespace Connectivity.Web.Services.v16
             System.Collections.ArrayList results =
               itemPropService.UpdateItemPropertyDefinitions( masterIds, addedPropDefIds, removedPropDefIds, comment );
 
-            v16.ItemRevision[] b16results = v16.ItemRevision.ToArray( results );
-
-            return b16results;
+            return v16.ItemRevision.ToArray( results );
         }
 
         /// <summary>
@@ -2150,8 +2146,7 @@ namespace Connectivity.Web.Services.v16
             {
                 csdefs = itemPropService.GetContentSourcePropertyDefinitions(fileMasterId, allowSync);
             }
-            v16.ContentSourcePropertyDefinition[] v16csdefs = v16.ContentSourcePropertyDefinition.ToArray(csdefs);
-            return v16csdefs;
+            return v16.ContentSourcePropertyDefinition.ToArray(csdefs);
         }
         #endregion
         #region UpdateItemRevisionNumbers Operations
