@@ -658,16 +658,16 @@ namespace Connectivity.Web.Services.v16
             ArrayList userIds = null;
             ArrayList[] roleIdsArray = null;
             ArrayList atStartOfActivityMembers = null;
-            ArrayList eligibleLifecyleDefIds = null;
+            ArrayList eligibleLifecycleDefIds = null;
             ArrayList eligibleLifecycleStateIds = null;
 
             changeOrderService.GetRoutingMembersByRoutingId(routingId,
                 ref userIds, ref roleIdsArray,
-                ref atStartOfActivityMembers, ref eligibleLifecyleDefIds,
+                ref atStartOfActivityMembers, ref eligibleLifecycleDefIds,
                 ref eligibleLifecycleStateIds);
 
             return new RoutingMembers(userIds, roleIdsArray, atStartOfActivityMembers,
-                eligibleLifecyleDefIds, eligibleLifecycleStateIds);
+                eligibleLifecycleDefIds, eligibleLifecycleStateIds);
         }
 
         /// <summary>
@@ -686,16 +686,16 @@ namespace Connectivity.Web.Services.v16
             ArrayList userIds = null;
             ArrayList[] roleIdsArray = null;
             ArrayList atStartOfActivityMembers = null;
-            ArrayList eligibleLifecyleDefIds = null;
+            ArrayList eligibleLifecycleDefIds = null;
             ArrayList eligibleLifecycleStateIds = null;
 
             changeOrderService.GetRoutingMembersByChangeOrderId(changeOrderId,
                 ref userIds, ref roleIdsArray,
-                ref atStartOfActivityMembers, ref eligibleLifecyleDefIds,
+                ref atStartOfActivityMembers, ref eligibleLifecycleDefIds,
                 ref eligibleLifecycleStateIds);
 
             return new RoutingMembers(userIds, roleIdsArray, atStartOfActivityMembers,
-                eligibleLifecyleDefIds, eligibleLifecycleStateIds);
+                eligibleLifecycleDefIds, eligibleLifecycleStateIds);
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace Connectivity.Web.Services.v16
 
             ArrayList atStartOfActivityMembers = null;
             ArrayList[] roleIdsArray = null;
-            ArrayList lifecyleDefIds = null;
+            ArrayList lifecycleDefIds = null;
             ArrayList lifecycleStateIds = null;
             ArrayList userIds = null;
 
@@ -818,10 +818,10 @@ namespace Connectivity.Web.Services.v16
             changeOrderService.AlterRoutingMembers(routingId,
                 addUserIdsArray, addRoleIdsArray, delUserIdsArray, delRoleIdsArray,
                 ref atStartOfActivityMembers, ref roleIdsArray,
-                ref lifecyleDefIds, ref lifecycleStateIds, ref userIds);
+                ref lifecycleDefIds, ref lifecycleStateIds, ref userIds);
 
             return new RoutingMembers(atStartOfActivityMembers, roleIdsArray,
-                lifecyleDefIds, lifecycleStateIds, userIds);
+                lifecycleDefIds, lifecycleStateIds, userIds);
         }
 
         /// <summary>
@@ -851,7 +851,7 @@ namespace Connectivity.Web.Services.v16
 
             ArrayList atStartOfActivityMembers = null;
             ArrayList[] roleIdsArray = null;
-            ArrayList lifecyleDefIds = null;
+            ArrayList lifecycleDefIds = null;
             ArrayList lifecycleStateIds = null;
             ArrayList userIds = null;
 
@@ -860,10 +860,10 @@ namespace Connectivity.Web.Services.v16
             changeOrderService.UpdateChangeOrderRouting(changeOrderId, routingId,
                 addUserIdsArray, addRoleIdsArray, delUserIdsArray, delRoleIdsArray,
                 ref atStartOfActivityMembers, ref roleIdsArray,
-                ref lifecyleDefIds, ref lifecycleStateIds, ref userIds);
+                ref lifecycleDefIds, ref lifecycleStateIds, ref userIds);
 
             return new RoutingMembers(atStartOfActivityMembers, roleIdsArray,
-                lifecyleDefIds, lifecycleStateIds, userIds);
+                lifecycleDefIds, lifecycleStateIds, userIds);
         }
 
         /// <summary>
