@@ -1607,8 +1607,7 @@ namespace Connectivity.Web.Services.v16
         {
             ChangeOrderWorkflow wf = changeOrderService.GetDefaultWorkflow();
             // The default workflow is always wrapped, even when the process layer returns null.
-            Workflow coWf = new Workflow(wf);
-            return coWf;
+            return new Workflow(wf);
         }
 
         /// <summary>
@@ -1639,8 +1638,7 @@ namespace Connectivity.Web.Services.v16
             // Activities and their from-activities come back as parallel lists through ref
             // arguments.
             changeOrderService.GetWorkflowInfo(workflowId, ref activities, ref fromActivities);
-            WorkflowInfo workflowInfo = new WorkflowInfo(activities, fromActivities);
-            return workflowInfo;
+            return new WorkflowInfo(activities, fromActivities);
         }
 
         #endregion
@@ -1660,8 +1658,7 @@ namespace Connectivity.Web.Services.v16
         public long GetChangeOrderMarkupFolderId()
         {
             // Returns 0 when no markup folder has been configured.
-            long identifier = changeOrderService.GetChangeOrderMarkupFolderId();
-            return identifier;
+            return changeOrderService.GetChangeOrderMarkupFolderId();
         }
 
         /// <summary>
