@@ -644,11 +644,11 @@ namespace Connectivity.Web.Services.Objects.v16
 		{
 
 		}
-		public MappingInfo(MappingPair[] mappingairs)
+		public MappingInfo(MappingPair[] mappingPairs)
 		{
 			// A null argument leaves MappingPair null, the same as the parameterless constructor.
-			if(mappingairs != null)
-				this.MappingPair = mappingairs;
+			if(mappingPairs != null)
+				this.MappingPair = mappingPairs;
 		}
 	}
 	[XmlType("MapPair")]
