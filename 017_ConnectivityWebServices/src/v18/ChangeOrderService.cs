@@ -263,18 +263,18 @@ namespace Connectivity.Web.Services.v18 {
             }
 
             //from routing man
-            ArrayList routingMembersTmp0 = null;
-            ArrayList routingMembersTmp1 = null;
+            ArrayList addMemberUserIds = null;
+            ArrayList addMemberRoleIds = null;
             // RoutingRoleMap.FromArray is called even when addMembers is null, unlike the
             // null-guarded conversions above. It splits each map into two parallel lists, which
             // are passed to the process layer in matching order.
-            RoutingRoleMap.FromArray(addMembers, ref routingMembersTmp0, ref routingMembersTmp1);
+            RoutingRoleMap.FromArray(addMembers, ref addMemberUserIds, ref addMemberRoleIds);
 
-            ArrayList routingMembersRemoveTmp0 = null;
-            ArrayList routingMembersRemoveTmp1 = null;
+            ArrayList delMemberUserIds = null;
+            ArrayList delMemberRoleIds = null;
             // Removals are split the same way as additions. The add pair and the remove pair must
             // stay in this argument order in the call below.
-            RoutingRoleMap.FromArray(delMembers, ref routingMembersRemoveTmp0, ref routingMembersRemoveTmp1);
+            RoutingRoleMap.FromArray(delMembers, ref delMemberUserIds, ref delMemberRoleIds);
             
             Connectivity.Process.Objects.ForumMessageEmail[] emails = null;
             if (notifyEmails != null)
@@ -305,10 +305,10 @@ namespace Connectivity.Web.Services.v18 {
                     delAssocPropIds,
                     
                     routingId,
-                    routingMembersTmp0,
-                    routingMembersTmp1,
-                    routingMembersRemoveTmp0,
-                    routingMembersRemoveTmp1
+                    addMemberUserIds,
+                    addMemberRoleIds,
+                    delMemberUserIds,
+                    delMemberRoleIds
                     ));
         }
         
