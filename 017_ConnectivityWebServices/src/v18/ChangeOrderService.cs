@@ -850,8 +850,7 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public String GetChangeOrderNumberBySchemeId(long schemeId)
         {
-            String changeOrderNumber = changeOrderService.GetChangeOrderNumber(schemeId);
-            return changeOrderNumber;
+            return changeOrderService.GetChangeOrderNumber(schemeId);
         }
 
 
@@ -1014,8 +1013,7 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public bool GetRequireReviewLifeCycleStateBeforeChangeOrderReview()
         {
-            bool requireReview =  changeOrderService.GetRequireReviewLifeCycleStateBeforeChangeOrderReview();
-            return requireReview;
+            return changeOrderService.GetRequireReviewLifeCycleStateBeforeChangeOrderReview();
         }
 
         [System.ServiceModel.OperationContract]
@@ -1042,8 +1040,7 @@ namespace Connectivity.Web.Services.v18 {
             Connectivity.Process.Objects.ChangeOrderWorkflow workflow = changeOrderService.GetDefaultWorkflow();
             // The workflow is wrapped without a null check, so a null default workflow is handed
             // directly to the Workflow constructor.
-            Connectivity.Web.Services.Objects.v16.Workflow returnValue = new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
-            return returnValue;
+            return new Connectivity.Web.Services.Objects.v16.Workflow(workflow);
         }
 
         [System.ServiceModel.OperationContract]
@@ -1064,8 +1061,7 @@ namespace Connectivity.Web.Services.v18 {
             // Both lists are filled by the process call and combined into a single WorkflowInfo.
             changeOrderService.GetWorkflowInfo(workflowId, ref workflowRoleDefinitions, ref lifecycleStates);
 
-            Connectivity.Web.Services.Objects.v16.WorkflowInfo returnValue = new Connectivity.Web.Services.Objects.v16.WorkflowInfo(workflowRoleDefinitions, lifecycleStates);
-            return returnValue;
+            return new Connectivity.Web.Services.Objects.v16.WorkflowInfo(workflowRoleDefinitions, lifecycleStates);
         }
 
 
@@ -1073,8 +1069,7 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public long GetChangeOrderMarkupFolderId()
         {
-            long folderId = changeOrderService.GetChangeOrderMarkupFolderId();
-            return folderId;
+            return changeOrderService.GetChangeOrderMarkupFolderId();
         }
 
         [System.ServiceModel.OperationContract]
@@ -1156,8 +1151,7 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public Int64[] GetUnreleasedChildMasterIDsByItemMasterIDs(long changeOrderId, long[] itemMasterIds, bool recursive)
         {
-            Int64[] unreleasedChildMasterIDs = changeOrderService.GetUnreleasedChildMasterIDsByItemMasterIDs(changeOrderId, itemMasterIds, recursive);
-            return unreleasedChildMasterIDs;
+            return changeOrderService.GetUnreleasedChildMasterIDsByItemMasterIDs(changeOrderId, itemMasterIds, recursive);
         }
 
         [System.ServiceModel.OperationContract]
@@ -1178,16 +1172,14 @@ namespace Connectivity.Web.Services.v18 {
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public bool CheckMessageEmailEnabled()
         {
-            bool messageemailenabled = changeOrderService.CheckMessageEmailEnabled();
-            return messageemailenabled;
+            return changeOrderService.CheckMessageEmailEnabled();
         }
 
         [System.ServiceModel.OperationContract]
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public String GetEmailBodyByChangeOrderId(long changeOrderId, String changeOrderNumber, String stateName, Boolean excludeRelatedObjects)
         {
-            String emailBody = changeOrderService.GetEmailBodyByChangeOrderId(changeOrderId, changeOrderNumber, stateName, excludeRelatedObjects);
-            return emailBody;
+            return changeOrderService.GetEmailBodyByChangeOrderId(changeOrderId, changeOrderNumber, stateName, excludeRelatedObjects);
         }
 
 #pragma warning restore 1591
