@@ -629,8 +629,7 @@ namespace Connectivity.Web.Services.v18
 
             // A failure in any batch has already triggered cleanup and purge inside
             // PromoteComponents, so this line runs only if every batch succeeded.
-            ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
-            return results;
+            return GetPromoteComponentsResults(timestamp);
         }
 
         [OperationContract]
@@ -663,8 +662,7 @@ namespace Connectivity.Web.Services.v18
                 PromoteComponents(timestamp, (long[])itemIdsToBePromoted.ToArray(typeof(long)));
             }
 
-            ItemsAndFiles results = GetPromoteComponentsResults(timestamp);
-            return results;
+            return GetPromoteComponentsResults(timestamp);
         }
         #endregion
 
@@ -711,9 +709,7 @@ namespace Connectivity.Web.Services.v18
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.In)]
         public LifeCycleDef GetLifeCycleDefinitionById(long id)
         {
-            LifeCycleDef def = null;
-            def = new LifeCycleDef(itemService.GetLifeCycleDef(id));
-            return def;
+            return new LifeCycleDef(itemService.GetLifeCycleDef(id));
         }
 
         [OperationContract]
@@ -1335,8 +1331,7 @@ namespace Connectivity.Web.Services.v18
             totalItemIterationCount = 0;
             // Like the delete call, this relies on both enums sharing numeric values.
             Connectivity.Product.Objects.ItemHistoryPurgeType srvPurgeType = (Connectivity.Product.Objects.ItemHistoryPurgeType)itemVersionDeleteType;
-            ItemHistoryPurgeInfo[] itemHistoryPurgeInfos = ItemHistoryPurgeInfo.ToArray(itemService.GetItemMasterIdsForItemHistoryPurge(srvPurgeType, out totalItemIterationCount));
-            return itemHistoryPurgeInfos;
+            return ItemHistoryPurgeInfo.ToArray(itemService.GetItemMasterIdsForItemHistoryPurge(srvPurgeType, out totalItemIterationCount));
         }
 
         [OperationContract()]
@@ -1406,8 +1401,7 @@ namespace Connectivity.Web.Services.v18
                 defs = itemPropService.GetContentSourcePropertyDefinitions(fileMasterId, allowSync);
             }
 
-            Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition[] retDefs = Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition.ToArray(defs);
-            return retDefs;
+            return Connectivity.Web.Services.Objects.v16.ContentSourcePropertyDefinition.ToArray(defs);
         }
 
         [OperationContract()]
@@ -1476,8 +1470,7 @@ namespace Connectivity.Web.Services.v18
         public ItemRevision[] UpdateItemPropertyDefinitions(long[] masterIds, long[] addedPropDefIds, long[] removedPropDefIds, string comment)
         {
             ArrayList itemArr = itemPropService.UpdateItemPropertyDefinitions(masterIds, addedPropDefIds, removedPropDefIds, comment);
-            Connectivity.Web.Services.Objects.v16.ItemRevision[] retItemArr = ItemRevision.ToArray(itemArr);
-            return retItemArr;
+            return ItemRevision.ToArray(itemArr);
         }
 
         [OperationContract()]
