@@ -12,7 +12,7 @@ namespace Connectivity.Web.PackageContent
         return;
 
       // read from query string. assume first pair is UID
-      string pvUID = collection[0] as string;
+      string pvUID = collection[0];
       pvUID = pvUID.ToUpper();
       pvUID = pvUID.Trim();
 
