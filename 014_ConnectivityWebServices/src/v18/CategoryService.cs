@@ -53,9 +53,7 @@ namespace Connectivity.Web.Services.v18
 
             // The wrapper is built even when the core call returns null; how that is handled
             // depends on the Objects.v17.Category constructor.
-            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
-
-            return aCategory;            
+            return new Objects.v17.Category(retVal);
         }
         /// <summary>
         /// Updates behavior assignment types
@@ -110,9 +108,7 @@ namespace Connectivity.Web.Services.v18
             // before the core service is reached.
             retVal = m_categoryService.UpdateCategoryRuleSetConfiguration(entityClassId, ruleSetCfg.ToSrvObject());
 
-            Objects.v17.CategoryRuleSetCfg aSetCfg = new Objects.v17.CategoryRuleSetCfg(retVal);
-
-            return aSetCfg;
+            return new Objects.v17.CategoryRuleSetCfg(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -121,9 +117,7 @@ namespace Connectivity.Web.Services.v18
         {
             BAO.Category retVal = m_categoryService.GetCategoryById(categoryId);
 
-            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
-
-            return aCategory;            
+            return new Objects.v17.Category(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -134,9 +128,7 @@ namespace Connectivity.Web.Services.v18
             // category list is filtered.
             List<BAO.Category> svcobjs = m_categoryService.GetCategories(entityClassId, getAssignableOnly);
 
-            Objects.v17.Category[] soobj = Objects.v17.Category.ToArray(svcobjs);
-
-            return soobj;            
+            return Objects.v17.Category.ToArray(svcobjs);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -145,9 +137,7 @@ namespace Connectivity.Web.Services.v18
         {
             BAO.CategoryCfg retVal = m_categoryService.GetCategoryConfigurationById(categoryId, behClassNames);
 
-            Objects.v17.CategoryCfg aCategoryCfg = new Objects.v17.CategoryCfg(retVal);
-
-            return aCategoryCfg;
+            return new Objects.v17.CategoryCfg(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -156,9 +146,7 @@ namespace Connectivity.Web.Services.v18
         {
             List<BAO.CategoryCfg> retVal = m_categoryService.GetCategoryConfigurationsByBehaviorNames(entityClassId, getAssignableOnly, behClassNames);
 
-            Objects.v17.CategoryCfg[] cat = Objects.v17.CategoryCfg.ToArray(retVal);
-
-            return cat;
+            return Objects.v17.CategoryCfg.ToArray(retVal);
         }
 
 
@@ -170,9 +158,7 @@ namespace Connectivity.Web.Services.v18
         [OperationContract]
         public int[] GetAllCategoryColors()
         {
-            int[] retVal = m_categoryService.GetAllCategoryColors();
-
-            return retVal;
+            return m_categoryService.GetAllCategoryColors();
         }
 
 
@@ -211,9 +197,7 @@ namespace Connectivity.Web.Services.v18
 
             retVal =  m_categoryService.GetCategoryRuleSetConfiguration(entityClassId);
 
-            Objects.v17.CategoryRuleSetCfg aSetCfg = new Objects.v17.CategoryRuleSetCfg(retVal);
-
-            return aSetCfg;
+            return new Objects.v17.CategoryRuleSetCfg(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -222,9 +206,7 @@ namespace Connectivity.Web.Services.v18
         {
             List<BAO.BehaviorDeleteRestriction> daobjs = m_categoryService.GetCategoryDeleteRestrictionsById(categoryId);
 
-            Objects.v17.BehaviorDeleteRestriction[] soobj = Objects.v17.BehaviorDeleteRestriction.ToArray(daobjs);
-
-            return soobj;
+            return Objects.v17.BehaviorDeleteRestriction.ToArray(daobjs);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -238,9 +220,7 @@ namespace Connectivity.Web.Services.v18
             // client; its other configuration comes from categoryId.
             retVal = m_categoryService.CopyCategoryConfiguration(categoryId, displayName, color, description, assignmentType);
 
-            Objects.v17.CategoryCfg categoryCfg = new Objects.v17.CategoryCfg(retVal);
-
-            return categoryCfg;            
+            return new Objects.v17.CategoryCfg(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -252,9 +232,7 @@ namespace Connectivity.Web.Services.v18
 
             retVal = m_categoryService.UpdateCategory(catDefId, displayName, color, description, assignmentType);
 
-            Objects.v17.Category aCategory = new Objects.v17.Category(retVal);
-
-            return aCategory;
+            return new Objects.v17.Category(retVal);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
@@ -262,9 +240,7 @@ namespace Connectivity.Web.Services.v18
         public long[] ApplyCategoryRules(long[] masterIds)
         {
             // The core service's id array is returned unchanged.
-            long[] retVal = m_categoryService.ApplyCategoryRules(masterIds);
-
-            return retVal;
+            return m_categoryService.ApplyCategoryRules(masterIds);
         }
 
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Direction = SoapHeaderDirection.InOut)]
