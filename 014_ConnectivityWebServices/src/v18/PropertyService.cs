@@ -66,8 +66,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Core.Objects.PropertyDefinitionInfo propDefInfo = m_propertyService.AddPropertyDefinition(systemName, displayName, dataType, isBasicSearchEnabled, isActive, defaultValue, mappedEntityClassIds, eClsCtntSrcPropDefs, constraints, lv);
             // A null from the core service is passed back as null, because the web wrapper's
             // constructor throws on a null source.
-            Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo webPropDefInfo = (propDefInfo == null ? null : new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(propDefInfo));
-            return webPropDefInfo;
+            return (propDefInfo == null ? null : new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(propDefInfo));
         }
         #endregion
 
@@ -92,8 +91,7 @@ namespace Connectivity.Web.Services.v18
                                                                                                                                isActive, defaultValue, lv, relClassString);
             // This has no null guard, unlike AddPropertyDefinition, so a null result from the core
             // service surfaces as a serialization exception.
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo webPropertyDefinition = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultPropertyDefinition);
-            return webPropertyDefinition;
+            return new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultPropertyDefinition);
         }
         #endregion
 
@@ -103,8 +101,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v18.PropertyDefinition[] GetPropertyDefinitionsByEntityClassId(string entityClassId)
         {
             List<Connectivity.Core.Objects.PropertyDefinition> srvPropDefList = m_propertyService.GetAllPropertyDefinitions(entityClassId);
-            Connectivity.Web.Services.Objects.v18.PropertyDefinition[] webPropDefList = Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArray(srvPropDefList);
-            return webPropDefList;
+            return Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArray(srvPropDefList);
         }
         #endregion
 
@@ -119,8 +116,7 @@ namespace Connectivity.Web.Services.v18
             if (aspc == Connectivity.Web.Services.Objects.v18.AssociationPropClass.ItemBOMLink)
                 aspcC = Connectivity.Core.Objects.AssociationPropClassEnum.ItemBOMLinkAssocProp;
             List<Connectivity.Core.Objects.AssociationPropertyDefinition> srvAssocPropDef = m_propertyService.GetAllAssociationPropertyDefinitions(aspcC);
-            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
-            return webAssocPropDef;
+            return Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
         }
         #endregion
 
@@ -133,8 +129,7 @@ namespace Connectivity.Web.Services.v18
             // unlike GetAssociationPropertyDefinitionsByType, which always passes a concrete
             // value, Unknown included.
             List<Connectivity.Core.Objects.AssociationPropertyDefinition> srvAssocPropDef = m_propertyService.GetAllAssociationPropertyDefinitions(null);
-            Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition[] webAssocPropDef = Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
-            return webAssocPropDef;
+            return Connectivity.Web.Services.Objects.v16.AssociationPropertyDefinition.ToArray(srvAssocPropDef);
         }
         #endregion
 
@@ -146,8 +141,7 @@ namespace Connectivity.Web.Services.v18
             // The core result is enumerated into an array, so a null from the core service throws
             // here instead of returning an empty result.
             long[] result = m_propertyService.GetPropertyDefinitionsUsageCounts(propertyDefinitionId).ToArray();
-            Connectivity.Web.Services.Objects.v17.LongArray webResult = new Connectivity.Web.Services.Objects.v17.LongArray(result);
-            return webResult;
+            return new Connectivity.Web.Services.Objects.v17.LongArray(result);
         }
         #endregion
 
@@ -159,8 +153,7 @@ namespace Connectivity.Web.Services.v18
             // The core result is enumerated into an array, so a null from the core service throws
             // here instead of returning an empty result.
             long[] result = m_propertyService.GetAssociationPropertyDefinitionsUsageCounts(propertyDefinitionIds).ToArray();
-            Connectivity.Web.Services.Objects.v17.LongArray webResult = new Connectivity.Web.Services.Objects.v17.LongArray(result);
-            return webResult;
+            return new Connectivity.Web.Services.Objects.v17.LongArray(result);
         }
 
         #endregion
@@ -173,8 +166,7 @@ namespace Connectivity.Web.Services.v18
             List<Connectivity.Core.Objects.PropertyDefinition> srvPropDefs = m_propertyService.FindPropertyDefinitionsBySystemNames(entityClassId, propDefSystemNames);
             // The allow-null conversion is used here so that the result can hold null entries,
             // presumably for system names that have no match.
-            Connectivity.Web.Services.Objects.v18.PropertyDefinition[] webPropDefs = Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArrayAllowNull(srvPropDefs);
-            return webPropDefs;
+            return Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArrayAllowNull(srvPropDefs);
         }
         #endregion
 
@@ -186,8 +178,7 @@ namespace Connectivity.Web.Services.v18
             // Each triplicate string is an old identifier, and the pairs link it to the new system
             // name.
             List<Connectivity.Core.Objects.PropertyDefMigrationMapPair> srvTriples = m_propertyService.FindNewPropDefSystemNamesByOldTriplicates(triplicates);
-            Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArray(srvTriples);
-            return webTriples;
+            return Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArray(srvTriples);
         }
 
         [OperationContract]
@@ -197,8 +188,7 @@ namespace Connectivity.Web.Services.v18
             List<Connectivity.Core.Objects.PropertyDefMigrationMapPair> srvTriples = m_propertyService.FindAllNewPropDefSystemNamesByOldTriplicates();
             // This uses the allow-null conversion, while GetSystemNamesByTriplicates uses plain
             // ToArray for the same pair type.
-            Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair[] webTriples = Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArrayAllowNull(srvTriples);
-            return webTriples;
+            return Connectivity.Web.Services.Objects.v16.PropertyDefMigrationMapPair.ToArrayAllowNull(srvTriples);
         }
         #endregion
 
@@ -208,8 +198,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] GetAllAssociationPropertyDefinitionInfos()
         {
             List <Connectivity.Core.Objects.AssociationPropertyDefinitionInfo> propDefsInfo = m_propertyService.GetAllAssociationPropertyDefinitionInfos();
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
-            return webPropDefsInfo;
+            return Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
         }
         #endregion
 
@@ -231,8 +220,7 @@ namespace Connectivity.Web.Services.v18
                 propDefsInfo = m_propertyService.GetPropertyDefinitionInfosByIds(entityClassId, propertyDefIds);
             }
             // ToArray returns null, not an empty array, when the core service returns no items.
-            Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo.ToArray(propDefsInfo);
-            return webPropDefsInfo;
+            return Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo.ToArray(propDefsInfo);
         }
         #endregion
 
@@ -242,8 +230,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] GetAssociationPropertyDefinitionInfosByIds(long[] propertyDefIds)
         {
             List<Connectivity.Core.Objects.AssociationPropertyDefinitionInfo> propDefsInfo = m_propertyService.GetAssociationPropertyDefinitionInfosByIds(propertyDefIds);
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo[] webPropDefsInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
-            return webPropDefsInfo;
+            return Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToArray(propDefsInfo);
         }
         #endregion
 
@@ -253,8 +240,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v18.PropertyDefinition[] GetPropertyDefinitionsByContentSourceIdAndMoniker(long contentSourceId, string ctntSrcPropDefMoniker)
         {
             List<Connectivity.Core.Objects.PropertyDefinition> propDefs = m_propertyService.GetPropertyDefinitionInfosMappedToContentSourcePropertyDefinitions(contentSourceId, ctntSrcPropDefMoniker);
-            Connectivity.Web.Services.Objects.v18.PropertyDefinition[] webPropDefs = Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArray(propDefs);
-            return webPropDefs;
+            return Connectivity.Web.Services.Objects.v18.PropertyDefinition.ToArray(propDefs);
         }
         #endregion
 
@@ -266,8 +252,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Core.Objects.PropertyDefinitionInfo resultPropDefInfo = m_propertyService.UpdatePropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, isActive, defaultValue, mappedEntityClassIds);
             // This has no null guard, so a null result from the core service throws a
             // serialization exception here.
-            Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo webPropDefInfo = new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
-            return webPropDefInfo;
+            return new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
         }
         #endregion
 
@@ -277,8 +262,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo UpdateAssociationPropertyDefinition(long propertyDefId, string displayName, bool isActive, object defaultValue)
         {
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultAddedPropDefInfo = m_propertyService.UpdateAssociationPropertyDefinition(propertyDefId, displayName, isActive, defaultValue);
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo resultAddedWebPropDefInfo = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAddedPropDefInfo);
-            return resultAddedWebPropDefInfo;
+            return new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAddedPropDefInfo);
         }
         #endregion
 
@@ -302,8 +286,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Core.Objects.PropertyDefinitionInfo srvPropertyDefInfo = Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo.ToSrvObject(webPropertyDefInfo);
 
             Connectivity.Core.Objects.PropertyDefinitionInfo resultPropDefInfo = m_propertyService.UpdatePropertyDefinitionInfo(srvPropertyDefInfo);
-            Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo resultWebPropDefInfo = new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
-            return resultWebPropDefInfo;
+            return new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
         }
         #endregion
 
@@ -323,8 +306,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo srvAssocPropertyDefInfo = Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo.ToSrvObject(webAssocPropertyDefInfo);
 
             Connectivity.Core.Objects.AssociationPropertyDefinitionInfo resultAssocPropDefInfo = m_propertyService.UpdateAssociationPropertyDefinitionInfo(srvAssocPropertyDefInfo);
-            Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo resultWebAssocPropDefInfo = new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAssocPropDefInfo);
-            return resultWebAssocPropDefInfo;
+            return new Connectivity.Web.Services.Objects.v17.AssociationPropertyDefinitionInfo(resultAssocPropDefInfo);
         }
         #endregion
 
@@ -338,8 +320,7 @@ namespace Connectivity.Web.Services.v18
             List<Connectivity.Core.Objects.EntityClassContentSourcePropertyDefinitions> eClsCtntSrcPropDefs = Connectivity.Web.Services.Objects.v18.EntityClassContentSourcePropertyDefinitions.ToSrvObjList(entityClassCtntSrcPropDefs);
             List<Connectivity.Core.Objects.PropertyConstraint> srvPropConstrNames2Vals = Connectivity.Web.Services.Objects.v17.PropertyConstraint.ToSrvObjList(constraints);
             Connectivity.Core.Objects.PropertyDefinitionInfo resultPropDefInfo = m_propertyService.UpdateSystemPropertyDefinition(propertyDefId, displayName, isBasicSearchEnabled, eClsCtntSrcPropDefs, srvPropConstrNames2Vals);
-            Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo webPropDefInfo = new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
-            return webPropDefInfo;
+            return new Connectivity.Web.Services.Objects.v18.PropertyDefinitionInfo(resultPropDefInfo);
         }
         #endregion
 
@@ -434,8 +415,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v17.PropertyInstance[] GetProperties(string entityClassId, long[] entityIds, long[] propertyDefIds)
         {
             List<Connectivity.Core.Objects.PropertyInstance> srvPropInsts = m_propertyService.GetProperties(entityClassId, entityIds, propertyDefIds);
-            Connectivity.Web.Services.Objects.v17.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
-            return webPropInstArray;
+            return Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
         }
         #endregion
 
@@ -445,8 +425,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v17.PropertyInstance[] GetPropertiesByEntityIds(string entityClassId, long[] entityIds)
         {
             List<Connectivity.Core.Objects.PropertyInstance> srvPropInsts = m_propertyService.GetProperties(entityClassId, entityIds);
-            Connectivity.Web.Services.Objects.v17.PropertyInstance[] webPropInstArray = Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
-            return webPropInstArray;
+            return Connectivity.Web.Services.Objects.v17.PropertyInstance.ToArray(srvPropInsts);
         }
         #endregion
 
@@ -456,8 +435,7 @@ namespace Connectivity.Web.Services.v18
         public Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure[] GetPropertyComplianceFailuresByEntityIds(string entityClassId, long[] entityIds, bool filterPending)
         {
             List<Connectivity.Core.Objects.PropertyComplianceFailure> srvPropComplFailes = m_propertyService.GetAllPropertyComplianceFailures(entityClassId, entityIds, filterPending);
-            Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure[] webPropComplFailes = Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure.ToArray(srvPropComplFailes);
-            return webPropComplFailes;
+            return Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure.ToArray(srvPropComplFailes);
         }
         #endregion
     }
