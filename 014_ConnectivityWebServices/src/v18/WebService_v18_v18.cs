@@ -186,9 +186,7 @@ namespace Connectivity.Web.Services.v18
         public Objects.v17.SiteCompat GetSiteCompatibilityWithKnowledgeMaster()
         {
             Core.Util.CompatibilityData coreCompat = m_knowledgeMasterService.GetSiteCompatibilityWithKnowledgeMaster();
-            Objects.v17.SiteCompat retCompat = new Objects.v17.SiteCompat(coreCompat);
-
-            return retCompat;
+            return new Objects.v17.SiteCompat(coreCompat);
         }
 
         /// <summary>
@@ -200,9 +198,7 @@ namespace Connectivity.Web.Services.v18
         public Objects.v17.SiteCompat GetSiteCompatibilityWithKnowledgeVault(string vaultName)
         {
             Core.Util.CompatibilityData coreCompat = m_knowledgeVaultService.GetSiteCompatibilityWithKnowledgeVault(vaultName);
-            Objects.v17.SiteCompat retCompat = new Objects.v17.SiteCompat(coreCompat);
-
-            return retCompat;
+            return new Objects.v17.SiteCompat(coreCompat);
         }
         
         /// <summary>
