@@ -110,8 +110,7 @@ namespace Connectivity.Web.Services.v17
             Folder val = m_folderService.GetFolderRoot();
             // The server folder is wrapped in its wire form. The documentation above says that a
             // path that is not found gives an id of -1 rather than null.
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         /// <summary>
@@ -126,8 +125,7 @@ namespace Connectivity.Web.Services.v17
         public VS.Folder GetFolderByPath(string path)
         {
             Folder val = m_folderService.GetFolderByPath(path);
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         /// <summary>
@@ -207,8 +205,7 @@ namespace Connectivity.Web.Services.v17
         public VS.Folder GetFolderById(long folderId)
         {
             Folder val = m_folderService.GetFolderById(folderId);
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         /// <summary>
@@ -322,8 +319,7 @@ namespace Connectivity.Web.Services.v17
         public VS.Folder AddFolder(string name, long parentId, bool isLibrary)
         {
             Folder val = m_folderService.AddFolder(name, parentId, isLibrary);
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         /// <summary>
@@ -384,8 +380,7 @@ namespace Connectivity.Web.Services.v17
         public VS.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
         {
             ArrayList resArr = m_folderService.GetFolderDeleteRestrictionsById(folderId);
-            VS.FolderDeleteRestriction[] res = VS.FolderDeleteRestriction.ToArray(resArr);
-            return res;
+            return VS.FolderDeleteRestriction.ToArray(resArr);
         }
 
         /// <summary>
@@ -417,8 +412,7 @@ namespace Connectivity.Web.Services.v17
         public VS.Folder UpdateFolderUNCPath(long folderId, string uncPath)
         {
             Folder val = m_folderService.UpdateFolderUNCPath(folderId, uncPath);
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         /// <summary>
@@ -431,8 +425,7 @@ namespace Connectivity.Web.Services.v17
         public VS.Folder UpdateFolderName(long folderId, string folderName)
         {
             Folder val = m_folderService.UpdateFolderName(folderId, folderName);
-            VS.Folder retVal = new VS.Folder(val);
-            return retVal;
+            return new VS.Folder(val);
         }
 
         #endregion Folders
@@ -817,8 +810,7 @@ namespace Connectivity.Web.Services.v17
         public VS.File GetFileByVersion(long fileMasterId, int versionNumber)
         {
             Connectivity.Document.Objects.File val = m_fileService.GetFileByVersion(fileMasterId, versionNumber);
-            VS.File retVal = new VS.File(val);
-            return retVal;
+            return new VS.File(val);
         }
 
         /// <summary>
@@ -2641,8 +2633,7 @@ namespace Connectivity.Web.Services.v17
             // A successful status change creates a new iteration, and that new iteration is
             // returned.
             var val = m_fileService.SetFileStatusByMasterId(fileMasterId, fileStatus);
-            VS.File retVal = new VS.File(val);
-            return retVal;
+            return new VS.File(val);
         }
 
         /// <summary>
@@ -2783,8 +2774,7 @@ namespace Connectivity.Web.Services.v17
         public VS.FileNamingDescription[] ReserveFileNamingDescriptions(long fileNamingSchemeId, int size)
         {
             // The number of reservations is taken from size and passed straight to the service.
-            VS.FileNamingDescription[] retVal = VS.FileNamingDescription.ToArray(m_fileService.ReserveFileNamingDescriptions(fileNamingSchemeId, size));
-            return retVal;
+            return VS.FileNamingDescription.ToArray(m_fileService.ReserveFileNamingDescriptions(fileNamingSchemeId, size));
         }
 
         /// <summary>
