@@ -90,8 +90,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder GetFolderRoot()
         {
             global::Connectivity.Document.Objects.Folder folder = m_folderService.GetFolderRoot();
-            global::Connectivity.Web.Services.Objects.v18.Folder wsfolder = new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
-            return wsfolder;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
         }
 
         /// <summary>
@@ -104,8 +103,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder GetFolderByPath(string path)
         {
             global::Connectivity.Document.Objects.Folder folder = m_folderService.GetFolderByPath(path);
-            global::Connectivity.Web.Services.Objects.v18.Folder wsfolder = new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
-            return wsfolder;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
         }
 
 
@@ -181,8 +179,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder GetFolderById(long folderId)
         {
             global::Connectivity.Document.Objects.Folder folder = m_folderService.GetFolderById(folderId);
-            global::Connectivity.Web.Services.Objects.v18.Folder wsfolder = new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
-            return wsfolder;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
         }
 
         /// <summary>
@@ -315,8 +312,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder AddFolder(string name, long parentId, bool isLibrary)
         {
             Connectivity.Document.Objects.Folder f = m_folderService.AddFolder(name, parentId, isLibrary);
-            global::Connectivity.Web.Services.Objects.v18.Folder wsf = new global::Connectivity.Web.Services.Objects.v18.Folder(f);
-            return wsf;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(f);
         }
 
 
@@ -354,8 +350,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction[] GetFolderDeleteRestrictionsById(long folderId)
         {
             ArrayList resList = m_folderService.GetFolderDeleteRestrictionsById(folderId);
-            Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction[] restrictions = Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction.ToArray(resList);
-            return restrictions;
+            return Connectivity.Web.Services.Objects.v17.FolderDeleteRestriction.ToArray(resList);
         }
 
         /// <summary>
@@ -382,8 +377,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder UpdateFolderUNCPath(long folderId, string uncPath)
         {
             Connectivity.Document.Objects.Folder folder = m_folderService.UpdateFolderUNCPath(folderId, uncPath);
-            global::Connectivity.Web.Services.Objects.v18.Folder wsfolder = new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
-            return wsfolder;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
         }
 
         /// <summary>
@@ -396,8 +390,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Folder UpdateFolderName(long folderId, string folderName)
         {
             Connectivity.Document.Objects.Folder folder = m_folderService.UpdateFolderName(folderId, folderName);
-            global::Connectivity.Web.Services.Objects.v18.Folder wsfolder = new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
-            return wsfolder;
+            return new global::Connectivity.Web.Services.Objects.v18.Folder(folder);
         }
 
         #endregion
@@ -787,8 +780,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.File GetFileByVersion(long fileMasterId, int versionNumber)
         {
             Connectivity.Document.Objects.File file = m_fileService.GetFileByVersion(fileMasterId, versionNumber);
-            global::Connectivity.Web.Services.Objects.v18.File wsfile = new global::Connectivity.Web.Services.Objects.v18.File(file);
-            return wsfile;
+            return new global::Connectivity.Web.Services.Objects.v18.File(file);
         }
 
         /// <summary>
@@ -953,8 +945,7 @@ namespace Connectivity.Web.Services.v18
             // master goes through the file service. Associations are converted with ToServerArray
             // before the call.
             Connectivity.Document.Objects.File ff = m_folderService.AddUploadedFile(folderId, fileName, comment , lastWrite, global::Connectivity.Web.Services.Objects.v18.FileAssociationParam.ToServerArray(associations), serverBOM, serverFileClass, hidden, uploadTicketDeserialized);
-            global::Connectivity.Web.Services.Objects.v18.File wsf = new global::Connectivity.Web.Services.Objects.v18.File(ff);
-            return wsf;
+            return new global::Connectivity.Web.Services.Objects.v18.File(ff);
         }
 
         /// <summary>
@@ -989,8 +980,7 @@ namespace Connectivity.Web.Services.v18
             // either classification enum breaks checkin for that value with ArgumentException.
             Connectivity.Document.Objects.FileClassification serverFileClass = (Connectivity.Document.Objects.FileClassification)Enum.Parse(typeof(Connectivity.Document.Objects.FileClassification), fileClassification.ToString());
             Connectivity.Document.Objects.File cins = m_fileService.CheckinUploadedFile(fileMasterId, comment, keepCheckedOut, lastWrite, global::Connectivity.Web.Services.Objects.v18.FileAssociationParam.ToServerArray(associations), serverBOM, copyBom, newFileName, serverFileClass, hidden, uploadTicketDeserialized);
-            global::Connectivity.Web.Services.Objects.v18.File wscins = new global::Connectivity.Web.Services.Objects.v18.File(cins);
-            return wscins;
+            return new global::Connectivity.Web.Services.Objects.v18.File(cins);
         }
 
         /// <summary>
@@ -1366,8 +1356,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Label FindLabelByName(string labelName)
         {
             Connectivity.Document.Objects.Label label = m_labelService.FindLabelByName(labelName);
-            global::Connectivity.Web.Services.Objects.v18.Label wslabel = new global::Connectivity.Web.Services.Objects.v18.Label(label);
-            return wslabel;
+            return new global::Connectivity.Web.Services.Objects.v18.Label(label);
         }
 
         /// <summary>
@@ -1399,8 +1388,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Label AddLabel(long folderId,string labelName, string comment)
         {
             Connectivity.Document.Objects.Label newLabel = m_labelService.AddLabel(folderId, labelName, comment);
-            global::Connectivity.Web.Services.Objects.v18.Label wslabel = new global::Connectivity.Web.Services.Objects.v18.Label(newLabel);
-            return wslabel;
+            return new global::Connectivity.Web.Services.Objects.v18.Label(newLabel);
         }
 
 
@@ -1426,8 +1414,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Label UpdateLabel(long labelId, string labelName, string comment)
         {
             Connectivity.Document.Objects.Label label = m_labelService.UpdateLabel(labelId, labelName, comment);
-            global::Connectivity.Web.Services.Objects.v18.Label wslabel = new global::Connectivity.Web.Services.Objects.v18.Label(label);
-            return wslabel;
+            return new global::Connectivity.Web.Services.Objects.v18.Label(label);
         }
 
         /// <summary>
@@ -2316,8 +2303,7 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.File SetFileStatusByMasterId(long fileMasterId, global::Connectivity.Web.Services.Objects.v18.FileStatus fileStatus)
         {
             Connectivity.Document.Objects.File file = m_fileService.SetFileStatusByMasterId(fileMasterId, fileStatus);
-            global::Connectivity.Web.Services.Objects.v18.File wsfile = new global::Connectivity.Web.Services.Objects.v18.File(file);
-            return wsfile;
+            return new global::Connectivity.Web.Services.Objects.v18.File(file);
         }
 
         /// <summary>
