@@ -139,8 +139,7 @@ namespace Connectivity.Web.Services.v17
         public WebObjects.IdPair[] GetLifeCycleStateIdsByFileMasterIds(long[] fileMasterIds)
         {
             List<BehObjects.IdPair> ids = m_fileLifecycleService.GetLifeCycleStateIdsByFileMasterIds(fileMasterIds);
-            WebObjects.IdPair[] idpairs = WebObjects.IdPair.ToArray(ids);
-            return idpairs;
+            return WebObjects.IdPair.ToArray(ids);
         }
         [OperationContract(Action = UriUID + "UpdateFolderLifeCycleStates")]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In, Namespace = UriUID)]
@@ -253,8 +252,7 @@ namespace Connectivity.Web.Services.v17
         public WebObjects.BehaviorDeleteRestriction[] GetLifeCycleDefinitionDeleteRestrictionsById(long lcDefId)
         {
             List<BehObjects.BehaviorDeleteRestriction> bdr = m_fileLifecycleService.GetLifeCycleDefinitionDeleteRestrictionsById(lcDefId);
-            WebObjects.BehaviorDeleteRestriction[] bdrs = WebObjects.BehaviorDeleteRestriction.ToArray(bdr);
-            return bdrs;
+            return WebObjects.BehaviorDeleteRestriction.ToArray(bdr);
         }
         [OperationContract(Action = UriUID + "DeleteLifeCycleDefinition")]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In, Namespace = UriUID)]
