@@ -195,8 +195,7 @@ namespace Connectivity.Web.Services.v18
         public IdPair[] GetLifeCycleStateIdsByFileMasterIds(long[] fileMasterIds)
         {
             System.Collections.Generic.List<Connectivity.Core.Behaviors.Objects.IdPair> IdPairs = m_fileLifecycleService.GetLifeCycleStateIdsByFileMasterIds(fileMasterIds);
-            IdPair[] fileMasterIdStateId = IdPair.ToArray(IdPairs);
-            return fileMasterIdStateId;
+            return IdPair.ToArray(IdPairs);
         }
 
         /// <summary>
@@ -324,8 +323,7 @@ namespace Connectivity.Web.Services.v18
         public BehaviorDeleteRestriction[] GetLifeCycleDefinitionDeleteRestrictionsById(long lcDefId)
         {
             System.Collections.Generic.List<Connectivity.Core.Behaviors.Objects.BehaviorDeleteRestriction> restrictions = m_fileLifecycleService.GetLifeCycleDefinitionDeleteRestrictionsById(lcDefId);
-            BehaviorDeleteRestriction[] result = BehaviorDeleteRestriction.ToArray(restrictions);
-            return result;
+            return BehaviorDeleteRestriction.ToArray(restrictions);
         }
 
         [OperationContract]
@@ -440,8 +438,7 @@ namespace Connectivity.Web.Services.v18
             Connectivity.Document.Objects.File resultFile = m_folderService.AddUploadedFileWithBehaviors(folderId, fileName, comment, lastWrite, 
                 daparams, daBOM, dafileClass, hidden, unhydratedTicket, daBehSourceFile);
                                                             
-            FileObject result = new FileObject(resultFile);
-            return result;
+            return new FileObject(resultFile);
         }
 
         [OperationContract]
