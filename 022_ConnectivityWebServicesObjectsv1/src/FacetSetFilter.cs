@@ -36,13 +36,11 @@ namespace Connectivity.Web.Services.Objects.v18
             if (webFilter == null)
                 return null;
 
-            var filter = new VCO.FacetSetFilter
+            return new VCO.FacetSetFilter
             {
                 Type = (VCO.FacetSetFilter.FilterType)webFilter.Type,
                 FilterPropertyDefIds = new List<string>(webFilter.FilterPropertyDefIds ?? new string[0])
             };
-
-            return filter;
         }
 
         /// <summary>
