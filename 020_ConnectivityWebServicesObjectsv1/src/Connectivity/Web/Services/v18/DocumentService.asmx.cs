@@ -1342,9 +1342,9 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Label[] GetAllLabels()
         {
             ArrayList labels = m_labelService.GetAllLabels();
-            global::Connectivity.Web.Services.Objects.v18.Label[] wslablels;
-            global::Connectivity.Web.Services.Objects.v18.Label.SetArray(out wslablels, labels);
-            return wslablels;
+            global::Connectivity.Web.Services.Objects.v18.Label[] wslabels;
+            global::Connectivity.Web.Services.Objects.v18.Label.SetArray(out wslabels, labels);
+            return wslabels;
         }
 
         /// <summary>
@@ -1368,9 +1368,9 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.Label[] FindLabelsByNames(string[] labelNames)
         {
             ArrayList labels = m_labelService.FindLabelsByNames(labelNames);
-            global::Connectivity.Web.Services.Objects.v18.Label[] wslablels;
-            global::Connectivity.Web.Services.Objects.v18.Label.SetArray(out wslablels, labels);
-            return wslablels;
+            global::Connectivity.Web.Services.Objects.v18.Label[] wslabels;
+            global::Connectivity.Web.Services.Objects.v18.Label.SetArray(out wslabels, labels);
+            return wslabels;
         }
 
         /// <summary>
