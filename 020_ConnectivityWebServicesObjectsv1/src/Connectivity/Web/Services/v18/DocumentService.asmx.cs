@@ -2143,10 +2143,10 @@ namespace Connectivity.Web.Services.v18
         public global::Connectivity.Web.Services.Objects.v18.ComponentWritebackProperty[] GetComponentProperties(long fileId, string uniqueId)
         {
             ArrayList properties = m_propertyService.GetComponentProperties(fileId, uniqueId);
-            global::Connectivity.Web.Services.Objects.v18.ComponentWritebackProperty[] wspropertiess;
-            global::Connectivity.Web.Services.Objects.v18.ComponentWritebackProperty.SetArray(out wspropertiess, properties);
+            global::Connectivity.Web.Services.Objects.v18.ComponentWritebackProperty[] wsproperties;
+            global::Connectivity.Web.Services.Objects.v18.ComponentWritebackProperty.SetArray(out wsproperties, properties);
 
-            return wspropertiess;
+            return wsproperties;
         }
 
         /// <summary>
