@@ -1864,11 +1864,11 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[] fileAssociationArray = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[fileAssociationArrayArray.Count];
             for (int i = 0; i < fileAssociationArrayArray.Count; i++)
             {
-                ArrayList fileAssociationArraying = (ArrayList)fileAssociationArrayArray[i];
+                ArrayList fileAssociationArrayList = (ArrayList)fileAssociationArrayArray[i];
                 global::Connectivity.Web.Services.Objects.v18.FileAssociation[] wsFileAssociation;
                 // Each inner list is converted separately, so an empty inner list becomes an empty
                 // association array rather than a null.
-                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArraying);
+                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArrayList);
                 fileAssociationArray[i] = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray(wsFileAssociation);
             }
 
@@ -1903,9 +1903,9 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[] fileAssociationArray = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[fileAssociationArrayArray.Count];
             for (int i = 0; i < fileAssociationArrayArray.Count; i++)
             {
-                ArrayList fileAssociationArraying = (ArrayList)fileAssociationArrayArray[i];
+                ArrayList fileAssociationArrayList = (ArrayList)fileAssociationArrayArray[i];
                 global::Connectivity.Web.Services.Objects.v18.FileAssociation[] wsFileAssociation;
-                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArraying);
+                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArrayList);
                 fileAssociationArray[i] = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray(wsFileAssociation);
             }
 
@@ -1973,9 +1973,9 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[] fileAssociationArray = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[fileAssociationArrayArray.Count];
             for (int i = 0; i < fileAssociationArrayArray.Count; i++)
             {
-                ArrayList fileAssociationArraying = (ArrayList)fileAssociationArrayArray[i];
+                ArrayList fileAssociationArrayList = (ArrayList)fileAssociationArrayArray[i];
                 global::Connectivity.Web.Services.Objects.v18.FileAssociation[] wsFileAssociation;
-                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArraying);
+                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArrayList);
                 fileAssociationArray[i] = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray(wsFileAssociation);
             }
 
@@ -2010,9 +2010,9 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[] fileAssociationArray = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[fileAssociationArrayArray.Count];
             for (int i = 0; i < fileAssociationArrayArray.Count; i++)
             {
-                ArrayList fileAssociationArraying = (ArrayList)fileAssociationArrayArray[i];
+                ArrayList fileAssociationArrayList = (ArrayList)fileAssociationArrayArray[i];
                 global::Connectivity.Web.Services.Objects.v18.FileAssociation[] wsFileAssociation;
-                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArraying);
+                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArrayList);
                 fileAssociationArray[i] = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray(wsFileAssociation);
             }
 
@@ -2507,9 +2507,9 @@ namespace Connectivity.Web.Services.v18
             global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[] fileAssociationArray = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray[fileAssociationArrayArray.Count];
             for (int i = 0; i < fileAssociationArrayArray.Count; i++)
             {
-                ArrayList fileAssociationArraying = (ArrayList)fileAssociationArrayArray[i];
+                ArrayList fileAssociationArrayList = (ArrayList)fileAssociationArrayArray[i];
                 global::Connectivity.Web.Services.Objects.v18.FileAssociation[] wsFileAssociation;
-                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArraying);
+                global::Connectivity.Web.Services.Objects.v18.FileAssociation.SetArray(out wsFileAssociation, fileAssociationArrayList);
                 fileAssociationArray[i] = new global::Connectivity.Web.Services.Objects.v18.FileAssociationArray(wsFileAssociation);
             }
 
