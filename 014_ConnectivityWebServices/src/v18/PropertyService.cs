@@ -434,8 +434,8 @@ namespace Connectivity.Web.Services.v18
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In)]
         public Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure[] GetPropertyComplianceFailuresByEntityIds(string entityClassId, long[] entityIds, bool filterPending)
         {
-            List<Connectivity.Core.Objects.PropertyComplianceFailure> srvPropComplFailes = m_propertyService.GetAllPropertyComplianceFailures(entityClassId, entityIds, filterPending);
-            return Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure.ToArray(srvPropComplFailes);
+            List<Connectivity.Core.Objects.PropertyComplianceFailure> srvPropComplFailures = m_propertyService.GetAllPropertyComplianceFailures(entityClassId, entityIds, filterPending);
+            return Connectivity.Web.Services.Objects.v18.PropertyComplianceFailure.ToArray(srvPropComplFailures);
         }
         #endregion
     }
