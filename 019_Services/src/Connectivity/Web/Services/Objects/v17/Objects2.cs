@@ -35,8 +35,8 @@ namespace Connectivity.Web.Services.Objects.v17
 			for (int i = 0; i < restrictionArrayArrList.Count; i++)
 			{
 				//Create a restriction Arrayy
-				FileRenameRestriction[] rstrictionArr = FileRenameRestriction.ToArray((System.Collections.ArrayList)restrictionArrayArrList[i]);
-				restrictionArrayArr[i] = new FileRenameRestrictionArray(rstrictionArr);
+				FileRenameRestriction[] restrictionArr = FileRenameRestriction.ToArray((System.Collections.ArrayList)restrictionArrayArrList[i]);
+				restrictionArrayArr[i] = new FileRenameRestrictionArray(restrictionArr);
 			}
 		}
 	}
@@ -112,8 +112,8 @@ namespace Connectivity.Web.Services.Objects.v17
 			for (int i = 0; i < restrictionArrayArrList.Count; i++)
 			{
 				//Create a restriction Arrayy
-				FolderDeleteRestriction[] rstrictionArr = FolderDeleteRestriction.ToArray((System.Collections.ArrayList)restrictionArrayArrList[i]);
-				restrictionArrayArr[i] = new FolderDeleteRestrictionArray(rstrictionArr);
+				FolderDeleteRestriction[] restrictionArr = FolderDeleteRestriction.ToArray((System.Collections.ArrayList)restrictionArrayArrList[i]);
+				restrictionArrayArr[i] = new FolderDeleteRestrictionArray(restrictionArr);
 			}
 		}
 	}
