@@ -2039,7 +2039,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public VS.FileAssociationArray[] GetFileAssociationsByIds(long[] fileIds, VS.FileAssociationTypeEnum parentAssociationType, bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             // Any value not listed, including an undefined number cast to the enum, is treated as
             // None.
@@ -2054,14 +2054,14 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
-            ArrayList assoSrv = m_fileService.GetFileAssociationsByIds(fileIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden);
+            ArrayList assoSrv = m_fileService.GetFileAssociationsByIds(fileIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden);
             // Entry i of the result holds the associations for parent i of the request, so the
             // service must return one list per input id, in the same order.
             VS.FileAssociationArray[] retVal = new VS.FileAssociationArray[assoSrv.Count];
@@ -2100,7 +2100,7 @@ namespace Connectivity.Web.Services.v17
         public VS.FileAssociationArray[] GetLatestFileAssociationsByMasterIds(long[] fileMasterIds, VS.FileAssociationTypeEnum parentAssociationType,
             bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2113,14 +2113,14 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
-            ArrayList assoSrv = m_fileService.GetLatestFileAssociationsByMasterIds(fileMasterIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
+            ArrayList assoSrv = m_fileService.GetLatestFileAssociationsByMasterIds(fileMasterIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
             VS.FileAssociationArray[] retVal = new VS.FileAssociationArray[assoSrv.Count];
             for (int i = 0; i < assoSrv.Count; i++)
             {
@@ -2153,7 +2153,7 @@ namespace Connectivity.Web.Services.v17
              bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse,
              bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2166,17 +2166,17 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
 
             // This overload always passes false for date biasing.
             // GetRevisionFileAssociationsByIds2 passes the caller's value instead.
-            ArrayList assoSrv = m_fileService.GetRevisionFileAssociationsByIds(fileIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden, false, releasedBiased);
+            ArrayList assoSrv = m_fileService.GetRevisionFileAssociationsByIds(fileIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden, false, releasedBiased);
             VS.FileAssociationArray[] retVal = new VS.FileAssociationArray[assoSrv.Count];
             for (int i = 0; i < assoSrv.Count; i++)
             {
@@ -2217,7 +2217,7 @@ namespace Connectivity.Web.Services.v17
              bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse,
              bool includeRelatedDocuments, bool includeHidden, bool dateBiased, bool releasedBiased)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2231,17 +2231,17 @@ namespace Connectivity.Web.Services.v17
             switch (childAssociationType)
             {
 
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
 
             // This is the same service call as in GetRevisionFileAssociationsByIds, but the
             // caller's dateBiased is passed through.
-            ArrayList assoSrv = m_fileService.GetRevisionFileAssociationsByIds(fileIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden, dateBiased, releasedBiased);
+            ArrayList assoSrv = m_fileService.GetRevisionFileAssociationsByIds(fileIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden, dateBiased, releasedBiased);
             VS.FileAssociationArray[] retVal = new VS.FileAssociationArray[assoSrv.Count];
             for (int i = 0; i < assoSrv.Count; i++)
             {
@@ -2273,7 +2273,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public VS.FilePathArray[] GetAssociatedFilePathsByIds(long[] fileIds, VS.FileAssociationTypeEnum parentAssociationType, bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2286,15 +2286,15 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
 
-            ArrayList assoSrv = m_fileService.GetAssociatedFilePathsByIds(fileIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden);
+            ArrayList assoSrv = m_fileService.GetAssociatedFilePathsByIds(fileIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden);
             VS.FilePathArray[] retVal = new VS.FilePathArray[assoSrv.Count];
             // Each inner list becomes one FilePathArray, keeping the order of the input ids.
             for (int i = 0; i < assoSrv.Count; i++)
@@ -2330,7 +2330,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public VS.FilePathArray[] GetRevisionAssociatedFilePathsByIds(long[] fileIds, VS.FileAssociationTypeEnum parentAssociationType, bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2343,15 +2343,15 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
 
-            ArrayList assoSrv = m_fileService.GetRevisionAssociatedFilePathsByIds(fileIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
+            ArrayList assoSrv = m_fileService.GetRevisionAssociatedFilePathsByIds(fileIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
             VS.FilePathArray[] retVal = new VS.FilePathArray[assoSrv.Count];
             for (int i = 0; i < assoSrv.Count; i++)
             {
@@ -2379,7 +2379,7 @@ namespace Connectivity.Web.Services.v17
         [SoapHeader("SecurityHeader", typeof(SecurityHeader), Namespace = UriUID, Direction = SoapHeaderDirection.In)]
         public VS.FilePathArray[] GetLatestAssociatedFilePathsByMasterIds(long[] fileMasterIds, VS.FileAssociationTypeEnum parentAssociationType, bool parentRecurse, VS.FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            FileAssociationTypeEnum parAssocType, chidAssocType;
+            FileAssociationTypeEnum parAssocType, childAssocType;
 
             switch (parentAssociationType)
             {
@@ -2392,15 +2392,15 @@ namespace Connectivity.Web.Services.v17
 
             switch (childAssociationType)
             {
-                case VS.FileAssociationTypeEnum.None: chidAssocType = FileAssociationTypeEnum.None; break;
-                case VS.FileAssociationTypeEnum.Dependency: chidAssocType = FileAssociationTypeEnum.Dependency; break;
-                case VS.FileAssociationTypeEnum.Attachment: chidAssocType = FileAssociationTypeEnum.Attachment; break;
-                case VS.FileAssociationTypeEnum.All: chidAssocType = FileAssociationTypeEnum.All; break;
-                default: chidAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.None: childAssocType = FileAssociationTypeEnum.None; break;
+                case VS.FileAssociationTypeEnum.Dependency: childAssocType = FileAssociationTypeEnum.Dependency; break;
+                case VS.FileAssociationTypeEnum.Attachment: childAssocType = FileAssociationTypeEnum.Attachment; break;
+                case VS.FileAssociationTypeEnum.All: childAssocType = FileAssociationTypeEnum.All; break;
+                default: childAssocType = FileAssociationTypeEnum.None; break;
             }
 
 
-            ArrayList assoSrv = m_fileService.GetLatestAssociatedFilePathsByMasterIds(fileMasterIds, parAssocType, parentRecurse, chidAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
+            ArrayList assoSrv = m_fileService.GetLatestAssociatedFilePathsByMasterIds(fileMasterIds, parAssocType, parentRecurse, childAssocType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
             VS.FilePathArray[] retVal = new VS.FilePathArray[assoSrv.Count];
             for (int i = 0; i < assoSrv.Count; i++)
             {
