@@ -34,15 +34,15 @@ namespace Connectivity.Web.Services.Objects.v17
         /// <summary>
         /// Another Constructor. Mostly used on client side.
         /// </summary>
-        /// <param name="referenceDesginatorAttributeId">Reference Designator Attribute's Id</param>
+        /// <param name="referenceDesignatorAttributeId">Reference Designator Attribute's Id</param>
         /// <param name="referenceDesignatorId">Reference Designator Id</param>
         /// <param name="propId">Property Id</param>
         /// <param name="val">Value</param>
-        public BOMReferenceDesignatorAttribute(long referenceDesginatorAttributeId, long referenceDesignatorId, long propId, string val)
+        public BOMReferenceDesignatorAttribute(long referenceDesignatorAttributeId, long referenceDesignatorId, long propId, string val)
         {
             // Every field is copied as given, so ids that the caller leaves at -1 reach the XML
             // unchanged and are not validated here.
-            m_id = referenceDesginatorAttributeId;
+            m_id = referenceDesignatorAttributeId;
             m_refDesignatorId = referenceDesignatorId;
             m_propertyId = propId;
             m_value = val;
