@@ -26,9 +26,9 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public BOMReferenceDesignatorAttribute(long referenceDesginatorAttributeId, long referenceDesignatorId, long propId, string val)
+		public BOMReferenceDesignatorAttribute(long referenceDesignatorAttributeId, long referenceDesignatorId, long propId, string val)
 		{
-			m_id = referenceDesginatorAttributeId;
+			m_id = referenceDesignatorAttributeId;
 			m_refDesignatorId = referenceDesignatorId;
 			m_propertyId = propId;
 			m_value = val;
