@@ -250,9 +250,9 @@ namespace Connectivity.Web.Services.Objects.v17
 			m_correctRevision = srvSideFileAssociation.CorrectRevision;
 		}
 
-		public static void SetArray(out FileAssociation[] fileAssocationArr, ArrayList fileAssociationArrList)
+		public static void SetArray(out FileAssociation[] fileAssociationArr, ArrayList fileAssociationArrList)
 		{
-			fileAssocationArr = null;
+			fileAssociationArr = null;
 
 			// ArrayList.ToArray(Type) builds a typed array and throws InvalidCastException if any
 			// element is not a server-side FileAssociation. An empty list leaves the out parameter
@@ -262,10 +262,10 @@ namespace Connectivity.Web.Services.Objects.v17
 
 			if (assocArrTemp.Length > 0)
 			{
-				fileAssocationArr = new FileAssociation[assocArrTemp.Length];
+				fileAssociationArr = new FileAssociation[assocArrTemp.Length];
 				for (int i = 0; i < assocArrTemp.Length; i++)
 				{
-					fileAssocationArr[i] = new FileAssociation(assocArrTemp[i]);
+					fileAssociationArr[i] = new FileAssociation(assocArrTemp[i]);
 				}
 			}
 		}
