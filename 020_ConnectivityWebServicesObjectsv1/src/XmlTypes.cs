@@ -774,18 +774,18 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// The list must not be null. ArrayList.ToArray(Type) throws InvalidCastException if any
 		/// element is not an SrvObj.FileAssociation. An empty list gives null.
 		/// </summary>
-		public static void SetArray(out FileAssociation[] fileAssocationArr, System.Collections.ArrayList fileAssociationArrList)
+		public static void SetArray(out FileAssociation[] fileAssociationArr, System.Collections.ArrayList fileAssociationArrList)
 		{
-			fileAssocationArr = null;
+			fileAssociationArr = null;
 			SrvObj.FileAssociation[] svrSrvObjArrList = (SrvObj.FileAssociation[])fileAssociationArrList.ToArray(typeof(SrvObj.FileAssociation));
 
 			if (svrSrvObjArrList.Length > 0)
 			{
-				fileAssocationArr = new FileAssociation[svrSrvObjArrList.Length];
+				fileAssociationArr = new FileAssociation[svrSrvObjArrList.Length];
 
 				for (int i = 0; i < svrSrvObjArrList.Length; i++)
 				{
-					fileAssocationArr[i] = new FileAssociation(svrSrvObjArrList[i]);
+					fileAssociationArr[i] = new FileAssociation(svrSrvObjArrList[i]);
 				}
 			}
 		}
