@@ -49,16 +49,16 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// must null-check it. Every list element must be a server FileAssociation, or ToArray
 		/// throws InvalidCastException.
 		/// </summary>
-		public static void SetArray(out FileAssociation[] fileAssocationArr, ArrayList fileAssociationArrList)
+		public static void SetArray(out FileAssociation[] fileAssociationArr, ArrayList fileAssociationArrList)
 		{
-			fileAssocationArr = null;
+			fileAssociationArr = null;
 			DOCUMENT.FileAssociation[] serverFileAssociationArr = (DOCUMENT.FileAssociation[])fileAssociationArrList.ToArray(typeof(DOCUMENT.FileAssociation));
 
 			if (serverFileAssociationArr.Length > 0)
 			{
-				fileAssocationArr = new FileAssociation[serverFileAssociationArr.Length];
+				fileAssociationArr = new FileAssociation[serverFileAssociationArr.Length];
 				for(int i = 0; i < serverFileAssociationArr.Length; i++)
-					fileAssocationArr[i] = new FileAssociation(serverFileAssociationArr[i]);
+					fileAssociationArr[i] = new FileAssociation(serverFileAssociationArr[i]);
 			}
 		}
 
