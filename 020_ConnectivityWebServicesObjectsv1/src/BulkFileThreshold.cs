@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-using Eax = Connectivity.Web.Services.Objects.XmlSerializeException;
+using Ex = Connectivity.Web.Services.Objects.XmlSerializeException;
 using Cs = Connectivity.Core.Objects;
 
 namespace Connectivity.Web.Services.Objects.v18
@@ -18,7 +18,7 @@ namespace Connectivity.Web.Services.Objects.v18
         {
             if (threshold == null)
             {
-                throw new Eax(typeof(Cs.BulkFileThreshold));
+                throw new Ex(typeof(Cs.BulkFileThreshold));
             }
             m_warningThreshold = threshold.WarningThreshold;
             m_maximumThreshold = threshold.MaximumThreshold;
