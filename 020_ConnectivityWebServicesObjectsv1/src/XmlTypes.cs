@@ -6,7 +6,7 @@ using SrvObj = Connectivity.Document.Objects;
 using SrvUtil = Connectivity.Document.Util;
 using SrvExcep = Connectivity.Core.Exceptions;
 using SrvBase = Connectivity.Base;
-using SrvupContSrc = Connectivity.ContentSourceProperties;
+using SrvContSrc = Connectivity.ContentSourceProperties;
 using DocumentRestrictionCodes = Connectivity.Web.Services.Objects.v17.DocumentRestrictionCodes;
 
 namespace Connectivity.Web.Services.Objects.v18
@@ -540,15 +540,15 @@ namespace Connectivity.Web.Services.Objects.v18
 			m_quantityOverride = quantityOverride;
 		}
 
-		public BOMInstance(SrvupContSrc.Currency.BOMInstance srvobj)
+		public BOMInstance(SrvContSrc.Currency.BOMInstance srvobj)
 		{
 			Set(srvobj);
 		}
 
-		public void Set(SrvupContSrc.Currency.BOMInstance srvobj)
+		public void Set(SrvContSrc.Currency.BOMInstance srvobj)
 		{
 			if( srvobj == null )
-				throw new XmlSerializeException( typeof( SrvupContSrc.Currency.BOMInstance ) );
+				throw new XmlSerializeException( typeof( SrvContSrc.Currency.BOMInstance ) );
 
 			m_id = srvobj.InstanceId;
 			m_parentId = srvobj.ParentId;
@@ -560,25 +560,25 @@ namespace Connectivity.Web.Services.Objects.v18
 			// values need not match. Any server value not listed falls back to Default.
 			switch(srvobj.BOMStructureOverride)
 			{
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Default;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Normal:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Normal:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Normal;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Purchased:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Purchased:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Purchased;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Inseperable:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Inseperable:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Inseperable;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Phantom:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Phantom:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Phantom;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Reference:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Reference:
 					m_bomStructureOverride = BOMStructureOverrideEnum.Reference;
 					break;
-				case SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.DynamicPhantom:
+				case SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.DynamicPhantom:
 					m_bomStructureOverride = BOMStructureOverrideEnum.DynamicPhantom;
 					break;
 				default:
@@ -627,7 +627,7 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// would not compile without a cast. A null or empty input gives null, and each element
 		/// goes through Set, which throws on a null element.
 		/// </summary>
-		public static BOMInstance[] ToArray(SrvupContSrc.Currency.BOMInstance[] srvobjs)
+		public static BOMInstance[] ToArray(SrvContSrc.Currency.BOMInstance[] srvobjs)
 		{
 			BOMInstance[] webobjs = null;
 			if( srvobjs != null && srvobjs.Length > 0)
@@ -647,13 +647,13 @@ namespace Connectivity.Web.Services.Objects.v18
 		/// A null web element leaves a null slot at the same index instead of being skipped, so the
 		/// result keeps the input's length.
 		/// </summary>
-		public static SrvupContSrc.Currency.BOMInstance[] ToArray(BOMInstance[] webobjs)
+		public static SrvContSrc.Currency.BOMInstance[] ToArray(BOMInstance[] webobjs)
 		{
-			SrvupContSrc.Currency.BOMInstance[] srvobjs = null;
+			SrvContSrc.Currency.BOMInstance[] srvobjs = null;
 			if (webobjs != null && webobjs.Length > 0)
 			{
 				int cnt = webobjs.Length;
-				srvobjs = new SrvupContSrc.Currency.BOMInstance[cnt];
+				srvobjs = new SrvContSrc.Currency.BOMInstance[cnt];
 				for(int i=0;i<cnt;i++)
 				{
 					if (webobjs[i] != null)
@@ -661,34 +661,34 @@ namespace Connectivity.Web.Services.Objects.v18
 						// This starts as Default because the switch below has no default branch. A
 						// value outside the enum (possible from deserialized input) therefore
 						// reaches the server as Default.
-						SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default;
+						SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default;
 
 						switch( webobjs[i].BOMStructureOverride )
 						{
 							case BOMStructureOverrideEnum.Default:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Default;
 								break;
 							case BOMStructureOverrideEnum.Normal:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Normal;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Normal;
 								break;
 							case BOMStructureOverrideEnum.Inseperable:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Inseperable;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Inseperable;
 								break;
 							case BOMStructureOverrideEnum.Purchased:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Purchased;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Purchased;
 								break;
 							case BOMStructureOverrideEnum.Phantom:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Phantom;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Phantom;
 								break;
 							case BOMStructureOverrideEnum.Reference:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Reference;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.Reference;
 								break;
 							case BOMStructureOverrideEnum.DynamicPhantom:
-								strucOv = SrvupContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.DynamicPhantom;
+								strucOv = SrvContSrc.Currency.BOMInstance.BOMStructureOverrideEnum.DynamicPhantom;
 								break;
 						}
 		
-						srvobjs[i] = new SrvupContSrc.Currency.BOMInstance( webobjs[i].Id, webobjs[i].ParentId, webobjs[i].ChildId, strucOv, webobjs[i].Quantity, webobjs[i].QuantityOverride );
+						srvobjs[i] = new SrvContSrc.Currency.BOMInstance( webobjs[i].Id, webobjs[i].ParentId, webobjs[i].ChildId, strucOv, webobjs[i].Quantity, webobjs[i].QuantityOverride );
 					}
 				}
 			}
