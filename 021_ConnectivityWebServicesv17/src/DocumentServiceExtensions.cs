@@ -83,15 +83,15 @@ namespace Connectivity.Web.Services.v17
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In, Namespace = UriUID)]
         public LifeCycleDefinition[] GetAllLifeCycleDefinitions()
         {
-            List<BehObjects.LifeCycleDefinition> cfg = m_fileLifecycleService.GetAllLifeCycleDefinitions();
-            return LifeCycleDefinition.ToArray(cfg);
+            List<BehObjects.LifeCycleDefinition> lcDefs = m_fileLifecycleService.GetAllLifeCycleDefinitions();
+            return LifeCycleDefinition.ToArray(lcDefs);
         }
         [OperationContract(Action = UriUID + "GetLifeCycleDefinitionsByIds")]
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In, Namespace = UriUID)]
         public LifeCycleDefinition[] GetLifeCycleDefinitionsByIds(long[] lcdefIds)
         {
-            List<BehObjects.LifeCycleDefinition> cfg = m_fileLifecycleService.GetLifeCycleDefinitionsByIds(lcdefIds);
-            return LifeCycleDefinition.ToArray(cfg);
+            List<BehObjects.LifeCycleDefinition> lcDefs = m_fileLifecycleService.GetLifeCycleDefinitionsByIds(lcdefIds);
+            return LifeCycleDefinition.ToArray(lcDefs);
         }
 
         [OperationContract(Action = UriUID + "UpdateFileLifeCycleStates")]
