@@ -370,7 +370,7 @@ namespace Connectivity.Web.Services.v18
                 {
                     // Each web MappingDir is converted to the core MappingDirectionEnum per
                     // element, so the two enums must keep compatible members.
-                    mappingDirections[i] = ((Core.Objects.MappingDirectionEnum)(Connectivity.Web.Services.Objects.v18.MappingDir)mapDirs[i]);
+                    mappingDirections[i] = ((Core.Objects.MappingDirectionEnum)mapDirs[i]);
                 }
             }
             // The six arrays are parallel, and the entry at index i of each describes one mapping,
