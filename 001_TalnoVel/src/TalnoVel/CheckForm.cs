@@ -433,17 +433,17 @@ namespace TalnoVel
         }
         protected int NumFailures()
         {
-            int nich = 0;
+            int nfailures = 0;
             // Counts by comparing the resource string for FAILURE with the text stored in each
             // check's log.
             string error = Utility.ConvertObjectToResString(ErrorCodes.FAILURE);
             foreach (BSCheck aBSC in m_Checks)
             {
                 if (aBSC.Log.Result == error)
-                    nich++;
+                    nfailures++;
             }
 
-            return nich;
+            return nfailures;
         }
 
         protected int NumWarnings()
