@@ -214,10 +214,9 @@ namespace TalnoVel
         
             foreach (BSCheck check in Checks)
             {
-                BSCheck _checkInstance = check as BSCheck;
-                if (_checkInstance != null)
+                if (check != null)
                 {
-                    _checkInstance.ResetCheck();
+                    check.ResetCheck();
                 }
             }
 
