@@ -481,9 +481,9 @@ namespace TalnoVel
 
 		private bool UpdateDotNet(string version)
 		{
-			int[] vresion = GetVersion(version);
+			int[] requiredVersion = GetVersion(version);
 
-			string directory = @"v" + vresion[0] + "." + vresion[1]+"." + vresion[2]; 
+			string directory = @"v" + requiredVersion[0] + "." + requiredVersion[1]+"." + requiredVersion[2]; 
 			StringBuilder buffer = new StringBuilder(256);
 			MsiWrapper.GetWindowsDirectory(buffer, 256);
 
@@ -498,10 +498,10 @@ namespace TalnoVel
 				int[] nativeVersion = GetVersion(fileInfo.FileVersion);	
 				// The parts are compared in order, as a version. Required 4.0.30319.1 against
 				// installed 4.8.4084.0 gives false, because minor 8 > 0.
-				need = nativeVersion[0] < vresion[0] ||
-					(nativeVersion[0] == vresion[0] && (nativeVersion[1] < vresion[1] ||
-					(nativeVersion[1] == vresion[1] && (nativeVersion[2] < vresion[2] ||
-					(nativeVersion[2] == vresion[2] && nativeVersion[3] < vresion[3])))));
+				need = nativeVersion[0] < requiredVersion[0] ||
+					(nativeVersion[0] == requiredVersion[0] && (nativeVersion[1] < requiredVersion[1] ||
+					(nativeVersion[1] == requiredVersion[1] && (nativeVersion[2] < requiredVersion[2] ||
+					(nativeVersion[2] == requiredVersion[2] && nativeVersion[3] < requiredVersion[3])))));
 			}
 			catch
 			{}
@@ -515,15 +515,15 @@ namespace TalnoVel
 			MsiWrapper.GetSystemDirectory(buffer, buffer.Capacity);						
 			buffer.Append(@"\msi.dll");
 
-			int[] vresion = GetVersion(version);
+			int[] requiredVersion = GetVersion(version);
 
 			FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(buffer.ToString());
 			
 			// The parts are compared in order, as a version. Required 3.1.4000 against installed
 			// 4.0.6000 gives false, because major 4 > 3.
-			return fileInfo.FileMajorPart < vresion[0] ||
-				(fileInfo.FileMajorPart == vresion[0] && (fileInfo.FileMinorPart < vresion[1] ||
-				(fileInfo.FileMinorPart == vresion[1] && fileInfo.FileBuildPart < vresion[2])));
+			return fileInfo.FileMajorPart < requiredVersion[0] ||
+				(fileInfo.FileMajorPart == requiredVersion[0] && (fileInfo.FileMinorPart < requiredVersion[1] ||
+				(fileInfo.FileMinorPart == requiredVersion[1] && fileInfo.FileBuildPart < requiredVersion[2])));
 			
 		}
 
@@ -537,16 +537,16 @@ namespace TalnoVel
             if (!File.Exists(exefile))
                 return true;
 
-            int[] vresion = GetVersion(version);
+            int[] requiredVersion = GetVersion(version);
 
             FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(exefile);
 
             // The parts are compared in order, so an exe whose version equals the required one
             // does not need an update.
-            return fileInfo.FileMajorPart < vresion[0] ||
-                   (fileInfo.FileMajorPart == vresion[0] && (fileInfo.FileMinorPart < vresion[1] ||
-                   (fileInfo.FileMinorPart == vresion[1] && (fileInfo.FileBuildPart < vresion[2] ||
-                   (fileInfo.FileBuildPart == vresion[2] && fileInfo.FilePrivatePart < vresion[3])))));
+            return fileInfo.FileMajorPart < requiredVersion[0] ||
+                   (fileInfo.FileMajorPart == requiredVersion[0] && (fileInfo.FileMinorPart < requiredVersion[1] ||
+                   (fileInfo.FileMinorPart == requiredVersion[1] && (fileInfo.FileBuildPart < requiredVersion[2] ||
+                   (fileInfo.FileBuildPart == requiredVersion[2] && fileInfo.FilePrivatePart < requiredVersion[3])))));
         }
 
 		private void p_Exited(object sender, EventArgs e)
