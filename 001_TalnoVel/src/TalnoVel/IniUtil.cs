@@ -280,8 +280,8 @@ namespace TalnoVel
 		{
 			// A missing key or file gives the empty default; values longer than 2047 characters
 			// come back cut short.
-			StringBuilder retVal = new StringBuilder((int)2048);
-			GetPrivateProfileString(section, key, string.Empty, retVal, (int)2048, m_path);
+			StringBuilder retVal = new StringBuilder(2048);
+			GetPrivateProfileString(section, key, string.Empty, retVal, 2048, m_path);
 			return retVal.ToString();
 		}
 
@@ -301,7 +301,7 @@ namespace TalnoVel
 			// The count excludes the final terminator, so dropping one more character removes the
 			// last separator: "A\0B\0\0" returns 4, 3 characters "A\0B" are kept and split into
 			// "A" and "B".
-			string local = bytesReturned > 0 ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr, (int)bytesReturned - 1) : string.Empty;
+			string local = bytesReturned > 0 ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr, bytesReturned - 1) : string.Empty;
 			string[] returnNames;
 			// When nothing is returned this gives one empty string, not an empty array.
 			returnNames = local.Split(new char[] { '\0' });
