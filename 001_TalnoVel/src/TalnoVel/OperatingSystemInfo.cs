@@ -652,7 +652,7 @@ namespace TalnoVel
 				}
 				// 0x80000002 is the predefined HKEY_LOCAL_MACHINE handle; unchecked keeps the int
 				// conversion from overflowing.
-				IntPtr localmachineHandle = new IntPtr(unchecked((int)(0x80000002)));
+				IntPtr localmachineHandle = new IntPtr(unchecked((int)(LOCALMACHINE)));
 				result = RegOpenKeyEx(localmachineHandle, "SOFTWARE\\Microsoft\\InetStp\\Components", 0, options, out key);
 				if (result == ERROR_SUCCESS)
 				{
