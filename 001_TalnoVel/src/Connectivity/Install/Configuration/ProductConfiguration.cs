@@ -121,8 +121,7 @@ namespace Connectivity.Install.Configuration
                 do
                 {
                     Trace.WriteLine(inner.Message);
-                    Exception newinner = inner.InnerException;
-                    inner = newinner;
+                    inner = inner.InnerException;
                 }
                 while (inner != null);
 
