@@ -58,9 +58,7 @@ namespace TalnoVel
       public string GetString(string resourceName, bool overrideassert)
       {
          // Returns null for a missing name, and exceptions from the manager are not caught here.
-         string messageString = m_resources.GetString(resourceName);
-
-         return messageString;
+         return m_resources.GetString(resourceName);
       }
 
 
@@ -96,8 +94,7 @@ namespace TalnoVel
         /// <returns>actual resource object</returns>
         public object GetResource(string resourceName)
         {
-            object resourceObject = m_resources.GetObject(resourceName);
-            return resourceObject;
+            return m_resources.GetObject(resourceName);
         }
     }
 }
