@@ -222,8 +222,7 @@ namespace TalnoVel
         {
             // A null key is passed to ReadData, which here returns the whole named section as one
             // string.
-            string value = IniFile.Instance.ReadData(section, null);
-            return value;
+            return IniFile.Instance.ReadData(section, null);
         }
 		
 		/// <summary>
