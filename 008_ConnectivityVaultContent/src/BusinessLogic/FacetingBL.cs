@@ -169,11 +169,11 @@ namespace Connectivity.VaultContent.BusinessLogic
                         // dropped.
                         foreach (var term in terms)
                         {
-                            var ospanqf = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).GetIterator(), 40000);
-                            ospanqf.InPlaceAnd(docIdSet.GetIterator());
+                            var termDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).GetIterator(), 40000);
+                            termDocIdSet.InPlaceAnd(docIdSet.GetIterator());
                             // The long cardinality is cast to int; the count can never go above
                             // the number of documents in the index.
-                            var hitCount = (int)ospanqf.Cardinality();
+                            var hitCount = (int)termDocIdSet.Cardinality();
                             if (hitCount > 0)
                             {
                                 facetValues.Add(new FacetValue
