@@ -40,12 +40,12 @@ namespace Connectivity.VaultContent.BusinessLogic
         /// <param name="searchClause">The search clause</param>
         /// <param name="bookmark">The bookmark</param>
         /// <param name="totalHits">The total hits</param>
-        /// <param name="fileSearchCondtions">Array of file search conditions</param>
+        /// <param name="fileSearchConditions">Array of file search conditions</param>
         /// <param name="fileIds">Array of file ids for resource query filter</param>
         /// <param name="folderIds">Array of folder ids for resource query filter</param>
         /// <returns>List of FileElements found by the search clause</returns>
         public List<FileElement> FindFileElementsBySearchClause(IndexableSearchClause searchClause,
-            ref int bookmark, out int totalHits, SearchCondition[] fileSearchCondtions, long[] fileIds, long[] folderIds)
+            ref int bookmark, out int totalHits, SearchCondition[] fileSearchConditions, long[] fileIds, long[] folderIds)
         {
             // A negative bookmark is clamped to zero, which starts from the first page.
             IndexableSearching indexableSearch = new IndexableSearching()
@@ -56,7 +56,7 @@ namespace Connectivity.VaultContent.BusinessLogic
             };
 
             // The filter is built on every call, so each call pays for the id collection again.
-            Filter queryFilter = m_resourceQueryFilterManager.GetResourceQueryFilter(fileSearchCondtions, fileIds, folderIds);
+            Filter queryFilter = m_resourceQueryFilterManager.GetResourceQueryFilter(fileSearchConditions, fileIds, folderIds);
             if (queryFilter != null)
             {
                 // Caching keeps the filter's doc id set per index reader, so paging through the
