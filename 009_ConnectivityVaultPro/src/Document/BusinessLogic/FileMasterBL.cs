@@ -177,9 +177,8 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
                 // filesToEdit.
                 case EditRequirement.None:
                     // validate file ownership - must be checked out by current user
-                    foreach (File userFile in files)
+                    foreach (File file in files)
                     {
-                        File file = userFile;
                         // regular iteration always has a default name
 
                         // [TFS 22483]
