@@ -229,13 +229,11 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
 
                         // checkout
                         // we do NOT check folder permission here
-                        File editFile = null; 
-                        editFile = file;
                         // A file that is already checked out cannot be reserved again, even by the
                         // current user, and the error reports its holder.
-                        if (editFile.CheckedOut)
+                        if (file.CheckedOut)
                             throw new EncodableVaultProRestrictionsException(new VaultProRestriction(
-                                VaultProRestrictionCodes.CHECKED_OUT_BY_OTHERS, (editFile).MasterId, new object[] { (editFile).FileName, editFile.CheckoutUserId }));
+                                VaultProRestrictionCodes.CHECKED_OUT_BY_OTHERS, (file).MasterId, new object[] { (file).FileName, file.CheckoutUserId }));
 
                         // obtain file to commit
                         DownloadTicket downTic = null;
@@ -244,7 +242,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
                         DateTime lastCommitDate = DateTime.Now;
                         File newFile =
                             m_FileBl.CheckoutFile(
-                            ((FileIteration)editFile).FileIterationId, checkoutOption,
+                            ((FileIteration)file).FileIterationId, checkoutOption,
                             System.Environment.MachineName, string.Empty, comment,
                             ref lastCommitDate, out downTic, false);
 
