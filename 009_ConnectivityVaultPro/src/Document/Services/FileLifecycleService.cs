@@ -125,12 +125,12 @@ namespace Connectivity.VaultPro.Document.Services
             // Assumes the transition exists. An empty result throws here before any update is
             // made.
             var enforceChildState = lcStateTransitions[0].EnforceChildState;
-            var enforceContrainedState = lcStateTransitions[0].EnforceContentState;
+            var enforceContentState = lcStateTransitions[0].EnforceContentState;
             if (enforceChildStateSync) enforceChildState |= EnforceChildStateEnum.Child_Specific;
             else enforceChildState &= ~EnforceChildStateEnum.Child_Specific; //remove the specific bit flag only.
 
             return m_lifecycleBL.UpdateLifeCycleStateTransition(transitionId, bumpRevision, syncPropOption, 
-                enforceChildState, enforceContrainedState, haveRestrictions, allowedUserIds, deniedUserIds, conditions);
+                enforceChildState, enforceContentState, haveRestrictions, allowedUserIds, deniedUserIds, conditions);
         }
 
         /// <summary>
