@@ -122,8 +122,8 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
             if (newEntity)
             {
                 var entityBehs = new BehaviorBL().GetEntityBehaviors(new[] { newFile.FileMasterId }, null);
-                var categoryAccesssor = new CategoryBL();
-                categoryAccesssor.UpdateEntityToCategoryCfg(EntityClass.FileMaster, entDatas,
+                var categoryAccessor = new CategoryBL();
+                categoryAccessor.UpdateEntityToCategoryCfg(EntityClass.FileMaster, entDatas,
                         new[] { newFile.CheckinDate }.ToList(), entityBehs, entPropDatas);                
             }
 
