@@ -161,8 +161,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
                 if (newFolder.CategoryDefId != folderDefaultBehaviorId)
                 {
                     var categoryAccessor = new CategoryBL();
-                    var newObj = categoryAccessor.SetEntityCategory(EntityClass.Folder, new[] { newFolder.FolderId }, new[] { folderDefaultBehaviorId }, true, null)[0] as Folder;
-                    newFolder = newObj;
+                    newFolder = categoryAccessor.SetEntityCategory(EntityClass.Folder, new[] { newFolder.FolderId }, new[] { folderDefaultBehaviorId }, true, null)[0] as Folder;
                 }
             }
         }
@@ -179,8 +178,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
             if (newFolder.CategoryDefId != categoryId)
             {
                 var categoryAccessor = new CategoryBL();
-                var newObj = categoryAccessor.SetEntityCategory(EntityClass.Folder, new[] { newFolder.FolderId }, new[] { categoryId }, true, null)[0] as Folder;
-                newFolder = newObj;                
+                newFolder = categoryAccessor.SetEntityCategory(EntityClass.Folder, new[] { newFolder.FolderId }, new[] { categoryId }, true, null)[0] as Folder;
             }
             if (newFolder.LifeCycleInfo.LifeCycleDefId != lcDefId || newFolder.LifeCycleInfo.LifeCycleStateId != lcStateId)
             {
