@@ -23,12 +23,12 @@ namespace Connectivity.VaultPro.Document.Services
         /// </summary>
         public Folder AddFolder(string name, long parentId, bool isLibrary, long categoryId)
         {
-            Folder folders;
+            Folder folder;
             using (DirectorExtentions.DeferredExtension())
             {
-                folders = m_folderBL.AddFolder(name, parentId, isLibrary, categoryId);
+                folder = m_folderBL.AddFolder(name, parentId, isLibrary, categoryId);
             }
-            return folders;
+            return folder;
         }
         /// <summary>
         /// For LWDTU.
