@@ -20,7 +20,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
     /// </summary>
     public class FileRemovePropertyEditEntities : RemovePropertyEditEntities
     {
-        public FileRemovePropertyEditEntities(long[] removededPropDefIds) : base(removededPropDefIds) { }
+        public FileRemovePropertyEditEntities(long[] removedPropDefIds) : base(removedPropDefIds) { }
     }
 
 }
