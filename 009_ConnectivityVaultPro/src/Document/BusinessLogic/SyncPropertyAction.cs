@@ -54,8 +54,7 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
                 // relies on that index match.
                 List<List<FileAssociation>> fileAssociationss = new FileAssociationBL().GetRevisionFileAssociationsByIds(ids, FileAssociationTypeEnum.None, false, FileAssociationTypeEnum.References, true, false, false, false, true, false);
                 List<long> editEntList = null;//all the edit file in current update state
-                ActionResults lifeCycleStateActionResults = new ActionResults { Jobs = SyncPropByDependency(ids, fileAssociationss, editEntList) };                
-                return lifeCycleStateActionResults;
+                return new ActionResults { Jobs = SyncPropByDependency(ids, fileAssociationss, editEntList) };
             }
             return null;
         }
@@ -247,10 +246,9 @@ namespace Connectivity.VaultPro.Document.BusinessLogic
             NameValuePair nvisFlagQueueCreateDwfJob = new NameValuePair(ParamName_QueueCreateDwfJobOnCompletion, queueCreateDwfJobOnCompletion.ToString());
             lifecycleActionJobParams.Add(nvfileToSync);
             lifecycleActionJobParams.Add(nvisFlagQueueCreateDwfJob);
-            LifecycleJob job = new LifecycleJob(type
+            return new LifecycleJob(type
                 , description
                 , lifecycleActionJobParams);
-            return job;
         }
     }
 }
