@@ -562,8 +562,8 @@ namespace VaultBCP.Vault
             {
                 try
                 {
-                    var linkzz = ctx.LinkService.GetLinksByParentIds(new long[] { kvp.Key }, Support.supportedLinkClasses).Cast<Connectivity.Core.Objects.Link>();
-                    var linkedEntities = new HashSet<long>(linkzz.Select(lnk => lnk.ToEntityId));
+                    var links = ctx.LinkService.GetLinksByParentIds(new long[] { kvp.Key }, Support.supportedLinkClasses).Cast<Connectivity.Core.Objects.Link>();
+                    var linkedEntities = new HashSet<long>(links.Select(lnk => lnk.ToEntityId));
                     // Links that already exist from this parent are skipped, so running the import
                     // again does not duplicate them.
                     foreach (var refcur in kvp.Value.Where(refcur => !linkedEntities.Contains(refcur.ChildEntityId.Value)))
