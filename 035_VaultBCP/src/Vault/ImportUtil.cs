@@ -391,7 +391,7 @@ namespace VaultBCP.Vault
             {
                 UploadTicket ut = UploadFile(fileiteration, file);
 
-                BOM bombObject = null;
+                BOM bomObject = null;
 
                 // The BOM blob is read only when a matching bomBlob.<packageId>.xml file exists in
                 // the package directory. Without a resolved content-source provider it is dropped.
@@ -401,7 +401,7 @@ namespace VaultBCP.Vault
                         ctx.addToOutputBuffer("Content Source was not specified. A BOMBLOB will not be imported for this file.");
 
                     if (BOMBlobReader != null && cspp != null)
-                        bombObject = generateBOMObject(BOMBlobReader, fileiteration.ContentSource, cspp);
+                        bomObject = generateBOMObject(BOMBlobReader, fileiteration.ContentSource, cspp);
 
                 }
 
@@ -412,14 +412,14 @@ namespace VaultBCP.Vault
                 {
                     currentIteration = ctx.FolderService.AddHistoricalFile(parent.FolderId, fileiteration.File.Name, fileiteration.Comment, fileiteration.Created.UserId, fileiteration.Created.Date, fileiteration.Modified,
                         fileiteration.File.Classification, fileiteration.File.Category.Id, fileiteration.File.Hidden, fileiteration.UdpsResultsView,
-                        fileiteration.Revision.Definition.ID, fileiteration.Revision.Label, fileiteration.State.DefinitionId, fileiteration.State.StateId, bombObject, ut);
+                        fileiteration.Revision.Definition.ID, fileiteration.Revision.Label, fileiteration.State.DefinitionId, fileiteration.State.StateId, bomObject, ut);
                 }
                 else
                 {
                     currentIteration = ctx.FileService.ReserveHistoricalFile(currentIteration.IterationId, fileiteration.Created.UserId);
                     currentIteration = ctx.FileService.CommitHistoricalFile(currentIteration.MasterId, fileiteration.Comment, fileiteration.Created.UserId, fileiteration.Created.Date, fileiteration.Modified,
                             fileiteration.File.Classification, fileiteration.File.Category.Id, fileiteration.File.Hidden, fileiteration.UdpsResultsView,
-                            fileiteration.Revision.Definition.ID, fileiteration.Revision.Label, fileiteration.State.DefinitionId, fileiteration.State.StateId, bombObject, ut);
+                            fileiteration.Revision.Definition.ID, fileiteration.Revision.Label, fileiteration.State.DefinitionId, fileiteration.State.StateId, bomObject, ut);
                 }
             }
         }
@@ -462,14 +462,14 @@ namespace VaultBCP.Vault
 
             var bomString = BOMBlobReader.ReadInnerXml();
 
-            BOM bombObject = null;
+            BOM bomObject = null;
 
             if (contentSource != null)
             {
-                bombObject = BOM.CreateBomFromXmlString(cspp.ContentSourcePropProvider, bomString);
+                bomObject = BOM.CreateBomFromXmlString(cspp.ContentSourcePropProvider, bomString);
             }
 
-            return bombObject;
+            return bomObject;
         }
 
         /// <summary>
