@@ -171,13 +171,13 @@ namespace VaultBCP.Serialization
             {
                 long[] entityIds = batch.Select(entity => entity.EntityId).ToArray();
                 // ACL sets are fetched once per page rather than once per entity.
-                EntityAclSets entityClasses = ctx.SecurityService.GetEntityAclSetsByEntityIds(entityIds);
+                EntityAclSets aclSets = ctx.SecurityService.GetEntityAclSetsByEntityIds(entityIds);
 
                 // Export entire page so it can be ACLed.
       
                 foreach ( var item in batch)
                 {
-                    Export(item, entityClasses, writer, ctx);
+                    Export(item, aclSets, writer, ctx);
                 }
 
                 count += batch.Count;
