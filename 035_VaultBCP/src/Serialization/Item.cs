@@ -20,7 +20,7 @@ namespace VaultBCP.Serialization
         //Use domnain specific cleanup to reset data where needed
         public static void cleanupItemImport(Context ctx)
         {
-            ItemService itemService = (ItemService)ctx.ItemService;
+            ItemService itemService = ctx.ItemService;
             itemService.PostImportItemDataFromXML(ctx.VaultGuid);
         }
 
@@ -58,7 +58,7 @@ namespace VaultBCP.Serialization
 
         internal static void Export(XmlWriter writer, Context ctx)
         {
-            ItemService itemService = (ItemService)ctx.ItemService;
+            ItemService itemService = ctx.ItemService;
 
             //Export Prop Def Data
             ExportSubReader(ctx, new ExportXMLUnbounded(itemService.ExportPropDefDataToXML), VaultRoot.XMLSchema.PROPDEF);
@@ -104,7 +104,7 @@ namespace VaultBCP.Serialization
 
         public static void ItemImportRoot(Context ctx, bool verify)
         {
-            ItemService itemService = (ItemService)ctx.ItemService;
+            ItemService itemService = ctx.ItemService;
             // Units of measure and property definitions are imported before items and BOMs, so
             // later sections can refer to them. Each import call passes its own boolean to
             // importSubReader.
@@ -148,7 +148,7 @@ namespace VaultBCP.Serialization
             {
                 // The ids are read from the "II" identity group in windows of CHUNK_SZ, and each
                 // one is registered as an Item entity.
-                ids = ((ItemService)ctx.ItemService).GetImportedIDMap(
+                ids = ctx.ItemService.GetImportedIDMap(
                             ctx.VaultGuid, identGrpName, lowerBound, upperBound);
                 foreach (KeyValuePair<string, long> kVP in ids)
                 {
