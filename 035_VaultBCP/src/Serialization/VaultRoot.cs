@@ -136,7 +136,7 @@ namespace VaultBCP.Serialization
                     IgnoreWhitespace = true,
                     Schemas = dataSchemas,
                     ValidationType = ValidationType.Schema,
-                    ValidationFlags = (XmlSchemaValidationFlags)(XmlSchemaValidationFlags.ReportValidationWarnings | XmlSchemaValidationFlags.ProcessIdentityConstraints)
+                    ValidationFlags = XmlSchemaValidationFlags.ReportValidationWarnings | XmlSchemaValidationFlags.ProcessIdentityConstraints
                 };
             }
         }
