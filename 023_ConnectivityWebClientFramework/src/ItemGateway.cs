@@ -270,12 +270,12 @@ namespace Connectivity.WebClient.Framework
             return lifeCycle;
         }
 
-        public List<ItemFileLink> GetItemFileLinks(long itemIerationId)
+        public List<ItemFileLink> GetItemFileLinks(long itemIterationId)
         {
             List<ItemFileLink> FileLinks = null;
             try
             {
-                FileLinks = ItemService.GetItemFileLinks(m_vdfConn, itemIerationId);
+                FileLinks = ItemService.GetItemFileLinks(m_vdfConn, itemIterationId);
             }
             catch (System.Exception except)
             {
