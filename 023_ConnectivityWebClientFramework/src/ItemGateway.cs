@@ -321,12 +321,12 @@ namespace Connectivity.WebClient.Framework
             return itemRevisions;
         }
 
-        public List<BOMEffectiveRevision> GetReleasedItemRevisionsByMasterId(long materId)
+        public List<BOMEffectiveRevision> GetReleasedItemRevisionsByMasterId(long masterId)
         {
             List<BOMEffectiveRevision> itemRevisions = null;
             try
             {
-                EffectiveRevisionCollection effectiveRevisions = ItemService.GetReleasedRevisionsByItemMasterId(m_vdfConn, materId);
+                EffectiveRevisionCollection effectiveRevisions = ItemService.GetReleasedRevisionsByItemMasterId(m_vdfConn, masterId);
                 if (effectiveRevisions != null)
                     itemRevisions = effectiveRevisions.EffectiveRevisions;
             }
