@@ -502,11 +502,11 @@ namespace Connectivity.WebClient.Framework
             {
                 List<WebPropertyItem> infList = null;
                 propertyItemDict.TryGetValue(kvPair.Key, out infList);
-                List<WebPropertyItem> temproot = null;
-                propertyItems.TryGetValue(kvPair.Value, out temproot);
+                List<WebPropertyItem> rowItems = null;
+                propertyItems.TryGetValue(kvPair.Value, out rowItems);
                 // Row ids with no items add nothing.
-                if (temproot != null)
-                    infList.AddRange(temproot);
+                if (rowItems != null)
+                    infList.AddRange(rowItems);
             }
         }
     }
