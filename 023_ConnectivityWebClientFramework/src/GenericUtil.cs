@@ -45,14 +45,12 @@ namespace Connectivity.WebClient.Framework
 		public static string GetImagePath()
 		{
 			string imagePath = ReadConfigString("ImagePath");
-			string acPath = Path.Combine(HttpContext.Current.Request.ApplicationPath, imagePath);
-			return acPath;
+			return Path.Combine(HttpContext.Current.Request.ApplicationPath, imagePath);
 		}
 
 		public static string GetConfigPath()
 		{
-			string CommonStoragePath = GetCommonStorageRoot() + ReadConfigString("ConfigPath");
-			return CommonStoragePath;
+			return GetCommonStorageRoot() + ReadConfigString("ConfigPath");
 		}
 
 		public static int GetPageSize()
