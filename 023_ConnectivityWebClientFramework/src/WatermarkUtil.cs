@@ -108,8 +108,8 @@ namespace Connectivity.WebClient.Framework
                         // A non-numeric or out-of-range Text makes Convert.ToInt32 throw; the
                         // empty catch then keeps the original text. A number with no matching case
                         // also keeps the text unchanged.
-                        ComplianceEnum switchOnRetval = (ComplianceEnum) Convert.ToInt32(text);
-                        switch (switchOnRetval)
+                        ComplianceEnum compliance = (ComplianceEnum) Convert.ToInt32(text);
+                        switch (compliance)
                         {
                             case ComplianceEnum.Compliant:
                                 text = ComplianceStrings.Compliant;
