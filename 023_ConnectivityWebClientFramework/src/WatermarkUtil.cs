@@ -98,10 +98,10 @@ namespace Connectivity.WebClient.Framework
             if (((itemWaterMark.EntClassIdArray != null) && (itemWaterMark.EntClassIdArray.Length == 1)) && ((itemWaterMark.PropDefIdArray != null) && (itemWaterMark.PropDefIdArray.Length == 1)))
             {
                 string text = itemWaterMark.Text;
-                long num = itemWaterMark.PropDefIdArray[0];
+                long propDefId = itemWaterMark.PropDefIdArray[0];
                 // Only the four compliance properties carry a numeric status to translate; any
                 // other property keeps its text as is.
-                if (((((num == ItemGateway.PropertyCompliance) || (num == ItemGateway.PropertyComplianceVer)) || (num == FileGateway.PropertyComplianceId)) || (num == FileGateway.PropertyComplianceVerId)))
+                if (((((propDefId == ItemGateway.PropertyCompliance) || (propDefId == ItemGateway.PropertyComplianceVer)) || (propDefId == FileGateway.PropertyComplianceId)) || (propDefId == FileGateway.PropertyComplianceVerId)))
                 {
                     try
                     {
