@@ -139,16 +139,16 @@ namespace Connectivity.WebClient.Framework
       /// Copies each DateTime part into SYSTEMTIME; Kind is ignored, so the caller decides whether
       /// the value is local or UTC. The result of SystemTimeToFileTime is not checked.
       /// </summary>
-      public static System.Runtime.InteropServices.ComTypes.FILETIME DateTimeToFileTime(DateTime datatime)
+      public static System.Runtime.InteropServices.ComTypes.FILETIME DateTimeToFileTime(DateTime dateTime)
       {
       	SYSTEMTIME systemTime = new SYSTEMTIME();
-      	systemTime.Year = (short)datatime.Year;
-      	systemTime.Month = (short)datatime.Month;
-      	systemTime.Day = (short)datatime.Day;
-      	systemTime.Hour = (short)datatime.Hour;
-      	systemTime.Minute = (short)datatime.Minute;
-      	systemTime.Second = (short)datatime.Second;
-      	systemTime.Milliseconds = (short)datatime.Millisecond;
+      	systemTime.Year = (short)dateTime.Year;
+      	systemTime.Month = (short)dateTime.Month;
+      	systemTime.Day = (short)dateTime.Day;
+      	systemTime.Hour = (short)dateTime.Hour;
+      	systemTime.Minute = (short)dateTime.Minute;
+      	systemTime.Second = (short)dateTime.Second;
+      	systemTime.Milliseconds = (short)dateTime.Millisecond;
 
 				System.Runtime.InteropServices.ComTypes.FILETIME fileTime;		
       	SystemTimeToFileTime(ref systemTime, out fileTime);
