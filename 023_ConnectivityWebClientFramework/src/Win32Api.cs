@@ -130,9 +130,7 @@ namespace Connectivity.WebClient.Framework
       	SYSTEMTIME systemTime = new SYSTEMTIME();
       	
       	FileTimeToSystemTime(ref filetime, ref systemTime);
-      	DateTime value = new DateTime(systemTime.Year, systemTime.Month, systemTime.Day, systemTime.Hour, systemTime.Minute, systemTime.Second, systemTime.Milliseconds);
-      	
-      	return value;
+      	return new DateTime(systemTime.Year, systemTime.Month, systemTime.Day, systemTime.Hour, systemTime.Minute, systemTime.Second, systemTime.Milliseconds);
       }
       
       /// <summary>
