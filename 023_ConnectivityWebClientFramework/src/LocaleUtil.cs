@@ -33,7 +33,7 @@ namespace Connectivity.WebClient.Framework
 		{
 			if (inputLocaleId.IndexOf(",") != -1)
 			{
-				string[] splitLocales = ((string)inputLocaleId).Split(new char[] { ',' });
+				string[] splitLocales = inputLocaleId.Split(new char[] { ',' });
 				inputLocaleId = splitLocales[0];
 			}
 			return inputLocaleId;
