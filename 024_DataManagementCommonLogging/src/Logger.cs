@@ -736,8 +736,7 @@ namespace DataManagement.Common.Logging
             // timestamp. A Singular message returns null.
             if ((logMessType == MessageType.Begin) || (logMessType == MessageType.BeginNoChildren))
             {
-                var logMessageCtxt = new LogMessageContext(messageId, category, subCategory, priorityId, severity, logEntry.TimeStamp);
-                return logMessageCtxt;
+                return new LogMessageContext(messageId, category, subCategory, priorityId, severity, logEntry.TimeStamp);
             }
 
             return null;
