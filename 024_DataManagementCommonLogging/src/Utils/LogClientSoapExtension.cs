@@ -62,10 +62,10 @@ namespace DataManagement.Common.Logging.Utils
             // comma-separated parts are used, and a value with no comma throws and is logged
             // below.
             string[] typePlusAssembly = seType.Split(',');
-            var x = Assembly.Load(typePlusAssembly[1]);
+            var assembly = Assembly.Load(typePlusAssembly[1]);
             // The case-insensitive lookup yields null if the type is missing or does not implement
             // ILogClientWseExtension, and the AfterSerialize step then skips the extension.
-            m_ILogClientWseExtension = x.CreateInstance(typePlusAssembly[0], true) as ILogClientWseExtension;
+            m_ILogClientWseExtension = assembly.CreateInstance(typePlusAssembly[0], true) as ILogClientWseExtension;
           }
         }
         catch (Exception ex)
