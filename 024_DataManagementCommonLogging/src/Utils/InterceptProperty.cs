@@ -148,18 +148,18 @@ namespace DataManagement.Common.Logging.Utils {
         }
       }
 
-      Logger.LogMessageContext logMsqCtxt = Logger.LogMessageBegin ( this.Category , this.SubCategory , msg.MethodName , System.Diagnostics.TraceEventType.Information , this.PriorityIdx , startTime , props , true );
+      Logger.LogMessageContext logMsgCtxt = Logger.LogMessageBegin ( this.Category , this.SubCategory , msg.MethodName , System.Diagnostics.TraceEventType.Information , this.PriorityIdx , startTime , props , true );
 
       // Required because tracing information must cross app doamin (thread wide context is NOT enough)
-      msg.Properties.Add ( "LogMsgCtxt" , logMsqCtxt );
+      msg.Properties.Add ( "LogMsgCtxt" , logMsgCtxt );
     }
 
     void IPostProcessor.Process ( System.Runtime.Remoting.Messaging.IMethodCallMessage callMsg , ref System.Runtime.Remoting.Messaging.IMethodReturnMessage retMsg , Dictionary<string , object> properties ) {
       // The indexer returns null when the pre-processor did not run for this call, so Stop is
       // skipped, but the null context is still passed on to LogMessageEnd.
-      Logger.LogMessageContext logMsqCtxt = ( Logger.LogMessageContext ) callMsg.Properties[ "LogMsgCtxt" ];
-      if ( logMsqCtxt != null ) {
-        logMsqCtxt.Stop ( );
+      Logger.LogMessageContext logMsgCtxt = ( Logger.LogMessageContext ) callMsg.Properties[ "LogMsgCtxt" ];
+      if ( logMsgCtxt != null ) {
+        logMsgCtxt.Stop ( );
       }
 
       Dictionary<string , object> props = new Dictionary<string , object> ( );
@@ -185,7 +185,7 @@ namespace DataManagement.Common.Logging.Utils {
       }
 
       // A null event type is passed when the call succeeded, and Error is passed when it threw.
-      Logger.LogMessageEnd ( logMsqCtxt , callMsg.MethodName + "(end)" , enventType , null , props );
+      Logger.LogMessageEnd ( logMsgCtxt , callMsg.MethodName + "(end)" , enventType , null , props );
     }
   } // class LogMethodProcessor
 } // namespace DataManagement.Common.Logging.Utils
