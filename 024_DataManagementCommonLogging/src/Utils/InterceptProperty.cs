@@ -178,14 +178,14 @@ namespace DataManagement.Common.Logging.Utils {
         props.Add ( "OutArgs" , outargsComposite );
       }
 
-      System.Diagnostics.TraceEventType? enventType = null;
+      System.Diagnostics.TraceEventType? eventType = null;
       if ( retMsg.Exception != null ) {
         props.Add ( "Exception" , retMsg.Exception );
-        enventType = System.Diagnostics.TraceEventType.Error;
+        eventType = System.Diagnostics.TraceEventType.Error;
       }
 
       // A null event type is passed when the call succeeded, and Error is passed when it threw.
-      Logger.LogMessageEnd ( logMsgCtxt , callMsg.MethodName + "(end)" , enventType , null , props );
+      Logger.LogMessageEnd ( logMsgCtxt , callMsg.MethodName + "(end)" , eventType , null , props );
     }
   } // class LogMethodProcessor
 } // namespace DataManagement.Common.Logging.Utils
