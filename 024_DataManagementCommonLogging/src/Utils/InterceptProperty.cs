@@ -65,8 +65,7 @@ namespace DataManagement.Common.Logging.Utils {
     /// Asynchronous calls bypass both the pre-processors and the post-processors.
     /// </summary>
     public IMessageCtrl AsyncProcessMessage ( IMessage msg , IMessageSink replySink ) {
-      IMessageCtrl ret = nextSink.AsyncProcessMessage ( msg , replySink );
-      return ret;
+      return nextSink.AsyncProcessMessage ( msg , replySink );
     }
 
     private void PreProcess ( ref IMethodCallMessage msg ) {
