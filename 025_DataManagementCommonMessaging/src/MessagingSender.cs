@@ -235,7 +235,7 @@ namespace DataManagement.Common.Messaging
             /// </summary>
             protected Dictionary<string, PropertyValue> ConvertPropsToPropertyValueDict()
             {
-                Dictionary<string, PropertyValue> sideTble = new Dictionary<string, PropertyValue>();
+                Dictionary<string, PropertyValue> sideTable = new Dictionary<string, PropertyValue>();
                 if (Props != null)
                 {
                     foreach (KeyValuePair<string, object> kvp in Props)
@@ -253,7 +253,7 @@ namespace DataManagement.Common.Messaging
                             // The indexer is used here, but Add is used below. A null value can
                             // therefore be overwritten without error, while other keys rely on
                             // Props having unique keys.
-                            sideTble[kvp.Key] = new PropertyValue(string.Empty);
+                            sideTable[kvp.Key] = new PropertyValue(string.Empty);
                             continue;
                         }
                         if (obj is PropertyValueObjectComposite)
@@ -276,7 +276,7 @@ namespace DataManagement.Common.Messaging
                                 var r = propObjAux.GetStrings();
                                 composSideTbl.Add(new KeyValuePair<string, PropertyValue>(propObj.Key, new PropertyValue(r.ToStringObjectResult, r.ToStringResult, r.IsToStringResultAnError)));
                             }
-                            sideTble.Add(kvp.Key, new PropertyValue(composObj.ToStringObject(), composSideTbl));
+                            sideTable.Add(kvp.Key, new PropertyValue(composObj.ToStringObject(), composSideTbl));
                             continue;
                         }
                         PropertyValue propVal = null;
@@ -296,10 +296,10 @@ namespace DataManagement.Common.Messaging
                             var r = propValObj.GetStrings();
                             propVal = new PropertyValue(r.ToStringObjectResult, r.ToStringResult, r.IsToStringResultAnError);
                         }
-                        sideTble.Add(kvp.Key, propVal);
+                        sideTable.Add(kvp.Key, propVal);
                     }
                 }
-                return sideTble;
+                return sideTable;
             }
 
             public abstract MessageBase ToMessage();
