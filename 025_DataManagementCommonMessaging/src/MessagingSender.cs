@@ -709,14 +709,14 @@ namespace DataManagement.Common.Messaging
             // If the first send fails, the channel is rebuilt and the send retried once. On a
             // quota or fault error, the props are replaced by a single MessageError entry and the
             // send is tried a third time.
-            if (_TrySendMessageToReceptionSerivce(client, messBase, out ex))
+            if (_TrySendMessageToReceptionService(client, messBase, out ex))
             {
                 ret = true;
             }
             else
             {
                 client = SetUpClientChannelFactory(serviceMachineCtxt);
-                ret = _TrySendMessageToReceptionSerivce(client, messBase, out ex);
+                ret = _TrySendMessageToReceptionService(client, messBase, out ex);
                 if (!ret && ex != null)
                 {
                     if ((ex.InnerException != null && ex.InnerException is QuotaExceededException)
@@ -728,7 +728,7 @@ namespace DataManagement.Common.Messaging
                         client = SetUpClientChannelFactory(serviceMachineCtxt);
                         if (client != null)
                         {
-                            ret = _TrySendMessageToReceptionSerivce(client, messBase, out ex);
+                            ret = _TrySendMessageToReceptionService(client, messBase, out ex);
                         }
                     }
                 }
@@ -753,7 +753,7 @@ namespace DataManagement.Common.Messaging
             return false;
         }
 
-        private bool _TrySendMessageToReceptionSerivce(IMessageReceptionService service, MessageBase messBase, out Exception ex)
+        private bool _TrySendMessageToReceptionService(IMessageReceptionService service, MessageBase messBase, out Exception ex)
         {
             ex = null;
             if (service == null)
