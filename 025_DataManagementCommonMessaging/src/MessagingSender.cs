@@ -348,8 +348,7 @@ namespace DataManagement.Common.Messaging
 
             public DataManagement.Common.Messaging.ThreadInfo ToMessageThreadInfo()
             {
-                DataManagement.Common.Messaging.ThreadInfo ret = new DataManagement.Common.Messaging.ThreadInfo(this.Id, this.InstanceId, this.Description, this.UIThreadId);
-                return ret;
+                return new DataManagement.Common.Messaging.ThreadInfo(this.Id, this.InstanceId, this.Description, this.UIThreadId);
             }
         }
 
