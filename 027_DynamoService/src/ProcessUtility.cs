@@ -416,7 +416,7 @@ namespace DynamoService
                     IntPtr.Zero,
                     IntPtr.Zero,
                     false,
-                    (uint)CREATE_UNICODE_ENVIRONMENT,
+                    CREATE_UNICODE_ENVIRONMENT,
                     pEnv,
                     workingDir,
                     ref startInfo,
