@@ -464,15 +464,13 @@ namespace DynamoService
         {
 
             // Call the native API with our arguments
-            bool logonResult = ProcessUtility.LogonUser(
+            return ProcessUtility.LogonUser(
                 userName,
                 string.IsNullOrEmpty(domain) ? "." : domain,
                 password,
                 logonType,
                 LogonProvider.LOGON32_PROVIDER_DEFAULT,
                 out hToken);
-
-            return logonResult;
         }
 
         /// <summary>
