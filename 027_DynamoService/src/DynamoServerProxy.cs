@@ -61,10 +61,7 @@ namespace DynamoService
             // directs the call to the DynamoServer endpoint.
             msg.Properties["__Uri"] = m_objectURI;
           
-            IMessage retMsg =
-                m_messageSink.SyncProcessMessage(msg);
-
-            return retMsg;
+            return m_messageSink.SyncProcessMessage(msg);
         }
 
         // HACK: There is a problem using custom real proxies with the remoting infrastructure. 
