@@ -133,10 +133,7 @@ namespace DynamoService
         {
             Type dynamoServerType = typeof(IDynamoServer);
 
-            DynamoServerProxy dynamoServerProxy =
-                    new DynamoServerProxy(dynamoServerType,url);
-
-            return dynamoServerProxy;
+            return new DynamoServerProxy(dynamoServerType,url);
         }
 
 
