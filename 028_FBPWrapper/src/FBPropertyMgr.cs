@@ -61,9 +61,9 @@ public class PropertyInfo: IDisposable
 	/// Called with true from Dispose and with false from the finalizer, so finalize() runs only on
 	/// the finalizer path.
 	/// </summary>
-	protected virtual void Dispose(bool h)
+	protected virtual void Dispose(bool disposing)
 	{
-		if ( !h )
+		if ( !disposing )
 		{
 			finalize();
 		}
@@ -135,9 +135,9 @@ public class PropertyMgr: IDisposable
 			return eFBxPropertyType.kFBPropertyTypeStruct;
 	}
 
-	protected virtual void Dispose(bool h)
+	protected virtual void Dispose(bool disposing)
 	{
-		if ( !h )
+		if ( !disposing )
 		{
 			finalize();
 		}
