@@ -6,7 +6,7 @@ unsafe public partial class IFilterPropertyMgr : IDisposable
     private CPropWrap* m_pw;
     private string m_blockInfoPath;
 
-    private void fdm()
+    private void ReleaseNativeWrapper()
     {
         if (m_pw != null)
         {
@@ -42,7 +42,7 @@ unsafe public partial class IFilterPropertyMgr : IDisposable
     {
         if (disposing)
         {
-            fdm();
+            ReleaseNativeWrapper();
         }
     }
 
