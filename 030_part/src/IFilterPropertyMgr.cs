@@ -20,8 +20,7 @@ unsafe public partial class IFilterPropertyMgr : IDisposable
     public int Read(string fileName)
     {
         // Defaults to the Windows IFilter mode.
-        int num = Read(fileName, FilterMode.Filter_iFilter);
-        return num;
+        return Read(fileName, FilterMode.Filter_iFilter);
     }
 
     public void SetDWGBlockInfoDirectory(string blockInfoPath)
