@@ -109,12 +109,12 @@ namespace LogAnalyzer.Objects
         /// </summary>
         private string GetLogFilePath(string webSite)
         {
-            DirectoryEntry divirEntry = new DirectoryEntry("IIS://LocalHost/w3svc");
+            DirectoryEntry w3svcEntry = new DirectoryEntry("IIS://LocalHost/w3svc");
             string logFilePath = string.Empty;
             int logTimeLinessPeroid = 0; /* 1: daily, others may not be usable */
             bool isQUANORENServiceInstalled = false;
 
-            foreach (DirectoryEntry site in divirEntry.Children)
+            foreach (DirectoryEntry site in w3svcEntry.Children)
             {
                 if (site.SchemaClassName == "IIsWebServer"
                     && site.Properties["ServerComment"].Value != null
