@@ -111,7 +111,7 @@ namespace LogAnalyzer.Objects
         {
             DirectoryEntry w3svcEntry = new DirectoryEntry("IIS://LocalHost/w3svc");
             string logFilePath = string.Empty;
-            int logTimeLinessPeroid = 0; /* 1: daily, others may not be usable */
+            int logTimelinessPeriod = 0; /* 1: daily, others may not be usable */
             bool isQUANORENServiceInstalled = false;
 
             foreach (DirectoryEntry site in w3svcEntry.Children)
@@ -124,7 +124,7 @@ namespace LogAnalyzer.Objects
                     // Log files live in a W3SVC subfolder named after the site id.
                     logFilePath = Path.Combine(site.Properties["LogFileDirectory"].Value.ToString(), "W3SVC" + site.Name);
                     // Throws if LogFilePeriod is missing or not an integer.
-                    logTimeLinessPeroid = int.Parse(site.Properties["LogFilePeriod"].Value.ToString());
+                    logTimelinessPeriod = int.Parse(site.Properties["LogFilePeriod"].Value.ToString());
                     foreach (DirectoryEntry root in site.Children)
                     {
                         if (0 == string.Compare(root.Name, "ROOT", true))
@@ -155,7 +155,7 @@ namespace LogAnalyzer.Objects
                 throw new ArgumentException(string.Format("Cannot find the log file path for web site '{0}'. Please correct the web site name", webSite));
             }
 
-            if (logTimeLinessPeroid != 1) /* only daily is supported */
+            if (logTimelinessPeriod != 1) /* only daily is supported */
             {
                 throw new NotSupportedException("Log file period is not supported except daily.");
             }
