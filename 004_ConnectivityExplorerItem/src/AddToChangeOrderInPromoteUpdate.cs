@@ -116,7 +116,7 @@ namespace Connectivity.Explorer.Item
 
 						if (restrictionList.Count > 0)
 						{
-							RestrictionsDialog restrictDlg = ItemRestrictionUtility.GenerateRestrictionForm(restrictionList, 11L, true, true);
+							RestrictionsDialog restrictDlg = ItemRestrictionUtility.GenerateRestrictionForm(restrictionList, (long)ProductOperations.CreateChangeOrder, true, true);
 							restrictDlg.ShowDialog();
 						}
 

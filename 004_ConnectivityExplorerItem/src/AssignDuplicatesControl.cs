@@ -353,7 +353,7 @@ namespace Connectivity.Explorer.Item
                 }
                 catch (Exception ex)
                 {
-                    ItemRestrictionUtility.HandleException(ex, 20L);
+                    ItemRestrictionUtility.HandleException(ex, (long)ProductOperations.SelectReplacementItem);
                     IList<ExceptionRestriction> restrictions = FrameworkLibrary.ExceptionParser.GetRestrictions(ex);
                     // Without restrictions no row can be marked, so the page simply stays.
                     if (restrictions == null)

@@ -525,11 +525,11 @@ namespace Connectivity.Explorer.Item
             {
                 if (m_promoteWizardMode == PromoteWizarMode.PROMOTE_MODE)
                 {
-                    ItemRestrictionUtility.HandleException(e, 4L);
+                    ItemRestrictionUtility.HandleException(e, (long)ProductOperations.PromoteItem);
                 }
                 else
                 {
-                    ItemRestrictionUtility.HandleException(e, 3L);
+                    ItemRestrictionUtility.HandleException(e, (long)ProductOperations.UpdateItem);
                 }
                 isSucceed = false;
             }

@@ -97,13 +97,13 @@ namespace Connectivity.Explorer.Item
                         // Any failure after the iteration was created removes it before the error
                         // is reported.
                         itemDataMgr.DeleteItemIteration(newItemRevision);
-                        ItemRestrictionUtility.HandleException(ex, 19);
+                        ItemRestrictionUtility.HandleException(ex, (int)ProductOperations.AttachItem);
                     }
                 }
             }
             catch (Exception ex)
             {
-                ItemRestrictionUtility.HandleException(ex, 19);
+                ItemRestrictionUtility.HandleException(ex, (int)ProductOperations.AttachItem);
             }
         }
 

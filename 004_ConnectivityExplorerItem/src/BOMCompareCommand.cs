@@ -113,7 +113,7 @@ namespace Connectivity.Explorer.Item
             {
                 // On failure the compare target is cleared in both controls, and m_down keeps its
                 // earlier value.
-                ItemRestrictionUtility.HandleException(exception, 21);
+                ItemRestrictionUtility.HandleException(exception, (int)ProductOperations.BOMCompare);
                 m_compareToRev = null;
                 editCreateForm.TabControl.BomControl.SetCompareToItemRev(null, compareChangedDate, compareType);
                 editCreateForm.TabControl.BomDiffNavigator.SetCompareToItemRev(null);

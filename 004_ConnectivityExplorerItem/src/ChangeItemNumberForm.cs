@@ -625,7 +625,7 @@ namespace Connectivity.Explorer.Item
                     }
                     catch (Exception numberingException)
                     {
-                        ItemRestrictionUtility.HandleException(numberingException, 5L);
+                        ItemRestrictionUtility.HandleException(numberingException, (long)ProductOperations.ChangeItemNumber);
                         return false;
                     }
                 }

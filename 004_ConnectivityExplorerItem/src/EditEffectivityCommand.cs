@@ -117,7 +117,7 @@ namespace Connectivity.Explorer.Item
                     GetItemDataMgr().DeleteItemIterations(editableIterations);
                 }
 
-                ItemRestrictionUtility.HandleException(exception, 12);
+                ItemRestrictionUtility.HandleException(exception, (int)ProductOperations.EditEffectivity);
             }            
         }
 

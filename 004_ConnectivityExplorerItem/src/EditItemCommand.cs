@@ -106,12 +106,12 @@ namespace Connectivity.Explorer.Item
                         // On failure the editable revision is deleted too, so it is not left
                         // behind.
                         dataMgr.DeleteItemIteration(frm.GetItemRevision().ItemRevision);
-                        ItemRestrictionUtility.HandleException(ex, 2L);
+                        ItemRestrictionUtility.HandleException(ex, (long)ProductOperations.EditItem);
                     }
                 }
                 catch (Exception e)
                 {
-                    ItemRestrictionUtility.HandleException(e, 2L);
+                    ItemRestrictionUtility.HandleException(e, (long)ProductOperations.EditItem);
                 }
             }
             finally

@@ -63,7 +63,7 @@ namespace Connectivity.Explorer.Item
             catch(Exception ex)
             {
                 // Any reservation failure cancels the whole operation after the error is shown.
-                ItemRestrictionUtility.HandleException(ex, 22);
+                ItemRestrictionUtility.HandleException(ex, (int)ProductOperations.AddOrRemoveProperty);
                 return false;
             }
 
@@ -116,7 +116,7 @@ namespace Connectivity.Explorer.Item
             {
                 // On failure the error is shown and an empty list is returned; partial success is
                 // not reported.
-                ItemRestrictionUtility.HandleException(x, 22);
+                ItemRestrictionUtility.HandleException(x, (int)ProductOperations.AddOrRemoveProperty);
             }
 
             return succeeded;
