@@ -44,7 +44,7 @@ namespace Connectivity.Web.Services.Objects.v18 {
     [ XmlElement(ElementName="Cat") ]
     public FolderCategoryInfo m_catInfo = null;
     [ XmlElement(ElementName="LfCyc") ]
-    public EntityLifeCycleInfo m_ifeCycleInfo = null;
+    public EntityLifeCycleInfo m_lifeCycleInfo = null;
     
     /// <summary>
     /// This field is private, so XmlSerializer never writes it. It lives only on this side.
@@ -80,7 +80,7 @@ namespace Connectivity.Web.Services.Objects.v18 {
         if ( srvSideFolder.LifeCycleInfo != null && 
             srvSideFolder.LifeCycleInfo.LifeCycleStateId > -1 &&
             srvSideFolder.LifeCycleInfo.LifeCycleDefId > -1 ) {
-            this.m_ifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
+            this.m_lifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
         }
         // A category id of 0 counts as a category; only negative ids mean none.
         if (srvSideFolder.CategoryDefId >= 0) {

@@ -62,7 +62,7 @@ namespace Connectivity.Web.Services.Objects.v18
 			// above; a negative id on either side omits the LfCyc element entirely.
 			if (srvSideFolder.LifeCycleInfo != null && srvSideFolder.LifeCycleInfo.LifeCycleStateId > -1 && srvSideFolder.LifeCycleInfo.LifeCycleDefId > -1)
 			{
-				m_ifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
+				m_lifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
 			}
 	
 			// A negative category definition id means no category, and the Cat element is then
@@ -143,7 +143,7 @@ namespace Connectivity.Web.Services.Objects.v18
 		public FolderCategoryInfo m_catInfo;
 
 		[XmlElement(ElementName = "LfCyc")]
-		public EntityLifeCycleInfo m_ifeCycleInfo;
+		public EntityLifeCycleInfo m_lifeCycleInfo;
 
 		private string m_classId = string.Empty;
 	}

@@ -56,7 +56,7 @@ namespace Connectivity.Web.Services.Objects.v17
         /// definition id at 0 or above.
         /// </summary>
         [XmlElement(ElementName = "LfCyc")]
-        public EntityLifeCycleInfo m_ifeCycleInfo;
+        public EntityLifeCycleInfo m_lifeCycleInfo;
 
         /// <summary>
         /// Private, so XmlSerializer never writes it. The class name is kept only in this object.
@@ -99,7 +99,7 @@ namespace Connectivity.Web.Services.Objects.v17
 				(srvSideFolder.LifeCycleInfo.LifeCycleStateId > -1) &&
 				(srvSideFolder.LifeCycleInfo.LifeCycleDefId > -1))
 			{
-				this.m_ifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
+				this.m_lifeCycleInfo = new EntityLifeCycleInfo(srvSideFolder.LifeCycleInfo);
 			}
 			// A category id of 0 counts as valid. Only negative ids leave Cat null, and so absent
 			// from the XML.
