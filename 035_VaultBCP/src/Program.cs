@@ -286,7 +286,7 @@ namespace VaultBCP
             return false;
           }
 
-          if (!CheckAdmsVersionAgaintsProductVersion(_admsVersion, productVersion))
+          if (!CheckAdmsVersionAgainstProductVersion(_admsVersion, productVersion))
           {
             System.Console.Out.WriteLine("Unsupported ADMS product version: " + productVersion);
             return false;
@@ -321,7 +321,7 @@ namespace VaultBCP
       }
     }
 
-    public static bool CheckAdmsVersionAgaintsProductVersion(string AdmsVersion, string productVersion)
+    public static bool CheckAdmsVersionAgainstProductVersion(string AdmsVersion, string productVersion)
     {
       // The supported versions are a semicolon-separated list and must match the registry value
       // exactly. For example, "a;b" accepts only "a" or "b".

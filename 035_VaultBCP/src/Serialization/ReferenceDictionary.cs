@@ -99,7 +99,7 @@ namespace VaultBCP.Serialization
                    where !e.assoc.ChildEntityId.HasValue
                    select Tuple.Create(e.assoc.ChildPackageId, e.coll.Key)).Distinct();
         }
-        public IEnumerable<T> GetUnResoldevPackageRefs()
+        public IEnumerable<T> GetUnresolvedPackageRefs()
         {
 
             return (from coll  in _references.SelectMany(coll => coll.Value, (coll, assoc) =>  assoc )

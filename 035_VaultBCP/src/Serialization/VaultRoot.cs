@@ -289,7 +289,7 @@ namespace VaultBCP.Serialization
             CreateQueuedReferences(ctx);
 
             ctx.PackageReferences.BadAssociations.ResolveAllReferences();
-            foreach (var parentPackageRef in ctx.PackageReferences.BadAssociations.GetUnResoldevPackageRefs())
+            foreach (var parentPackageRef in ctx.PackageReferences.BadAssociations.GetUnresolvedPackageRefs())
             {
                 var childEntityId = parentPackageRef.ChildEntityId;
                 var parentIdentity = parentPackageRef.ParentPackageId;
