@@ -161,14 +161,10 @@ namespace Connectivity.Explorer.Package.ImportExport.Util
                     m_propertyMappingFileType = fileTypeNode == null ? null : fileTypeNode.Attributes["fileType"].Value;
                 }
 
-                // With no Mapping/correspond entries, loading returns early, so Email addresses in
-                // the same file are not loaded.
+                // With no Mapping/correspond entries, no "Mapping" entry is set; Email addresses in
+                // the same file are still loaded.
                 XmlNodeList locationNodeList = configNode.SelectNodes("Mapping/correspond");
-                if ((locationNodeList == null) || locationNodeList.Count == 0)
-                {
-                    return;
-                }
-                else
+                if ((locationNodeList != null) && locationNodeList.Count > 0)
                 {
                     foreach (XmlNode locationNode in locationNodeList)
                     {

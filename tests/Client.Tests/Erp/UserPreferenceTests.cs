@@ -33,6 +33,15 @@ namespace Client.Tests.Erp
                 ((UserPreInfo)loaded.UserPreference["Mapping"]).Locations.Cast<UserPreMapping>().Select(m => m.From + "|" + m.FromID + "|" + m.To + "|" + m.ToID).ToArray());
             Assert.Equal("buyer@example.com", ((UserPreInfo)loaded.UserPreference["Email"]).Locations.Cast<UserPreEmail>().Single().Email);
 
+            // Addresses without any mapping are read all the same; no mapping entry is made up.
+            UserPreferenceInfo mailOnly = new UserPreferenceInfo { PropertyMappingFileType = "importMap" };
+            mailOnly.Set("Email", mail);
+            mailOnly.Save(path);
+            loaded = new UserPreferenceInfo();
+            loaded.Load(path);
+            Assert.Equal("buyer@example.com", ((UserPreInfo)loaded.UserPreference["Email"]).Locations.Cast<UserPreEmail>().Single().Email);
+            Assert.False(loaded.UserPreference.ContainsKey("Mapping"));
+
             string old = Path.Combine(folder, "old.xml");
             File.WriteAllText(old, "<UserPreference xmlns=\"http://schemas.autodesk.com/msd/plm/Preferences/2004-08-15\"><propertyFileType fileType=\"importMap\"/></UserPreference>");
             Assert.Throws<GenericERPException>(() => new UserPreferenceInfo().Load(old));
