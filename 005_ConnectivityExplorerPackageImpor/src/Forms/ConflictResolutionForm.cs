@@ -985,7 +985,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     if (selectedType == null)
                         return;
                     itemInfo.DisplayType = selectedType.Name;
-                    itemInfo.Type = selectedType.SystemName;
+                    itemInfo.Type = selectedType.Name;
                     itemInfo.TypeID = selectedType.ID;
 
                     if (m_conflictResolutionTypeCheckBox.Checked == true)
@@ -1173,8 +1173,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 }
                 if (tmpItemInfo.Type != null && originalTypeName != null)
                 {
-                    // The comparison is case-insensitive and made against Type, the system name,
-                    // while the combo lists Name values.
+                    // The comparison is case-insensitive and made against Type, the text the type
+                    // box shows. A new type is set by Name, the value the combo lists.
                     if (string.Compare(tmpItemInfo.Type, originalTypeName, true) == 0)
                     {
                         ItemInfo changedItemInfo = null;

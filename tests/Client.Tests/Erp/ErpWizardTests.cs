@@ -299,6 +299,57 @@ namespace Client.Tests.Erp
             });
         }
 
+        [Fact]
+        public void ImportGivesTheChosenTypeToEveryItemOfTheUnknownType()
+        {
+            ForgetImportMapping();
+            string file = WriteFile("gadget-types.csv",
+                "Level,Part No,Name,Qty,Unit,Type\r\n1,300001,Pump Assembly,1,Each,\r\n1.1,300002,Pump Housing,1,Each,Gadget\r\n1.2,300003,Impeller,2,Each,Gadget\r\n");
+            WizardScript.OnUiThread(() =>
+            {
+                Host host = Start("ErpImportTypes", s => s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true));
+                string[] types = null;
+                try
+                {
+                    new WizardScript()
+                        .Next(R.ImportSpecifySourceStep)
+                        .On(R.ImportSpecifyFileStep, page => WizardScript.Find<TextBox>(page, "m_importSpecifyFilePathTextBox").Text = file)
+                        .Next(R.ImportSpecifyFileStep)
+                        .On(R.ImportSpecifyMappingStep, page =>
+                        {
+                            ListView properties = WizardScript.Find<ListView>(page, "m_importSpecifyMappingPSListView");
+                            Drop(properties, "Number", "Part No", 1);
+                            Drop(properties, "Title(Item,CO)", "Name", 2);
+                        })
+                        .Next(R.ImportSpecifyMappingStep)
+                        .When(() => WizardScript.Wizard.CurrentPageTitle == R.ImportPreviewResultsStep
+                            && WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes.Count == 1, () =>
+                        {
+                            TreeListNode pump = WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes[0];
+                            DoubleClick(WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList"), pump.Nodes[0]);
+                        })
+                        // A type whose system name differs from the name the list shows.
+                        .Dialog<ConflictResolutionForm>(form =>
+                        {
+                            WizardScript.Find<ComboBox>(form, "m_conflictResolutionTypeReplaceComboBox").SelectedItem = "Electrical Project";
+                            WizardScript.Find<CheckBox>(form, "m_conflictResolutionTypeCheckBox").Checked = true;
+                            WizardScript.Find<Button>(form, "m_conflictResolutionDoneButton").PerformClick();
+                        })
+                        .On(R.ImportPreviewResultsStep, page =>
+                        {
+                            types = ((ImportItemsWizard)WizardScript.Wizard.DataModel).ItemInfoList.Skip(2).Select(i => i.Number + " " + i.Type).ToArray();
+                            WizardScript.Wizard.Close();
+                        })
+                        .Run(host, "Item.ImportFromERP");
+                }
+                finally
+                {
+                    Stop(host);
+                }
+                Assert.Equal(new[] { "300002 Electrical Project", "300003 Electrical Project" }, types);
+            });
+        }
+
         /// <summary>Drops an item of the attribute list below the rows of the export file's list, as its drag ends there.</summary>
         static void DropAttribute(Control page, string attribute)
         {
