@@ -176,7 +176,9 @@ namespace Connectivity.Explorer.Item
                     {
                         // This changes the item itself, so an unchanged past start is sent as
                         // MinValue and the start-before-end check below compares against MinValue.
+                        // The cached start follows, so a later check still sees it as unchanged.
                         item.EffectStartDate = DateTime.MinValue;    //an unchanged past start date is reset to MinValue
+                        m_revToStartDateMap[item.Id] = DateTime.MinValue;
                     }
                 }
 

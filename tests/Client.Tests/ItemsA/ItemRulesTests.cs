@@ -68,6 +68,18 @@ namespace Client.Tests.ItemsA
             controller.SetAllSelectionsEffectivityEndDate(DateTime.Today.AddDays(11));
             Assert.True(controller.ValidateEffectivity(out caption, out text, out ids, out starts, out ends));
             Assert.Equal(new[] { 1L }, ids);
+
+            // Checked again after another item's end is set right, an unchanged earlier start still stands.
+            ItemRevision earlier = Revision(2, 2), later = Revision(3, 2);
+            earlier.EffectStartDate = DateTime.Today.AddDays(-30);
+            later.EffectStartDate = DateTime.Today.AddDays(5);
+            later.EffectEndDate = DateTime.Today.AddDays(2);
+            controller = new SetEffectivityController(new List<ItemRevision> { earlier, later });
+            controller.InitializeEffectivity();
+            Assert.False(controller.ValidateEffectivity(out caption, out text, out ids, out starts, out ends));
+            controller.SetEffectivityEndDate(later, DateTime.Today.AddDays(9));
+            Assert.True(controller.ValidateEffectivity(out caption, out text, out ids, out starts, out ends));
+            Assert.Equal(new[] { DateTime.MinValue, later.EffectStartDate }, starts);
         }
 
         [Fact]
