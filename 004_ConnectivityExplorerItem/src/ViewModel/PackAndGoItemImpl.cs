@@ -527,12 +527,13 @@ namespace Connectivity.Explorer.Item.ViewModel
             }
 
             // In multi-selection there is no per-item choice. Each item uses the entry whose
-            // iteration matches the revision that was selected. If none matches, the earlier value
-            // stays, which is null on first use.
+            // iteration matches the revision that was selected. If none matches, it uses entry 0,
+            // the tip, as a single selection does when nothing is chosen.
             foreach (KeyValuePair<ContextInfo, List<BOMEffectiveRevision>> keyVal in m_itemRevisionToContentList)
             {
                 List<BOMEffectiveRevision> bomRevList = keyVal.Value;
                 ContextInfo contextInfo = keyVal.Key;
+                contextInfo.bomEffectiveRevision = bomRevList[0];
                 foreach (BOMEffectiveRevision bomRevision in bomRevList)
                 {
                     if (bomRevision.ItemIterationId == contextInfo.itemRevision.ItemRevision.IterationID)

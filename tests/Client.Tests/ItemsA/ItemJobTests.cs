@@ -275,5 +275,38 @@ namespace Client.Tests.ItemsA
                 Assert.Equal(new[] { "$/Pump/Pump.iam", "$/Pump/Seal.dwf", "$/Pump/Seal.ipt" }, all.OrderBy(f => f));
             });
         }
+
+        [Fact]
+        public void PackAndGoOfSeveralItemsTakesTheLatestOfAnItemWhoseEarlierRevisionIsSelected()
+        {
+            ItemRevision earlier = null;
+            Explorer.Run("ItemsA.PackMany", store =>
+            {
+                ItemRevision pump = store.AddItem("620001", "Pump", "Pump", "Assembly", "Each", null);
+                store.AddItemFileLink(pump.IterationID, store.AddFile("$/Pump", "Pump.iam", 1000).Id, ItemFileLinkType.PRIMARY);
+                earlier = store.AddItem("620002", "Seal", "Seal", "Part", "Each", null);
+                ItemRevision b = earlier.Clone();
+                b.IterationID = store.NewId();
+                b.RevisionID = store.NewId();
+                b.Revision = "B";
+                earlier.IsTip = false;
+                store.ItemIterations.Add(b);
+                store.AddItemFileLink(b.IterationID, store.AddFile("$/Pump", "Seal.ipt", 100).Id, ItemFileLinkType.PRIMARY);
+            }, (host, store) =>
+            {
+                List<string> shown = Explorer.Answer(DialogResult.OK);
+                host.Select("620001");
+                ((ExplorerSelectionContainer)host.Form.ViewControl.SelectionSet).Add(new ItemRevisionExplorerObject(earlier.Clone()), ExplorerSelectionContainer.SelectOption.Add);
+                string[] files = null;
+                host.HandleDialogs(new Action<Form>(pack =>
+                {
+                    files = Explorer.All<ListBox>(pack).Single().Items.Cast<string>().Select(f => f.Replace('\\', '/')).ToArray();
+                    pack.DialogResult = DialogResult.Cancel;
+                }));
+                Assert.True(host.Form.RunCommand("Item.PackAndGo"));
+                Assert.Empty(shown);
+                Assert.Equal(new[] { "$/Pump/Pump.iam", "$/Pump/Seal.ipt" }, files.OrderBy(f => f));
+            });
+        }
     }
 }
