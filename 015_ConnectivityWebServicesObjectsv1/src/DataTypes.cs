@@ -327,7 +327,7 @@ namespace Connectivity.Web.Services.Objects.v16
         [XmlAttribute(AttributeName = "IsSame")]
         public bool IsAttachmentSame;
 
-        [XmlAttribute(AttributeName = " IsValid")]
+        [XmlAttribute(AttributeName = "IsValid")]
         public bool IsAttachmentValid;
     }
 

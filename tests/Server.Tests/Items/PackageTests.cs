@@ -101,6 +101,21 @@ namespace Server.Tests.Items
             Assert.Equal("true", exported.Elements().Single().Value);
         }
 
+        [Theory]
+        [InlineData("v16")]
+        [InlineData("v17")]
+        [InlineData("v18")]
+        public void AnAttachmentConflictComesBackAsSent(string version)
+        {
+            ItemApi pkg = ItemApi.Packages(host, version);
+            XNamespace n = pkg.Ns;
+            XElement read = Package(pkg, "CSV_LEVEL", "Level,Number\n1,A-" + version + "\n");
+            First(read, "AttmtArray").Add(new XElement(n + "PkgAttmt", new XAttribute("Name", "a.pdf"),
+                new XElement(n + "AttmtConflict", new XAttribute("IsSame", "true"), new XAttribute("IsValid", "true"))));
+            XElement conflict = First(pkg.Call("UpdateItemsAndBOM", Content(read, version == "v16" ? "PkgItemInfos" : "items", version == "v16" ? "PkgChildBOMInfo" : "bom")), "AttmtConflict");
+            Assert.Equal(new[] { "true", "true" }, new[] { A(conflict, "IsSame"), A(conflict, "IsValid") });
+        }
+
         [Fact]
         public void ImportFilesAreCheckedRowByRow()
         {
