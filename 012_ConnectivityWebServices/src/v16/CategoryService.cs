@@ -81,7 +81,7 @@ namespace Connectivity.Web.Services.v16
                                                           Boolean disableAllThenApply)
         {
             m_categoryService.UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName,
-                                 behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes),
+                                 (Core.Behaviors.Objects.AllowNoBehavior)allowNoBehavior, behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes),
                                  disableAllThenApply);
         }
 

@@ -70,7 +70,8 @@ namespace Connectivity.Web.Services.v17
             Connectivity.Core.Behaviors.Objects.BehaviorAssignmentType[] srvTypes =
                    BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes);
 
-            m_categoryService.UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName, behaviorIds,
+            m_categoryService.UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName,
+                                        (Connectivity.Core.Behaviors.Objects.AllowNoBehavior)allowNoBehavior, behaviorIds,
                                         srvTypes, disableAllThenApply);
         }
 

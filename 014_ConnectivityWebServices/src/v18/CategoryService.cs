@@ -67,9 +67,7 @@ namespace Connectivity.Web.Services.v18
         [OperationContract]
         public void UpdateCategoryBehaviorAssignmentTypes(long categoryId, string behaviorClassName, SO.AllowNoBehavior allowNoBehavior, long[] behaviorIds, SO.BehaviorAssignmentType[] behaviorAssignTypes, bool disableAllThenApply)
         {
-            // The allowNoBehavior argument is accepted from the client but is not passed on to the
-            // core call.
-            m_categoryService.UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName, behaviorIds,
+            m_categoryService.UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName, (BAO.AllowNoBehavior)allowNoBehavior, behaviorIds,
                 SO.BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes), disableAllThenApply);
         }
 

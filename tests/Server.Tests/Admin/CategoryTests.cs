@@ -42,7 +42,7 @@ namespace Server.Tests.Admin
             Assert.DoesNotContain(folder, fileCategories);
             Assert.Contains("65280", host.Op(s, "GetAllCategoryColors", t).All("int").Select(i => i.Value));
 
-            // A revision scheme assigned to the drawing category shows in its configuration.
+            // A revision scheme assigned to the drawing category shows in its configuration, which then needs one.
             Svc revisions = Svc.Of("v17", "RevisionService", "Revision");
             long schemeId = (long)host.Op(revisions, "AddRevisionDefinitionAndSequence", t, "defName", AdminApi.Unique("Std"), "defDescription", "",
                 "delimiter", (int)'.', "seqName", AdminApi.Unique("Letters"), "labels", revisions.Items("string", "A", "B", "C"), "startIndex", 0)
@@ -51,6 +51,7 @@ namespace Server.Tests.Admin
                 "behaviorIds", s.Longs(schemeId), "behaviorAssignTypes", s.Items("BehaviorAssignmentType", "Default"), "disableAllThenApply", true);
             XElement cfg = host.Op(s, "GetCategoryConfigurationById", t, "categoryId", drawingId, "behClassNames", s.Items("string", "RevisionScheme"));
             Assert.Equal(schemeId.ToString(), cfg.All("Bhv").Single().Element(s.N("Id")).Value);
+            Assert.Equal("false", cfg.All("AllowNone").Single().Value);
 
             // The rule that gives new files the part category, read back.
             XNamespace n = s.Ns;

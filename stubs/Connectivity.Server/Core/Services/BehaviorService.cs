@@ -21,6 +21,16 @@ namespace Connectivity.Core.Behaviors.Objects
 
 namespace Connectivity.Core.Services
 {
+    /// <summary>Whether an entity class, or a category (CategoryId), may go without a behavior of one class.</summary>
+    public partial class BehaviorAllowNone
+    {
+        public long Id { get; set; }
+        public string EntityClassId { get; set; }
+        public long CategoryId { get; set; }
+        public string BehaviorClassName { get; set; }
+        public bool AllowNone { get; set; }
+    }
+
     public partial class BehaviorService
     {
         /// <summary>The definitions of one behavior class, as kept in the store.</summary>
@@ -48,6 +58,28 @@ namespace Connectivity.Core.Services
             }
             if (!found)
                 throw new EncodableException(AdminErrCodes.BehaviorNotFound, id.ToString());
+        }
+
+        static Table<BehaviorAllowNone> AllowNoneSettings { get { return Store.Table<BehaviorAllowNone>(); } }
+
+        /// <summary>Whether an entity class or a category may go without a behavior of this class: as set, else byDefault.</summary>
+        internal static bool AllowNone(string entityClassId, long categoryId, string behaviorClassName, bool byDefault)
+        {
+            BehaviorAllowNone row = AllowNoneSettings.Where(a => a.EntityClassId == entityClassId && a.CategoryId == categoryId && a.BehaviorClassName == behaviorClassName).FirstOrDefault();
+            return row == null ? byDefault : row.AllowNone;
+        }
+
+        /// <summary>Sets whether an entity class or a category may go without a behavior of this class (UseCurrentSetting: unchanged).</summary>
+        internal static void SetAllowNone(string entityClassId, long categoryId, string behaviorClassName, AllowNoBehavior allowNoBehavior)
+        {
+            if (allowNoBehavior == AllowNoBehavior.UseCurrentSetting)
+                return;
+            bool allow = allowNoBehavior == AllowNoBehavior.Yes;
+            BehaviorAllowNone row = AllowNoneSettings.Where(a => a.EntityClassId == entityClassId && a.CategoryId == categoryId && a.BehaviorClassName == behaviorClassName).FirstOrDefault();
+            if (row != null)
+                AllowNoneSettings.Update(row.Id, a => a.AllowNone = allow);
+            else
+                AllowNoneSettings.Add(id => new BehaviorAllowNone { Id = id, EntityClassId = entityClassId, CategoryId = categoryId, BehaviorClassName = behaviorClassName, AllowNone = allow });
         }
 
         internal static BehaviorAssignmentType ToAssignmentType(Enum type)

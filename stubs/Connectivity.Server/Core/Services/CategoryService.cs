@@ -138,7 +138,7 @@ namespace Connectivity.Core.Services
                 SupportedBehaviorClasses = (behClassNames ?? new string[0]).Select(n => n == UserDefinedProperty ? PropertyBehaviors(categoryId, entityClassId) : new SupportedBehaviorClass
                 {
                     BehaviorClassName = n,
-                    AllowNone = n != EntityClasses.Category,
+                    AllowNone = BehaviorService.AllowNone(null, categoryId, n, n != EntityClasses.Category),
                     Behaviors = Assignments.Where(a => a.CategoryId == categoryId && a.BehaviorClassName == n)
                         .Select(a => new { a, d = BehaviorService.Definitions(n).FirstOrDefault(d => d.Id == a.BehaviorId) })
                         .Where(x => x.d != null)
@@ -193,6 +193,14 @@ namespace Connectivity.Core.Services
                     Assignments.Remove(a.Id);
             for (int i = 0; i < behaviorIds.Length; i++)
                 SetAssignment(categoryId, behaviorClassName, behaviorIds[i], assignmentTypes[i]);
+        }
+
+        /// <summary>As above, and sets whether the category may go without a behavior of that class.</summary>
+        public void UpdateCategoryBehaviorAssignmentTypes(long categoryId, string behaviorClassName, AllowNoBehavior allowNoBehavior, long[] behaviorIds,
+            BehaviorAssignmentType[] assignmentTypes, bool disableAllThenApply)
+        {
+            UpdateCategoryBehaviorAssignmentTypes(categoryId, behaviorClassName, behaviorIds, assignmentTypes, disableAllThenApply);
+            BehaviorService.SetAllowNone(null, categoryId, behaviorClassName, allowNoBehavior);
         }
 
         /// <summary>Assigns one behavior to several categories.</summary>
