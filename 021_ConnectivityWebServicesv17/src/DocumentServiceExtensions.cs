@@ -73,9 +73,9 @@ namespace Connectivity.Web.Services.v17
         [Connectivity.Server.Common.Extensions.SoapHeader("SecurityHeader", typeof(Connectivity.Server.Common.Extensions.SecurityHeader), Direction = Connectivity.Server.Common.Extensions.SoapHeaderDirection.In, Namespace = UriUID)]
         public void UpdateBehaviorAssignmentTypes(string behaviorClassName, AllowNoBehavior allowNoBehavior, long[] behaviorIds, BehaviorAssignmentType[] behaviorAssignTypes, bool disableAllThenApply)
         {
-            // Assignment types apply to the file master entity class only; disableAllThenApply is
-            // passed through unchanged to the behaviour service.
-            m_entClassBehService.SetEntityClassBehaviorAssignmentTypes(EntityClass.FileMaster, behaviorClassName, behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes), disableAllThenApply);
+            // Assignment types apply to the file master entity class only; allowNoBehavior and
+            // disableAllThenApply are passed through unchanged to the behaviour service.
+            m_entClassBehService.SetEntityClassBehaviorAssignmentTypes(EntityClass.FileMaster, behaviorClassName, (BehObjects.AllowNoBehavior)allowNoBehavior, behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes), disableAllThenApply);
         }
 
 

@@ -43,10 +43,11 @@ namespace Connectivity.Web.Services.v17
         public void UpdateBehaviorAssignmentTypes(string entityClassId, string behaviorClassName, AllowNoBehavior allowNoBehavior, long[] behaviorIds, BehaviorAssignmentType[] behaviorAssignTypes, bool disableAllThenApply)
         {
             // The client assignment types are converted to data-layer objects and passed in the
-            // same order as behaviorIds. disableAllThenApply is passed on unchanged.
+            // same order as behaviorIds. allowNoBehavior and disableAllThenApply are passed on unchanged.
             m_behaviorService.SetEntityClassBehaviorAssignmentTypes(
                 entityClassId,
                 behaviorClassName,
+                (Core.Behaviors.Objects.AllowNoBehavior)allowNoBehavior,
                 behaviorIds,
                 BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes),
                 disableAllThenApply

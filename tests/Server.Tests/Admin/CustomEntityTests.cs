@@ -43,6 +43,11 @@ namespace Server.Tests.Admin
                 "color", 1, "description", "", "assignmentType", "Assignable").All("Id")[0];
             Assert.Contains(host.Op(behaviors, "GetBehaviorConfigurationsByNames", t, "entityClassId", "CUSTENT", "behClassNames", behaviors.Items("string", "Category"))
                 .All("Bhv"), b => b.Element(behaviors.N("Id")).Value == urgent.ToString());
+            // Custom entities may then go without a category.
+            host.Op(behaviors, "UpdateBehaviorAssignmentTypes", t, "entityClassId", "CUSTENT", "behaviorClassName", "Category", "allowNoBehavior", "Yes",
+                "behaviorIds", behaviors.Longs(urgent), "behaviorAssignTypes", behaviors.Items("BehaviorAssignmentType", "Assignable"), "disableAllThenApply", false);
+            Assert.Equal("true", host.Op(behaviors, "GetBehaviorConfigurationsByNames", t, "entityClassId", "CUSTENT", "behClassNames", behaviors.Items("string", "Category"))
+                .All("AllowNone").Single().Value);
             XElement categorized = host.Op(s, "UpdateCustomEntityCategories", t, "customEntityIds", s.Longs(ids[0]), "categoryIds", s.Longs(urgent)).All("CustEnt").Single();
             Assert.Equal(urgent.ToString(), categorized.Attr("CatId"));
             Assert.Equal(urgent.ToString(), host.Op(categories, "GetCategoryIdsByEntityMasterIds", t, "entityClassId", "CUSTENT", "entityMasterIds", categories.Longs(ids)).All("long").Single().Value);

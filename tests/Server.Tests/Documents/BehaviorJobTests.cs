@@ -75,6 +75,10 @@ namespace Server.Tests.Documents
             XElement revInfo = host.Call("v17/RevisionService.svc", rev.NamespaceName, "AddRevisionDefinitionAndSequence", api.Ticket, "defName", "Std" + tag, "defDescription", "",
                 "delimiter", (int)'.', "seqName", "Alpha" + tag, "labels", new[] { new XElement(rev + "string", "A"), new XElement(rev + "string", "B"), new XElement(rev + "string", "C") }, "startIndex", 0);
             long revDef = long.Parse(Attr(First(revInfo, "RevDef"), "Id"));
+            // Files may then no longer go without a revision scheme.
+            api.Ext("UpdateBehaviorAssignmentTypes", "behaviorClassName", "RevisionScheme", "allowNoBehavior", "No", "behaviorIds", api.Longs(revDef),
+                "behaviorAssignTypes", api.Array("BehaviorAssignmentType", "Assignable"), "disableAllThenApply", false);
+            Assert.Equal("false", First(api.Ext("GetBehaviorConfigurationsByNames", "behClassNames", api.Array("string", "RevisionScheme")), "AllowNone").Value);
 
             long folder = Id(api.AddFolder("Cat" + tag, Id(First(api.Doc("GetFolderRoot"), "GetFolderRootResult"))));
             XElement file = api.AddFile(folder, "part.ipt", new byte[] { 1 });

@@ -122,7 +122,7 @@ namespace Connectivity.Core.Services
                 SupportedBehaviorClasses = (behClassNames ?? new string[0]).Where(n => EntityClasses.Supports(entityClassId, n)).Select(n => new SupportedBehaviorClass
                 {
                     BehaviorClassName = n,
-                    AllowNone = n != EntityClasses.Category,
+                    AllowNone = AllowNone(entityClassId, 0, n, n != EntityClasses.Category),
                     Behaviors = Definitions(n).Where(d => AssignmentOf(d, entityClassId) != BehaviorAssignmentType.Disabled)
                         .Select(d => ToBehavior(d, entityClassId)).ToList()
                 }).ToList()
@@ -152,6 +152,14 @@ namespace Connectivity.Core.Services
                 BehaviorAssignmentType type = assignmentTypes[i];
                 UpdateDefinition(behaviorClassName, behaviorIds[i], x => Assign(x, entityClassId, type));
             }
+        }
+
+        /// <summary>As above, and sets whether the entity class may go without a behavior of that class.</summary>
+        public void SetEntityClassBehaviorAssignmentTypes(string entityClassId, string behaviorClassName, AllowNoBehavior allowNoBehavior, long[] behaviorIds,
+            BehaviorAssignmentType[] assignmentTypes, bool disableAllThenApply)
+        {
+            SetEntityClassBehaviorAssignmentTypes(entityClassId, behaviorClassName, behaviorIds, assignmentTypes, disableAllThenApply);
+            SetAllowNone(EntityClasses.Check(entityClassId), 0, behaviorClassName, allowNoBehavior);
         }
     }
 }

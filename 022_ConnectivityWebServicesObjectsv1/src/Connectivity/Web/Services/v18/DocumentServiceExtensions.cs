@@ -115,7 +115,7 @@ namespace Connectivity.Web.Services.v18
             // The web assignment types are converted to server objects before the call, so
             // behaviorIds and the converted assignment types are passed side by side to the
             // service.
-            m_entClassBehService.SetEntityClassBehaviorAssignmentTypes(Connt.EntityClass.FileMaster, behaviorClassName, behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes), disableAllThenApply);
+            m_entClassBehService.SetEntityClassBehaviorAssignmentTypes(Connt.EntityClass.FileMaster, behaviorClassName, (Connectivity.Core.Behaviors.Objects.AllowNoBehavior)allowNoBehavior, behaviorIds, BehaviorClassAssignment.BehaviorAssignTypesToDaObjects(behaviorAssignTypes), disableAllThenApply);
         }
 
         [OperationContract]
