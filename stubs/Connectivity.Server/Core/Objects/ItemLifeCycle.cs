@@ -22,6 +22,8 @@ namespace Connectivity.Core.Objects.ItemLifeCycle
         public string Description { get; set; }
         /// <summary>The states (LifeCycleDefinitionState).</summary>
         public ArrayList States { get; set; }
+        /// <summary>The action rules (LifeCycleActionRule).</summary>
+        public ArrayList Rules { get; set; }
     }
 
     public partial class LifeCycleActionDef

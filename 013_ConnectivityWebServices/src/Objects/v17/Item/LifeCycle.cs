@@ -82,8 +82,7 @@ namespace Connectivity.Web.Services.Objects.v17.Item
         }
 
         /// <summary>
-        /// States are converted here, but action rules are not, so m_rules stays null for every
-        /// definition built this way.
+        /// States and action rules are converted here.
         /// </summary>
         public LifeCycleDefinition(Connectivity.Core.Objects.ItemLifeCycle.LifeCycleDefinition coreDef)
         {
@@ -97,6 +96,7 @@ namespace Connectivity.Web.Services.Objects.v17.Item
             m_dname = coreDef.DefaultName;
             m_description = coreDef.Description;
             m_states = LifeCycleState.ToArray(coreDef.States);
+            m_rules = LifeCycleActionRule.ToArray(coreDef.Rules);
 
         }
 
