@@ -93,8 +93,8 @@ namespace Connectivity.VaultContent.Indexing
                 return new QueryWrapperFilter(BuildNoResourceQuery());
             }
 
-            // Every gathered id becomes one optional clause. Lucene's BooleanQuery limits clause
-            // count (1024 by default), so a very long id list can make the search fail.
+            // Every gathered id becomes one optional clause; the query raises Lucene's clause limit
+            // (1024 by default) to the id count, so a long id list does not make the search fail.
             return new QueryWrapperFilter(BuildResourceIdQuery(encodedResourceIds));
         }
 
@@ -119,6 +119,7 @@ namespace Connectivity.VaultContent.Indexing
         private Query BuildResourceIdQuery(List<string> encodedResourceIds)
         {
             BooleanQuery query = new BooleanQuery();
+            if (BooleanQuery.MaxClauseCount < encodedResourceIds.Count) BooleanQuery.MaxClauseCount = encodedResourceIds.Count;
             foreach (var encodedResourceId in encodedResourceIds)
             {
                 // With only SHOULD clauses a document matches when its ResourceId equals any one

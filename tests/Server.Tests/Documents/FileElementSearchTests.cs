@@ -1,9 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Connectivity.Core.Exceptions;
 using Connectivity.Core.Operations;
+using Connectivity.Document.Objects;
+using Connectivity.Server.Storage;
+using Connectivity.VaultContent.Indexing;
 using Connectivity.VaultContent.Objects;
 using Connectivity.VaultContent.Services;
+using Lucene.Net.Search;
 using Xunit;
 
 namespace Server.Tests.Documents
@@ -87,6 +92,30 @@ namespace Server.Tests.Documents
             Assert.Equal(new[] { "P7" }, Counts(service.FindFileElementFacetSetsBySearchClause(null, include, true, null, null, null)).Keys.ToArray());
             var exclude = new FacetSetFilter { Type = FacetSetFilter.FilterType.Exclude, FilterPropertyDefIds = new List<string> { "P7" } };
             Assert.Equal(new[] { "FileType" }, Counts(service.FindFileElementFacetSetsBySearchClause(null, exclude, false, null, null, null)).Keys.ToArray());
+        }
+
+        /// <summary>Puts file versions straight into the file table in memory (one write each would take
+        /// minutes), after every other file, so that they are the index's last documents. They share one
+        /// version id, master and name, and take their resource ids in turn from <paramref name="resources"/>:
+        /// Lucene.Net on Mono does not read back an index with many distinct terms in one field.</summary>
+        FileIteration[] AddFilesInMemory(int count, int resources)
+        {
+            var table = Store.Table<FileIteration>("File");
+            object content = table.GetType().GetProperty("Data", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+            var rows = (SortedDictionary<long, FileIteration>)content.GetType().GetField("Rows").GetValue(content);
+            long first = rows.Keys.Max() + 1000;
+            var added = Enumerable.Range(0, count).Select(i => new FileIteration { IterationId = first, MasterId = first, ResourceId = first + i % resources,
+                FileName = "part.dwg", IterationNumber = 1, MaxCkInIterationNumber = 1 }).ToArray();
+            for (int i = 0; i < count; i++) rows.Add(first + i, added[i]);
+            return added;
+        }
+
+        [Fact]
+        public void TheResourceFilterTakesMoreThan1024Files()
+        {
+            AddFilesInMemory(1100, 1100);
+            var filter = (QueryWrapperFilter)ResourceQueryFilterManager.Instance().GetResourceQueryFilter(null, new long[0], new long[0]);
+            Assert.Equal(1103, ((BooleanQuery)filter.Query).Clauses.Count);
         }
     }
 }
