@@ -148,7 +148,7 @@ namespace Connectivity.VaultContent.BusinessLogic
                     var queryFilter2 = new QueryWrapperFilter(wildcardQuery);
 
                     // Get the docIdSet for the specific property def and intersect it with the docs matching the search clause
-                    var tempDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(queryFilter2).GetIterator(), 40000);
+                    var tempDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(queryFilter2).GetIterator(), searcher.Reader.MaxDoc);
                     // This AND gives the documents that both have the property and match the
                     // search, so a property with no such documents is skipped.
                     tempDocIdSet.InPlaceAnd(docIdSet.GetIterator());
@@ -169,7 +169,7 @@ namespace Connectivity.VaultContent.BusinessLogic
                         // dropped.
                         foreach (var term in terms)
                         {
-                            var termDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).GetIterator(), 40000);
+                            var termDocIdSet = new OpenBitSetDISI(searcher.GetDocIdSet(new QueryWrapperFilter(new TermQuery(term))).GetIterator(), searcher.Reader.MaxDoc);
                             termDocIdSet.InPlaceAnd(docIdSet.GetIterator());
                             // The long cardinality is cast to int; the count can never go above
                             // the number of documents in the index.

@@ -95,16 +95,16 @@ namespace Server.Tests.Documents
         }
 
         /// <summary>Puts file versions straight into the file table in memory (one write each would take
-        /// minutes), after every other file, so that they are the index's last documents. They share one
-        /// version id, master and name, and take their resource ids in turn from <paramref name="resources"/>:
-        /// Lucene.Net on Mono does not read back an index with many distinct terms in one field.</summary>
+        /// minutes), after every other file, so that they are the index's last documents. They are
+        /// <paramref name="resources"/> files over and over (ids taken in turn), all named alike: Lucene.Net
+        /// on Mono does not read back an index with many distinct terms in one field.</summary>
         FileIteration[] AddFilesInMemory(int count, int resources)
         {
             var table = Store.Table<FileIteration>("File");
             object content = table.GetType().GetProperty("Data", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
             var rows = (SortedDictionary<long, FileIteration>)content.GetType().GetField("Rows").GetValue(content);
             long first = rows.Keys.Max() + 1000;
-            var added = Enumerable.Range(0, count).Select(i => new FileIteration { IterationId = first, MasterId = first, ResourceId = first + i % resources,
+            var added = Enumerable.Range(0, count).Select(i => new FileIteration { IterationId = first + i % resources, MasterId = first + i % resources, ResourceId = first + i % resources,
                 FileName = "part.dwg", IterationNumber = 1, MaxCkInIterationNumber = 1 }).ToArray();
             for (int i = 0; i < count; i++) rows.Add(first + i, added[i]);
             return added;
@@ -116,6 +116,16 @@ namespace Server.Tests.Documents
             AddFilesInMemory(1100, 1100);
             var filter = (QueryWrapperFilter)ResourceQueryFilterManager.Instance().GetResourceQueryFilter(null, new long[0], new long[0]);
             Assert.Equal(1103, ((BooleanQuery)filter.Query).Clauses.Count);
+        }
+
+        [Fact]
+        public void FacetsCountTheFilesPastTheFortyThousandthDocument()
+        {
+            AddFilesInMemory(40000, 1);
+            vault.SetProperty(AddFilesInMemory(1, 1)[0], 7, "Steel");
+            var all = Counts(service.FindFileElementFacetSetsBySearchClause(null, null, true, null, null, null));
+            Assert.Equal("dwg=40001,iam=1,ipt=2", all["FileType"]);
+            Assert.Equal("Steel=3,Wood=1", all["P7"]);
         }
     }
 }
