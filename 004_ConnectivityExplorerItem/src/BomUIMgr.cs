@@ -59,8 +59,8 @@ namespace Connectivity.Explorer.Item
         private List<ItemRevisionAndUsage> m_childItemRevsAndUsages;
 
         /// <summary>
-        /// Replaced with a new empty list on each AddItems call. That list is then sent as the
-        /// object set for the property value request.
+        /// Replaced with a new empty list on each AddItems call and filled with the rows that call
+        /// adds. That list is then sent as the object set for the property value request.
         /// </summary>
         private List<IExplorerObject> m_newlyAddedObjectsList;
 
@@ -173,6 +173,7 @@ namespace Connectivity.Explorer.Item
                 added = new ItemUIObject(new ItemRevisionExplorerObject(revision), 1.0, rootChildren.Count + 1, true, root.ItemRevision.ItemRevision.IterationID, occPath, relevant.RefDesIterationID, m_mode);
                 root.AddChildAt(added, insertPosition + subCounter);
                 AddToLookupTable(added);
+                m_newlyAddedObjectsList.Add(added);
                 subCounter++;
 
                 // Loads the added item's own subtree using the current time and the primary BOM.
