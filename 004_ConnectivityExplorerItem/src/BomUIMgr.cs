@@ -1147,8 +1147,9 @@ namespace Connectivity.Explorer.Item
                 ItemUIObject currentRootChild = root.GetChildForID(childIrau.ItemRevision.Id);
                 if(currentRootChild == null)
                 {
-                    List<long> occPath = new List<long>(1);
+                    List<long> occPath = new List<long>(2);
                     occPath.Add(root.ItemRevision.ItemRevision.IterationID);
+                    occPath.Add(childIrau.ItemRevision.IterationID);
                     ItemUIObject childObj = new ItemUIObject(new ItemRevisionExplorerObject(childIrau.ItemRevision), 
                                                              childIrau.Usage, childIrau.BOMOrder, childIrau.IsStatic, root.ItemRevision.ItemRevision.IterationID, occPath, childIrau.RefDesId, m_mode);
                     
