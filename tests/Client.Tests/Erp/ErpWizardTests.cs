@@ -15,6 +15,7 @@ using DevExpress.XtraTreeList.Nodes;
 using ExplorerHost;
 using Xunit;
 using BOMItemInfo = Connectivity.Explorer.Package.ImportExport.Objects.BOMItemInfo;
+using ItemInfo = Connectivity.Explorer.Package.ImportExport.Objects.ItemInfo;
 using R = Connectivity.Explorer.Package.ImportExport.Resource;
 
 namespace Client.Tests.Erp
@@ -248,16 +249,14 @@ namespace Client.Tests.Erp
             });
         }
 
-        [Fact]
-        public void ImportRollsBackTheUnitOfAnItemTheServerStillRefuses()
+        /// <summary>Imports the file with Part No and Name mapped, resolves the conflict of the pump's child at
+        /// <paramref name="child"/> in the conflict form, and reads the preview's items past <paramref name="skip"/>.</summary>
+        static string[] ImportResolvingOneConflict(string hostName, string file, int child, Action<ConflictResolutionForm> resolve, int skip, Func<ItemInfo, string> read)
         {
-            ForgetImportMapping();
-            string file = WriteFile("gadget-level.csv",
-                "Level,Part No,Name,Qty,Unit,Type\r\n1,300001,Pump Assembly,1,Each,\r\n1.1,300002,Pump Housing,1,Box,Gadget\r\n1.2,300003,Impeller,2,Box,\r\n");
+            string[] items = null;
             WizardScript.OnUiThread(() =>
             {
-                Host host = Start("ErpImportRollback", s => s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true));
-                string[] units = null;
+                Host host = Start(hostName, s => s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true));
                 try
                 {
                     new WizardScript()
@@ -275,18 +274,16 @@ namespace Client.Tests.Erp
                             && WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes.Count == 1, () =>
                         {
                             TreeListNode pump = WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes[0];
-                            DoubleClick(WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList"), pump.Nodes[1]);
+                            DoubleClick(WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList"), pump.Nodes[child]);
                         })
-                        // Each for every item in Box: the housing's type stays unknown, so the server refuses it and its unit is rolled back.
                         .Dialog<ConflictResolutionForm>(form =>
                         {
-                            WizardScript.Find<ComboBox>(form, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Each";
-                            WizardScript.Find<CheckBox>(form, "m_conflictResolutionUOMCheckBox").Checked = true;
+                            resolve(form);
                             WizardScript.Find<Button>(form, "m_conflictResolutionDoneButton").PerformClick();
                         })
                         .On(R.ImportPreviewResultsStep, page =>
                         {
-                            units = ((ImportItemsWizard)WizardScript.Wizard.DataModel).ItemInfoList.Skip(1).Select(i => i.Number + " " + i.UoM).ToArray();
+                            items = ((ImportItemsWizard)WizardScript.Wizard.DataModel).ItemInfoList.Skip(skip).Select(read).ToArray();
                             WizardScript.Wizard.Close();
                         })
                         .Run(host, "Item.ImportFromERP");
@@ -295,8 +292,23 @@ namespace Client.Tests.Erp
                 {
                     Stop(host);
                 }
-                Assert.Equal(new[] { "300001 Each", "300002 Box", "300003 Each" }, units);
             });
+            return items;
+        }
+
+        [Fact]
+        public void ImportRollsBackTheUnitOfAnItemTheServerStillRefuses()
+        {
+            ForgetImportMapping();
+            string file = WriteFile("gadget-level.csv",
+                "Level,Part No,Name,Qty,Unit,Type\r\n1,300001,Pump Assembly,1,Each,\r\n1.1,300002,Pump Housing,1,Box,Gadget\r\n1.2,300003,Impeller,2,Box,\r\n");
+            // Each for every item in Box: the housing's type stays unknown, so the server refuses it and its unit is rolled back.
+            string[] units = ImportResolvingOneConflict("ErpImportRollback", file, 1, form =>
+            {
+                WizardScript.Find<ComboBox>(form, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Each";
+                WizardScript.Find<CheckBox>(form, "m_conflictResolutionUOMCheckBox").Checked = true;
+            }, 1, i => i.Number + " " + i.UoM);
+            Assert.Equal(new[] { "300001 Each", "300002 Box", "300003 Each" }, units);
         }
 
         [Fact]
@@ -305,49 +317,13 @@ namespace Client.Tests.Erp
             ForgetImportMapping();
             string file = WriteFile("gadget-types.csv",
                 "Level,Part No,Name,Qty,Unit,Type\r\n1,300001,Pump Assembly,1,Each,\r\n1.1,300002,Pump Housing,1,Each,Gadget\r\n1.2,300003,Impeller,2,Each,Gadget\r\n");
-            WizardScript.OnUiThread(() =>
+            // A type whose system name differs from the name the list shows.
+            string[] types = ImportResolvingOneConflict("ErpImportTypes", file, 0, form =>
             {
-                Host host = Start("ErpImportTypes", s => s.AddDataSystem("ERP Files", SystemTargetType.BOTH_IMPORT_EXPORT, MessagingSystemType.FILE_BASED, true));
-                string[] types = null;
-                try
-                {
-                    new WizardScript()
-                        .Next(R.ImportSpecifySourceStep)
-                        .On(R.ImportSpecifyFileStep, page => WizardScript.Find<TextBox>(page, "m_importSpecifyFilePathTextBox").Text = file)
-                        .Next(R.ImportSpecifyFileStep)
-                        .On(R.ImportSpecifyMappingStep, page =>
-                        {
-                            ListView properties = WizardScript.Find<ListView>(page, "m_importSpecifyMappingPSListView");
-                            Drop(properties, "Number", "Part No", 1);
-                            Drop(properties, "Title(Item,CO)", "Name", 2);
-                        })
-                        .Next(R.ImportSpecifyMappingStep)
-                        .When(() => WizardScript.Wizard.CurrentPageTitle == R.ImportPreviewResultsStep
-                            && WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes.Count == 1, () =>
-                        {
-                            TreeListNode pump = WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList").Nodes[0];
-                            DoubleClick(WizardScript.Find<TreeList>(WizardScript.Wizard.CurrentPage, "m_importPreviewResultsTreeList"), pump.Nodes[0]);
-                        })
-                        // A type whose system name differs from the name the list shows.
-                        .Dialog<ConflictResolutionForm>(form =>
-                        {
-                            WizardScript.Find<ComboBox>(form, "m_conflictResolutionTypeReplaceComboBox").SelectedItem = "Electrical Project";
-                            WizardScript.Find<CheckBox>(form, "m_conflictResolutionTypeCheckBox").Checked = true;
-                            WizardScript.Find<Button>(form, "m_conflictResolutionDoneButton").PerformClick();
-                        })
-                        .On(R.ImportPreviewResultsStep, page =>
-                        {
-                            types = ((ImportItemsWizard)WizardScript.Wizard.DataModel).ItemInfoList.Skip(2).Select(i => i.Number + " " + i.Type).ToArray();
-                            WizardScript.Wizard.Close();
-                        })
-                        .Run(host, "Item.ImportFromERP");
-                }
-                finally
-                {
-                    Stop(host);
-                }
-                Assert.Equal(new[] { "300002 Electrical Project", "300003 Electrical Project" }, types);
-            });
+                WizardScript.Find<ComboBox>(form, "m_conflictResolutionTypeReplaceComboBox").SelectedItem = "Electrical Project";
+                WizardScript.Find<CheckBox>(form, "m_conflictResolutionTypeCheckBox").Checked = true;
+            }, 2, i => i.Number + " " + i.Type);
+            Assert.Equal(new[] { "300002 Electrical Project", "300003 Electrical Project" }, types);
         }
 
         /// <summary>Drops an item of the attribute list below the rows of the export file's list, as its drag ends there.</summary>
